@@ -1,0 +1,25 @@
+namespace ValviVik.PrireZa.BOL.ATR
+{
+	/// <summary>
+	/// Transaction types
+	/// </summary>
+	public enum ATRTransType
+	{
+		/// <summary>
+		/// Members are implicitly numbered from 0, so a reorder changes any stored numeric value.
+		/// </summary>
+		Issue,
+		Return,
+		ReturnNew,
+		ReturnUsuable,
+		Scrap,
+		ReturnRework,
+		ReturnRepair,
+		ReturnCalibration,
+		BulkIssue, 
+		Stock, 
+		Receive, 
+		Adjust, 
+		Count
+	}
+}

@@ -1,0 +1,23 @@
+namespace ValviVik.PrireZa.BOL.Managers.IssueManager
+{
+    /// <summary>
+    /// Identifies types of usage records  
+    /// </summary>
+    public enum UsageType : byte
+    {
+        /// <summary>
+        /// Indicates an invalid usage type
+        /// </summary>
+        None = 0,
+
+        /// <summary>
+        /// Indicates a normal usage record from a crib in the enterprise 
+        /// </summary>
+        Normal = 1,
+
+        /// <summary>
+        /// Indicates a usage record from a crib external to the enterprise
+        /// </summary>
+        OtherCribBin = 2
+    }
+}

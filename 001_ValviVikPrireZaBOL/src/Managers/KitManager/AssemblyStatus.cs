@@ -1,0 +1,22 @@
+namespace ValviVik.PrireZa.BOL.Managers.KitManager {
+    /// <summary>
+    /// Enumerates possible kit assembly statuses
+    /// </summary>
+    public enum AssemblyStatus: byte {
+        /// <summary>
+        /// Indicates that this assembly is completed - nothing more to do
+        /// </summary>
+        Completed        = 0,
+
+        /// <summary>
+        /// Assembly is still waiting for part transfers to complete
+        /// </summary>
+        TransferPending  = 1,
+
+
+        /// <summary>
+        /// Assembly is still transferring, but not awaiting any transfers
+        /// </summary>
+        VerifyRequired   = 2,
+    }
+}

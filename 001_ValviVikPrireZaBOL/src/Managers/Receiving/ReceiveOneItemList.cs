@@ -1,0 +1,58 @@
+using System;
+using System.Data.Common;
+using System.Resources;
+using Csla.Serialization;
+using Csla.WORMapper;
+using ValviVik.PrireZa.BOL.Managers.Transaction;
+using ValviVik.PrireZa.BOL.Properties;
+using ValviVik.PrireZa.BOL.WxUser.SecurityManager;
+using ValviVik.PrireZa.Data;
+using ValviVik.PrireZa.Data.NameValueLists;
+using ValviVik.PrireZa.Util.ETS;
+using ValviVik.PrireZa.Util.BratavikBusinessRules;
+using ValviVik.PrireZa.Util;
+using ValviVik.PrireZa.Data.Util;
+
+namespace ValviVik.PrireZa.BOL.Managers.Receiving
+{
+	#region ReceiveOneItemList
+
+	[Serializable]
+	public class ReceiveOneItemList : TransactionalObjectEditableRootListEx<ReceiveOneItemList, ReceiveOneItem, PODETAIL>
+	{
+		#region Business Methods
+
+		private ReceiveSelector _manager;
+
+		/// <summary>
+		/// Each open order line becomes one receive row.
+		/// </summary>
+		public override ReceiveOneItem CreateChild(PODETAIL source)
+		{
+			return ReceiveOneItem.Create(source);
+		}
+
+		//execute for save work, not suitable for checking "Is Exist" of PODetail and Item
+		public override ReceiveOneItem SaveItem(int index)
+		{
+			return this[index];
+		}
+		#endregion
+
+		public ReceiveSelector Manager
+		{
+			get
+			{
+				return _manager;
+			}
+			set
+			{
+				if (!Object.Equals(_manager, value))
+				{
+					_manager = value;
+				}
+			}
+		}
+	}
+	#endregion
+}

@@ -1,0 +1,14 @@
+using System;
+
+namespace ValviVik.PrireZa.BOL.Util
+{
+	/// <summary>
+	/// The class constraint on each method allows null as a value of T.
+	/// </summary>
+	public interface ICacheService
+	{
+		T GetOrSet<T>(string cacheKey, Func<T> getItemCallback) where T : class;
+		void Set<T>(string cacheKey, T item) where T : class;
+		T Get<T>(string cacheKey) where T : class;
+	}
+}

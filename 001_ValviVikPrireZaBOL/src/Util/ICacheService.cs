@@ -1,0 +1,14 @@
+namespace ValviVik.PrireZa.BOL.Util
+ {
+  using System;
+
+  /// <summary>
+  /// Cache of reference items by key; implementations may skip storing and always call back.
+  /// </summary>
+  public interface ICacheService
+  {
+    T GetOrSet<T>(string cacheKey, Func<T> getItemCallback) where T : class;
+    void Set<T>(string cacheKey, T item) where T : class;
+    T Get<T>(string cacheKey) where T : class;
+  }
+}

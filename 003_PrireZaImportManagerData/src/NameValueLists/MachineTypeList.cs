@@ -1,0 +1,32 @@
+using System;
+using Csla;
+using Csla.Data;
+using PrireZa.ImportManager.Data.Util;
+using ValviVik.PrireZa.Util.DatabaseHelper;
+using Csla.WORMapper;
+
+namespace PrireZa.ImportManager.Data.NameValueLists
+{
+    /// <summary>
+    /// MachineTypeList name/value list which contains a read-only contents.
+    /// </summary>
+    [Serializable]
+    public class MachineTypeList : WORMapperNameValueListBase<short, string, MachineType, MachineTypeList>
+    {
+        /// <summary>
+        /// Keys are short, so machine type codes must fit -32768 to 32767.
+        /// </summary>
+        protected override string DatabaseKey
+        {
+            get
+            {
+                // Every name/value list in this folder returns this same key.
+                return "Pending";
+            }
+        }
+
+        public MachineTypeList()
+        {
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using System;
+using System.Web;
+using mby = Csla.WORMapper.Util;
+
+namespace Advantage.Util
+{
+  public class SiteMapControlInfo : WebControlInfo
+  {
+    public SiteMapControlInfo(string ctl, Type dataType, mby.PermissionType perms)
+      : base(ctl, dataType, perms)
+    {
+    }
+    public SiteMapControlInfo(string ctl, string permissions)
+      : base(ctl, permissions)
+    {
+    }
+
+    /// <summary>
+    /// Site map nodes are matched by Title, not key or URL, so two nodes with the same title share
+    /// one permission entry.
+    /// </summary>
+    protected override string GetIDFromItem(object control)
+    {
+      return ((SiteMapNode)control).Title;
+    }
+  }
+}
