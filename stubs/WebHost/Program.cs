@@ -147,8 +147,17 @@ namespace WebHost
             int q = raw.IndexOf('?');
             data.Path = Uri.UnescapeDataString(q < 0 ? raw : raw.Substring(0, q));
             data.Query = q < 0 ? string.Empty : raw.Substring(q + 1);
-            data.RemoteAddress = r.RemoteEndPoint.Address.ToString();
-            data.RemotePort = r.RemoteEndPoint.Port;
+            IPEndPoint remote = null;
+            try
+            {
+                remote = r.RemoteEndPoint;
+            }
+            catch (NullReferenceException)
+            {
+                // Mono's listener has no end point once the client has gone.
+            }
+            data.RemoteAddress = remote != null ? remote.Address.ToString() : "127.0.0.1";
+            data.RemotePort = remote != null ? remote.Port : 0;
 
             using (var body = new MemoryStream())
             {
