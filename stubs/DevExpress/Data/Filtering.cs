@@ -31,13 +31,5 @@ namespace DevExpress.Data.Filtering
         /// Makes a copy of this node (and of the nodes below it).
         /// </summary>
         protected abstract CriteriaOperator CloneCommon();
-
-        /// <summary>
-        /// Copies a criteria tree; null stays null.
-        /// </summary>
-        public static CriteriaOperator Clone(CriteriaOperator op)
-        {
-            return op == null ? null : op.CloneCommon();
-        }
     }
 }

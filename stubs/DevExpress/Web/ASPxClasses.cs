@@ -43,8 +43,6 @@ namespace DevExpress.Web.ASPxClasses
     {
         public string Url { get; set; }
 
-        public string ToolTip { get; set; }
-
         public bool IsEmpty
         {
             get { return string.IsNullOrEmpty(Url); }
@@ -55,7 +53,6 @@ namespace DevExpress.Web.ASPxClasses
             if (source == null)
                 return;
             Url = source.Url;
-            ToolTip = source.ToolTip;
         }
     }
 }

@@ -283,8 +283,6 @@ namespace DevExpress.Web.ASPxEditors
     {
         public bool Password { get; set; }
 
-        public int MaxLength { get; set; }
-
         public override string FormatValue(object value)
         {
             if (Password)
@@ -299,8 +297,6 @@ namespace DevExpress.Web.ASPxEditors
 
         internal override string RenderInput(string name, object value, string attributes)
         {
-            if (MaxLength > 0)
-                attributes += " maxlength=\"" + MaxLength.ToString(CultureInfo.InvariantCulture) + "\"";
             if (Password)
                 return "<input type=\"password\" id=\"" + Attr(name) + "\" name=\"" + Attr(name) + "\" value=\"\"" + attributes + " />";
             return base.RenderInput(name, value, attributes);
@@ -332,14 +328,6 @@ namespace DevExpress.Web.ASPxEditors
             Image = new ImageProperties();
             Visible = true;
         }
-
-        public EditButton(string text)
-            : this()
-        {
-            Text = text;
-        }
-
-        public string Text { get; set; }
 
         public bool Visible { get; set; }
 
