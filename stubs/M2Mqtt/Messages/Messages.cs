@@ -1,0 +1,34 @@
+// Stand-in for the M2Mqtt MQTT client (uPLibrary.Networking.M2Mqtt.Messages): the CONNACK return
+// codes (MQTT 3.1.1) and the arguments of a received PUBLISH.
+using System;
+
+namespace uPLibrary.Networking.M2Mqtt.Messages
+{
+    public static class MqttMsgConnack
+    {
+        public const byte CONN_ACCEPTED = 0x00;
+        public const byte CONN_REFUSED_PROT_VERS = 0x01;
+        public const byte CONN_REFUSED_IDENT_REJECTED = 0x02;
+        public const byte CONN_REFUSED_SERVER_UNAVAILABLE = 0x03;
+        public const byte CONN_REFUSED_USERNAME_PASSWORD = 0x04;
+        public const byte CONN_REFUSED_NOT_AUTHORIZED = 0x05;
+    }
+
+    public class MqttMsgPublishEventArgs : EventArgs
+    {
+        public MqttMsgPublishEventArgs(string topic, byte[] message, bool dupFlag, byte qosLevel, bool retain)
+        {
+            Topic = topic;
+            Message = message;
+            DupFlag = dupFlag;
+            QosLevel = qosLevel;
+            Retain = retain;
+        }
+
+        public string Topic { get; private set; }
+        public byte[] Message { get; private set; }
+        public bool DupFlag { get; private set; }
+        public byte QosLevel { get; private set; }
+        public bool Retain { get; private set; }
+    }
+}
