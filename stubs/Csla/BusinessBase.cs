@@ -94,8 +94,8 @@ namespace Csla
 
         public event EventHandler<Core.SavedEventArgs> Saved
         {
-            add { _saved = (EventHandler<Core.SavedEventArgs>)Delegate.Combine(_saved, value); }
-            remove { _saved = (EventHandler<Core.SavedEventArgs>)Delegate.Remove(_saved, value); }
+            add { _saved = Csla.BLLEvents.EventHandlers.Add(_saved, value); }
+            remove { _saved = Csla.BLLEvents.EventHandlers.Remove(_saved, value); }
         }
 
         /// <summary>Raises Saved with the object that Save returned.</summary>

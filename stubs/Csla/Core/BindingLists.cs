@@ -16,8 +16,8 @@ namespace Csla.Core
 
         public event EventHandler<RemovingItemEventArgs> RemovingItem
         {
-            add { _removingItem = (EventHandler<RemovingItemEventArgs>)Delegate.Combine(_removingItem, value); }
-            remove { _removingItem = (EventHandler<RemovingItemEventArgs>)Delegate.Remove(_removingItem, value); }
+            add { _removingItem = Csla.BLLEvents.EventHandlers.Add(_removingItem, value); }
+            remove { _removingItem = Csla.BLLEvents.EventHandlers.Remove(_removingItem, value); }
         }
 
         protected void OnRemovingItem(T removedItem)

@@ -48,6 +48,8 @@ namespace Csla.Core
         [NotUndoable]
         private bool _neverCommitted = true;
         [NotUndoable]
+        private bool _disableIEditableObject;
+        [NotUndoable]
         private ValidationRules _validationRules;
         [NotUndoable]
         private Security.AuthorizationRules _authorizationRules;
@@ -236,9 +238,17 @@ namespace Csla.Core
             AcceptChanges(EditLevel - 1);
         }
 
+        /// <summary>When true, data binding's IEditableObject calls do nothing.</summary>
+        [Browsable(false)]
+        protected bool DisableIEditableObject
+        {
+            get { return _disableIEditableObject; }
+            set { _disableIEditableObject = value; }
+        }
+
         void IEditableObject.BeginEdit()
         {
-            if (!BindingEdit)
+            if (!_disableIEditableObject && !BindingEdit)
             {
                 BindingEdit = true;
                 BeginEdit();
@@ -247,7 +257,7 @@ namespace Csla.Core
 
         void IEditableObject.CancelEdit()
         {
-            if (BindingEdit)
+            if (!_disableIEditableObject && BindingEdit)
             {
                 CancelEdit();
                 BindingEdit = false;
@@ -259,7 +269,7 @@ namespace Csla.Core
 
         void IEditableObject.EndEdit()
         {
-            if (BindingEdit)
+            if (!_disableIEditableObject && BindingEdit)
             {
                 ApplyEdit();
                 BindingEdit = false;
@@ -659,8 +669,8 @@ namespace Csla.Core
 
         public event EventHandler<ChildChangedEventArgs> ChildChanged
         {
-            add { _childChanged = (EventHandler<ChildChangedEventArgs>)Delegate.Combine(_childChanged, value); }
-            remove { _childChanged = (EventHandler<ChildChangedEventArgs>)Delegate.Remove(_childChanged, value); }
+            add { _childChanged = Csla.BLLEvents.EventHandlers.Add(_childChanged, value); }
+            remove { _childChanged = Csla.BLLEvents.EventHandlers.Remove(_childChanged, value); }
         }
 
         /// <summary>A child object or list changed: raises ChildChanged.</summary>

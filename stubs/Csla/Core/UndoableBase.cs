@@ -4,9 +4,8 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.IO;
 using System.Reflection;
-using System.Runtime.Serialization.Formatters.Binary;
+using Csla.Serialization.Mobile;
 
 namespace Csla.Core
 {
@@ -23,14 +22,14 @@ namespace Csla.Core
 
         public event PropertyChangedEventHandler PropertyChanged
         {
-            add { _propertyChanged = (PropertyChangedEventHandler)Delegate.Combine(_propertyChanged, value); }
-            remove { _propertyChanged = (PropertyChangedEventHandler)Delegate.Remove(_propertyChanged, value); }
+            add { _propertyChanged = Csla.BLLEvents.EventHandlers.Add(_propertyChanged, value); }
+            remove { _propertyChanged = Csla.BLLEvents.EventHandlers.Remove(_propertyChanged, value); }
         }
 
         public event PropertyChangingEventHandler PropertyChanging
         {
-            add { _propertyChanging = (PropertyChangingEventHandler)Delegate.Combine(_propertyChanging, value); }
-            remove { _propertyChanging = (PropertyChangingEventHandler)Delegate.Remove(_propertyChanging, value); }
+            add { _propertyChanging = Csla.BLLEvents.EventHandlers.Add(_propertyChanging, value); }
+            remove { _propertyChanging = Csla.BLLEvents.EventHandlers.Remove(_propertyChanging, value); }
         }
 
         /// <summary>Tells listeners that every property may have changed.</summary>
@@ -138,42 +137,6 @@ namespace Csla.Core
             return field.DeclaringType.FullName + "!" + field.Name;
         }
 
-        /// <summary>
-        /// The copy that a snapshot keeps: immutable values as they are, business objects (restored
-        /// through their own undo) by reference, other serializable values as a deep copy.
-        /// </summary>
-        internal static object CopyValue(object value)
-        {
-            if (value == null)
-                return null;
-            Type type = value.GetType();
-            if (type.IsPrimitive || type.IsEnum || value is string || value is decimal || value is DateTime
-                || value is TimeSpan || value is Guid || value is DateTimeOffset || value is Type
-                || value is IBusinessObject || value is Delegate)
-                return value;
-            Validation.BrokenRulesCollection rules = value as Validation.BrokenRulesCollection;
-            if (rules != null)
-                return rules.Copy();
-            if (type.IsValueType)
-                return value;
-            if (!type.IsSerializable)
-                return value;
-            try
-            {
-                BinaryFormatter formatter = new BinaryFormatter();
-                using (MemoryStream buffer = new MemoryStream())
-                {
-                    formatter.Serialize(buffer, value);
-                    buffer.Position = 0;
-                    return formatter.Deserialize(buffer);
-                }
-            }
-            catch (System.Runtime.Serialization.SerializationException)
-            {
-                return value;
-            }
-        }
-
         protected internal void CopyState(int parentEditLevel)
         {
             CopyState(parentEditLevel, BindingEdit);
@@ -203,7 +166,7 @@ namespace Csla.Core
                 }
                 else
                 {
-                    state.Add(FieldKey(field), CopyValue(value));
+                    state.Add(FieldKey(field), StateCopier.CopyValue(value));
                 }
             }
             _stateStack.Push(state);

@@ -17,24 +17,6 @@ namespace Csla.Server
     public class SimpleDataPortal
     {
         private static long _requestNo;
-        private static ILogDataPortal _logger;
-        private static bool _loggerLoaded;
-
-        private static ILogDataPortal Logger
-        {
-            get
-            {
-                if (!_loggerLoaded)
-                {
-                    string typeName = ConfigurationManager.AppSettings["CslaDataPortalLogger"];
-                    if (!string.IsNullOrEmpty(typeName))
-                        _logger = (ILogDataPortal)Activator.CreateInstance(Type.GetType(typeName, true));
-                    _loggerLoaded = true;
-                }
-                return _logger;
-            }
-        }
-
         internal static object CreateInstance(Type objectType)
         {
             return Activator.CreateInstance(objectType, true);
@@ -65,7 +47,7 @@ namespace Csla.Server
             ApplicationContext.LogicalExecutionLocations previous = ApplicationContext.LogicalExecutionLocation;
             ApplicationContext.SetLogicalExecutionLocation(ApplicationContext.LogicalExecutionLocations.Server);
             long requestNo = Interlocked.Increment(ref _requestNo);
-            ILogDataPortal logger = Logger;
+            ILogDataPortal logger = Hosts.WcfChannel.DataPortalHost.Logger;
             DataPortalEventArgs e = new DataPortalEventArgs(context, objectType, operation);
             try
             {

@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+using Csla.Validation.Rules;
 
 namespace Csla.Validation
 {

@@ -3,27 +3,13 @@
 using System;
 using System.Reflection;
 using Csla.Core;
+using Csla.Rules.CommonRules;
 
 namespace Csla.Validation
 {
     /// <summary>Stock rules; each reads the property named in its RuleArgs from the target.</summary>
     public static class CommonRules
     {
-        /// <summary>Reads a property (public or not) of the target by name.</summary>
-        internal static object GetPropertyValue(object target, string propertyName)
-        {
-            Type type = target.GetType();
-            PropertyInfo property = null;
-            while (property == null && type != null)
-            {
-                property = type.GetProperty(propertyName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                type = type.BaseType;
-            }
-            if (property == null)
-                throw new ArgumentException(string.Format("Property {0} not found on {1}", propertyName, target.GetType().FullName));
-            return property.GetValue(target, null);
-        }
-
         private static object Decoration(RuleArgs e, string key)
         {
             DecoratedRuleArgs args = e as DecoratedRuleArgs;
@@ -37,7 +23,7 @@ namespace Csla.Validation
         /// <summary>Broken when the string property is null or empty.</summary>
         public static bool StringRequired(object target, RuleArgs e)
         {
-            string value = (string)GetPropertyValue(target, e.PropertyName);
+            string value = (string)PropertyReader.GetPropertyValue(target, e.PropertyName);
             if (string.IsNullOrEmpty(value))
             {
                 e.Description = string.Format(Properties.Resources.StringRequiredRule, RuleArgs.GetPropertyName(e));
@@ -54,7 +40,7 @@ namespace Csla.Validation
         public static bool StringMaxLength(object target, RuleArgs e)
         {
             int max = Convert.ToInt32(Decoration(e, "MaxLength"));
-            object value = GetPropertyValue(target, e.PropertyName);
+            object value = PropertyReader.GetPropertyValue(target, e.PropertyName);
             if (value != null && value.ToString().Length > max)
             {
                 string format = Decoration(e, "Format") as string;
@@ -83,7 +69,7 @@ namespace Csla.Validation
         public static bool IntegerMinValue(object target, RuleArgs e)
         {
             int min = Convert.ToInt32(Decoration(e, "MinValue"));
-            object raw = GetPropertyValue(target, e.PropertyName);
+            object raw = PropertyReader.GetPropertyValue(target, e.PropertyName);
             int value = raw == null ? 0 : Convert.ToInt32(raw);
             if (value < min)
             {
@@ -99,7 +85,7 @@ namespace Csla.Validation
         public static bool IntegerMaxValue(object target, RuleArgs e)
         {
             int max = Convert.ToInt32(Decoration(e, "MaxValue"));
-            object raw = GetPropertyValue(target, e.PropertyName);
+            object raw = PropertyReader.GetPropertyValue(target, e.PropertyName);
             int value = raw == null ? 0 : Convert.ToInt32(raw);
             if (value > max)
             {
@@ -139,7 +125,7 @@ namespace Csla.Validation
         public static bool MinValue<T>(object target, RuleArgs e) where T : IComparable
         {
             T min = (T)Decoration(e, "MinValue");
-            object value = GetPropertyValue(target, e.PropertyName);
+            object value = PropertyReader.GetPropertyValue(target, e.PropertyName);
             if (value != null && ((T)value).CompareTo(min) < 0)
             {
                 string format = Decoration(e, "Format") as string;
@@ -153,7 +139,7 @@ namespace Csla.Validation
         public static bool MaxValue<T>(object target, RuleArgs e) where T : IComparable
         {
             T max = (T)Decoration(e, "MaxValue");
-            object value = GetPropertyValue(target, e.PropertyName);
+            object value = PropertyReader.GetPropertyValue(target, e.PropertyName);
             if (value != null && ((T)value).CompareTo(max) > 0)
             {
                 string format = Decoration(e, "Format") as string;

@@ -171,7 +171,7 @@ namespace Csla.Core.FieldManager
                 }
                 else
                 {
-                    snap.Value = UndoableBase.CopyValue(value);
+                    snap.Value = Csla.Serialization.Mobile.StateCopier.CopyValue(value);
                 }
                 snap.IsDirty = GetSelfDirty(pair.Value);
                 state.Add(pair.Key, snap);
