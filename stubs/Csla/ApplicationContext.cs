@@ -18,14 +18,11 @@ namespace Csla
         private const string LocalContextName = "Csla.LocalContext";
         private const string ClientContextName = "Csla.ClientContext";
         private const string GlobalContextName = "Csla.GlobalContext";
-        private const string LogicalLocationName = "Csla.LogicalExecutionLocation";
+        private const string LogicalLocationName = "LogicalExecutionLocation";
 
         [ThreadStatic] private static HybridDictionary _threadLocal;
         [ThreadStatic] private static HybridDictionary _threadClient;
         [ThreadStatic] private static HybridDictionary _threadGlobal;
-        [ThreadStatic] private static object _threadLogical;
-
-        private static ExecutionLocations _executionLocation = ExecutionLocations.Client;
 
         /// <summary>The current principal: the web request's user when running under ASP.NET, else the thread's.</summary>
         public static IPrincipal User
@@ -85,61 +82,45 @@ namespace Csla
         internal static HybridDictionary GetClientContext() { return GetContext(ClientContextName, ref _threadClient, false); }
         internal static HybridDictionary GetGlobalContext() { return GetContext(GlobalContextName, ref _threadGlobal, false); }
 
-        internal static void SetContext(HybridDictionary clientContext, HybridDictionary globalContext)
-        {
-            HttpContext web = HttpContext.Current;
-            if (web != null)
-            {
-                web.Items[ClientContextName] = clientContext;
-                web.Items[GlobalContextName] = globalContext;
-            }
-            else
-            {
-                _threadClient = clientContext;
-                _threadGlobal = globalContext;
-            }
-        }
-
-        /// <summary>Removes the client and global contexts of this request or thread.</summary>
-        public static void Clear()
-        {
-            SetContext(null, null);
-            HttpContext web = HttpContext.Current;
-            if (web != null)
-                web.Items.Remove(LocalContextName);
-            else
-                _threadLocal = null;
-        }
-
         /// <summary>Where this code physically runs: the data portal here is local, so always the client unless a host says otherwise.</summary>
         public static ExecutionLocations ExecutionLocation
         {
-            get { return _executionLocation; }
+            get { return ExecutionLocations.Client; }
         }
 
-        internal static void SetExecutionLocation(ExecutionLocations location)
-        {
-            _executionLocation = location;
-        }
-
-        /// <summary>Server while a data portal operation runs (also a local one), otherwise Client.</summary>
+        /// <summary>
+        /// Server while a data portal operation runs (also a local one), otherwise Client. The
+        /// nesting depth of running data portal operations is kept in
+        /// LocalContext["LogicalExecutionLocation"] as an int (1 inside the outermost one).
+        /// </summary>
         public static LogicalExecutionLocations LogicalExecutionLocation
+        {
+            get { return DataPortalDepth > 0 ? LogicalExecutionLocations.Server : LogicalExecutionLocations.Client; }
+        }
+
+        private static int DataPortalDepth
         {
             get
             {
-                HttpContext web = HttpContext.Current;
-                object value = web != null ? web.Items[LogicalLocationName] : _threadLogical;
-                return value == null ? LogicalExecutionLocations.Client : (LogicalExecutionLocations)value;
+                object value = LocalContext[LogicalLocationName];
+                return value is int ? (int)value : 0;
             }
         }
 
-        internal static void SetLogicalExecutionLocation(LogicalExecutionLocations location)
+        /// <summary>Called as a data portal operation starts.</summary>
+        internal static void EnterDataPortal()
         {
-            HttpContext web = HttpContext.Current;
-            if (web != null)
-                web.Items[LogicalLocationName] = location;
+            LocalContext[LogicalLocationName] = DataPortalDepth + 1;
+        }
+
+        /// <summary>Called as a data portal operation ends.</summary>
+        internal static void LeaveDataPortal()
+        {
+            int depth = DataPortalDepth - 1;
+            if (depth > 0)
+                LocalContext[LogicalLocationName] = depth;
             else
-                _threadLogical = location;
+                LocalContext.Remove(LogicalLocationName);
         }
 
         /// <summary>The data portal proxy named in the CslaDataPortalProxy app setting; "Local" when none is set.</summary>

@@ -106,14 +106,15 @@ namespace Csla
         }
 
         /// <summary>Runs the command's DataPortal_Execute and returns the command.</summary>
-        public static T Execute<T>(T obj) where T : CommandBase
+        public static T Execute<T>(T obj)
         {
-            return Update<T>(obj);
+            var proxy = GetProxy();
+            return (T)proxy.Execute(obj, NewContext(proxy));
         }
 
         public static CommandBase Execute(CommandBase obj)
         {
-            return Update<CommandBase>(obj);
+            return Execute<CommandBase>(obj);
         }
 
         public static T CreateChild<T>(params object[] parameters)

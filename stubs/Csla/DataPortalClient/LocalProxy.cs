@@ -11,6 +11,7 @@ namespace Csla.DataPortalClient
         object Create(Type objectType, bool hasCriteria, object criteria, Server.DataPortalContext context);
         object Fetch(Type objectType, bool hasCriteria, object criteria, Server.DataPortalContext context);
         object Update(object obj, Server.DataPortalContext context);
+        object Execute(object command, Server.DataPortalContext context);
         void Delete(Type objectType, object criteria, Server.DataPortalContext context);
     }
 
@@ -34,6 +35,11 @@ namespace Csla.DataPortalClient
         public object Update(object obj, Server.DataPortalContext context)
         {
             return _portal.Update(obj, context);
+        }
+
+        public object Execute(object command, Server.DataPortalContext context)
+        {
+            return _portal.Execute(command, context);
         }
 
         public void Delete(Type objectType, object criteria, Server.DataPortalContext context)

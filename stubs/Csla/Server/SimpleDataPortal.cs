@@ -44,8 +44,7 @@ namespace Csla.Server
 
         private object Invoke(object obj, Type objectType, DataPortalOperations operation, object objectOrCriteria, DataPortalContext context, Action body)
         {
-            ApplicationContext.LogicalExecutionLocations previous = ApplicationContext.LogicalExecutionLocation;
-            ApplicationContext.SetLogicalExecutionLocation(ApplicationContext.LogicalExecutionLocations.Server);
+            ApplicationContext.EnterDataPortal();
             long requestNo = Interlocked.Increment(ref _requestNo);
             ILogDataPortal logger = Hosts.WcfChannel.DataPortalHost.Logger;
             DataPortalEventArgs e = new DataPortalEventArgs(context, objectType, operation);
@@ -76,7 +75,7 @@ namespace Csla.Server
             }
             finally
             {
-                ApplicationContext.SetLogicalExecutionLocation(previous);
+                ApplicationContext.LeaveDataPortal();
             }
         }
 
@@ -113,7 +112,7 @@ namespace Csla.Server
         {
             Type objectType = obj.GetType();
             Core.BusinessBase business = obj as Core.BusinessBase;
-            bool isCommand = obj is CommandBase;
+            bool isCommand = obj is Core.ICommandObject;
             DataPortalOperations operation = isCommand ? DataPortalOperations.Execute : DataPortalOperations.Update;
             return Invoke(obj, objectType, operation, obj, context, () =>
             {
@@ -145,6 +144,13 @@ namespace Csla.Server
                     CallDataPortalMethod(obj, "DataPortal_Update", false, null);
                 }
             });
+        }
+
+        /// <summary>Runs the object's DataPortal_Execute.</summary>
+        public object Execute(object obj, DataPortalContext context)
+        {
+            return Invoke(obj, obj.GetType(), DataPortalOperations.Execute, obj, context, () =>
+                CallDataPortalMethod(obj, "DataPortal_Execute", false, null));
         }
 
         public void Delete(Type objectType, object criteria, DataPortalContext context)
