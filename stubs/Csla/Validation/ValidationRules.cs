@@ -55,17 +55,29 @@ namespace Csla.Validation
         }
 
         /// <summary>Runs AddBusinessRules once per type (under a lock) and picks up the shared rules.</summary>
+        [ThreadStatic]
+        private static Dictionary<Type, RulesList> _loadingOnThisThread;
+
         internal void LoadTypeRules(Type type, Action addBusinessRules)
         {
             RulesList rules = SharedValidationRules.Get(type);
             if (rules == null)
             {
+                if (_loadingOnThisThread == null)
+                    _loadingOnThisThread = new Dictionary<Type, RulesList>();
+                // an object of the type made while its AddBusinessRules runs shares the list being filled
+                if (_loadingOnThisThread.TryGetValue(type, out rules))
+                {
+                    _typeRules = rules;
+                    return;
+                }
                 lock (SharedValidationRules.SyncRoot(type))
                 {
                     rules = SharedValidationRules.Get(type);
                     if (rules == null)
                     {
                         _loadingTypeRules = new RulesList();
+                        _loadingOnThisThread[type] = _loadingTypeRules;
                         try
                         {
                             addBusinessRules();
@@ -75,6 +87,7 @@ namespace Csla.Validation
                         finally
                         {
                             _loadingTypeRules = null;
+                            _loadingOnThisThread.Remove(type);
                         }
                     }
                 }

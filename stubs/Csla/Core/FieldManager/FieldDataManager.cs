@@ -142,13 +142,6 @@ namespace Csla.Core.FieldManager
                     field.MarkClean();
         }
 
-        /// <summary>Runs the child data portal update for every child.</summary>
-        public void UpdateChildren(params object[] parameters)
-        {
-            foreach (object child in GetChildren())
-                DataPortal.UpdateChild(child, parameters);
-        }
-
         #region IUndoableObject
 
         public int EditLevel { get { return _stateStack.Count; } }
