@@ -2,7 +2,7 @@
 namespace Csla.Properties
 {
     /// <summary>Message texts of this framework.</summary>
-    public static class Resources
+    internal static class Resources
     {
         public static string EditLevelMismatchException { get { return "Edit level mismatch in {0}"; } }
         public static string StringRequiredRule { get { return "{0} required"; } }

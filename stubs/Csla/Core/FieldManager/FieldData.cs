@@ -55,13 +55,22 @@ namespace Csla.Core.FieldManager
         object IFieldData.Value
         {
             get { return Value; }
-            set
-            {
-                if (value == null)
-                    Value = default(T);
-                else
-                    Value = (T)value;
-            }
+            set { Value = Coerce(value); }
+        }
+
+        /// <summary>A value given as object, converted to T (a number of another type, an enum's number, ...).</summary>
+        internal static T Coerce(object value)
+        {
+            if (value == null || value is DBNull)
+                return default(T);
+            if (value is T)
+                return (T)value;
+            Type target = Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T);
+            if (target.IsEnum)
+                return (T)Enum.ToObject(target, value);
+            if (value is IConvertible && typeof(IConvertible).IsAssignableFrom(target))
+                return (T)Convert.ChangeType(value, target, System.Globalization.CultureInfo.CurrentCulture);
+            return (T)value;
         }
 
         /// <summary>A child object answers for itself; a plain value is dirty once set.</summary>
