@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
+using System.Text;
 
 namespace Csla.Reflection
 {
@@ -50,6 +51,26 @@ namespace Csla.Reflection
         /// params object[] parameter takes any arguments when nothing else fits.
         /// </summary>
         public static MethodInfo FindMethod(Type objectType, string methodName, object[] args)
+        {
+            StringBuilder key = new StringBuilder(objectType.AssemblyQualifiedName).Append('|').Append(methodName);
+            foreach (object arg in args)
+                key.Append('|').Append(arg == null ? "null" : arg.GetType().AssemblyQualifiedName);
+            string cacheKey = key.ToString();
+            MethodInfo result;
+            lock (_cache)
+            {
+                if (_cache.TryGetValue(cacheKey, out result))
+                    return result;
+            }
+            result = Search(objectType, methodName, args);
+            lock (_cache)
+                _cache[cacheKey] = result;
+            return result;
+        }
+
+        private static readonly Dictionary<string, MethodInfo> _cache = new Dictionary<string, MethodInfo>();
+
+        private static MethodInfo Search(Type objectType, string methodName, object[] args)
         {
             MethodInfo best = null;
             int bestScore = -1;
