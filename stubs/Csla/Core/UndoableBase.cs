@@ -76,6 +76,9 @@ namespace Csla.Core
         private Stack<Dictionary<string, object>> _stateStack = new Stack<Dictionary<string, object>>();
         [NotUndoable]
         private bool _bindingEdit;
+        // guards against a cycle of undoable references (a child that points back at its parent)
+        [NotUndoable, NonSerialized]
+        private bool _undoInProgress;
 
         protected UndoableBase() { }
 
@@ -118,7 +121,7 @@ namespace Csla.Core
                 {
                     foreach (FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
-                        if (field.IsNotSerialized || field.IsInitOnly)
+                        if (field.IsNotSerialized)
                             continue;
                         if (Attribute.IsDefined(field, typeof(NotUndoableAttribute)))
                             continue;
@@ -149,29 +152,39 @@ namespace Csla.Core
 
         private void CopyState(int parentEditLevel, bool parentBindingEdit)
         {
-            CopyingState();
-            if (EditLevel + 1 > parentEditLevel)
-                throw new UndoException(string.Format(Properties.Resources.EditLevelMismatchException, "CopyState"));
-            Dictionary<string, object> state = new Dictionary<string, object>();
-            foreach (FieldInfo field in GetUndoableFields(GetType()))
+            if (_undoInProgress)
+                return;
+            _undoInProgress = true;
+            try
             {
-                object value = field.GetValue(this);
-                IUndoableObject child = value as IUndoableObject;
-                if (child != null)
+                CopyingState();
+                if (EditLevel + 1 > parentEditLevel)
+                    throw new UndoException(string.Format(Properties.Resources.EditLevelMismatchException, "CopyState"));
+                Dictionary<string, object> state = new Dictionary<string, object>();
+                foreach (FieldInfo field in GetUndoableFields(GetType()))
                 {
-                    // the child keeps its own snapshot; this one remembers which child it was
-                    if (child.EditLevel < EditLevel + 1)
-                        child.CopyState(EditLevel + 1, parentBindingEdit);
-                    state.Add(FieldKey(field), child);
+                    object value = field.GetValue(this);
+                    IUndoableObject child = value as IUndoableObject;
+                    if (child != null)
+                    {
+                        // the child keeps its own snapshot; this one remembers which child it was
+                        if (child.EditLevel < EditLevel + 1)
+                            child.CopyState(EditLevel + 1, parentBindingEdit);
+                        state.Add(FieldKey(field), child);
+                    }
+                    else
+                    {
+                        state.Add(FieldKey(field), StateCopier.CopyValue(value));
+                    }
                 }
-                else
-                {
-                    state.Add(FieldKey(field), StateCopier.CopyValue(value));
-                }
+                _stateStack.Push(state);
+                PushFrameworkState();
+                CopyStateComplete();
             }
-            _stateStack.Push(state);
-            PushFrameworkState();
-            CopyStateComplete();
+            finally
+            {
+                _undoInProgress = false;
+            }
         }
 
         protected internal void UndoChanges(int parentEditLevel)
@@ -186,25 +199,35 @@ namespace Csla.Core
 
         private void UndoChanges(int parentEditLevel, bool parentBindingEdit)
         {
-            UndoingChanges();
-            if (EditLevel > 0)
+            if (_undoInProgress)
+                return;
+            _undoInProgress = true;
+            try
             {
-                if (EditLevel - 1 < parentEditLevel)
-                    throw new UndoException(string.Format(Properties.Resources.EditLevelMismatchException, "UndoChanges"));
-                Dictionary<string, object> state = _stateStack.Pop();
-                PopFrameworkState(true);
-                foreach (FieldInfo field in GetUndoableFields(GetType()))
+                UndoingChanges();
+                if (EditLevel > 0)
                 {
-                    object value;
-                    if (!state.TryGetValue(FieldKey(field), out value))
-                        continue;
-                    IUndoableObject child = value as IUndoableObject;
-                    field.SetValue(this, value);
-                    if (child != null && child.EditLevel > EditLevel)
-                        child.UndoChanges(EditLevel, parentBindingEdit);
+                    if (EditLevel - 1 < parentEditLevel)
+                        throw new UndoException(string.Format(Properties.Resources.EditLevelMismatchException, "UndoChanges"));
+                    Dictionary<string, object> state = _stateStack.Pop();
+                    PopFrameworkState(true);
+                    foreach (FieldInfo field in GetUndoableFields(GetType()))
+                    {
+                        object value;
+                        if (!state.TryGetValue(FieldKey(field), out value))
+                            continue;
+                        IUndoableObject child = value as IUndoableObject;
+                        field.SetValue(this, value);
+                        if (child != null && child.EditLevel > EditLevel)
+                            child.UndoChanges(EditLevel, parentBindingEdit);
+                    }
                 }
+                UndoChangesComplete();
             }
-            UndoChangesComplete();
+            finally
+            {
+                _undoInProgress = false;
+            }
         }
 
         protected internal void AcceptChanges(int parentEditLevel)
@@ -219,21 +242,31 @@ namespace Csla.Core
 
         private void AcceptChanges(int parentEditLevel, bool parentBindingEdit)
         {
-            AcceptingChanges();
-            if (EditLevel > 0)
+            if (_undoInProgress)
+                return;
+            _undoInProgress = true;
+            try
             {
-                if (EditLevel - 1 < parentEditLevel)
-                    throw new UndoException(string.Format(Properties.Resources.EditLevelMismatchException, "AcceptChanges"));
-                _stateStack.Pop();
-                PopFrameworkState(false);
-                foreach (FieldInfo field in GetUndoableFields(GetType()))
+                AcceptingChanges();
+                if (EditLevel > 0)
                 {
-                    IUndoableObject child = field.GetValue(this) as IUndoableObject;
-                    if (child != null && child.EditLevel > EditLevel)
-                        child.AcceptChanges(EditLevel, parentBindingEdit);
+                    if (EditLevel - 1 < parentEditLevel)
+                        throw new UndoException(string.Format(Properties.Resources.EditLevelMismatchException, "AcceptChanges"));
+                    _stateStack.Pop();
+                    PopFrameworkState(false);
+                    foreach (FieldInfo field in GetUndoableFields(GetType()))
+                    {
+                        IUndoableObject child = field.GetValue(this) as IUndoableObject;
+                        if (child != null && child.EditLevel > EditLevel)
+                            child.AcceptChanges(EditLevel, parentBindingEdit);
+                    }
                 }
+                AcceptChangesComplete();
             }
-            AcceptChangesComplete();
+            finally
+            {
+                _undoInProgress = false;
+            }
         }
     }
 }
