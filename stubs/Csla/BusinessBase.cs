@@ -3,6 +3,7 @@
 using System;
 using System.Linq.Expressions;
 using System.Reflection;
+using Csla.Core;
 using Csla.Core.FieldManager;
 
 namespace Csla
@@ -20,6 +21,12 @@ namespace Csla
 
         /// <summary>Registers a managed property of T.</summary>
         protected static PropertyInfo<P> RegisterProperty<P>(PropertyInfo<P> info)
+        {
+            return PropertyInfoManager.RegisterProperty(typeof(T), info);
+        }
+
+        /// <summary>Registers a property info of a derived kind and returns it as that kind.</summary>
+        protected static F RegisterProperty<F>(F info) where F : IPropertyInfo
         {
             return PropertyInfoManager.RegisterProperty(typeof(T), info);
         }

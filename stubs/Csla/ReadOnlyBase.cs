@@ -40,6 +40,12 @@ namespace Csla
             return PropertyInfoManager.RegisterProperty(typeof(T), info);
         }
 
+        /// <summary>Registers a property info of a derived kind and returns it as that kind.</summary>
+        protected static F RegisterProperty<F>(F info) where F : IPropertyInfo
+        {
+            return PropertyInfoManager.RegisterProperty(typeof(T), info);
+        }
+
         protected static PropertyInfo<P> RegisterProperty<P>(Expression<Func<T, object>> propertyLambda)
         {
             return RegisterProperty(new PropertyInfo<P>(Reflect.GetPropertyName(propertyLambda)));
