@@ -1,6 +1,7 @@
 // Stand-in for CSLA .NET 3.x: one registered validation rule (Csla.Validation.Rules).
 using System;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 
 namespace Csla.Validation.Rules
 {
@@ -43,11 +44,11 @@ namespace Csla.Validation.Rules
                 }
                 catch (TargetInvocationException ex)
                 {
-                    throw ex.InnerException;
+                    ExceptionDispatchInfo.Capture(ex.InnerException).Throw();
+                    throw;
                 }
             }
             return _invoker(target, _args);
         }
     }
-
 }

@@ -81,5 +81,4 @@ namespace Csla.Rules
             return type;
         }
     }
-
 }
