@@ -1,0 +1,51 @@
+using System;
+
+namespace ValviVik.PrireZa.Data.Util
+{
+    /// <summary>
+    /// The user fields (User1..User6) of records and the user tables they point at. Only the
+    /// members the data layer's own records call are here so far.
+    /// </summary>
+    public partial class UserTableInfo
+    {
+        /// <summary>Where a user field is used; fAny is every place.</summary>
+        [Flags]
+        public enum context
+        {
+            None = 0,
+            Issue = 0x1,
+            Return = 0x2,
+            CheckOut = 0x4,
+            CHECKOUT = 0x4,
+            Kit = 0x8,
+            Wo = 0x10,
+            WOs = 0x10,
+            RFID = 0x20,
+            COPY = 0x40,
+            Employee = 0x80,
+            PendingOrder = 0x100,
+            POs = 0x200,
+            fAny = 0x3FF
+        }
+
+        /// <summary>
+        /// Fills the record's user-table cache. The cache starts empty; rows are put in by table
+        /// index as the user-table records are read.
+        /// </summary>
+        public static void LoadUserTableDataCache(IUserTableDataCache target)
+        {
+            if (target != null && target.UserTableDataCache != null)
+            {
+                target.UserTableDataCache.Clear();
+            }
+        }
+
+        /// <summary>
+        /// Adds the integrity rules of the user tables that refer to records of the type. No user
+        /// table refers to a record by a foreign key column here, so no rule is added.
+        /// </summary>
+        public static void AppendRefIntRules(Type type)
+        {
+        }
+    }
+}
