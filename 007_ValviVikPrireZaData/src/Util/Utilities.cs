@@ -3,27 +3,6 @@ using System;
 namespace ValviVik.PrireZa.Data
 {
     /// <summary>
-    /// The time the data layer stamps records with (add/update dates, due dates).
-    /// </summary>
-    public static class DateTimeHelper
-    {
-        public static DateTime Now
-        {
-            get { return DateTime.Now; }
-        }
-
-        public static DateTime CurrentTime
-        {
-            get { return DateTime.Now; }
-        }
-
-        public static DateTime CurrentDate
-        {
-            get { return DateTime.Today; }
-        }
-    }
-
-    /// <summary>
     /// Small helpers of the entity classes.
     /// </summary>
     public static partial class Utilities
