@@ -17,7 +17,7 @@ using Csla.WORMapper.Util;
 namespace ValviVik.PrireZa.Data
 {
     /// <summary>
-    /// One sign-in of an employee.
+    /// One sign-in event of an employee (LOGINEVENTTYPE says which).
     /// </summary>
     [Serializable()]
     [global::System.Runtime.Serialization.DataContractAttribute()]
@@ -96,23 +96,23 @@ namespace ValviVik.PrireZa.Data
 
         #endregion
 
-        #region LoginSuccess
+        #region LoginEventType
 
         /// <summary>
-        /// Gets or sets the value for <see cref="LoginSuccess"/>.<br />
-        /// This field is used in matching the value of <see cref="ValviVik.PrireZa.Data.LoginHistorySchema.LoginSuccess"/>.
+        /// Gets or sets the value for <see cref="LoginEventType"/>.<br />
+        /// This field is used in matching the value of <see cref="ValviVik.PrireZa.Data.LoginHistorySchema.LoginEventType"/>.
         /// </summary>
         [DataMember]
-        public Boolean? LoginSuccess
+        public Byte? LoginEventType
         {
-            get { return _loginSuccess; }
+            get { return _loginEventType; }
             set
             {
-                if (_loginSuccess != value)
+                if (_loginEventType != value)
                 {
-                    OnPropertyChanging(LoginHistorySchema.FIELDLOGINSUCCESS_PROP, _loginSuccess, "_loginSuccess");
-                    _loginSuccess = value;
-                    PropertyHasChanged(LoginHistorySchema.FIELDLOGINSUCCESS_PROP);
+                    OnPropertyChanging(LoginHistorySchema.FIELDLOGINEVENTTYPE_PROP, _loginEventType, "_loginEventType");
+                    _loginEventType = value;
+                    PropertyHasChanged(LoginHistorySchema.FIELDLOGINEVENTTYPE_PROP);
                 }
             }
         }
@@ -147,7 +147,7 @@ namespace ValviVik.PrireZa.Data
         private Int32 _loginHistoryNo;//: IntegerField;
         private String _employeeID;//: StringField;
         private DateTime? _loginDate;//: AnsiDateTimeField;
-        private Boolean? _loginSuccess;//: FlagField;
+        private Byte? _loginEventType;//: ByteField;
         private String _loginMachine;//: StringField;
 
         #endregion PersistentFields
@@ -178,8 +178,8 @@ namespace ValviVik.PrireZa.Data
                         return _employeeID;
                     case "_loginDate":
                         return _loginDate;
-                    case "_loginSuccess":
-                        return _loginSuccess;
+                    case "_loginEventType":
+                        return _loginEventType;
                     case "_loginMachine":
                         return _loginMachine;
                     default:
@@ -203,8 +203,8 @@ namespace ValviVik.PrireZa.Data
                     case "_loginDate":
                         _loginDate = (DateTime?)value;
                         break;
-                    case "_loginSuccess":
-                        _loginSuccess = (Boolean?)value;
+                    case "_loginEventType":
+                        _loginEventType = (Byte?)value;
                         break;
                     case "_loginMachine":
                         _loginMachine = (String)value;
@@ -230,7 +230,7 @@ namespace ValviVik.PrireZa.Data
         public const string FIELDLOGINHISTORYNO_PROP = "LoginHistoryNo";
         public const string FIELDEMPLOYEEID_PROP = "EmployeeID";
         public const string FIELDLOGINDATE_PROP = "LoginDate";
-        public const string FIELDLOGINSUCCESS_PROP = "LoginSuccess";
+        public const string FIELDLOGINEVENTTYPE_PROP = "LoginEventType";
         public const string FIELDLOGINMACHINE_PROP = "LoginMachine";
     }
 }
