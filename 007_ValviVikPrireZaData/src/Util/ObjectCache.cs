@@ -142,15 +142,4 @@ namespace ValviVik.PrireZa.Data.Util
             }
         }
     }
-
-    /// <summary>
-    /// All SITEPROFILE rows by SITEID, read once (SiteProfile.SiteProfileCache).
-    /// </summary>
-    public class SiteProfileCache : ObjectCache<SiteProfile, string>
-    {
-        public SiteProfileCache()
-        {
-            AutoLoad = true;
-        }
-    }
 }
