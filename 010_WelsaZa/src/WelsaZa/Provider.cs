@@ -1,0 +1,24 @@
+namespace WelsaZa
+{
+    /// <summary>
+    /// The database providers the code names. Every one of them opens its connections through
+    /// Npgsql on PostgreSQL (see ObjectSpace); the value is kept so that callers that branch on the
+    /// provider (Oracle, Access, ...) still see the one they configured.
+    /// </summary>
+    public enum Provider
+    {
+        MsSql,
+        MSSQL,
+        SQLServer,
+        SqlClient,
+        BulkInsert,
+        OleDb,
+        Access,
+        Oracle,
+        OdbcOracle,
+        OracleClient,
+        OracleLegacy,
+        OracleManaged,
+        PostgreSql
+    }
+}
