@@ -66,6 +66,16 @@ namespace Csla.WORMapper
             Update(context);
         }
 
+        Type IWORMapperChildList.ChildType
+        {
+            get { return typeof(T); }
+        }
+
+        void IWORMapperChildList.SetForeignKey(string column, object key)
+        {
+            foreach (T item in this) item.SetColumnValue(column, key);
+        }
+
         protected override void DataPortal_Update()
         {
             TransactionContext.ExecuteInTransaction(WORMapperBusinessBase<T>.DatabaseKey, Update);

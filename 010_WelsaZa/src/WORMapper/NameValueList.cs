@@ -46,6 +46,14 @@ namespace Csla.WORMapper
             }
         }
 
+        /// <summary>The value (description) listed for key; default(V) when none.</summary>
+        public static V GetDescription(K key)
+        {
+            foreach (NameValuePair p in GetList())
+                if (object.Equals(p.Key, key)) return p.Value;
+            return default(V);
+        }
+
         public static void Invalidate()
         {
             lock (_lock) _list = null;

@@ -40,6 +40,11 @@ namespace Csla.WORMapper
             get { return _text.Length; }
         }
 
+        public char this[int index]
+        {
+            get { return _text[index]; }
+        }
+
         public bool IsEmpty
         {
             get { return _text.ToString().Trim().Length == 0; }

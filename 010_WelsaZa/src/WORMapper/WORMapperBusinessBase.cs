@@ -33,6 +33,8 @@ namespace Csla.WORMapper
     internal interface IWORMapperChildList
     {
         void UpdateChildren(TransactionContext context);
+        Type ChildType { get; }
+        void SetForeignKey(string column, object key);
     }
 
     /// <summary>
@@ -507,6 +509,32 @@ namespace Csla.WORMapper
             return false;
         }
 
+        /// <summary>
+        /// Validation rule: no other T row has the same value in the column behind
+        /// e.PropertyName (an empty value passes).
+        /// </summary>
+        protected static bool UniqueName(T target, Csla.Validation.RuleArgs e)
+        {
+            object value = Util.ReflectHelper.GetPropertyValue(target, e.PropertyName);
+            if (value == null || (value is string && ((string)value).Length == 0)) return true;
+            EntityMap map = Map;
+            DataColumnInfo ci = DatabaseHelper.GetColumnInfo(typeof(T), e.PropertyName);
+            if (ci == null) return true;
+            string filter = ObjectSpace.SqlName(map.Table) + "." + ObjectSpace.SqlName(ci.ColumnName) + " = {0}";
+            object[] args;
+            object key = target.IsNew ? null : target.GetOriginalValue(target.GetPrimaryKeyMember());
+            if (key != null)
+            {
+                filter += " AND " + ObjectSpace.SqlName(map.Table) + "." + ObjectSpace.SqlName(map.KeyColumn) + " <> {1}";
+                args = new object[] { ObjectSpace.ToColumnValue(value, Cfg.GetObjectSpace(DatabaseKey).GetColumn(map.Table, ci.ColumnName)), KeyArg(map, key) };
+            }
+            else
+                args = new object[] { ObjectSpace.ToColumnValue(value, Cfg.GetObjectSpace(DatabaseKey).GetColumn(map.Table, ci.ColumnName)) };
+            if (Count(filter, args) == 0) return true;
+            e.Description = string.Format("{0} '{1}' is already used.", e.PropertyFriendlyName ?? e.PropertyName, value);
+            return false;
+        }
+
         #endregion
 
         #region Referential integrity
@@ -628,6 +656,50 @@ namespace Csla.WORMapper
             return list;
         }
 
+        /// <summary>
+        /// After the key changed in memory: the loaded child lists' rows take the new key in their
+        /// foreign-key member (and so are saved with it).
+        /// </summary>
+        protected void UpdateChildForeignKeys()
+        {
+            object key = GetPrimaryKeyValue();
+            Csla.Core.IPropertyInfo[] props;
+            lock (_staticLock) props = _childListProperties.ToArray();
+            foreach (Csla.Core.IPropertyInfo p in props)
+            {
+                if (!FieldManager.FieldExists(p)) continue;
+                IWORMapperChildList list = ReadProperty(p) as IWORMapperChildList;
+                if (list == null) continue;
+                string column = ChildColumn(list.ChildType, p.Name);
+                if (column != null) list.SetForeignKey(column, key);
+            }
+        }
+
+        private string ChildColumn(Type childType, string propertyName)
+        {
+            RelationMap r = Map.FindRelation(propertyName, childType.FullName);
+            if (r != null) return r.ChildColumn;
+            EntityMap childMap = Cfg.GetEntityMap(childType, null);
+            foreach (ReferentialIntegrityRule rule in GetReferentialIntegrityRules())
+                if (string.Equals(rule.ForeignTable, childMap.Table, StringComparison.OrdinalIgnoreCase)
+                    || string.Equals(rule.ForeignTable, childType.Name, StringComparison.OrdinalIgnoreCase))
+                    return rule.ForeignColumn;
+            return null;
+        }
+
+        /// <summary>Sets the member behind column to value and marks the object changed.</summary>
+        internal void SetColumnValue(string column, object value)
+        {
+            FieldMap f = Map.FindColumn(column);
+            if (f == null) return;
+            object old = Helper[f.Member];
+            object v = ObjectSpace.ConvertValue(value, MemberType(f.Member));
+            if (object.Equals(old, v)) return;
+            CacheValue(f.Member, old);
+            Helper[f.Member] = v;
+            MarkDirty();
+        }
+
         private string RelatedFilter(Type childType, string propertyName, string foreignColumn, EntityMap childMap)
         {
             if (string.IsNullOrEmpty(foreignColumn))
@@ -745,7 +817,7 @@ namespace Csla.WORMapper
             else if (IsSelfDirty || ForceUpdate)
             {
                 string keyMember = GetPrimaryKeyMember();
-                object oldKey;
+                object oldKey = null;
                 bool renamed = keyMember != null && IsDirtyField(keyMember, out oldKey);
                 if (!renamed) oldKey = GetPrimaryKeyValue();
                 object newKey = GetPrimaryKeyValue();
