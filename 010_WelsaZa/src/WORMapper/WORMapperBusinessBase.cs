@@ -588,6 +588,7 @@ namespace Csla.WORMapper
             if ((rule.Rule & IntegrityRule.LEFT_JOIN) == IntegrityRule.LEFT_JOIN) return;
             object key = GetPrimaryKeyValue();
             TransactionContext ctx = TransactionContext.Enlist(rule.GetDatabaseKey(), context);
+            if (!RuleTableExists(ctx, rule)) return;
             string where = rule.GetWhere();
             string table = ObjectSpace.SqlName(rule.ForeignTable);
             if ((rule.Rule & (IntegrityRule.Cascade | IntegrityRule.SqlCascade)) != 0)
@@ -606,12 +607,22 @@ namespace Csla.WORMapper
             }
         }
 
+        /// <summary>
+        /// Whether the database has the rule's table and column; a rule on a table the
+        /// database does not have (an optional module's) is skipped.
+        /// </summary>
+        protected static bool RuleTableExists(TransactionContext context, ReferentialIntegrityRule rule)
+        {
+            return context.ObjectSpace.GetColumns(rule.ForeignTable).ContainsKey(rule.ForeignColumn);
+        }
+
         /// <summary>Carries a rename of T's key to the rows the rules name (not for restrict rules).</summary>
         protected virtual void RenameReference(TransactionContext context, ReferentialIntegrityRule rule, object oldKey, object newKey)
         {
             if ((rule.Rule & IntegrityRule.LEFT_JOIN) == IntegrityRule.LEFT_JOIN) return;
             if ((rule.Rule & (IntegrityRule.Cascade | IntegrityRule.SqlCascade | IntegrityRule.SqlSetField | IntegrityRule.SqlRestrict)) == 0) return;
             TransactionContext ctx = TransactionContext.Enlist(rule.GetDatabaseKey(), context);
+            if (!RuleTableExists(ctx, rule)) return;
             ctx.ExecuteCommand("UPDATE " + ObjectSpace.SqlName(rule.ForeignTable) + " SET " + ObjectSpace.SqlName(rule.ForeignColumn)
                 + " = {1} WHERE " + rule.GetWhere(), oldKey, newKey);
         }
