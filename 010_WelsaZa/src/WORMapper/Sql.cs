@@ -431,6 +431,15 @@ namespace Csla.WORMapper
             return result;
         }
 
+        /// <summary>The stored next key of keyName ("1" when none), left as it is.</summary>
+        public static string PeekNextKey(string keyName, string databaseKey)
+        {
+            TransactionContext ctx = TransactionContext.GetTransactionContext(databaseKey);
+            EnsureTable(ctx);
+            object cur = ctx.ExecuteScalar("SELECT nextkey FROM wormapperkeys WHERE keyname = {0}", keyName);
+            return cur == null ? "1" : cur.ToString();
+        }
+
         /// <summary>After a key was used that the generator did not give: the next key follows it when it is higher.</summary>
         public static void SetNextKey<T>(string usedKey)
         {

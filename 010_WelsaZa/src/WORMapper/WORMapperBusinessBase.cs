@@ -458,6 +458,60 @@ namespace Csla.WORMapper
             DeleteByKey(context, key);
         }
 
+        /// <summary>
+        /// Deletes inside context every T matching the filter (each with its integrity rules);
+        /// returns how many. Text without values is taken as a key (Delete(context, "PO123")).
+        /// </summary>
+        public static int Delete(TransactionContext context, string filter, params object[] args)
+        {
+            if (args == null || args.Length == 0)
+                return DeleteByKey(context, filter) ? 1 : 0;
+            List<T> rows = Fetch(context, filter, null, args, 0, 0);
+            foreach (T obj in rows) obj.DeleteRow(context);
+            return rows.Count;
+        }
+
+        /// <summary>All T rows, as an editable list.</summary>
+        public static WORMapperBusinessListBase<T> GetAll()
+        {
+            return GetList(null, null);
+        }
+
+        /// <summary>Reads obj's row again into obj (changes not saved are lost); false when the row is gone.</summary>
+        public static bool Refresh(T obj)
+        {
+            if (obj == null || obj.IsNew) return false;
+            EntityMap map = Map;
+            object key = obj.GetOriginalValue(obj.GetPrimaryKeyMember());
+            TransactionContext context = TransactionContext.GetTransactionContext(DatabaseKey);
+            List<Dictionary<string, object>> rows = context.Run((c, t) => context.ObjectSpace.Select(c, t, map, KeyFilter(map), null, new object[] { KeyArg(map, key) }, 1, 0));
+            if (rows.Count == 0) return false;
+            obj.LoadRow(rows[0]);
+            return true;
+        }
+
+        /// <summary>Whether the T with that key can be deleted: no restrict rule finds rows that refer to it.</summary>
+        public static bool CanDeleteKey(object key)
+        {
+            return CanDeleteKey(TransactionContext.GetTransactionContext(DatabaseKey), key);
+        }
+
+        public static bool CanDeleteKey(TransactionContext context, object key)
+        {
+            T obj = Get(context, key);
+            if (obj == null) return true;
+            foreach (ReferentialIntegrityRule rule in obj.GetReferentialIntegrityRules())
+            {
+                if ((rule.Rule & (IntegrityRule.SqlRestrict | IntegrityRule.Abort)) == 0) continue;
+                if ((rule.Rule & IntegrityRule.LEFT_JOIN) == IntegrityRule.LEFT_JOIN) continue;
+                TransactionContext ctx = TransactionContext.Enlist(rule.GetDatabaseKey(), context);
+                if (!RuleTableExists(ctx, rule)) continue;
+                object n = ctx.ExecuteScalar("SELECT COUNT(*) FROM " + ObjectSpace.SqlName(rule.ForeignTable) + " WHERE " + rule.GetWhere(), obj.GetPrimaryKeyValue());
+                if (n != null && Convert.ToInt64(n, CultureInfo.InvariantCulture) > 0) return false;
+            }
+            return true;
+        }
+
         /// <summary>DELETE of the rows matching the filter, without objects or rules; returns the count.</summary>
         public static int DeleteAllDirect(string filter, params object[] args)
         {
