@@ -467,12 +467,19 @@ namespace WelsaZa
                 sql.Append(" RETURNING ").Append(SqlName(map.KeyColumn));
             using (NpgsqlCommand cmd = CreateCommand(c, tx, sql.ToString(), values.ToArray()))
             {
-                if (map.AutoKey && map.KeyField != null)
+                try
                 {
-                    object key = cmd.ExecuteScalar();
-                    return key == DBNull.Value ? null : key;
+                    if (map.AutoKey && map.KeyField != null)
+                    {
+                        object key = cmd.ExecuteScalar();
+                        return key == DBNull.Value ? null : key;
+                    }
+                    cmd.ExecuteNonQuery();
                 }
-                cmd.ExecuteNonQuery();
+                catch (NpgsqlException e)
+                {
+                    throw new PersistenceException(string.Format("Insert into {0} failed: {1}", map.Table, e.Message), e);
+                }
                 return map.KeyMember == null ? null : obj[map.KeyMember];
             }
         }
@@ -504,7 +511,13 @@ namespace WelsaZa
             sql.Append(" WHERE ").Append(SqlName(map.KeyColumn)).Append(" = {").Append(values.Count.ToString(CultureInfo.InvariantCulture)).Append("}");
             values.Add(ToColumnValue(keyValue, kci));
             using (NpgsqlCommand cmd = CreateCommand(c, tx, sql.ToString(), values.ToArray()))
-                return cmd.ExecuteNonQuery();
+            {
+                try { return cmd.ExecuteNonQuery(); }
+                catch (NpgsqlException e)
+                {
+                    throw new PersistenceException(string.Format("Update of {0} failed: {1}", map.Table, e.Message), e);
+                }
+            }
         }
 
         /// <summary>DELETE of the row with the given key; returns the rows deleted.</summary>
@@ -514,7 +527,13 @@ namespace WelsaZa
             DbColumnInfo kci = GetColumn(map.Table, map.KeyColumn);
             string sql = "DELETE FROM " + SqlName(map.Table) + " WHERE " + SqlName(map.KeyColumn) + " = {0}";
             using (NpgsqlCommand cmd = CreateCommand(c, tx, sql, new object[] { ToColumnValue(keyValue, kci) }))
-                return cmd.ExecuteNonQuery();
+            {
+                try { return cmd.ExecuteNonQuery(); }
+                catch (NpgsqlException e)
+                {
+                    throw new PersistenceException(string.Format("Delete from {0} failed: {1}", map.Table, e.Message), e);
+                }
+            }
         }
 
         /// <summary>DELETE FROM table WHERE filter; returns the rows deleted.</summary>
