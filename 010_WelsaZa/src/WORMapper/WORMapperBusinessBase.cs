@@ -215,6 +215,22 @@ namespace Csla.WORMapper
             return Helper[memberName];
         }
 
+        /// <summary>Whether the persistent member behind a public property differs from its original.</summary>
+        public bool IsDirtyProperty(string propertyName)
+        {
+            foreach (FieldMap f in Map.Fields)
+                if (string.Equals(DatabaseHelper.PropertyNameOf(typeof(T), f.Member), propertyName, StringComparison.OrdinalIgnoreCase))
+                    return IsDirtyField(f.Member);
+            return IsDirtyField(propertyName);
+        }
+
+        /// <summary>The key the object's row has in the database (the key before an unsaved rename).</summary>
+        public object GetOriginalPrimaryKeyValue()
+        {
+            string member = GetPrimaryKeyMember();
+            return member == null ? GetPrimaryKeyValue() : GetOriginalValue(member);
+        }
+
         public void ClearConcurrencyCache()
         {
             _valueCache = null;

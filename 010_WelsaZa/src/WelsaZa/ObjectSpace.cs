@@ -252,6 +252,25 @@ namespace WelsaZa
                 v = (bool)v ? 1 : 0;
             if (column.IsText && !(v is string))
                 return Convert.ToString(v, CultureInfo.InvariantCulture);
+            string text = v as string;
+            if (text != null && !column.IsText)
+            {
+                // A key or value given as text (e.g. from a route) takes the column's type.
+                string t = text.Trim();
+                switch (column.DataType)
+                {
+                    case "smallint": { short n; if (short.TryParse(t, NumberStyles.Integer, CultureInfo.InvariantCulture, out n)) return n; break; }
+                    case "integer": { int n; if (int.TryParse(t, NumberStyles.Integer, CultureInfo.InvariantCulture, out n)) return n; break; }
+                    case "bigint": { long n; if (long.TryParse(t, NumberStyles.Integer, CultureInfo.InvariantCulture, out n)) return n; break; }
+                    case "numeric": { decimal n; if (decimal.TryParse(t, NumberStyles.Number, CultureInfo.InvariantCulture, out n)) return n; break; }
+                    case "double precision":
+                    case "real": { double n; if (double.TryParse(t, NumberStyles.Float, CultureInfo.InvariantCulture, out n)) return n; break; }
+                    case "boolean": return t == "1" || string.Equals(t, "true", StringComparison.OrdinalIgnoreCase);
+                    case "timestamp without time zone":
+                    case "date": { DateTime d; if (DateTime.TryParse(t, CultureInfo.InvariantCulture, DateTimeStyles.None, out d)) return d; break; }
+                }
+                return v;
+            }
             if (column.IsInteger && !(v is string) && !(v is byte[]))
             {
                 switch (column.DataType)
