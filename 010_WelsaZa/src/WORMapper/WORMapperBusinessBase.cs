@@ -894,6 +894,8 @@ namespace Csla.WORMapper
                 object key = context.Run((c, t) => os.Insert(c, t, map, h));
                 if (map.AutoKey && key != null && map.KeyMember != null)
                     h[map.KeyMember] = ObjectSpace.ConvertValue(key, MemberType(map.KeyMember));
+                // Children added before the first save take the new key.
+                UpdateChildForeignKeys();
             }
             else if (IsSelfDirty || ForceUpdate)
             {
