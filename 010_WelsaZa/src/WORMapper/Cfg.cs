@@ -74,6 +74,30 @@ namespace Csla.WORMapper
             }
         }
 
+        /// <summary>
+        /// Registers for databaseKey every loaded assembly that embeds a mapping.config and is
+        /// not registered for any key yet (used before a lookup by table name, so the mapping
+        /// is complete even when no entity type has been used so far).
+        /// </summary>
+        public static void RegisterLoadedMappingAssemblies(string databaseKey)
+        {
+            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                if (a.IsDynamic) continue;
+                bool known = false;
+                lock (_lock)
+                {
+                    foreach (List<Assembly> list in _assemblies.Values)
+                        if (list.Contains(a)) { known = true; break; }
+                }
+                if (known) continue;
+                string name;
+                try { name = ResolveResourceName(a, MappingResourceName); }
+                catch (Exception) { name = null; }
+                if (name != null) RegisterMappingAssembly(databaseKey, a);
+            }
+        }
+
         /// <summary>Sets the connection string of a database key (instead of the config file's).</summary>
         public static void SetConnectionString(string databaseKey, string connectionString)
         {
