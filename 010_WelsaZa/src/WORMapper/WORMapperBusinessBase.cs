@@ -908,7 +908,7 @@ namespace Csla.WORMapper
                 {
                     // A rename writes the row under its new key first when the rules cascade,
                     // so rows that refer to it can follow.
-                    int n = context.Run((c, t) => os.Update(c, t, map, h, null, oldKey));
+                    int n = context.Run((c, t) => os.Update(c, t, map, h, null, oldKey, _valueCache));
                     if (n == 0) throw new PersistenceException(string.Format("{0} '{1}' was not found to rename.", typeof(T).Name, oldKey));
                     foreach (ReferentialIntegrityRule rule in GetReferentialIntegrityRules())
                         RenameReference(context, rule, oldKey, newKey);
@@ -916,7 +916,7 @@ namespace Csla.WORMapper
                 }
                 else
                 {
-                    int n = context.Run((c, t) => os.Update(c, t, map, h, null, oldKey));
+                    int n = context.Run((c, t) => os.Update(c, t, map, h, null, oldKey, _valueCache));
                     if (n == 0) throw new PersistenceException(string.Format("{0} '{1}' was not found to update.", typeof(T).Name, oldKey));
                 }
             }

@@ -13,6 +13,15 @@ namespace WelsaZa
     {
         public string Member { get; internal set; }
         public string Column { get; internal set; }
+
+        /// <summary>How an update writes a changed number (mapping attribute delta=...); null: the new value.</summary>
+        internal DeltaType? Delta { get; set; }
+
+        /// <summary>Whether an update writes this column as a change relative to the stored value.</summary>
+        public bool IsDelta
+        {
+            get { return Delta.HasValue && Delta.Value != DeltaType.Absolute; }
+        }
     }
 
     /// <summary>
@@ -98,13 +107,18 @@ namespace WelsaZa
 
         internal void AddField(string member, string column)
         {
+            AddField(member, column, null);
+        }
+
+        internal void AddField(string member, string column, DeltaType? delta)
+        {
             FieldMap old;
             if (_byMember.TryGetValue(member, out old))
             {
                 _fields.Remove(old);
                 _byColumn.Remove(old.Column);
             }
-            FieldMap f = new FieldMap { Member = member, Column = column };
+            FieldMap f = new FieldMap { Member = member, Column = column, Delta = delta };
             _fields.Add(f);
             _byMember[member] = f;
             _byColumn[column] = f;

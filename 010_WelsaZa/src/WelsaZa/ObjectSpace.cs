@@ -510,6 +510,15 @@ namespace WelsaZa
         /// </summary>
         public int Update(NpgsqlConnection c, NpgsqlTransaction tx, EntityMap map, IObjectHelper obj, ICollection<string> members, object keyValue)
         {
+            return Update(c, tx, map, obj, members, keyValue, null);
+        }
+
+        /// <summary>
+        /// As Update; originals (member to value as read) let delta members be written relative
+        /// to the stored value (see DeltaType): col = col + (new - original).
+        /// </summary>
+        public int Update(NpgsqlConnection c, NpgsqlTransaction tx, EntityMap map, IObjectHelper obj, ICollection<string> members, object keyValue, IDictionary<string, object> originals)
+        {
             if (map.KeyField == null) throw new InvalidOperationException("WelsaZa: " + map.TypeName + " has no key to update by.");
             Dictionary<string, DbColumnInfo> cols = GetColumns(map.Table);
             StringBuilder sql = new StringBuilder("UPDATE ").Append(SqlName(map.Table)).Append(" SET ");
@@ -521,8 +530,22 @@ namespace WelsaZa
                 DbColumnInfo ci;
                 cols.TryGetValue(f.Column, out ci);
                 if (values.Count > 0) sql.Append(", ");
+                object current = obj[f.Member];
+                object original;
+                if (f.IsDelta && originals != null && originals.TryGetValue(f.Member, out original)
+                    && IsNumber(current) && (original == null ? f.Delta.Value == DeltaType.RelativeToNull : IsNumber(original)))
+                {
+                    // The column moves by what changed here, so changes made meanwhile by others stay.
+                    decimal delta = Convert.ToDecimal(current, CultureInfo.InvariantCulture)
+                        - (original == null ? 0m : Convert.ToDecimal(original, CultureInfo.InvariantCulture));
+                    string col = SqlName(f.Column);
+                    if (f.Delta.Value == DeltaType.RelativeToNull) col = "COALESCE(" + col + ", 0)";
+                    sql.Append(SqlName(f.Column)).Append(" = ").Append(col).Append(" + {").Append(values.Count.ToString(CultureInfo.InvariantCulture)).Append("}");
+                    values.Add(ToColumnValue(delta, ci));
+                    continue;
+                }
                 sql.Append(SqlName(f.Column)).Append(" = {").Append(values.Count.ToString(CultureInfo.InvariantCulture)).Append("}");
-                values.Add(ToColumnValue(obj[f.Member], ci));
+                values.Add(ToColumnValue(current, ci));
             }
             if (values.Count == 0) return 0;
             DbColumnInfo kci;
@@ -537,6 +560,11 @@ namespace WelsaZa
                     throw new PersistenceException(string.Format("Update of {0} failed: {1}", map.Table, e.Message), e);
                 }
             }
+        }
+
+        private static bool IsNumber(object v)
+        {
+            return v is decimal || v is int || v is long || v is short || v is byte || v is double || v is float || v is sbyte || v is ushort || v is uint;
         }
 
         /// <summary>DELETE of the row with the given key; returns the rows deleted.</summary>

@@ -25,7 +25,10 @@ namespace WelsaZa.Internals
     ///   sets the key, e.g. through GenerateKey) or "auto" (the database makes it: serial/identity
     ///   column, read back after the insert). @readOnly="true": a view, never written.
     /// - attribute: one persistent member (@member, the name IObjectHelper answers to) and its
-    ///   @column.
+    ///   @column. A numeric member may say how an update writes it, @delta: "relative" (the
+    ///   column moves by new minus original value: col = col + delta, so concurrent changes
+    ///   add up), "relativeToNull" (the same, a NULL stored or original value counting as 0),
+    ///   "absolute" (the new value is written, as without @delta).
     /// - relation: a child list (@name, the list property) of @type rows whose @column holds this
     ///   entity's key. Child lists without a relation element fall back to the entity's
     ///   referential-integrity rules (IMPLEMENT_RELATEDTABLEEX).
@@ -80,7 +83,7 @@ namespace WelsaZa.Internals
                     {
                         string member = Attr(c, "member") ?? Attr(c, "name");
                         string column = Attr(c, "column") ?? member;
-                        if (!string.IsNullOrEmpty(member)) map.AddField(member, column);
+                        if (!string.IsNullOrEmpty(member)) map.AddField(member, column, ParseDelta(Attr(c, "delta")));
                     }
                     else if (Is(c, "relation"))
                     {
@@ -95,6 +98,18 @@ namespace WelsaZa.Internals
                         map.AddParent(new ParentMap { Member = Attr(c, "member"), ParentType = ptype, Column = Attr(c, "column") });
                     }
                 }
+            }
+        }
+
+        private static DeltaType? ParseDelta(string text)
+        {
+            if (string.IsNullOrEmpty(text)) return null;
+            switch (text.Trim().ToLowerInvariant())
+            {
+                case "relative": return DeltaType.Relative;
+                case "relativetonull": return DeltaType.RelativeToNull;
+                case "absolute": return DeltaType.Absolute;
+                default: return null;
             }
         }
 
