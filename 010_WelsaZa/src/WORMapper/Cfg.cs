@@ -224,6 +224,11 @@ namespace Csla.WORMapper
                 throw new InvalidOperationException("This operation is not allowed on the client.");
         }
 
+        public static ConnectionDescriptor GetConnectionDescriptor(string databaseKey)
+        {
+            return new ConnectionDescriptor(string.IsNullOrEmpty(databaseKey) ? DefaultDatabaseKey : databaseKey);
+        }
+
         public static string GetDatabaseName(string databaseKey)
         {
             return GetObjectSpace(databaseKey).DatabaseName;
