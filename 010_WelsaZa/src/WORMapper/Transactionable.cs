@@ -29,19 +29,20 @@ namespace Csla.WORMapper
     }
 
     /// <summary>
-    /// Business object (not mapped) whose work is written in a transaction: Save runs
-    /// Update(TransactionContext) through the data portal, inside the transaction already in
-    /// progress for DatabaseKey or a new one (AutoBeginTrans) that commits when Update returns and
-    /// rolls back when it throws.
+    /// Base for the data layer's TransactionableObject&lt;T&gt; (ValviVik.PrireZa.Data.Util, which
+    /// the business code names): a business object (not mapped) whose work is written in a
+    /// transaction. Save runs Update(TransactionContext) through the data portal, inside the
+    /// transaction already in progress for DatabaseKey or a new one (AutoBeginTrans) that commits
+    /// when Update returns and rolls back when it throws.
     /// </summary>
     [Serializable]
-    public abstract class TransactionableObject<T> : Csla.BusinessBase<T>, ISimpleTransaction, IChild, ICslaValidation, IRecheckRules
-        where T : TransactionableObject<T>
+    public abstract class TransactionableObjectBase<T> : Csla.BusinessBase<T>, ISimpleTransaction, IChild, ICslaValidation, IRecheckRules
+        where T : TransactionableObjectBase<T>
     {
         private Guid _objectId = Guid.NewGuid();
         private bool _autoBeginTrans = true;
 
-        protected TransactionableObject()
+        protected TransactionableObjectBase()
         {
         }
 
@@ -372,10 +373,22 @@ namespace Csla.WORMapper
         }
     }
 
+    internal static class ListItems
+    {
+        /// <summary>Writes one item of a transactional list in context (the item is an ISimpleTransaction).</summary>
+        public static void Update(object item, TransactionContext context)
+        {
+            ISimpleTransaction t = item as ISimpleTransaction;
+            if (t == null)
+                throw new NotSupportedException(item.GetType().Name + " can not be saved in a transaction (it is no ISimpleTransaction).");
+            t.Update(context);
+        }
+    }
+
     /// <summary>Root list of transactionable objects saved together (Update in one transaction).</summary>
     [Serializable]
     public class ManagedRootList<C> : Csla.BusinessListBase<ManagedRootList<C>, C>, ISimpleTransaction
-        where C : TransactionableObject<C>
+        where C : Csla.BusinessBase<C>
     {
         protected virtual string DatabaseKey
         {
@@ -385,7 +398,7 @@ namespace Csla.WORMapper
         public virtual void Update(TransactionContext context)
         {
             foreach (C item in this)
-                if (item.IsDirty) item.Update(context);
+                if (item.IsDirty) ListItems.Update(item, context);
         }
 
         protected override void DataPortal_Update()
@@ -398,7 +411,7 @@ namespace Csla.WORMapper
     [Serializable]
     public class TransactionalObjectBusinessList<L, C> : Csla.BusinessListBase<L, C>, ISimpleTransaction
         where L : TransactionalObjectBusinessList<L, C>
-        where C : TransactionableObject<C>
+        where C : Csla.BusinessBase<C>
     {
         public static L Create()
         {
@@ -417,7 +430,7 @@ namespace Csla.WORMapper
         public virtual void Update(TransactionContext context)
         {
             foreach (C item in this)
-                if (item.IsDirty) item.Update(context);
+                if (item.IsDirty) ListItems.Update(item, context);
         }
 
         protected override void DataPortal_Update()
@@ -430,7 +443,7 @@ namespace Csla.WORMapper
     [Serializable]
     public class TransactionalObjectBusinessList<L, C, E> : TransactionalObjectBusinessList<L, C>
         where L : TransactionalObjectBusinessList<L, C, E>
-        where C : TransactionableObject<C>
+        where C : Csla.BusinessBase<C>
         where E : WORMapperBusinessBase<E>
     {
         public virtual C CreateChild(E source)
@@ -459,7 +472,7 @@ namespace Csla.WORMapper
     [Serializable]
     public class TransactionalObjectEditableRootListBase<L, C> : Csla.BusinessListBase<L, C>
         where L : TransactionalObjectEditableRootListBase<L, C>
-        where C : TransactionableObject<C>
+        where C : Csla.BusinessBase<C>
     {
         public static L Create()
         {
@@ -486,7 +499,7 @@ namespace Csla.WORMapper
         public virtual void Update(TransactionContext context)
         {
             foreach (C item in this)
-                if (item.IsDirty) item.Update(context);
+                if (item.IsDirty) ListItems.Update(item, context);
         }
     }
 
@@ -494,7 +507,7 @@ namespace Csla.WORMapper
     [Serializable]
     public class TransactionalObjectEditableRootList<L, C, E> : TransactionalObjectEditableRootListBase<L, C>
         where L : TransactionalObjectEditableRootList<L, C, E>
-        where C : TransactionableObject<C>
+        where C : Csla.BusinessBase<C>
         where E : WORMapperBusinessBase<E>
     {
         public virtual C CreateChild(E source)
@@ -521,7 +534,7 @@ namespace Csla.WORMapper
     [Serializable]
     public class TransactionalObjectEditableRootListEx<L, C, E> : TransactionalObjectEditableRootList<L, C, E>
         where L : TransactionalObjectEditableRootListEx<L, C, E>
-        where C : TransactionableObject<C>
+        where C : Csla.BusinessBase<C>
         where E : WORMapperBusinessBase<E>
     {
     }
