@@ -3,6 +3,7 @@ using System;
 using Csla.WORMapper;
 using Csla.WORMapper.Util;
 
+
 namespace ValviVik.PrireZa.Data.Util
 {
     /// <summary>

@@ -29,14 +29,26 @@ namespace ValviVik.PrireZa.Data.Util
         }
 
         /// <summary>
-        /// Fills the record's user-table cache. The cache starts empty; rows are put in by table
-        /// index as the user-table records are read.
+        /// Fills the record's user-table cache: for each used user field whose values are table
+        /// rows, the row named by the record's UserN value, under index N.
         /// </summary>
         public static void LoadUserTableDataCache(IUserTableDataCache target)
         {
-            if (target != null && target.UserTableDataCache != null)
+            if (target == null || target.UserTableDataCache == null)
             {
-                target.UserTableDataCache.Clear();
+                return;
+            }
+            UserTableDataCache cache = target.UserTableDataCache;
+            cache.Clear();
+            foreach (UserTableInfo info in UserTableInfoList.GlobalList)
+            {
+                if (!info.IsUsed() || !info.IsTableEntry)
+                {
+                    continue;
+                }
+                System.Reflection.PropertyInfo p = target.GetType().GetProperty(info.FieldName);
+                object key = p == null ? null : p.GetValue(target, null);
+                cache[info.TableIndex] = info.GetObject(key);
             }
         }
 

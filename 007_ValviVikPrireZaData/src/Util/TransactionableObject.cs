@@ -1,0 +1,35 @@
+using System;
+
+using Csla.WORMapper;
+
+namespace ValviVik.PrireZa.Data.Util
+{
+    /// <summary>
+    /// The business layer's base for objects that are not mapped but save their work in a
+    /// transaction (managers, report selections, ...); the saving is in the mapper's
+    /// TransactionableObjectBase.
+    /// </summary>
+    [Serializable]
+    public abstract class TransactionableObject<T> : TransactionableObjectBase<T>
+        where T : TransactionableObject<T>
+    {
+        protected TransactionableObject()
+        {
+        }
+
+        /// <summary>
+        /// The business object this one belongs to: its nearest parent that is a business object
+        /// (for example the ReportSchedule that holds a report selection); null for a root.
+        /// </summary>
+        public Csla.Core.BusinessBase GetBaseObject()
+        {
+            return GetAncestor(typeof(Csla.Core.BusinessBase)) as Csla.Core.BusinessBase;
+        }
+
+        /// <summary>The nearest parent of the given type, or null.</summary>
+        public object GetAncestor(Type findType)
+        {
+            return Csla.WORMapper.Internals.CslaHelper.GetAncestor(this, findType);
+        }
+    }
+}

@@ -1,0 +1,116 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+
+using Csla.WORMapper.Util;
+
+namespace ValviVik.PrireZa.Data.Util
+{
+    public partial class UserTableInfo
+    {
+        private readonly int _tableIndex;
+
+        /// <summary>
+        /// User field n (1..6) as the options set it up, in GLOBALSETTINGS section "UserTable{n}":
+        /// Name (the caption; empty means the field is not used), TableEntry (1: values must be
+        /// rows of table USER{n}), EmployeeTable (1: the table lists employees) and
+        /// BarCodeCharacter (the bar-code prefix of its values).
+        /// </summary>
+        public UserTableInfo(int tableIndex)
+        {
+            _tableIndex = tableIndex;
+            string section = "UserTable" + tableIndex;
+            Name = GlobalSettingsCache.Get(section, "Name", string.Empty);
+            IsTableEntry = GlobalSettingsCache.Get(section, "TableEntry", false);
+            IsEmployeeTable = GlobalSettingsCache.Get(section, "EmployeeTable", false);
+            string bc = GlobalSettingsCache.Get(section, "BarCodeCharacter", string.Empty);
+            BarCodeCharacter = string.IsNullOrEmpty(bc) ? '\0' : bc[0];
+        }
+
+        /// <summary>1..6.</summary>
+        public int TableIndex
+        {
+            get { return _tableIndex; }
+        }
+
+        public string Name { get; private set; }
+        public bool IsTableEntry { get; private set; }
+        public bool IsEmployeeTable { get; private set; }
+        public char BarCodeCharacter { get; private set; }
+
+        /// <summary>The user table ("User1".."User6").</summary>
+        public string Table
+        {
+            get { return "User" + _tableIndex; }
+        }
+
+        /// <summary>The user field of records ("User1".."User6").</summary>
+        public string FieldName
+        {
+            get { return "User" + _tableIndex; }
+        }
+
+        public string MenuItemText
+        {
+            get { return string.IsNullOrEmpty(Name) ? Table : Name; }
+        }
+
+        public bool IsUsed()
+        {
+            return !string.IsNullOrEmpty(Name);
+        }
+
+        /// <summary>
+        /// The row of the user table with that key (through the table's entity class and its static
+        /// Get); null when there is no such row or class.
+        /// </summary>
+        public object GetObject(object key)
+        {
+            if (key == null || (key is string && ((string)key).Length == 0))
+            {
+                return null;
+            }
+            Type t = typeof(UserTableInfo).Assembly.GetType("ValviVik.PrireZa.Data." + Table.ToUpperInvariant())
+                ?? typeof(UserTableInfo).Assembly.GetType("ValviVik.PrireZa.Data." + Table);
+            if (t == null)
+            {
+                return null;
+            }
+            return ValviVik.PrireZa.Util.MethodCaller.CallMethodIfImplemented(t, "Get", BindingFlags.Public | BindingFlags.Static, key);
+        }
+    }
+
+    /// <summary>
+    /// The six user fields; GlobalList[n - 1] is user field n. Read from the options once, again
+    /// after a database reset.
+    /// </summary>
+    [DatabaseReset("OnDatabaseReset", "Base", ResetPriority.Finance)]
+    public class UserTableInfoList : List<UserTableInfo>
+    {
+        public const int TableCount = 6;
+        private static UserTableInfoList _global;
+
+        public static UserTableInfoList GlobalList
+        {
+            get
+            {
+                UserTableInfoList list = _global;
+                if (list == null)
+                {
+                    list = new UserTableInfoList();
+                    for (int i = 1; i <= TableCount; i++)
+                    {
+                        list.Add(new UserTableInfo(i));
+                    }
+                    _global = list;
+                }
+                return list;
+            }
+        }
+
+        public static void OnDatabaseReset(string databaseKey)
+        {
+            _global = null;
+        }
+    }
+}
