@@ -16,7 +16,7 @@ namespace PrireZa.ImportManager.Data {
 	//-- this generic class is used to encapsulate common methods and properties
 	// used as a mixed-in with BO's that are specific to the plant 
 	[Serializable()]
-    public abstract class RetrieveBase<T> : WORMapper.WORMapperBusinessBase<T>, System.ComponentModel.ICustomTypeDescriptor, Interfaces.IWxCustomFields
+    public abstract partial class RetrieveBase<T> : WORMapper.WORMapperBusinessBase<T>, System.ComponentModel.ICustomTypeDescriptor, Interfaces.IWxCustomFields
         where T : RetrieveBase<T> {
 
         public static PrireZa.ImportManager.Data.Interfaces.SchemaCategory _SchemaCategory = PrireZa.ImportManager.Data.Interfaces.SchemaCategory.Pending;

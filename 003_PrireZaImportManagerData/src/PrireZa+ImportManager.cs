@@ -1,4 +1,3 @@
-using CMDATA;
 
 namespace PrireZa.ImportManager.Data
 {

@@ -5,7 +5,6 @@ using Csla;
 using Csla.WORMapper;
 using Csla.WORMapper.Util;
 using Csla.Validation;
-using PrireZa.ImportManager.SecurityManager.Data;
 
 namespace PrireZa.ImportManager.Data
 {

@@ -2,7 +2,6 @@ using System;
 using Csla;
 using Csla.Data;
 using PrireZa.ImportManager.Data.Util;
-using ValviVik.PrireZa.Util.DatabaseHelper;
 using Csla.WORMapper;
 
 namespace PrireZa.ImportManager.Data.NameValueLists

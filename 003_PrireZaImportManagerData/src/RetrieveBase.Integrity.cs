@@ -1,0 +1,23 @@
+using System;
+using Csla.WORMapper;
+using Csla.WORMapper.Util;
+
+namespace PrireZa.ImportManager.Data
+{
+    public abstract partial class RetrieveBase<T>
+    {
+        /// <summary>
+        /// Declares that this type's foreignColumn refers to the key of primaryType (e.g. pItem's
+        /// MachineID to Machine): the rule is registered as primaryType's integrity rule with this
+        /// type's table as the referring table, so deleting or renaming a primaryType row applies
+        /// rule to the rows of this table.
+        /// </summary>
+        protected static ReferentialIntegrityRule AddRefIntRule(Type primaryType, string foreignColumn, IntegrityRule rule)
+        {
+            string foreignTable = WORMapperBusinessBase<T>.Map.Table;
+            Type baseType = typeof(WORMapperBusinessBase<>).MakeGenericType(primaryType);
+            return (ReferentialIntegrityRule)baseType.GetMethod("IMPLEMENT_RELATEDTABLEEX").Invoke(
+                null, new object[] { foreignTable, foreignColumn, rule });
+        }
+    }
+}
