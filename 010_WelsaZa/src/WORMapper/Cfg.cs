@@ -74,6 +74,30 @@ namespace Csla.WORMapper
             }
         }
 
+        /// <summary>
+        /// Registers for databaseKey every loaded assembly that embeds a mapping.config and is
+        /// not registered for any key yet (used before a lookup by table name, so the mapping
+        /// is complete even when no entity type has been used so far).
+        /// </summary>
+        public static void RegisterLoadedMappingAssemblies(string databaseKey)
+        {
+            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                if (a.IsDynamic) continue;
+                bool known = false;
+                lock (_lock)
+                {
+                    foreach (List<Assembly> list in _assemblies.Values)
+                        if (list.Contains(a)) { known = true; break; }
+                }
+                if (known) continue;
+                string name;
+                try { name = ResolveResourceName(a, MappingResourceName); }
+                catch (Exception) { name = null; }
+                if (name != null) RegisterMappingAssembly(databaseKey, a);
+            }
+        }
+
         /// <summary>Sets the connection string of a database key (instead of the config file's).</summary>
         public static void SetConnectionString(string databaseKey, string connectionString)
         {
@@ -198,6 +222,11 @@ namespace Csla.WORMapper
             if (!string.IsNullOrEmpty(proxy) && proxy.IndexOf("Local", StringComparison.OrdinalIgnoreCase) < 0
                 && Csla.ApplicationContext.ExecutionLocation == Csla.ApplicationContext.ExecutionLocations.Client)
                 throw new InvalidOperationException("This operation is not allowed on the client.");
+        }
+
+        public static ConnectionDescriptor GetConnectionDescriptor(string databaseKey)
+        {
+            return new ConnectionDescriptor(string.IsNullOrEmpty(databaseKey) ? DefaultDatabaseKey : databaseKey);
         }
 
         public static string GetDatabaseName(string databaseKey)

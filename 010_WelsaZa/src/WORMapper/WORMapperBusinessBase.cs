@@ -215,6 +215,22 @@ namespace Csla.WORMapper
             return Helper[memberName];
         }
 
+        /// <summary>Whether the persistent member behind a public property differs from its original.</summary>
+        public bool IsDirtyProperty(string propertyName)
+        {
+            foreach (FieldMap f in Map.Fields)
+                if (string.Equals(DatabaseHelper.PropertyNameOf(typeof(T), f.Member), propertyName, StringComparison.OrdinalIgnoreCase))
+                    return IsDirtyField(f.Member);
+            return IsDirtyField(propertyName);
+        }
+
+        /// <summary>The key the object's row has in the database (the key before an unsaved rename).</summary>
+        public object GetOriginalPrimaryKeyValue()
+        {
+            string member = GetPrimaryKeyMember();
+            return member == null ? GetPrimaryKeyValue() : GetOriginalValue(member);
+        }
+
         public void ClearConcurrencyCache()
         {
             _valueCache = null;
@@ -878,6 +894,8 @@ namespace Csla.WORMapper
                 object key = context.Run((c, t) => os.Insert(c, t, map, h));
                 if (map.AutoKey && key != null && map.KeyMember != null)
                     h[map.KeyMember] = ObjectSpace.ConvertValue(key, MemberType(map.KeyMember));
+                // Children added before the first save take the new key.
+                UpdateChildForeignKeys();
             }
             else if (IsSelfDirty || ForceUpdate)
             {
@@ -890,7 +908,7 @@ namespace Csla.WORMapper
                 {
                     // A rename writes the row under its new key first when the rules cascade,
                     // so rows that refer to it can follow.
-                    int n = context.Run((c, t) => os.Update(c, t, map, h, null, oldKey));
+                    int n = context.Run((c, t) => os.Update(c, t, map, h, null, oldKey, _valueCache));
                     if (n == 0) throw new PersistenceException(string.Format("{0} '{1}' was not found to rename.", typeof(T).Name, oldKey));
                     foreach (ReferentialIntegrityRule rule in GetReferentialIntegrityRules())
                         RenameReference(context, rule, oldKey, newKey);
@@ -898,7 +916,7 @@ namespace Csla.WORMapper
                 }
                 else
                 {
-                    int n = context.Run((c, t) => os.Update(c, t, map, h, null, oldKey));
+                    int n = context.Run((c, t) => os.Update(c, t, map, h, null, oldKey, _valueCache));
                     if (n == 0) throw new PersistenceException(string.Format("{0} '{1}' was not found to update.", typeof(T).Name, oldKey));
                 }
             }
