@@ -13,7 +13,6 @@ using PrireZa.ImportManager.Data.Interfaces;
 
 using Csla.WORMapper.Util;
 using ValviVik.PrireZa.Util;
-using ValviVik.PrireZa.Data.Base;
 
 namespace PrireZa.ImportManager.Data
 {

@@ -2,7 +2,6 @@ using System;
 
 using WelsaZa;
 using PrireZa.ImportManager.Data.Interfaces;
-using PrireZa.DATA;
 using ValviVik.PrireZa.Util;
 
 namespace PrireZa.ImportManager.Data
