@@ -3,10 +3,6 @@ using System.ComponentModel;
 using Csla.Server;
 using PrireZa.ImportManager.Data.Util;
 using WelsaZa;
-using PrireZa.ImportManager.Business.CmEntity;
-using PrireZa.ImportManager.Security;
-using PrireZa.ImportManager.Data.Controls;
-using PrireZa.ImportManager.Data.Security;
 
 namespace PrireZa.ImportManager.Data
 {

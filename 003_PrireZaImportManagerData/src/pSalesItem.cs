@@ -6,8 +6,6 @@ using WelsaZa;
 using System.ComponentModel;
 
 using ValviVik.PrireZa.Util;
-using PrireZa.BusinessObjects;
-using PrireZa.Data;
 
 
 namespace PrireZa.ImportManager.Data

@@ -6,9 +6,7 @@ using Csla;
 using WelsaZa;
 using System.ComponentModel;
 
-using PrireZa.BusinessObjects;
 using ValviVik.PrireZa.Util;
-using PrireZa.Data;
 
 
 namespace PrireZa.ImportManager.Data
