@@ -1,11 +1,9 @@
 using System.Data.OleDb;
-using System.Windows.Forms;
 using Csla;
 using Csla.Validation;
 using System.Data.SqlClient;
 using PrireZa.ImportManager.Data.Util;
 using ValviVik.PrireZa.Util;
-using SP.LIB;
 
 namespace PrireZa.ImportManager.Data.Util
 {

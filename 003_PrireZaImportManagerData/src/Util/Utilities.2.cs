@@ -1,7 +1,6 @@
 using System;
 using System.Data.OleDb;
 using PrireZa.ImportManager.Data;
-using PrireZa.ImportManager.Common;
 
 namespace PrireZa.ImportManager.Data.Util
 {

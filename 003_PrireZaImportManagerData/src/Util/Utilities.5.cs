@@ -2,11 +2,6 @@ namespace PrireZa.ImportManager.Data.Util
 {
   using System;
   using System.Data.SqlClient;
-  using PrireZa.Data.DAO;
-  using PrireZa.ImportManager.Utility;
-  using PrireZa.Data.Util;
-  using PrireZa.Data.Db;
-  using PrireZa.ImportManager.Business;
   
   public partial class Utilities
   {

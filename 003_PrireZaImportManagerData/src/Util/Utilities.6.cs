@@ -2,7 +2,6 @@ using System;
 using System.Security.Cryptography;
 using System.Runtime.Serialization.Formatters.Binary;
 using Csla;
-using CMDATA;
 
 namespace PrireZa.ImportManager.Data.Util
 {

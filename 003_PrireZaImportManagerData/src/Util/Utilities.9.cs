@@ -3,15 +3,10 @@ using System.Data.SqlClient;
 
 using Csla;
 
-using PrireZa.ImportManager.Data.Entities;
-using PrireZa.ImportManager.Data.Lookup;
-using PrireZa.ImportManager.Modules.Util;
-using PrireZa.ImportManager.Data.Transaction;
 using DevExpress.Data.Linq;
 using DevExpress.Data.Linq.Helpers;
 
 using DevExpress.Utils;
-using PrireZa.ImportManager.Data.Site;
 
 
 

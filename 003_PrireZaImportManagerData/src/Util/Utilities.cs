@@ -2,19 +2,20 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using ValviVik.PrireZa.BOL.Util;
 using System.Collections;
 using System.Xml;
 using System.IO;
 using ValviVik.PrireZa.Util;
 using Csla.WORMapper.Util;
 using Csla.WORMapper;
-using Csla.WORMapper.Expressions;
 using Csla;
 using Csla.Core;
+// Both ValviVik.PrireZa.Util and Csla.WORMapper.Util have a ReflectHelper; the three-argument
+// GetProperty used here is the data layer's.
+using ReflectHelper = ValviVik.PrireZa.Util.ReflectHelper;
 namespace PrireZa.ImportManager.Data.Util
 {
-    public class Utilities
+    public partial class Utilities
     {
 
         #region "Pending Records Methods"
