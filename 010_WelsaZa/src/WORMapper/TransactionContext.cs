@@ -69,14 +69,16 @@ namespace Csla.WORMapper
             get { return _items; }
         }
 
-        public bool IsOracleDatabase
+        /// <summary>Whether the configured provider of this database is an Oracle one.</summary>
+        public bool IsOracleDatabase()
         {
-            get { return DatabaseHelper.GetProvider(_databaseKey).IsOracleProvider; }
+            return DatabaseHelper.GetProvider(_databaseKey).IsOracleProvider;
         }
 
-        public bool IsSQLDatabase
+        /// <summary>Whether the configured provider of this database is a SQL Server one.</summary>
+        public bool IsSQLDatabase()
         {
-            get { return DatabaseHelper.GetProvider(_databaseKey).IsSqlProvider; }
+            return DatabaseHelper.GetProvider(_databaseKey).IsSqlProvider;
         }
 
         /// <summary>

@@ -4,7 +4,7 @@ using System.Reflection;
 namespace Csla.WORMapper.Util
 {
     /// <summary>Reads and writes public properties by name (dotted paths allowed for reading).</summary>
-    public static class ReflectHelper
+    internal static class ReflectHelper
     {
         public static PropertyInfo GetProperty(Type type, string name)
         {

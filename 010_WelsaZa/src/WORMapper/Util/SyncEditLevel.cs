@@ -14,22 +14,4 @@ namespace Csla.WORMapper.Util
         Csla.Core.FieldManager.FieldDataManager FieldManager { get; }
         void SyncEditLevel(Csla.Core.IUndoableObject child);
     }
-
-    /// <summary>Text for debug output.</summary>
-    public static class Debug
-    {
-        /// <summary>Type name and key (or id) of a business object, e.g. "EMPLOYEE[E100]".</summary>
-        public static string ToString(object obj)
-        {
-            if (obj == null) return "(null)";
-            IPrimaryKey pk = obj as IPrimaryKey;
-            object key = null;
-            if (pk != null)
-            {
-                try { key = pk.GetPrimaryKeyValue(); }
-                catch (Exception) { key = null; }
-            }
-            return key == null ? obj.GetType().Name : obj.GetType().Name + "[" + key + "]";
-        }
-    }
 }
