@@ -101,7 +101,13 @@ namespace Csla.WORMapper
                 _memberTypes = types;
             }
             Type t;
-            return types.TryGetValue(member, out t) ? t : null;
+            if (types.TryGetValue(member, out t)) return t;
+            // A member added later (extra mappings) is looked up and kept too.
+            t = DatabaseHelper.MemberTypeOf(typeof(T), member);
+            Dictionary<string, Type> copy = new Dictionary<string, Type>(types, StringComparer.Ordinal);
+            copy[member] = t;
+            _memberTypes = copy;
+            return t;
         }
 
         private IObjectHelper Helper
