@@ -397,11 +397,25 @@ namespace WelsaZa
             return m;
         }
 
+        /// <summary>
+        /// The mapped fields whose columns the table has (all of them when the catalog does not
+        /// know the table): a mapping may name columns that a smaller schema leaves out.
+        /// </summary>
+        public IList<FieldMap> StoredFields(EntityMap map)
+        {
+            Dictionary<string, DbColumnInfo> cols = GetColumns(map.Table);
+            if (cols.Count == 0) return map.Fields;
+            List<FieldMap> r = new List<FieldMap>(map.Fields.Count);
+            foreach (FieldMap f in map.Fields)
+                if (cols.ContainsKey(f.Column)) r.Add(f);
+            return r;
+        }
+
         /// <summary>The column list "t"."a", "t"."b", ... of an entity's SELECT.</summary>
-        private static string SelectList(EntityMap map)
+        private static string SelectList(EntityMap map, IList<FieldMap> fields)
         {
             StringBuilder sb = new StringBuilder();
-            foreach (FieldMap f in map.Fields)
+            foreach (FieldMap f in fields)
             {
                 if (sb.Length > 0) sb.Append(", ");
                 sb.Append(SqlName(map.Table)).Append('.').Append(SqlName(f.Column));
@@ -417,8 +431,9 @@ namespace WelsaZa
         public List<Dictionary<string, object>> Select(NpgsqlConnection c, NpgsqlTransaction tx, EntityMap map,
             string filter, string sort, object[] args, int top, int skip)
         {
+            IList<FieldMap> fields = StoredFields(map);
             StringBuilder sql = new StringBuilder("SELECT ");
-            sql.Append(SelectList(map)).Append(" FROM ").Append(SqlName(map.Table));
+            sql.Append(SelectList(map, fields)).Append(" FROM ").Append(SqlName(map.Table));
             if (!string.IsNullOrEmpty(filter) && filter.Trim().Length > 0) sql.Append(" WHERE ").Append(filter);
             if (!string.IsNullOrEmpty(sort) && sort.Trim().Length > 0) sql.Append(" ORDER BY ").Append(sort);
             if (top > 0) sql.Append(" LIMIT ").Append(top.ToString(CultureInfo.InvariantCulture));
@@ -429,9 +444,9 @@ namespace WelsaZa
             {
                 while (r.Read())
                 {
-                    Dictionary<string, object> row = new Dictionary<string, object>(map.Fields.Count, StringComparer.Ordinal);
-                    for (int i = 0; i < map.Fields.Count; i++)
-                        row[map.Fields[i].Member] = r.IsDBNull(i) ? null : r.GetValue(i);
+                    Dictionary<string, object> row = new Dictionary<string, object>(fields.Count, StringComparer.Ordinal);
+                    for (int i = 0; i < fields.Count; i++)
+                        row[fields[i].Member] = r.IsDBNull(i) ? null : r.GetValue(i);
                     rows.Add(row);
                 }
             }
@@ -459,7 +474,7 @@ namespace WelsaZa
             Dictionary<string, DbColumnInfo> cols = GetColumns(map.Table);
             List<string> names = new List<string>();
             List<object> values = new List<object>();
-            foreach (FieldMap f in map.Fields)
+            foreach (FieldMap f in StoredFields(map))
             {
                 if (map.AutoKey && f.Member == map.KeyMember) continue;
                 DbColumnInfo ci;
@@ -523,7 +538,7 @@ namespace WelsaZa
             Dictionary<string, DbColumnInfo> cols = GetColumns(map.Table);
             StringBuilder sql = new StringBuilder("UPDATE ").Append(SqlName(map.Table)).Append(" SET ");
             List<object> values = new List<object>();
-            foreach (FieldMap f in map.Fields)
+            foreach (FieldMap f in StoredFields(map))
             {
                 if (members != null && !members.Contains(f.Member)) continue;
                 if (map.AutoKey && f.Member == map.KeyMember) continue;

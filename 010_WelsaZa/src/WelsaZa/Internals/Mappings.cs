@@ -39,7 +39,9 @@ namespace WelsaZa.Internals
     /// regard to case ("member"/"Member"; "name" is accepted for "member" and "field" for
     /// "attribute"). Loading an entity whose type is already known merges into it: its elements
     /// add members or replace those with the same member name, and its own @table/@key/@keyType
-    /// replace the earlier ones when given.
+    /// replace the earlier ones when given. When reading and writing, members whose column the
+    /// table does not have (by the database's catalog) are left out, so a mapping may name more
+    /// columns than a smaller schema has.
     ///
     /// Identifier rule (see SqlName): table and column names are matched without regard to case.
     /// The database holds them in lower case (PostgreSQL's folding of unquoted names); the SQL
