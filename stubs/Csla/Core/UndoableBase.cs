@@ -4,9 +4,8 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.IO;
 using System.Reflection;
-using System.Runtime.Serialization.Formatters.Binary;
+using Csla.Serialization.Mobile;
 
 namespace Csla.Core
 {
@@ -23,14 +22,14 @@ namespace Csla.Core
 
         public event PropertyChangedEventHandler PropertyChanged
         {
-            add { _propertyChanged = (PropertyChangedEventHandler)Delegate.Combine(_propertyChanged, value); }
-            remove { _propertyChanged = (PropertyChangedEventHandler)Delegate.Remove(_propertyChanged, value); }
+            add { _propertyChanged = Csla.BLLEvents.EventHandlers.Add(_propertyChanged, value); }
+            remove { _propertyChanged = Csla.BLLEvents.EventHandlers.Remove(_propertyChanged, value); }
         }
 
         public event PropertyChangingEventHandler PropertyChanging
         {
-            add { _propertyChanging = (PropertyChangingEventHandler)Delegate.Combine(_propertyChanging, value); }
-            remove { _propertyChanging = (PropertyChangingEventHandler)Delegate.Remove(_propertyChanging, value); }
+            add { _propertyChanging = Csla.BLLEvents.EventHandlers.Add(_propertyChanging, value); }
+            remove { _propertyChanging = Csla.BLLEvents.EventHandlers.Remove(_propertyChanging, value); }
         }
 
         /// <summary>Tells listeners that every property may have changed.</summary>
@@ -77,6 +76,9 @@ namespace Csla.Core
         private Stack<Dictionary<string, object>> _stateStack = new Stack<Dictionary<string, object>>();
         [NotUndoable]
         private bool _bindingEdit;
+        // guards against a cycle of undoable references (a child that points back at its parent)
+        [NotUndoable, NonSerialized]
+        private bool _undoInProgress;
 
         protected UndoableBase() { }
 
@@ -119,7 +121,7 @@ namespace Csla.Core
                 {
                     foreach (FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
-                        if (field.IsNotSerialized || field.IsInitOnly)
+                        if (field.IsNotSerialized)
                             continue;
                         if (Attribute.IsDefined(field, typeof(NotUndoableAttribute)))
                             continue;
@@ -138,42 +140,6 @@ namespace Csla.Core
             return field.DeclaringType.FullName + "!" + field.Name;
         }
 
-        /// <summary>
-        /// The copy that a snapshot keeps: immutable values as they are, business objects (restored
-        /// through their own undo) by reference, other serializable values as a deep copy.
-        /// </summary>
-        internal static object CopyValue(object value)
-        {
-            if (value == null)
-                return null;
-            Type type = value.GetType();
-            if (type.IsPrimitive || type.IsEnum || value is string || value is decimal || value is DateTime
-                || value is TimeSpan || value is Guid || value is DateTimeOffset || value is Type
-                || value is IBusinessObject || value is Delegate)
-                return value;
-            Validation.BrokenRulesCollection rules = value as Validation.BrokenRulesCollection;
-            if (rules != null)
-                return rules.Copy();
-            if (type.IsValueType)
-                return value;
-            if (!type.IsSerializable)
-                return value;
-            try
-            {
-                BinaryFormatter formatter = new BinaryFormatter();
-                using (MemoryStream buffer = new MemoryStream())
-                {
-                    formatter.Serialize(buffer, value);
-                    buffer.Position = 0;
-                    return formatter.Deserialize(buffer);
-                }
-            }
-            catch (System.Runtime.Serialization.SerializationException)
-            {
-                return value;
-            }
-        }
-
         protected internal void CopyState(int parentEditLevel)
         {
             CopyState(parentEditLevel, BindingEdit);
@@ -186,29 +152,39 @@ namespace Csla.Core
 
         private void CopyState(int parentEditLevel, bool parentBindingEdit)
         {
-            CopyingState();
-            if (EditLevel + 1 > parentEditLevel)
-                throw new UndoException(string.Format(Properties.Resources.EditLevelMismatchException, "CopyState"));
-            Dictionary<string, object> state = new Dictionary<string, object>();
-            foreach (FieldInfo field in GetUndoableFields(GetType()))
+            if (_undoInProgress)
+                return;
+            _undoInProgress = true;
+            try
             {
-                object value = field.GetValue(this);
-                IUndoableObject child = value as IUndoableObject;
-                if (child != null)
+                CopyingState();
+                if (EditLevel + 1 > parentEditLevel)
+                    throw new UndoException(string.Format(Properties.Resources.EditLevelMismatchException, "CopyState"));
+                Dictionary<string, object> state = new Dictionary<string, object>();
+                foreach (FieldInfo field in GetUndoableFields(GetType()))
                 {
-                    // the child keeps its own snapshot; this one remembers which child it was
-                    if (child.EditLevel < EditLevel + 1)
-                        child.CopyState(EditLevel + 1, parentBindingEdit);
-                    state.Add(FieldKey(field), child);
+                    object value = field.GetValue(this);
+                    IUndoableObject child = value as IUndoableObject;
+                    if (child != null)
+                    {
+                        // the child keeps its own snapshot; this one remembers which child it was
+                        if (child.EditLevel < EditLevel + 1)
+                            child.CopyState(EditLevel + 1, parentBindingEdit);
+                        state.Add(FieldKey(field), child);
+                    }
+                    else
+                    {
+                        state.Add(FieldKey(field), StateCopier.CopyValue(value));
+                    }
                 }
-                else
-                {
-                    state.Add(FieldKey(field), CopyValue(value));
-                }
+                _stateStack.Push(state);
+                PushFrameworkState();
+                CopyStateComplete();
             }
-            _stateStack.Push(state);
-            PushFrameworkState();
-            CopyStateComplete();
+            finally
+            {
+                _undoInProgress = false;
+            }
         }
 
         protected internal void UndoChanges(int parentEditLevel)
@@ -223,25 +199,35 @@ namespace Csla.Core
 
         private void UndoChanges(int parentEditLevel, bool parentBindingEdit)
         {
-            UndoingChanges();
-            if (EditLevel > 0)
+            if (_undoInProgress)
+                return;
+            _undoInProgress = true;
+            try
             {
-                if (EditLevel - 1 < parentEditLevel)
-                    throw new UndoException(string.Format(Properties.Resources.EditLevelMismatchException, "UndoChanges"));
-                Dictionary<string, object> state = _stateStack.Pop();
-                PopFrameworkState(true);
-                foreach (FieldInfo field in GetUndoableFields(GetType()))
+                UndoingChanges();
+                if (EditLevel > 0)
                 {
-                    object value;
-                    if (!state.TryGetValue(FieldKey(field), out value))
-                        continue;
-                    IUndoableObject child = value as IUndoableObject;
-                    field.SetValue(this, value);
-                    if (child != null && child.EditLevel > EditLevel)
-                        child.UndoChanges(EditLevel, parentBindingEdit);
+                    if (EditLevel - 1 < parentEditLevel)
+                        throw new UndoException(string.Format(Properties.Resources.EditLevelMismatchException, "UndoChanges"));
+                    Dictionary<string, object> state = _stateStack.Pop();
+                    PopFrameworkState(true);
+                    foreach (FieldInfo field in GetUndoableFields(GetType()))
+                    {
+                        object value;
+                        if (!state.TryGetValue(FieldKey(field), out value))
+                            continue;
+                        IUndoableObject child = value as IUndoableObject;
+                        field.SetValue(this, value);
+                        if (child != null && child.EditLevel > EditLevel)
+                            child.UndoChanges(EditLevel, parentBindingEdit);
+                    }
                 }
+                UndoChangesComplete();
             }
-            UndoChangesComplete();
+            finally
+            {
+                _undoInProgress = false;
+            }
         }
 
         protected internal void AcceptChanges(int parentEditLevel)
@@ -256,21 +242,31 @@ namespace Csla.Core
 
         private void AcceptChanges(int parentEditLevel, bool parentBindingEdit)
         {
-            AcceptingChanges();
-            if (EditLevel > 0)
+            if (_undoInProgress)
+                return;
+            _undoInProgress = true;
+            try
             {
-                if (EditLevel - 1 < parentEditLevel)
-                    throw new UndoException(string.Format(Properties.Resources.EditLevelMismatchException, "AcceptChanges"));
-                _stateStack.Pop();
-                PopFrameworkState(false);
-                foreach (FieldInfo field in GetUndoableFields(GetType()))
+                AcceptingChanges();
+                if (EditLevel > 0)
                 {
-                    IUndoableObject child = field.GetValue(this) as IUndoableObject;
-                    if (child != null && child.EditLevel > EditLevel)
-                        child.AcceptChanges(EditLevel, parentBindingEdit);
+                    if (EditLevel - 1 < parentEditLevel)
+                        throw new UndoException(string.Format(Properties.Resources.EditLevelMismatchException, "AcceptChanges"));
+                    _stateStack.Pop();
+                    PopFrameworkState(false);
+                    foreach (FieldInfo field in GetUndoableFields(GetType()))
+                    {
+                        IUndoableObject child = field.GetValue(this) as IUndoableObject;
+                        if (child != null && child.EditLevel > EditLevel)
+                            child.AcceptChanges(EditLevel, parentBindingEdit);
+                    }
                 }
+                AcceptChangesComplete();
             }
-            AcceptChangesComplete();
+            finally
+            {
+                _undoInProgress = false;
+            }
         }
     }
 }

@@ -17,24 +17,6 @@ namespace Csla.Server
     public class SimpleDataPortal
     {
         private static long _requestNo;
-        private static ILogDataPortal _logger;
-        private static bool _loggerLoaded;
-
-        private static ILogDataPortal Logger
-        {
-            get
-            {
-                if (!_loggerLoaded)
-                {
-                    string typeName = ConfigurationManager.AppSettings["CslaDataPortalLogger"];
-                    if (!string.IsNullOrEmpty(typeName))
-                        _logger = (ILogDataPortal)Activator.CreateInstance(Type.GetType(typeName, true));
-                    _loggerLoaded = true;
-                }
-                return _logger;
-            }
-        }
-
         internal static object CreateInstance(Type objectType)
         {
             return Activator.CreateInstance(objectType, true);
@@ -62,10 +44,9 @@ namespace Csla.Server
 
         private object Invoke(object obj, Type objectType, DataPortalOperations operation, object objectOrCriteria, DataPortalContext context, Action body)
         {
-            ApplicationContext.LogicalExecutionLocations previous = ApplicationContext.LogicalExecutionLocation;
-            ApplicationContext.SetLogicalExecutionLocation(ApplicationContext.LogicalExecutionLocations.Server);
+            ApplicationContext.EnterDataPortal();
             long requestNo = Interlocked.Increment(ref _requestNo);
-            ILogDataPortal logger = Logger;
+            ILogDataPortal logger = Hosts.WcfChannel.DataPortalHost.Logger;
             DataPortalEventArgs e = new DataPortalEventArgs(context, objectType, operation);
             try
             {
@@ -94,7 +75,7 @@ namespace Csla.Server
             }
             finally
             {
-                ApplicationContext.SetLogicalExecutionLocation(previous);
+                ApplicationContext.LeaveDataPortal();
             }
         }
 
@@ -131,7 +112,7 @@ namespace Csla.Server
         {
             Type objectType = obj.GetType();
             Core.BusinessBase business = obj as Core.BusinessBase;
-            bool isCommand = obj is CommandBase;
+            bool isCommand = obj is Core.ICommandObject;
             DataPortalOperations operation = isCommand ? DataPortalOperations.Execute : DataPortalOperations.Update;
             return Invoke(obj, objectType, operation, obj, context, () =>
             {
@@ -163,6 +144,13 @@ namespace Csla.Server
                     CallDataPortalMethod(obj, "DataPortal_Update", false, null);
                 }
             });
+        }
+
+        /// <summary>Runs the object's DataPortal_Execute.</summary>
+        public object Execute(object obj, DataPortalContext context)
+        {
+            return Invoke(obj, obj.GetType(), DataPortalOperations.Execute, obj, context, () =>
+                CallDataPortalMethod(obj, "DataPortal_Execute", false, null));
         }
 
         public void Delete(Type objectType, object criteria, DataPortalContext context)

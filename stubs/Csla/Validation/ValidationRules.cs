@@ -5,132 +5,11 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using Csla.Core;
+using Csla.Rules;
+using Csla.Validation.Rules;
 
 namespace Csla.Validation
 {
-    /// <summary>One registered rule: the method, its arguments and priority.</summary>
-    internal class RuleMethod
-    {
-        private readonly Delegate _handler;
-        private readonly Func<object, RuleArgs, bool> _invoker;
-        private readonly RuleArgs _args;
-        private readonly int _priority;
-        private readonly string _ruleName;
-        private readonly bool _initialStopProcessing;
-        // the rule was given as an instance method of the object that registered it: call it on
-        // whichever object is being checked
-        private readonly bool _bindToTarget;
-
-        internal RuleMethod(Delegate handler, Func<object, RuleArgs, bool> invoker, RuleArgs args, int priority, object registeringObject)
-        {
-            _handler = handler;
-            _invoker = invoker;
-            _args = args;
-            _priority = priority;
-            _initialStopProcessing = args.StopProcessing;
-            _bindToTarget = registeringObject != null && ReferenceEquals(handler.Target, registeringObject);
-            _ruleName = string.Format("rule://{0}/{1}", handler.Method.Name, args.ToString());
-        }
-
-        public RuleArgs RuleArgs { get { return _args; } }
-        public int Priority { get { return _priority; } }
-        public string RuleName { get { return _ruleName; } }
-
-        public bool Invoke(object target)
-        {
-            _args.StopProcessing = _initialStopProcessing;
-            if (_bindToTarget)
-            {
-                try
-                {
-                    return (bool)_handler.Method.Invoke(target, new object[] { target, _args });
-                }
-                catch (TargetInvocationException ex)
-                {
-                    throw ex.InnerException;
-                }
-            }
-            return _invoker(target, _args);
-        }
-    }
-
-    /// <summary>The rules and dependent properties of one type, or of one instance.</summary>
-    internal class RulesList
-    {
-        private readonly Dictionary<string, List<RuleMethod>> _rules = new Dictionary<string, List<RuleMethod>>();
-        private readonly Dictionary<string, List<string>> _dependents = new Dictionary<string, List<string>>();
-
-        public void AddRule(RuleMethod rule)
-        {
-            List<RuleMethod> list;
-            if (!_rules.TryGetValue(rule.RuleArgs.PropertyName, out list))
-            {
-                list = new List<RuleMethod>();
-                _rules.Add(rule.RuleArgs.PropertyName, list);
-            }
-            // stable order: by priority, then as added
-            int index = list.Count;
-            while (index > 0 && list[index - 1].Priority > rule.Priority)
-                index--;
-            list.Insert(index, rule);
-        }
-
-        public void AddDependentProperty(string propertyName, string dependentPropertyName)
-        {
-            List<string> list;
-            if (!_dependents.TryGetValue(propertyName, out list))
-            {
-                list = new List<string>();
-                _dependents.Add(propertyName, list);
-            }
-            if (!list.Contains(dependentPropertyName))
-                list.Add(dependentPropertyName);
-        }
-
-        public List<RuleMethod> GetRules(string propertyName)
-        {
-            List<RuleMethod> list;
-            _rules.TryGetValue(propertyName, out list);
-            return list;
-        }
-
-        public List<string> GetDependents(string propertyName)
-        {
-            List<string> list;
-            _dependents.TryGetValue(propertyName, out list);
-            return list;
-        }
-
-        public IEnumerable<string> Properties { get { return _rules.Keys; } }
-    }
-
-    /// <summary>The rules shared by all objects of a type, filled once through AddBusinessRules.</summary>
-    internal static class SharedValidationRules
-    {
-        private static readonly Dictionary<Type, RulesList> _types = new Dictionary<Type, RulesList>();
-
-        public static RulesList Get(Type type)
-        {
-            lock (_types)
-            {
-                RulesList result;
-                _types.TryGetValue(type, out result);
-                return result;
-            }
-        }
-
-        public static void Set(Type type, RulesList rules)
-        {
-            lock (_types)
-                _types[type] = rules;
-        }
-
-        public static object SyncRoot(Type type)
-        {
-            return type;
-        }
-    }
-
     /// <summary>
     /// The validation rules of one business object. Rules added while the type's AddBusinessRules
     /// runs are shared by every object of the type; rules added at any other time (and through
@@ -176,17 +55,29 @@ namespace Csla.Validation
         }
 
         /// <summary>Runs AddBusinessRules once per type (under a lock) and picks up the shared rules.</summary>
+        [ThreadStatic]
+        private static Dictionary<Type, RulesList> _loadingOnThisThread;
+
         internal void LoadTypeRules(Type type, Action addBusinessRules)
         {
             RulesList rules = SharedValidationRules.Get(type);
             if (rules == null)
             {
+                if (_loadingOnThisThread == null)
+                    _loadingOnThisThread = new Dictionary<Type, RulesList>();
+                // an object of the type made while its AddBusinessRules runs shares the list being filled
+                if (_loadingOnThisThread.TryGetValue(type, out rules))
+                {
+                    _typeRules = rules;
+                    return;
+                }
                 lock (SharedValidationRules.SyncRoot(type))
                 {
                     rules = SharedValidationRules.Get(type);
                     if (rules == null)
                     {
                         _loadingTypeRules = new RulesList();
+                        _loadingOnThisThread[type] = _loadingTypeRules;
                         try
                         {
                             addBusinessRules();
@@ -196,6 +87,7 @@ namespace Csla.Validation
                         finally
                         {
                             _loadingTypeRules = null;
+                            _loadingOnThisThread.Remove(type);
                         }
                     }
                 }
