@@ -236,7 +236,8 @@ namespace Csla.WORMapper
         {
             PageSize = pageSize;
             PageIndex = pageIndex;
-            int skip = pageSize > 0 ? pageSize * pageIndex : 0;
+            long skipRows = pageSize > 0 && pageIndex > 0 ? (long)pageSize * pageIndex : 0;
+            int skip = skipRows > int.MaxValue ? int.MaxValue : (int)skipRows;
             List<T> items = WORMapperBusinessBase<T>.Fetch(null, _filter, _sort, _args, pageSize, skip);
             bool raise = RaiseListChangedEvents;
             RaiseListChangedEvents = false;

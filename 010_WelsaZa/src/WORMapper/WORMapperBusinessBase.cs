@@ -450,7 +450,8 @@ namespace Csla.WORMapper
         /// </summary>
         public static FullyHydratedReadonlyListBase<T> GetFullyHydratedReadOnlyList(string filter, string sort, List<Type> related, int pageSize, int pageIndex, params object[] args)
         {
-            int skip = pageSize > 0 && pageIndex > 0 ? pageSize * pageIndex : 0;
+            long skipRows = pageSize > 0 && pageIndex > 0 ? (long)pageSize * pageIndex : 0;
+            int skip = skipRows > int.MaxValue ? int.MaxValue : (int)skipRows;
             FullyHydratedReadonlyListBase<T> list = FullyHydratedReadonlyListBase<T>.FromItems(Fetch(null, filter, sort, args, pageSize, skip));
             list.TotalRowCount = Count(filter, args);
             list.PageSize = pageSize;
