@@ -19,6 +19,9 @@ namespace WelsaZa
         OracleClient,
         OracleLegacy,
         OracleManaged,
+        Odbc,
+        Hana,
+        SapHana,
         PostgreSql
     }
 }
