@@ -140,6 +140,20 @@ namespace Csla.WORMapper.Util
             lock (_all) _all.Add(rule);
         }
 
+        /// <summary>
+        /// Declares a rule for a mapped type known only at run time (same as
+        /// WORMapperBusinessBase&lt;T&gt;.IMPLEMENT_RELATEDTABLEEX for T = primaryType).
+        /// </summary>
+        public static ReferentialIntegrityRule Implement(Type primaryType, string foreignTable, string foreignColumn, IntegrityRule rule)
+        {
+            Type baseType = typeof(WORMapperBusinessBase<>).MakeGenericType(primaryType);
+            System.Reflection.MethodInfo m = baseType.GetMethod("IMPLEMENT_RELATEDTABLEEX",
+                System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static, null,
+                new[] { typeof(string), typeof(string), typeof(IntegrityRule) }, null);
+            try { return (ReferentialIntegrityRule)m.Invoke(null, new object[] { foreignTable, foreignColumn, rule }); }
+            catch (System.Reflection.TargetInvocationException e) { throw e.InnerException ?? e; }
+        }
+
         /// <summary>Rules whose referring (foreign) table is table.</summary>
         public static List<ReferentialIntegrityRule> GetForeignKeyRules(string table)
         {
