@@ -48,8 +48,20 @@ namespace WelsaZa
             {
                 if (!_loaded)
                 {
-                    if (_key != null && _loader != null)
-                        _inner = _loader(_key);
+                    if (_key != null)
+                    {
+                        if (_loader != null)
+                            _inner = _loader(_key);
+                        else
+                        {
+                            // After a copy (serialization) the loader is gone: the entity type's
+                            // static Get(key) reads it.
+                            System.Reflection.MethodInfo get = typeof(T).GetMethod("Get",
+                                System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.FlattenHierarchy,
+                                null, new[] { typeof(object) }, null);
+                            if (get != null) _inner = (T)get.Invoke(null, new object[] { _key });
+                        }
+                    }
                     _loaded = true;
                 }
                 return _inner;
