@@ -556,15 +556,21 @@ namespace Csla.WORMapper
                 + ObjectSpace.SqlName(map.KeyColumn) + " = {1}", v, KeyArg(map, key));
         }
 
-        /// <summary>One column of the row with that key (null when no row).</summary>
-        public static object GetField(TransactionContext context, string column, object key)
+        /// <summary>One column of the row with that key, as R (default(R) when no row or NULL).</summary>
+        public static R GetField<R>(string column, object key)
+        {
+            return GetField<R>(null, column, key);
+        }
+
+        public static R GetField<R>(TransactionContext context, string column, object key)
         {
             EntityMap map = Map;
             if (context == null) context = TransactionContext.GetTransactionContext(DatabaseKey);
             FieldMap f = map.FindColumn(column) ?? map.FindMember(column);
             string col = f != null ? f.Column : column;
-            return context.ExecuteScalar("SELECT " + ObjectSpace.SqlName(col) + " FROM " + ObjectSpace.SqlName(map.Table) + " WHERE "
+            object o = context.ExecuteScalar("SELECT " + ObjectSpace.SqlName(col) + " FROM " + ObjectSpace.SqlName(map.Table) + " WHERE "
                 + ObjectSpace.SqlName(map.KeyColumn) + " = {0}", KeyArg(map, key));
+            return o == null ? default(R) : (R)ObjectSpace.ConvertValue(o, typeof(R));
         }
 
         /// <summary>value cut to the size of the column behind T's property (or column) name.</summary>
