@@ -63,6 +63,15 @@ namespace Csla.WORMapper
             return _objectId;
         }
 
+        /// <summary>A copy of this object marked new (to be saved as another one).</summary>
+        public T CloneForCreate()
+        {
+            T copy = Clone();
+            copy.MarkNew();
+            copy._objectId = Guid.NewGuid();
+            return copy;
+        }
+
         public object GetUniqueId()
         {
             return GetIdValue();

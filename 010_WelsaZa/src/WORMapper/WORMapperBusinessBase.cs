@@ -963,6 +963,45 @@ namespace Csla.WORMapper
             Cfg.RaiseDeleted(this, context);
         }
 
+        /// <summary>
+        /// A copy of this object to be inserted as a new row: same values, marked new and
+        /// changed, a database-made key cleared, child lists not carried over.
+        /// </summary>
+        public T CloneForCreate()
+        {
+            return CopyForCreate(false);
+        }
+
+        public T CopyForCreate()
+        {
+            return CopyForCreate(false);
+        }
+
+        /// <summary>As CloneForCreate; generateKey also gives the copy a new key (GenerateKey).</summary>
+        public T CopyForCreate(bool generateKey)
+        {
+            T copy = Clone();
+            copy.PrepareForCreate(generateKey);
+            return copy;
+        }
+
+        private void PrepareForCreate(bool generateKey)
+        {
+            EntityMap map = Map;
+            if (map.AutoKey && map.KeyMember != null)
+            {
+                Type kt = MemberType(map.KeyMember);
+                Helper[map.KeyMember] = kt != null && kt.IsValueType && Nullable.GetUnderlyingType(kt) == null ? Activator.CreateInstance(kt) : null;
+            }
+            Csla.Core.IPropertyInfo[] props;
+            lock (_staticLock) props = _childListProperties.ToArray();
+            foreach (Csla.Core.IPropertyInfo p in props)
+                if (FieldManager.FieldExists(p)) LoadProperty(p, null);
+            MarkNew();
+            _valueCache = null;
+            if (generateKey) GenerateKey();
+        }
+
         /// <summary>Marks the object deleted and writes that in context.</summary>
         public void Delete(TransactionContext context)
         {
