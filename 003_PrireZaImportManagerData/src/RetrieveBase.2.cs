@@ -31,10 +31,7 @@ namespace PrireZa.ImportManager.Data
         /// </summary>
         protected static ReferentialIntegrityRule AddRefIntRule(Type primaryType, string foreignColumn, IntegrityRule rule)
         {
-            string foreignTable = WORMapperBusinessBase<T>.Map.Table;
-            Type baseType = typeof(WORMapperBusinessBase<>).MakeGenericType(primaryType);
-            return (ReferentialIntegrityRule)baseType.GetMethod("IMPLEMENT_RELATEDTABLEEX").Invoke(
-                null, new object[] { foreignTable, foreignColumn, rule });
+            return ReferentialIntegrityRules.Implement(primaryType, WORMapperBusinessBase<T>.Map.Table, foreignColumn, rule);
         }
     }
 }
