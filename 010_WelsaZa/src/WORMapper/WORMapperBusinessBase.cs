@@ -101,7 +101,13 @@ namespace Csla.WORMapper
                 _memberTypes = types;
             }
             Type t;
-            return types.TryGetValue(member, out t) ? t : null;
+            if (types.TryGetValue(member, out t)) return t;
+            // A member added later (extra mappings) is looked up and kept too.
+            t = DatabaseHelper.MemberTypeOf(typeof(T), member);
+            Dictionary<string, Type> copy = new Dictionary<string, Type>(types, StringComparer.Ordinal);
+            copy[member] = t;
+            _memberTypes = copy;
+            return t;
         }
 
         private IObjectHelper Helper
@@ -444,7 +450,8 @@ namespace Csla.WORMapper
         /// </summary>
         public static FullyHydratedReadonlyListBase<T> GetFullyHydratedReadOnlyList(string filter, string sort, List<Type> related, int pageSize, int pageIndex, params object[] args)
         {
-            int skip = pageSize > 0 && pageIndex > 0 ? pageSize * pageIndex : 0;
+            long skipRows = pageSize > 0 && pageIndex > 0 ? (long)pageSize * pageIndex : 0;
+            int skip = skipRows > int.MaxValue ? int.MaxValue : (int)skipRows;
             FullyHydratedReadonlyListBase<T> list = FullyHydratedReadonlyListBase<T>.FromItems(Fetch(null, filter, sort, args, pageSize, skip));
             list.TotalRowCount = Count(filter, args);
             list.PageSize = pageSize;
@@ -549,15 +556,21 @@ namespace Csla.WORMapper
                 + ObjectSpace.SqlName(map.KeyColumn) + " = {1}", v, KeyArg(map, key));
         }
 
-        /// <summary>One column of the row with that key (null when no row).</summary>
-        public static object GetField(TransactionContext context, string column, object key)
+        /// <summary>One column of the row with that key, as R (default(R) when no row or NULL).</summary>
+        public static R GetField<R>(string column, object key)
+        {
+            return GetField<R>(null, column, key);
+        }
+
+        public static R GetField<R>(TransactionContext context, string column, object key)
         {
             EntityMap map = Map;
             if (context == null) context = TransactionContext.GetTransactionContext(DatabaseKey);
             FieldMap f = map.FindColumn(column) ?? map.FindMember(column);
             string col = f != null ? f.Column : column;
-            return context.ExecuteScalar("SELECT " + ObjectSpace.SqlName(col) + " FROM " + ObjectSpace.SqlName(map.Table) + " WHERE "
+            object o = context.ExecuteScalar("SELECT " + ObjectSpace.SqlName(col) + " FROM " + ObjectSpace.SqlName(map.Table) + " WHERE "
                 + ObjectSpace.SqlName(map.KeyColumn) + " = {0}", KeyArg(map, key));
+            return o == null ? default(R) : (R)ObjectSpace.ConvertValue(o, typeof(R));
         }
 
         /// <summary>value cut to the size of the column behind T's property (or column) name.</summary>
@@ -948,6 +961,45 @@ namespace Csla.WORMapper
             ObjectSpace os = context.ObjectSpace;
             context.Run((c, t) => os.Delete(c, t, map, KeyArg(map, key)));
             Cfg.RaiseDeleted(this, context);
+        }
+
+        /// <summary>
+        /// A copy of this object to be inserted as a new row: same values, marked new and
+        /// changed, a database-made key cleared, child lists not carried over.
+        /// </summary>
+        public T CloneForCreate()
+        {
+            return CopyForCreate(false);
+        }
+
+        public T CopyForCreate()
+        {
+            return CopyForCreate(false);
+        }
+
+        /// <summary>As CloneForCreate; generateKey also gives the copy a new key (GenerateKey).</summary>
+        public T CopyForCreate(bool generateKey)
+        {
+            T copy = Clone();
+            copy.PrepareForCreate(generateKey);
+            return copy;
+        }
+
+        private void PrepareForCreate(bool generateKey)
+        {
+            EntityMap map = Map;
+            if (map.AutoKey && map.KeyMember != null)
+            {
+                Type kt = MemberType(map.KeyMember);
+                Helper[map.KeyMember] = kt != null && kt.IsValueType && Nullable.GetUnderlyingType(kt) == null ? Activator.CreateInstance(kt) : null;
+            }
+            Csla.Core.IPropertyInfo[] props;
+            lock (_staticLock) props = _childListProperties.ToArray();
+            foreach (Csla.Core.IPropertyInfo p in props)
+                if (FieldManager.FieldExists(p)) LoadProperty(p, null);
+            MarkNew();
+            _valueCache = null;
+            if (generateKey) GenerateKey();
         }
 
         /// <summary>Marks the object deleted and writes that in context.</summary>
