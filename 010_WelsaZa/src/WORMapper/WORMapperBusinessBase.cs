@@ -29,6 +29,14 @@ namespace Csla.WORMapper
         void Update(TransactionContext context);
     }
 
+    /// <summary>A mapped entity seen without its type argument.</summary>
+    internal interface IWORMapperEntity
+    {
+        string EntityDatabaseKey { get; }
+        void DeleteRow(TransactionContext context);
+        bool CanDeleteRow(TransactionContext context);
+    }
+
     /// <summary>A child list that saves its items with its parent.</summary>
     internal interface IWORMapperChildList
     {
@@ -47,7 +55,7 @@ namespace Csla.WORMapper
     /// with the referential-integrity rules the entity declares) and loads its child lists.
     /// </summary>
     [Serializable]
-    public abstract class WORMapperBusinessBase<T> : Csla.BusinessBase<T>, IPrimaryKey
+    public abstract class WORMapperBusinessBase<T> : Csla.BusinessBase<T>, IPrimaryKey, IWORMapperEntity
         where T : WORMapperBusinessBase<T>
     {
         /// <summary>The database key of T's entities; null means "from the configuration".</summary>
@@ -948,6 +956,22 @@ namespace Csla.WORMapper
                 IWORMapperChildList list = ReadProperty(p) as IWORMapperChildList;
                 if (list != null) list.UpdateChildren(context);
             }
+        }
+
+        string IWORMapperEntity.EntityDatabaseKey
+        {
+            get { return DatabaseKey; }
+        }
+
+        bool IWORMapperEntity.CanDeleteRow(TransactionContext context)
+        {
+            return IsNew || CanDeleteKey(context, GetOriginalPrimaryKeyValue());
+        }
+
+        void IWORMapperEntity.DeleteRow(TransactionContext context)
+        {
+            if (!IsNew) DeleteRow(context);
+            MarkNew();
         }
 
         internal void DeleteRow(TransactionContext context)
