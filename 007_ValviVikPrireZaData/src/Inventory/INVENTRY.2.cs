@@ -1,0 +1,170 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+
+using Csla;
+using Csla.WORMapper;
+
+namespace ValviVik.PrireZa.Data
+{
+    /// <summary>
+    /// The rest of INVENTRY: the item's kind, its bins and kit rows, and the usage totals.
+    /// </summary>
+    public partial class INVENTRY
+    {
+        #region Item kinds
+
+        public bool IsItemType(ItemTypes itemType)
+        {
+            return _itemType.GetValueOrDefault() == (short)itemType;
+        }
+
+        public ItemTypes GetItemType()
+        {
+            return (ItemTypes)_itemType.GetValueOrDefault();
+        }
+
+        public bool IsPriceType(PriceTypes priceType)
+        {
+            return _priceType.GetValueOrDefault() == (short)priceType;
+        }
+
+        /// <summary>
+        /// Serialized 1 marks an item whose units are tracked by serial ID.
+        /// </summary>
+        [Browsable(false)]
+        public bool IsSerialized
+        {
+            get { return _serialized.GetValueOrDefault() == 1; }
+        }
+
+        /// <summary>
+        /// Serialized items, tools and gauges come back to the crib, so their issues are checked
+        /// out.
+        /// </summary>
+        [Browsable(false)]
+        public bool IsReturnable
+        {
+            get { return IsSerialized || IsItemType(ItemTypes.Tool) || IsItemType(ItemTypes.Gauge); }
+        }
+
+        [Browsable(false)]
+        public bool IsCertifiedSystem
+        {
+            get { return _certifiedSystem.GetValueOrDefault() == 1; }
+        }
+
+        /// <summary>
+        /// An item that has a reworked item number can be sent to rework.
+        /// </summary>
+        public bool IsNewReworkableItem()
+        {
+            return !string.IsNullOrEmpty(_reworkedItemNumber);
+        }
+
+        public bool IsReceiveNewAsRework()
+        {
+            return _receiveNewAsRework.GetValueOrDefault() == 1;
+        }
+
+        /// <summary>
+        /// The item's ItemType as its name, or the empty string when no type is set.
+        /// </summary>
+        [Browsable(false)]
+        public string ItemTypeDescription
+        {
+            get { return _itemType.HasValue ? ((ItemTypes)_itemType.Value).ToString() : string.Empty; }
+        }
+
+        /// <summary>
+        /// The price a unit is issued at: Price, or 0 when it is not set.
+        /// </summary>
+        [Browsable(false)]
+        public decimal IssuePrice
+        {
+            get { return _price.GetValueOrDefault(); }
+        }
+
+        /// <summary>
+        /// An item may be returned to any bin of the crib when it has no single bin there, unless
+        /// the item is serialized.
+        /// </summary>
+        public bool GetAllowReturnIfNoUniqueBinOption()
+        {
+            return !IsSerialized;
+        }
+
+        #endregion
+
+        #region Related rows
+
+        /// <summary>
+        /// The item's bins in every crib, by crib bin.
+        /// </summary>
+        [Browsable(false)]
+        public IList<STATION> BinCollection
+        {
+            get { return STATION.GetList("ITEM={0}", "CRIBBIN", _itemNumber); }
+        }
+
+        public IList<STATION> GetBinsInCrib(int crib)
+        {
+            return STATION.GetList("ITEM={0} AND CRIB={1}", "CRIBBIN", _itemNumber, crib);
+        }
+
+        /// <summary>
+        /// The item's serial IDs.
+        /// </summary>
+        [Browsable(false)]
+        public IList<ItemSerial> SerialIDCollection
+        {
+            get { return ItemSerial.GetList("ITEMNUMBER={0}", "SERIALID", _itemNumber); }
+        }
+
+        /// <summary>
+        /// The component rows of this kit item.
+        /// </summary>
+        [Browsable(false)]
+        public IList<KIT> KitDetails
+        {
+            get { return KIT.GetList("KITNUMBER={0}", "ITEMNUMBER", _itemNumber); }
+        }
+
+        #endregion
+
+        #region Totals
+
+        /// <summary>
+        /// Adds the cost to the week, month and year totals; with bSave the item is written in the
+        /// caller's transaction. A null total counts as 0.
+        /// </summary>
+        public void UpdateTotals(TransactionContext context, decimal totalCost, bool bSave)
+        {
+            this.WeekToDate = this.WeekToDate.GetValueOrDefault(0) + totalCost;
+            this.MonthToDate = this.MonthToDate.GetValueOrDefault(0) + totalCost;
+            this.YearToDate = this.YearToDate.GetValueOrDefault(0) + totalCost;
+            if (bSave)
+            {
+                this.Update(context);
+            }
+        }
+
+        public void UpdateTotals(TransactionContext context, decimal totalCost)
+        {
+            UpdateTotals(context, totalCost, true);
+        }
+
+        #endregion
+
+        /// <summary>
+        /// An item may be deleted when no bin, serial ID or transaction refers to it.
+        /// </summary>
+        public static bool CanDeleteKey(string itemNumber)
+        {
+            return STATION.Count("ITEM={0}", itemNumber) == 0
+                && ItemSerial.Count("ITEMNUMBER={0}", itemNumber) == 0
+                && TRANS.Count("ITEM={0}", itemNumber) == 0;
+        }
+    }
+}
