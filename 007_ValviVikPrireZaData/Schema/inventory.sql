@@ -262,3 +262,190 @@ CREATE TABLE ITEMLIMIT (
     ITEMLIMITOPTION smallint,
     PRIMARY KEY (ID)
 );
+
+CREATE TABLE TRANSDETAIL (
+    TRANSDETAILID serial NOT NULL,
+    TRANSNO integer,
+    TRANSREASONCODE varchar(255),
+    TRANSCOMMENT varchar(255),
+    TRANSDETAILDATE timestamp,
+    TRANSDETAILEMPLOYEEID varchar(255),
+    PRIMARY KEY (TRANSDETAILID)
+);
+
+CREATE TABLE LOTNUMBER (
+    LOTNO serial NOT NULL,
+    LOTNUMBER varchar(255),
+    LOTITEMNUMBER varchar(255),
+    LOTEXPIRATIONDATE timestamp,
+    LOTINACTIVE boolean,
+    LOTTOTALQUANTITY integer,
+    PRIMARY KEY (LOTNO)
+);
+
+CREATE TABLE ITEMLIMITGRP (
+    ITEMLIMITGRPNO serial NOT NULL,
+    GRPNAME varchar(255),
+    GRPDESCRIPTION varchar(255),
+    GRPCOMMENTS varchar(255),
+    GRPINACTIVE boolean,
+    SITEID varchar(255),
+    PRIMARY KEY (ITEMLIMITGRPNO)
+);
+
+CREATE TABLE ITEMLIMITGRPEXT (
+    ID serial NOT NULL,
+    ITEMLIMITGRPNO integer,
+    ITEMNUMBER varchar(255),
+    PRIMARY KEY (ID)
+);
+
+CREATE TABLE ITEMLIMITGRPLIMIT (
+    ID serial NOT NULL,
+    ITEMLIMITGRPNO integer,
+    CRAFTCODE varchar(255),
+    ITEMLIMIT integer,
+    ITEMLIMITINTERVAL integer,
+    PRIMARY KEY (ID)
+);
+
+CREATE TABLE ITEMCLASS (
+    ITEMCLASS varchar(255) NOT NULL,
+    DESCRIPTION varchar(255),
+    ITEMRESTRICTIONOPTION smallint,
+    PRIMARY KEY (ITEMCLASS)
+);
+
+CREATE TABLE KIT (
+    ID serial NOT NULL,
+    KITNUMBER varchar(255),
+    ITEMNUMBER varchar(255),
+    KITSEQUENCE integer,
+    QUANTITY integer,
+    SERIALIZED integer,
+    KITDESCRIPTION varchar(255),
+    PRIMARY KEY (ID)
+);
+
+CREATE TABLE CYCLECOUNTDETAIL (
+    ID serial NOT NULL,
+    CRIBBIN varchar(255),
+    SERIALID varchar(255),
+    DATECOUNTED timestamp,
+    PRIMARY KEY (ID)
+);
+
+CREATE TABLE SERIALSTATUSHISTORY (
+    ID serial NOT NULL,
+    SERIALID varchar(255),
+    STATUS integer,
+    STATUSDATE timestamp,
+    EMPLOYEEID varchar(255),
+    CRIBBIN varchar(255),
+    PARENTID varchar(255),
+    SERIALIDEMPLOYEE varchar(255),
+    STATUSREASONCODE varchar(255),
+    PRIMARY KEY (ID)
+);
+
+CREATE TABLE INVENTRYGAUGE (
+    ITEMNUMBER varchar(255) NOT NULL,
+    MAXINACTIVEDAYS integer,
+    REMINDERDAYS integer,
+    PRIMARY KEY (ITEMNUMBER)
+);
+
+CREATE TABLE GAUGEMEASUREMENT (
+    ID serial NOT NULL,
+    SERIALID varchar(255),
+    DESCRIPTION varchar(255),
+    STANDARD numeric(19,6),
+    TOLERANCE numeric(19,6),
+    MINVALUE numeric(19,6),
+    MAXVALUE numeric(19,6),
+    UNITS varchar(255),
+    PRIMARY KEY (ID)
+);
+
+CREATE TABLE BINARYIMAGE (
+    BINARYIMAGENO serial NOT NULL,
+    IMAGESOURCETYPE integer,
+    IMAGEDESCRIPTION varchar(255),
+    FILENAME varchar(255),
+    FILEEXT varchar(255),
+    IMAGEDATA bytea,
+    IMAGEDATACRC integer,
+    DATECREATED timestamp,
+    EMPLOYEEID varchar(255),
+    PRIMARY KEY (BINARYIMAGENO)
+);
+
+CREATE TABLE LINKEDFILES (
+    ID serial NOT NULL,
+    TABLETYPE integer,
+    KEYNAME varchar(255),
+    FILENAME varchar(255),
+    DESCRIPTION varchar(255),
+    PRINTCODES varchar(255),
+    PRIMARY KEY (ID)
+);
+
+CREATE TABLE ITEMINVENTORY (
+    ID serial NOT NULL,
+    CRIBBIN varchar(255),
+    CRIB smallint,
+    ITEMNUMBER varchar(255),
+    BINCOUNT integer,
+    BINQUANTITY integer,
+    EXPECTEDCOUNT integer,
+    CYCLECOUNTSETTINGSNO integer,
+    DATEREQUESTED timestamp,
+    DATEDUE timestamp,
+    DATECOUNTED timestamp,
+    DATELASTCOUNT timestamp,
+    EMPLOYEENUMBER varchar(255),
+    PRIMARY KEY (ID)
+);
+
+CREATE TABLE ASNDETAIL (
+    ID serial NOT NULL,
+    COMMENTS varchar(255),
+    CURRENTSTATUS smallint,
+    PROCESSEDDATE timestamp,
+    RECDQUANTITY integer,
+    PRIMARY KEY (ID)
+);
+
+CREATE TABLE TRANSREASON (
+    TRANSREASONCODE varchar(255) NOT NULL,
+    TRANSREASONDESCRIPTION varchar(255),
+    PRIMARY KEY (TRANSREASONCODE)
+);
+
+CREATE TABLE SITETRANSFERS (
+    SITETRANSFERNO serial NOT NULL,
+    SITETRANSFERBATCHID integer,
+    RECORDTYPE smallint,
+    ORIGINATINGSITENO integer,
+    FROMSITENO integer,
+    FROMCRIB integer,
+    FROMCRIBBIN varchar(255),
+    TOSITENO integer,
+    TOCRIB integer,
+    TOCRIBBIN varchar(255),
+    CINO integer,
+    SERIALID varchar(255),
+    QTYREQUESTED integer,
+    QTYACTUAL integer,
+    QTYMINACCEPTED integer,
+    REQUESTORID varchar(255),
+    FROMSITETRANSFERSTATUS smallint,
+    TOSITETRANSFERSTATUS smallint,
+    FROMSITESYNCTIME timestamp,
+    TOSITESYNCTIME timestamp,
+    SYNCGENERATION integer,
+    DATECREATED timestamp,
+    DATEINITIATED timestamp,
+    LASTMODIFIEDTIME timestamp,
+    PRIMARY KEY (SITETRANSFERNO)
+);

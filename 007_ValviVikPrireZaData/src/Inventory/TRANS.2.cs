@@ -147,7 +147,7 @@ namespace ValviVik.PrireZa.Data
         [Browsable(false)]
         public IList<TRANSDETAIL> TransDetailList
         {
-            get { return TRANSDETAIL.GetList("TRANSNUMBER={0}", "TRANSDETAILID", _transnumber); }
+            get { return TRANSDETAIL.GetList("TRANSNO={0}", "TRANSDETAILID", _transnumber); }
         }
 
         #endregion
