@@ -1,0 +1,32 @@
+using System;
+
+using Csla;
+using Csla.WORMapper;
+
+namespace ValviVik.PrireZa.Data.NameValueLists
+{
+    /// <summary>
+    /// Bin types (STATION.BINTYPE). Rows of SYSTEMVALUE with LISTNAME 'BinType'.
+    /// </summary>
+    [Serializable]
+    public class BinTypeList : WORMapperNameValueListBase<int, string, SystemValue, BinTypeList>
+    {
+        protected override string Filter
+        {
+            get { return "LISTNAME = 'BinType'"; }
+        }
+
+        /// <summary>
+        /// The description of code, or an empty string for a code not in the list.
+        /// </summary>
+        public static string GetDescription(int code)
+        {
+            NameValuePair p = GetList().GetItemByKey(code);
+            return p == null ? string.Empty : p.Value;
+        }
+
+        private BinTypeList()
+        {
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+
+using Csla;
+using Csla.WORMapper;
+
+namespace ValviVik.PrireZa.Data.NameValueLists
+{
+    /// <summary>
+    /// Access levels of an employee, as EMPLOYEE.AccessOptions numbers them. Rows of SYSTEMVALUE with LISTNAME 'EmployeeAccessLevel'.
+    /// </summary>
+    [Serializable]
+    public class EmployeeAccessLevelList : WORMapperNameValueListBase<int, string, SystemValue, EmployeeAccessLevelList>
+    {
+        protected override string Filter
+        {
+            get { return "LISTNAME = 'EmployeeAccessLevel'"; }
+        }
+
+        /// <summary>
+        /// The description of code, or an empty string for a code not in the list.
+        /// </summary>
+        public static string GetDescription(int code)
+        {
+            NameValuePair p = GetList().GetItemByKey(code);
+            return p == null ? string.Empty : p.Value;
+        }
+
+        private EmployeeAccessLevelList()
+        {
+        }
+    }
+}

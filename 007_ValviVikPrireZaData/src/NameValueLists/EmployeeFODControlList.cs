@@ -1,0 +1,32 @@
+using System;
+
+using Csla;
+using Csla.WORMapper;
+
+namespace ValviVik.PrireZa.Data.NameValueLists
+{
+    /// <summary>
+    /// FOD control options of an employee, as EMPLOYEE.FODOptions numbers them. Rows of SYSTEMVALUE with LISTNAME 'EmployeeFODControl'.
+    /// </summary>
+    [Serializable]
+    public class EmployeeFODControlList : WORMapperNameValueListBase<int, string, SystemValue, EmployeeFODControlList>
+    {
+        protected override string Filter
+        {
+            get { return "LISTNAME = 'EmployeeFODControl'"; }
+        }
+
+        /// <summary>
+        /// The description of code, or an empty string for a code not in the list.
+        /// </summary>
+        public static string GetDescription(int code)
+        {
+            NameValuePair p = GetList().GetItemByKey(code);
+            return p == null ? string.Empty : p.Value;
+        }
+
+        private EmployeeFODControlList()
+        {
+        }
+    }
+}

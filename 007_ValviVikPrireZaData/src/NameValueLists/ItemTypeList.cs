@@ -1,0 +1,32 @@
+using System;
+
+using Csla;
+using Csla.WORMapper;
+
+namespace ValviVik.PrireZa.Data.NameValueLists
+{
+    /// <summary>
+    /// Item types (INVENTRY.ITEMTYPE). Rows of SYSTEMVALUE with LISTNAME 'ItemType'.
+    /// </summary>
+    [Serializable]
+    public class ItemTypeList : WORMapperNameValueListBase<int, string, SystemValue, ItemTypeList>
+    {
+        protected override string Filter
+        {
+            get { return "LISTNAME = 'ItemType'"; }
+        }
+
+        /// <summary>
+        /// The description of code, or an empty string for a code not in the list.
+        /// </summary>
+        public static string GetDescription(int code)
+        {
+            NameValuePair p = GetList().GetItemByKey(code);
+            return p == null ? string.Empty : p.Value;
+        }
+
+        private ItemTypeList()
+        {
+        }
+    }
+}

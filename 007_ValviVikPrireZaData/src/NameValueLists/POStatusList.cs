@@ -1,0 +1,32 @@
+using System;
+
+using Csla;
+using Csla.WORMapper;
+
+namespace ValviVik.PrireZa.Data.NameValueLists
+{
+    /// <summary>
+    /// PO statuses (PO.POSTATUSNO), as <see cref="ValviVik.PrireZa.Data.POStatuses"/> numbers them. Rows of SYSTEMVALUE with LISTNAME 'POStatus'.
+    /// </summary>
+    [Serializable]
+    public class POStatusList : WORMapperNameValueListBase<int, string, SystemValue, POStatusList>
+    {
+        protected override string Filter
+        {
+            get { return "LISTNAME = 'POStatus'"; }
+        }
+
+        /// <summary>
+        /// The description of code, or an empty string for a code not in the list.
+        /// </summary>
+        public static string GetDescription(int code)
+        {
+            NameValuePair p = GetList().GetItemByKey(code);
+            return p == null ? string.Empty : p.Value;
+        }
+
+        private POStatusList()
+        {
+        }
+    }
+}

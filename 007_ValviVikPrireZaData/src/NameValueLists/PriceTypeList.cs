@@ -1,0 +1,32 @@
+using System;
+
+using Csla;
+using Csla.WORMapper;
+
+namespace ValviVik.PrireZa.Data.NameValueLists
+{
+    /// <summary>
+    /// Price types of a bin or item. Rows of SYSTEMVALUE with LISTNAME 'PriceType'.
+    /// </summary>
+    [Serializable]
+    public class PriceTypeList : WORMapperNameValueListBase<int, string, SystemValue, PriceTypeList>
+    {
+        protected override string Filter
+        {
+            get { return "LISTNAME = 'PriceType'"; }
+        }
+
+        /// <summary>
+        /// The description of code, or an empty string for a code not in the list.
+        /// </summary>
+        public static string GetDescription(int code)
+        {
+            NameValuePair p = GetList().GetItemByKey(code);
+            return p == null ? string.Empty : p.Value;
+        }
+
+        private PriceTypeList()
+        {
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+
+using Csla;
+using Csla.WORMapper;
+
+namespace ValviVik.PrireZa.Data.NameValueLists
+{
+    /// <summary>
+    /// Statuses of a recovery bill. Rows of SYSTEMVALUE with LISTNAME 'RecoveryBillStatus'.
+    /// </summary>
+    [Serializable]
+    public class RecoveryBillStatusList : WORMapperNameValueListBase<int, string, SystemValue, RecoveryBillStatusList>
+    {
+        protected override string Filter
+        {
+            get { return "LISTNAME = 'RecoveryBillStatus'"; }
+        }
+
+        /// <summary>
+        /// The description of code, or an empty string for a code not in the list.
+        /// </summary>
+        public static string GetDescription(int code)
+        {
+            NameValuePair p = GetList().GetItemByKey(code);
+            return p == null ? string.Empty : p.Value;
+        }
+
+        private RecoveryBillStatusList()
+        {
+        }
+    }
+}

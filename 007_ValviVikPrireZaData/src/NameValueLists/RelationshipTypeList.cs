@@ -1,0 +1,32 @@
+using System;
+
+using Csla;
+using Csla.WORMapper;
+
+namespace ValviVik.PrireZa.Data.NameValueLists
+{
+    /// <summary>
+    /// Item relationship types; codes start at 1. Rows of SYSTEMVALUE with LISTNAME 'RelationshipType'.
+    /// </summary>
+    [Serializable]
+    public class RelationshipTypeList : WORMapperNameValueListBase<int, string, SystemValue, RelationshipTypeList>
+    {
+        protected override string Filter
+        {
+            get { return "LISTNAME = 'RelationshipType'"; }
+        }
+
+        /// <summary>
+        /// The description of code, or an empty string for a code not in the list.
+        /// </summary>
+        public static string GetDescription(int code)
+        {
+            NameValuePair p = GetList().GetItemByKey(code);
+            return p == null ? string.Empty : p.Value;
+        }
+
+        private RelationshipTypeList()
+        {
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+
+using Csla;
+using Csla.WORMapper;
+
+namespace ValviVik.PrireZa.Data.NameValueLists
+{
+    /// <summary>
+    /// Statuses of a request line, as RequestDetail.Status numbers them. Rows of SYSTEMVALUE with LISTNAME 'RequestDetailStatus'.
+    /// </summary>
+    [Serializable]
+    public class RequestDetailStatusList : WORMapperNameValueListBase<int, string, SystemValue, RequestDetailStatusList>
+    {
+        protected override string Filter
+        {
+            get { return "LISTNAME = 'RequestDetailStatus'"; }
+        }
+
+        /// <summary>
+        /// The description of code, or an empty string for a code not in the list.
+        /// </summary>
+        public static string GetDescription(int code)
+        {
+            NameValuePair p = GetList().GetItemByKey(code);
+            return p == null ? string.Empty : p.Value;
+        }
+
+        private RequestDetailStatusList()
+        {
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+
+using Csla;
+using Csla.WORMapper;
+
+namespace ValviVik.PrireZa.Data.NameValueLists
+{
+    /// <summary>
+    /// Statuses of a request. Rows of SYSTEMVALUE with LISTNAME 'RequestStatus'.
+    /// </summary>
+    [Serializable]
+    public class RequestStatusList : WORMapperNameValueListBase<int, string, SystemValue, RequestStatusList>
+    {
+        protected override string Filter
+        {
+            get { return "LISTNAME = 'RequestStatus'"; }
+        }
+
+        /// <summary>
+        /// The description of code, or an empty string for a code not in the list.
+        /// </summary>
+        public static string GetDescription(int code)
+        {
+            NameValuePair p = GetList().GetItemByKey(code);
+            return p == null ? string.Empty : p.Value;
+        }
+
+        private RequestStatusList()
+        {
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+
+using Csla;
+using Csla.WORMapper;
+
+namespace ValviVik.PrireZa.Data.NameValueLists
+{
+    /// <summary>
+    /// Reservation types, as Reservation.ReservationTypes numbers them. Rows of SYSTEMVALUE with LISTNAME 'ReservationType'.
+    /// </summary>
+    [Serializable]
+    public class ReservationTypeList : WORMapperNameValueListBase<int, string, SystemValue, ReservationTypeList>
+    {
+        protected override string Filter
+        {
+            get { return "LISTNAME = 'ReservationType'"; }
+        }
+
+        /// <summary>
+        /// The description of code, or an empty string for a code not in the list.
+        /// </summary>
+        public static string GetDescription(int code)
+        {
+            NameValuePair p = GetList().GetItemByKey(code);
+            return p == null ? string.Empty : p.Value;
+        }
+
+        private ReservationTypeList()
+        {
+        }
+    }
+}

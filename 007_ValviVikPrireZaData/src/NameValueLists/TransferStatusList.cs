@@ -1,0 +1,32 @@
+using System;
+
+using Csla;
+using Csla.WORMapper;
+
+namespace ValviVik.PrireZa.Data.NameValueLists
+{
+    /// <summary>
+    /// Statuses of a transfer, indexed by status code. Rows of SYSTEMVALUE with LISTNAME 'TransferStatus'.
+    /// </summary>
+    [Serializable]
+    public class TransferStatusList : WORMapperNameValueListBase<int, string, SystemValue, TransferStatusList>
+    {
+        protected override string Filter
+        {
+            get { return "LISTNAME = 'TransferStatus'"; }
+        }
+
+        /// <summary>
+        /// The description of code, or an empty string for a code not in the list.
+        /// </summary>
+        public static string GetDescription(int code)
+        {
+            NameValuePair p = GetList().GetItemByKey(code);
+            return p == null ? string.Empty : p.Value;
+        }
+
+        private TransferStatusList()
+        {
+        }
+    }
+}

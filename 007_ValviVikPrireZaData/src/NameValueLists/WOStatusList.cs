@@ -1,0 +1,32 @@
+using System;
+
+using Csla;
+using Csla.WORMapper;
+
+namespace ValviVik.PrireZa.Data.NameValueLists
+{
+    /// <summary>
+    /// Work order statuses. Rows of SYSTEMVALUE with LISTNAME 'WOStatus'.
+    /// </summary>
+    [Serializable]
+    public class WOStatusList : WORMapperNameValueListBase<int, string, SystemValue, WOStatusList>
+    {
+        protected override string Filter
+        {
+            get { return "LISTNAME = 'WOStatus'"; }
+        }
+
+        /// <summary>
+        /// The description of code, or an empty string for a code not in the list.
+        /// </summary>
+        public static string GetDescription(int code)
+        {
+            NameValuePair p = GetList().GetItemByKey(code);
+            return p == null ? string.Empty : p.Value;
+        }
+
+        private WOStatusList()
+        {
+        }
+    }
+}

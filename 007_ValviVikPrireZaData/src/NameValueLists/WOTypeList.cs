@@ -1,0 +1,32 @@
+using System;
+
+using Csla;
+using Csla.WORMapper;
+
+namespace ValviVik.PrireZa.Data.NameValueLists
+{
+    /// <summary>
+    /// Work order types. Rows of SYSTEMVALUE with LISTNAME 'WOType'.
+    /// </summary>
+    [Serializable]
+    public class WOTypeList : WORMapperNameValueListBase<int, string, SystemValue, WOTypeList>
+    {
+        protected override string Filter
+        {
+            get { return "LISTNAME = 'WOType'"; }
+        }
+
+        /// <summary>
+        /// The description of code, or an empty string for a code not in the list.
+        /// </summary>
+        public static string GetDescription(int code)
+        {
+            NameValuePair p = GetList().GetItemByKey(code);
+            return p == null ? string.Empty : p.Value;
+        }
+
+        private WOTypeList()
+        {
+        }
+    }
+}
