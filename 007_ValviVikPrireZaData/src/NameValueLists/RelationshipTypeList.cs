@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 
 using Csla;
 using Csla.WORMapper;
@@ -23,6 +25,14 @@ namespace ValviVik.PrireZa.Data.NameValueLists
         {
             NameValuePair p = GetList().GetItemByKey(code);
             return p == null ? string.Empty : p.Value;
+        }
+
+        /// <summary>
+        /// The codes in the list.
+        /// </summary>
+        public IEnumerable<int> Keys
+        {
+            get { return this.Select(p => p.Key); }
         }
 
         private RelationshipTypeList()

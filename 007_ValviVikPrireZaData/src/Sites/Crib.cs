@@ -277,6 +277,19 @@ namespace ValviVik.PrireZa.Data
             return l;
         }
 
+        public static List<Crib> GetAreaCribList(int crib, bool excludeSelf)
+        {
+            return GetAreaCribList(GetCachedCrib(crib), excludeSelf);
+        }
+
+        /// <summary>
+        /// Every crib.
+        /// </summary>
+        public static WORMapperBusinessListBase<Crib> GetAll()
+        {
+            return GetList(string.Empty, "CRIB");
+        }
+
         /// <summary>
         /// "fieldName IN (..)" over the cribs of the area of crib.
         /// </summary>

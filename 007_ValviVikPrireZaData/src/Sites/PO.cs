@@ -404,6 +404,29 @@ namespace ValviVik.PrireZa.Data
 
         #endregion
 
+        #region PrintCount
+
+        /// <summary>
+        /// Gets or sets the value for <see cref="PrintCount"/>.<br />
+        /// This field is used in matching the value of <see cref="ValviVik.PrireZa.Data.POSchema.PrintCount"/>.
+        /// </summary>
+        [DataMember]
+        public Int32? PrintCount
+        {
+            get { return _printCount; }
+            set
+            {
+                if (_printCount != value)
+                {
+                    OnPropertyChanging(POSchema.FIELDPRINTCOUNT_PROP, _printCount, "_printCount");
+                    _printCount = value;
+                    PropertyHasChanged(POSchema.FIELDPRINTCOUNT_PROP);
+                }
+            }
+        }
+
+        #endregion
+
         #region SiteID
 
         /// <summary>
@@ -1102,6 +1125,7 @@ namespace ValviVik.PrireZa.Data
         private Int32? _type;//: IntegerField;
         private Byte? _pOStatusNo;//: ByteField;
         private DateTime? _pOStatusDate;//: AnsiDateTimeField;
+        private Int32? _printCount;//: IntegerField;
         private String _siteID;//: StringField;
         private String _blanketPO;//: StringField;
         private String _dateRequired;//: StringField;
@@ -1167,6 +1191,8 @@ namespace ValviVik.PrireZa.Data
                         return _pOStatusNo;
                     case "_pOStatusDate":
                         return _pOStatusDate;
+                    case "_printCount":
+                        return _printCount;
                     case "_siteID":
                         return _siteID;
                     case "_blanketPO":
@@ -1255,6 +1281,9 @@ namespace ValviVik.PrireZa.Data
                         break;
                     case "_pOStatusDate":
                         _pOStatusDate = (DateTime?)value;
+                        break;
+                    case "_printCount":
+                        _printCount = value == null ? (Int32?)null : Convert.ToInt32(value);
                         break;
                     case "_siteID":
                         _siteID = (String)value;
@@ -1365,6 +1394,7 @@ namespace ValviVik.PrireZa.Data
         public const string FIELDTYPE_PROP = "Type";
         public const string FIELDPOSTATUSNO_PROP = "POStatusNo";
         public const string FIELDPOSTATUSDATE_PROP = "POStatusDate";
+        public const string FIELDPRINTCOUNT_PROP = "PrintCount";
         public const string FIELDSITEID_PROP = "SiteID";
         public const string FIELDBLANKETPO_PROP = "BlanketPO";
         public const string FIELDDATEREQUIRED_PROP = "DateRequired";

@@ -52,6 +52,16 @@ namespace ValviVik.PrireZa.Data
             return d;
         }
 
+        /// <summary>
+        /// A copy of source (see above) of another PO type.
+        /// </summary>
+        public static PODETAIL Create(PODETAIL source, PoType.Types type)
+        {
+            PODETAIL d = Create(source);
+            d.Type = (int)type;
+            return d;
+        }
+
         public bool IsPOType(PoType.Types type)
         {
             return Type.GetValueOrDefault() == (int)type;

@@ -25,8 +25,14 @@ namespace ValviVik.PrireZa.Data
     [global::System.Runtime.Serialization.DataContractAttribute()]
     [System.ComponentModel.DataObject(true)]
     public partial class SiteProfile : PersistBase<SiteProfile>,
+        INameValueBase<string, string>,
         WelsaZa.IObjectHelper
     {
+        Csla.NameValueListBase<string, string>.NameValuePair INameValueBase<string, string>.ToNameValuePair()
+        {
+            return new Csla.NameValueListBase<string, string>.NameValuePair(SiteID, string.IsNullOrEmpty(SiteName) ? SiteID : SiteName);
+        }
+
         #region Cache
 
         /// <summary>
@@ -115,11 +121,20 @@ namespace ValviVik.PrireZa.Data
         #region Sites of cribs
 
         /// <summary>
-        /// The site of the current crib ("DEFAULT" when the crib names none).
+        /// The site number (SITENO) of the current crib's site; 0 when it has none.
         /// </summary>
-        public static string GetCurrentSiteNo()
+        public static int GetCurrentSiteNo()
         {
-            return GetSiteIDForCrib(Crib.CurrentCribNo);
+            SiteProfile sp = SiteProfileCache.ReadCache(GetSiteIDForCrib(Crib.CurrentCribNo));
+            return sp == null ? 0 : sp.SiteNo;
+        }
+
+        /// <summary>
+        /// The site with that site number, or null.
+        /// </summary>
+        public static SiteProfile Get(int siteNo)
+        {
+            return SiteProfileCache.GetList().FirstOrDefault(s => s.SiteNo == siteNo);
         }
 
         public static string GetSiteIDForCrib(int crib)
@@ -129,16 +144,17 @@ namespace ValviVik.PrireZa.Data
         }
 
         /// <summary>
-        /// The name of the site, or its id when it has no name.
+        /// The name of the site with that site number (its id when it has no name, the number
+        /// when there is no such site).
         /// </summary>
-        public static string GetGlobalSiteName(string siteID)
+        public static string GetGlobalSiteName(int siteNo)
         {
-            SiteProfile sp = SiteProfileCache.ReadCache(siteID);
-            if (sp == null || string.IsNullOrEmpty(sp.SiteName))
+            SiteProfile sp = Get(siteNo);
+            if (sp == null)
             {
-                return siteID;
+                return siteNo.ToString();
             }
-            return sp.SiteName;
+            return string.IsNullOrEmpty(sp.SiteName) ? sp.SiteID : sp.SiteName;
         }
 
         #endregion
@@ -214,6 +230,29 @@ namespace ValviVik.PrireZa.Data
                     OnPropertyChanging(SiteProfileSchema.FIELDSITENAME_PROP, _siteName, "_siteName");
                     _siteName = value;
                     PropertyHasChanged(SiteProfileSchema.FIELDSITENAME_PROP);
+                }
+            }
+        }
+
+        #endregion
+
+        #region SiteNo
+
+        /// <summary>
+        /// Gets or sets the value for <see cref="SiteNo"/>.<br />
+        /// This field is used in matching the value of <see cref="ValviVik.PrireZa.Data.SiteProfileSchema.SiteNo"/>.
+        /// </summary>
+        [DataMember]
+        public Int32 SiteNo
+        {
+            get { return _siteNo; }
+            set
+            {
+                if (_siteNo != value)
+                {
+                    OnPropertyChanging(SiteProfileSchema.FIELDSITENO_PROP, _siteNo, "_siteNo");
+                    _siteNo = value;
+                    PropertyHasChanged(SiteProfileSchema.FIELDSITENO_PROP);
                 }
             }
         }
@@ -895,6 +934,7 @@ namespace ValviVik.PrireZa.Data
 
         private String _siteID;//: StringField;
         private String _siteName;//: StringField;
+        private Int32 _siteNo;//: IntegerField;
         private String _siteDescription;//: StringField;
         private String _siteCompanyName;//: StringField;
         private String _sitePhone;//: StringField;
@@ -951,6 +991,8 @@ namespace ValviVik.PrireZa.Data
                         return _siteID;
                     case "_siteName":
                         return _siteName;
+                    case "_siteNo":
+                        return _siteNo;
                     case "_siteDescription":
                         return _siteDescription;
                     case "_siteCompanyName":
@@ -1026,6 +1068,9 @@ namespace ValviVik.PrireZa.Data
                         break;
                     case "_siteName":
                         _siteName = (String)value;
+                        break;
+                    case "_siteNo":
+                        _siteNo = Convert.ToInt32(value);
                         break;
                     case "_siteDescription":
                         _siteDescription = (String)value;
@@ -1134,6 +1179,7 @@ namespace ValviVik.PrireZa.Data
     {
         public const string FIELDSITEID_PROP = "SiteID";
         public const string FIELDSITENAME_PROP = "SiteName";
+        public const string FIELDSITENO_PROP = "SiteNo";
         public const string FIELDSITEDESCRIPTION_PROP = "SiteDescription";
         public const string FIELDSITECOMPANYNAME_PROP = "SiteCompanyName";
         public const string FIELDSITEPHONE_PROP = "SitePhone";

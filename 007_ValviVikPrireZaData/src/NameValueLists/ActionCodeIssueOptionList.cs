@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+using Csla;
+using Csla.WORMapper;
+
+namespace ValviVik.PrireZa.Data.NameValueLists
+{
+    /// <summary>
+    /// Issue options of an action code. Rows of SYSTEMVALUE with LISTNAME 'ActionCodeIssueOption'.
+    /// </summary>
+    [Serializable]
+    public class ActionCodeIssueOptionList : WORMapperNameValueListBase<int, string, SystemValue, ActionCodeIssueOptionList>
+    {
+        protected override string Filter
+        {
+            get { return "LISTNAME = 'ActionCodeIssueOption'"; }
+        }
+
+        /// <summary>
+        /// The description of code, or an empty string for a code not in the list.
+        /// </summary>
+        public static string GetDescription(int code)
+        {
+            NameValuePair p = GetList().GetItemByKey(code);
+            return p == null ? string.Empty : p.Value;
+        }
+
+        private ActionCodeIssueOptionList()
+        {
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+using Csla;
+using Csla.WORMapper;
+
+namespace ValviVik.PrireZa.Data.NameValueLists
+{
+    /// <summary>
+    /// Statuses of a batch transaction (BATCHLOG.BATCHSTATUSCODE). Rows of SYSTEMVALUE with LISTNAME 'BatchStatusCode'.
+    /// </summary>
+    [Serializable]
+    public class BatchStatusCodeList : WORMapperNameValueListBase<int, string, SystemValue, BatchStatusCodeList>
+    {
+        protected override string Filter
+        {
+            get { return "LISTNAME = 'BatchStatusCode'"; }
+        }
+
+        /// <summary>
+        /// The description of code, or an empty string for a code not in the list.
+        /// </summary>
+        public static string GetDescription(int code)
+        {
+            NameValuePair p = GetList().GetItemByKey(code);
+            return p == null ? string.Empty : p.Value;
+        }
+
+        private BatchStatusCodeList()
+        {
+        }
+    }
+}

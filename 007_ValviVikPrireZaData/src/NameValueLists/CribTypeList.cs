@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+using Csla;
+using Csla.WORMapper;
+
+namespace ValviVik.PrireZa.Data.NameValueLists
+{
+    /// <summary>
+    /// Machine types of a crib (CRIB.CRIBTYPE), as <see cref="ValviVik.PrireZa.Data.CribTypes"/> numbers them. Rows of SYSTEMVALUE with LISTNAME 'CribType'.
+    /// </summary>
+    [Serializable]
+    public class CribTypeList : WORMapperNameValueListBase<int, string, SystemValue, CribTypeList>
+    {
+        protected override string Filter
+        {
+            get { return "LISTNAME = 'CribType'"; }
+        }
+
+        /// <summary>
+        /// The description of code, or an empty string for a code not in the list.
+        /// </summary>
+        public static string GetDescription(int code)
+        {
+            NameValuePair p = GetList().GetItemByKey(code);
+            return p == null ? string.Empty : p.Value;
+        }
+
+        private CribTypeList()
+        {
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+using Csla;
+using Csla.WORMapper;
+
+namespace ValviVik.PrireZa.Data.NameValueLists
+{
+    /// <summary>
+    /// Interval types of a work order schedule. Rows of SYSTEMVALUE with LISTNAME 'IntervalType'.
+    /// </summary>
+    [Serializable]
+    public class IntervalTypeList : WORMapperNameValueListBase<int, string, SystemValue, IntervalTypeList>
+    {
+        protected override string Filter
+        {
+            get { return "LISTNAME = 'IntervalType'"; }
+        }
+
+        /// <summary>
+        /// The description of code, or an empty string for a code not in the list.
+        /// </summary>
+        public static string GetDescription(int code)
+        {
+            NameValuePair p = GetList().GetItemByKey(code);
+            return p == null ? string.Empty : p.Value;
+        }
+
+        private IntervalTypeList()
+        {
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+using Csla;
+using Csla.WORMapper;
+
+namespace ValviVik.PrireZa.Data.NameValueLists
+{
+    /// <summary>
+    /// Licence types (LICENSE.LICENSETYPE). Rows of SYSTEMVALUE with LISTNAME 'LicenseType'.
+    /// </summary>
+    [Serializable]
+    public class LicenseTypeList : WORMapperNameValueListBase<int, string, SystemValue, LicenseTypeList>
+    {
+        protected override string Filter
+        {
+            get { return "LISTNAME = 'LicenseType'"; }
+        }
+
+        /// <summary>
+        /// The description of code, or an empty string for a code not in the list.
+        /// </summary>
+        public static string GetDescription(int code)
+        {
+            NameValuePair p = GetList().GetItemByKey(code);
+            return p == null ? string.Empty : p.Value;
+        }
+
+        private LicenseTypeList()
+        {
+        }
+    }
+}

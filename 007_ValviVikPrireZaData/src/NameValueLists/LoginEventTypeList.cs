@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+using Csla;
+using Csla.WORMapper;
+
+namespace ValviVik.PrireZa.Data.NameValueLists
+{
+    /// <summary>
+    /// Login history events (LOGINHISTORY.LOGINEVENTTYPE). Rows of SYSTEMVALUE with LISTNAME 'LoginEventType'.
+    /// </summary>
+    [Serializable]
+    public class LoginEventTypeList : WORMapperNameValueListBase<int, string, SystemValue, LoginEventTypeList>
+    {
+        protected override string Filter
+        {
+            get { return "LISTNAME = 'LoginEventType'"; }
+        }
+
+        /// <summary>
+        /// The description of code, or an empty string for a code not in the list.
+        /// </summary>
+        public static string GetDescription(int code)
+        {
+            NameValuePair p = GetList().GetItemByKey(code);
+            return p == null ? string.Empty : p.Value;
+        }
+
+        private LoginEventTypeList()
+        {
+        }
+    }
+}

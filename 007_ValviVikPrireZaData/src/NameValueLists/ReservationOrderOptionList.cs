@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+using Csla;
+using Csla.WORMapper;
+
+namespace ValviVik.PrireZa.Data.NameValueLists
+{
+    /// <summary>
+    /// Order options of an action code for reservations. Rows of SYSTEMVALUE with LISTNAME 'ReservationOrderOption'.
+    /// </summary>
+    [Serializable]
+    public class ReservationOrderOptionList : WORMapperNameValueListBase<int, string, SystemValue, ReservationOrderOptionList>
+    {
+        protected override string Filter
+        {
+            get { return "LISTNAME = 'ReservationOrderOption'"; }
+        }
+
+        /// <summary>
+        /// The description of code, or an empty string for a code not in the list.
+        /// </summary>
+        public static string GetDescription(int code)
+        {
+            NameValuePair p = GetList().GetItemByKey(code);
+            return p == null ? string.Empty : p.Value;
+        }
+
+        private ReservationOrderOptionList()
+        {
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+using Csla;
+using Csla.WORMapper;
+
+namespace ValviVik.PrireZa.Data.NameValueLists
+{
+    /// <summary>
+    /// Usage types of an item relationship. Rows of SYSTEMVALUE with LISTNAME 'UsageType'.
+    /// </summary>
+    [Serializable]
+    public class UsageTypeList : WORMapperNameValueListBase<int, string, SystemValue, UsageTypeList>
+    {
+        protected override string Filter
+        {
+            get { return "LISTNAME = 'UsageType'"; }
+        }
+
+        /// <summary>
+        /// The description of code, or an empty string for a code not in the list.
+        /// </summary>
+        public static string GetDescription(int code)
+        {
+            NameValuePair p = GetList().GetItemByKey(code);
+            return p == null ? string.Empty : p.Value;
+        }
+
+        private UsageTypeList()
+        {
+        }
+    }
+}

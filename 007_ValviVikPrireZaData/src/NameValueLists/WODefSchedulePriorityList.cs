@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+using Csla;
+using Csla.WORMapper;
+
+namespace ValviVik.PrireZa.Data.NameValueLists
+{
+    /// <summary>
+    /// Priorities of a work order schedule. Rows of SYSTEMVALUE with LISTNAME 'WODefSchedulePriority'.
+    /// </summary>
+    [Serializable]
+    public class WODefSchedulePriorityList : WORMapperNameValueListBase<int, string, SystemValue, WODefSchedulePriorityList>
+    {
+        protected override string Filter
+        {
+            get { return "LISTNAME = 'WODefSchedulePriority'"; }
+        }
+
+        /// <summary>
+        /// The description of code, or an empty string for a code not in the list.
+        /// </summary>
+        public static string GetDescription(int code)
+        {
+            NameValuePair p = GetList().GetItemByKey(code);
+            return p == null ? string.Empty : p.Value;
+        }
+
+        private WODefSchedulePriorityList()
+        {
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+using Csla;
+using Csla.WORMapper;
+
+namespace ValviVik.PrireZa.Data.NameValueLists
+{
+    /// <summary>
+    /// Machine statuses of a work order reason code. Rows of SYSTEMVALUE with LISTNAME 'WOReasonCodeStatus'.
+    /// </summary>
+    [Serializable]
+    public class WOReasonCodeStatusList : WORMapperNameValueListBase<int, string, SystemValue, WOReasonCodeStatusList>
+    {
+        protected override string Filter
+        {
+            get { return "LISTNAME = 'WOReasonCodeStatus'"; }
+        }
+
+        /// <summary>
+        /// The description of code, or an empty string for a code not in the list.
+        /// </summary>
+        public static string GetDescription(int code)
+        {
+            NameValuePair p = GetList().GetItemByKey(code);
+            return p == null ? string.Empty : p.Value;
+        }
+
+        private WOReasonCodeStatusList()
+        {
+        }
+    }
+}
