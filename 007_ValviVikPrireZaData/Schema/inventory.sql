@@ -367,29 +367,6 @@ CREATE TABLE GAUGEMEASUREMENT (
     PRIMARY KEY (ID)
 );
 
-CREATE TABLE BINARYIMAGE (
-    BINARYIMAGENO serial NOT NULL,
-    IMAGESOURCETYPE integer,
-    IMAGEDESCRIPTION varchar(255),
-    FILENAME varchar(255),
-    FILEEXT varchar(255),
-    IMAGEDATA bytea,
-    IMAGEDATACRC integer,
-    DATECREATED timestamp,
-    EMPLOYEEID varchar(255),
-    PRIMARY KEY (BINARYIMAGENO)
-);
-
-CREATE TABLE LINKEDFILES (
-    ID serial NOT NULL,
-    TABLETYPE integer,
-    KEYNAME varchar(255),
-    FILENAME varchar(255),
-    DESCRIPTION varchar(255),
-    PRINTCODES varchar(255),
-    PRIMARY KEY (ID)
-);
-
 CREATE TABLE ITEMINVENTORY (
     ID serial NOT NULL,
     CRIBBIN varchar(255),
@@ -448,4 +425,47 @@ CREATE TABLE SITETRANSFERS (
     DATEINITIATED timestamp,
     LASTMODIFIEDTIME timestamp,
     PRIMARY KEY (SITETRANSFERNO)
+);
+
+CREATE TABLE GAUGE (
+    SERIALID varchar(255) NOT NULL,
+    CERTIFYINTERVAL integer,
+    CERTIFYINTERVALTYPE smallint,
+    CERTIFYINTERVALBASEDATE timestamp,
+    CERTIFYINTERVALMAXUSAGE integer,
+    LASTCERTIFYDATE timestamp,
+    NEXTCERTIFYDATE timestamp,
+    SPECIALCERTIFYDATE timestamp,
+    USAGESINCELASTCERTIFY integer,
+    DATECLOCKSTART timestamp,
+    DATECLOCKSTOP timestamp,
+    DATEOUTOFSERVICE timestamp,
+    INACTIVEDAYS integer,
+    INSPECTEDTOOL boolean,
+    OVRMAXINACTIVEDAYS integer,
+    OVRREMINDERDAYS integer,
+    PRIMARY KEY (SERIALID)
+);
+
+CREATE TABLE RFID (
+    RFIDNO serial NOT NULL,
+    RFID varchar(255),
+    TAGTYPE smallint,
+    STATUS smallint,
+    CRIBBIN varchar(255),
+    ITEMNUMBER varchar(255),
+    SERIALID varchar(255),
+    EMPLOYEEID varchar(255),
+    LOTNO integer,
+    LASTCRIB integer,
+    LASTEMPLOYEE varchar(255),
+    LASTTRANSACTION timestamp,
+    OVERRIDECRIB integer,
+    PRIMARY KEY (RFIDNO)
+);
+
+CREATE TABLE TRANSTYPE (
+    TYPE varchar(255) NOT NULL,
+    TYPEDESCRIPTION varchar(255),
+    PRIMARY KEY (TYPE)
 );

@@ -321,7 +321,7 @@ namespace ValviVik.PrireZa.Data
         public static bool CanDeleteKey(TransactionContext context, string serialId)
         {
             return CHECKOUT.Count(context, "SERIALID={0}", serialId) == 0
-                && Transfers.Count(context, "(SERIALID={0} OR KITSERIALID={1}) AND (TRANSFERSTATUS IS NULL OR TRANSFERSTATUS < 2)", serialId, serialId) == 0;
+                && Transfers.Count(context, "(SERIALID={0} OR KITSERIALID={1}) AND (TRANSFERSTATUS IS NULL OR TRANSFERSTATUS < 3)", serialId, serialId) == 0;
         }
     }
 }

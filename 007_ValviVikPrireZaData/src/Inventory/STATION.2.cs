@@ -111,9 +111,9 @@ namespace ValviVik.PrireZa.Data
         /// The crib of this bin, from the crib cache.
         /// </summary>
         [Browsable(false)]
-        public Crib CribObject
+        public ValviVik.PrireZa.Data.Crib CribObject
         {
-            get { return Crib.GetCachedCrib(_crib); }
+            get { return ValviVik.PrireZa.Data.Crib.GetCachedCrib(_crib); }
         }
 
         /// <summary>
@@ -153,7 +153,7 @@ namespace ValviVik.PrireZa.Data
 
         public string GetSiteID()
         {
-            Crib c = CribObject;
+            ValviVik.PrireZa.Data.Crib c = CribObject;
             return c == null ? null : c.SiteID;
         }
 
@@ -340,7 +340,7 @@ namespace ValviVik.PrireZa.Data
         /// </summary>
         public void ResetOnOrder()
         {
-            OnOrder = Transfers.Sum<int>("QUANTITY", "CRIBBINTO={0} AND TRANSFERSTATUS < 2", _cribBin);
+            OnOrder = Transfers.Sum<int>("QUANTITY", "CRIBBINTO={0} AND TRANSFERSTATUS < 3", _cribBin);
         }
 
         /// <summary>
@@ -402,7 +402,7 @@ namespace ValviVik.PrireZa.Data
             }
             else
             {
-                Crib c = Crib.GetCachedCrib(crib);
+                ValviVik.PrireZa.Data.Crib c = ValviVik.PrireZa.Data.Crib.GetCachedCrib(crib);
                 if (c != null && c.CribStockFromCrib.HasValue && c.CribStockFromCrib.Value != crib)
                 {
                     nCrib = c.CribStockFromCrib.Value;
@@ -422,7 +422,7 @@ namespace ValviVik.PrireZa.Data
         {
             return ItemSerial.Count("CRIBBIN={0}", cribBin) == 0
                 && CHECKOUT.Count("CRIBBIN={0}", cribBin) == 0
-                && Transfers.Count("(CRIBBINFROM={0} OR CRIBBINTO={1}) AND TRANSFERSTATUS < 2", cribBin, cribBin) == 0;
+                && Transfers.Count("(CRIBBINFROM={0} OR CRIBBINTO={1}) AND TRANSFERSTATUS < 3", cribBin, cribBin) == 0;
         }
 
         /// <summary>

@@ -72,7 +72,7 @@ namespace ValviVik.PrireZa.Data
     {
         #region DelayedUpdateBin
 
-        private const string OpenTransferFilter = "(TRANSFERSTATUS IS NULL OR TRANSFERSTATUS < 2)";
+        private const string OpenTransferFilter = "(TRANSFERSTATUS IS NULL OR TRANSFERSTATUS < 3)";
 
         /// <summary>
         /// Works out again the columns that flags name from the rows that feed them: OnOrder from
@@ -212,7 +212,7 @@ namespace ValviVik.PrireZa.Data
         /// Makes a new bin the primary bin of its item in the crib when the item has none there,
         /// otherwise an alternate bin pointing at that primary bin.
         /// </summary>
-        public static void InitPrimarySecondaryBin(Crib crib, STATION station)
+        public static void InitPrimarySecondaryBin(ValviVik.PrireZa.Data.Crib crib, STATION station)
         {
             STATION primary = null;
             foreach (STATION s in GetBinsForItem(station.Item, crib.CribMember, AreaOption.Controlled, false))

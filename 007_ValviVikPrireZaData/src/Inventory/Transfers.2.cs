@@ -213,10 +213,10 @@ namespace ValviVik.PrireZa.Data
         public static int CountTransfersToCribBin(string cribBinTo, out int nUserId)
         {
             nUserId = 0;
-            int count = Transfers.Count("CRIBBINTO={0} AND (TRANSFERSTATUS IS NULL OR TRANSFERSTATUS < 2)", cribBinTo);
+            int count = Transfers.Count("CRIBBINTO={0} AND (TRANSFERSTATUS IS NULL OR TRANSFERSTATUS < 3)", cribBinTo);
             if (count > 0)
             {
-                Transfers first = Transfers.GetFirst("CRIBBINTO={0} AND (TRANSFERSTATUS IS NULL OR TRANSFERSTATUS < 2)", "COUNTER", cribBinTo);
+                Transfers first = Transfers.GetFirst("CRIBBINTO={0} AND (TRANSFERSTATUS IS NULL OR TRANSFERSTATUS < 3)", "COUNTER", cribBinTo);
                 if (first != null)
                 {
                     int.TryParse(first.OrderingEmployee, out nUserId);

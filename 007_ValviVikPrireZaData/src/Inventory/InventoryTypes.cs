@@ -1,0 +1,158 @@
+using System;
+
+namespace ValviVik.PrireZa.Data
+{
+    /// <summary>
+    /// Kind of an item, stored as a short in INVENTRY.ItemType. Several names are kept for the
+    /// same kind.
+    /// </summary>
+    public enum ItemTypes
+    {
+        Stock = 0,
+        Item = Stock,
+        StockedItem = Stock,
+        Expendable = 1,
+        Consumable = Expendable,
+        SUPPLY = Expendable,
+        MATERIAL = Expendable,
+        IssueAsNeeded = Expendable,
+        Tool = 2,
+        TOOL = Tool,
+        Durable = Tool,
+        DURABLE_ITEM = Tool,
+        Kit = 3,
+        KIT = Kit,
+        KitAssembly = Kit,
+        KitHeader = Kit,
+        Assembly = 4,
+        Assy = Assembly,
+        Gauge = 5,
+        Instrument = Gauge,
+        Asset = 6,
+        Serialized = 7,
+        Reworked = 8,
+        RW = Reworked,
+        Reworkable = 9,
+        INPLANT_INVENTORY = 10
+    }
+
+    /// <summary>
+    /// How an item's issue price is kept, stored as a short in PriceType of INVENTRY and STATION.
+    /// </summary>
+    public enum PriceTypes
+    {
+        StandardCost = 0,
+        ReplacementCost = 1,
+        Plantmaintained = 2
+    }
+
+    /// <summary>
+    /// Status of a serial ID (gauge, tool, kit), stored as an int in ItemSerial.Status and
+    /// SerialStatusHistory.Status. Empty stands for no status. Several names are kept for the same
+    /// status.
+    /// </summary>
+    public enum GaugeStatuses
+    {
+        Empty = 0,
+        New = 1,
+        Available = 2,
+        AVAILABLE = Available,
+        AvailableForUse = Available,
+        Usable = Available,
+        Useable = Available,
+        Serviceable = Available,
+        InStore = Available,
+        CheckedIn = Available,
+        CheckedOut = 3,
+        CHECKEDOUT = CheckedOut,
+        Issued = CheckedOut,
+        IssuedToUser = CheckedOut,
+        OUT = CheckedOut,
+        IN_USE = CheckedOut,
+        InService = 4,
+        IN_SERVICE = InService,
+        Installed = InService,
+        Calibration = 5,
+        IN_CAL = Calibration,
+        InCal = Calibration,
+        CALIBRATION_PENDING = 6,
+        Repair = 7,
+        InRepair = Repair,
+        OutforRepair = Repair,
+        REPAIR_PENDING = 8,
+        MAINTENANCE_PENDING = 9,
+        OutForService = 10,
+        OutOfService = OutForService,
+        Inactive = 11,
+        INACTIVE_SERVICE = Inactive,
+        MIA = 12,
+        MISSING = MIA,
+        Scrap = 13,
+        Scrapped = Scrap,
+        SCRAPPED = Scrap,
+        Removed = Scrap,
+        InKit = 14,
+        IN_KIT = InKit,
+        Assembled = InKit,
+        Assembly = InKit,
+        ReturnedToKit = 15,
+        RETURNED_FROM_KIT = ReturnedToKit,
+        OnHold = 16,
+        InspectionHold = OnHold,
+        AWAITING_DISPOSITION = OnHold,
+        Reject = 17,
+        CalibrationFailure = Reject,
+        REWORK = 18,
+        Master = 19,
+        PeriodicUse = 20,
+        ReturnedUse = 21,
+        SelectedForCrib = 22,
+        Secure = 23,
+        Used = 24,
+        Unknown = 25,
+        Certified = 26,
+        ACTIVE = 27
+    }
+
+    /// <summary>
+    /// Status of a transfer, stored as a byte in Transfers.TransferStatus. A transfer is open
+    /// while its status is below Restock; the SYSTEM_ statuses belong to transfers between sites.
+    /// </summary>
+    public enum TransferStatuses
+    {
+        Open = 0,
+        None = Open,
+        Created = Open,
+        TransferInProgress = 1,
+        Initiated = TransferInProgress,
+        Pending = 2,
+        Available = Pending,
+        Restock = 3,
+        Completed = 4,
+        DELETED = 5,
+        SYSTEM_PENDING = 10,
+        SYSTEM_TRANSFERPENDING = 11,
+        SYSTEM_SHIPPING = 12,
+        SYSTEM_RECVDTOSTOCK = 13,
+        SYSTEM_OFFSITECOMPLETED = 14,
+        SYSTEM_DELETED = 15
+    }
+
+    /// <summary>
+    /// An object whose transactions and transfers are saved under one batch id. The first row
+    /// saved gives the batch its id.
+    /// </summary>
+    public interface IBatchId
+    {
+        int? BatchId { get; set; }
+    }
+
+    /// <summary>
+    /// A row whose status has a date; without one, the date it went into service counts.
+    /// </summary>
+    public interface IStatusDate
+    {
+        DateTime? StatusDate { get; }
+        DateTime? DateInService { get; }
+    }
+}
