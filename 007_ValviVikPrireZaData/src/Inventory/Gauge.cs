@@ -59,7 +59,7 @@ namespace ValviVik.PrireZa.Data
         /// This field is used in matching the value of <see cref="ValviVik.PrireZa.Data.GaugeSchema.CertifyInterval"/>.
         /// </summary>
         [DataMember]
-        public Int32? CertifyInterval
+        public Int32 CertifyInterval
         {
             get { return _certifyInterval; }
             set
@@ -129,7 +129,7 @@ namespace ValviVik.PrireZa.Data
         /// This field is used in matching the value of <see cref="ValviVik.PrireZa.Data.GaugeSchema.CertifyIntervalMaxUsage"/>.
         /// </summary>
         [DataMember]
-        public Int32? CertifyIntervalMaxUsage
+        public Int32 CertifyIntervalMaxUsage
         {
             get { return _certifyIntervalMaxUsage; }
             set
@@ -338,7 +338,7 @@ namespace ValviVik.PrireZa.Data
         /// This field is used in matching the value of <see cref="ValviVik.PrireZa.Data.GaugeSchema.InspectedTool"/>.
         /// </summary>
         [DataMember]
-        public Boolean? InspectedTool
+        public Boolean InspectedTool
         {
             get { return _inspectedTool; }
             set
@@ -405,10 +405,10 @@ namespace ValviVik.PrireZa.Data
         #region PersistentFields
 
         private String _serialId;//: StringField;
-        private Int32? _certifyInterval;//: IntegerField;
+        private Int32 _certifyInterval;//: IntegerField;
         private Int16? _certifyIntervalType;//: ShortField;
         private DateTime? _certifyIntervalBaseDate;//: AnsiDateTimeField;
-        private Int32? _certifyIntervalMaxUsage;//: IntegerField;
+        private Int32 _certifyIntervalMaxUsage;//: IntegerField;
         private DateTime? _lastCertifyDate;//: AnsiDateTimeField;
         private DateTime? _nextCertifyDate;//: AnsiDateTimeField;
         private DateTime? _specialCertifyDate;//: AnsiDateTimeField;
@@ -417,7 +417,7 @@ namespace ValviVik.PrireZa.Data
         private DateTime? _dateClockStop;//: AnsiDateTimeField;
         private DateTime? _dateOutOfService;//: AnsiDateTimeField;
         private Int32? _inactiveDays;//: IntegerField;
-        private Boolean? _inspectedTool;//: FlagField;
+        private Boolean _inspectedTool;//: FlagField;
         private Int32? _ovrMaxInactiveDays;//: IntegerField;
         private Int32? _ovrReminderDays;//: IntegerField;
 
@@ -495,7 +495,7 @@ namespace ValviVik.PrireZa.Data
                         _serialId = (String)value;
                         break;
                     case "_certifyInterval":
-                        _certifyInterval = (Int32?)value;
+                        _certifyInterval = (Int32)value;
                         break;
                     case "_certifyIntervalType":
                         _certifyIntervalType = (Int16?)value;
@@ -504,7 +504,7 @@ namespace ValviVik.PrireZa.Data
                         _certifyIntervalBaseDate = (DateTime?)value;
                         break;
                     case "_certifyIntervalMaxUsage":
-                        _certifyIntervalMaxUsage = (Int32?)value;
+                        _certifyIntervalMaxUsage = (Int32)value;
                         break;
                     case "_lastCertifyDate":
                         _lastCertifyDate = (DateTime?)value;
@@ -531,7 +531,7 @@ namespace ValviVik.PrireZa.Data
                         _inactiveDays = (Int32?)value;
                         break;
                     case "_inspectedTool":
-                        _inspectedTool = (Boolean?)value;
+                        _inspectedTool = (Boolean)value;
                         break;
                     case "_ovrMaxInactiveDays":
                         _ovrMaxInactiveDays = (Int32?)value;

@@ -245,7 +245,7 @@ namespace ValviVik.PrireZa.Data
         /// This field is used in matching the value of <see cref="ValviVik.PrireZa.Data.InventrySchema.AutoScrapOption"/>.
         /// </summary>
         [DataMember]
-        public Int32? AutoScrapOption
+        public Byte? AutoScrapOption
         {
             get { return _autoScrapOption; }
             set
@@ -1013,7 +1013,7 @@ namespace ValviVik.PrireZa.Data
         private String _accessCode;//: StringField;
         private String _accessCodeEx;//: StringField;
         private Int32? _altVendorNo;//: IntegerField;
-        private Int32? _autoScrapOption;//: IntegerField;
+        private Byte? _autoScrapOption;//: ByteField;
         private Int32? _buyerGroupID;//: IntegerField;
         private Int32? _certifiedSystem;//: IntegerField;
         private Int16? _checkOutTimeLimit;//: ShortField;
@@ -1197,7 +1197,7 @@ namespace ValviVik.PrireZa.Data
                         _altVendorNo = (Int32?)value;
                         break;
                     case "_autoScrapOption":
-                        _autoScrapOption = (Int32?)value;
+                        _autoScrapOption = (Byte?)value;
                         break;
                     case "_buyerGroupID":
                         _buyerGroupID = (Int32?)value;

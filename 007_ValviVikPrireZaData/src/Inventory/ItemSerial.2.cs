@@ -12,7 +12,7 @@ namespace ValviVik.PrireZa.Data
     /// The rest of ItemSerial: assembly and return options, the serial's item, bin and parent,
     /// and its status history.
     /// </summary>
-    public partial class ItemSerial
+    public partial class ItemSerial : IStatusDate
     {
         /// <summary>
         /// Stored as a byte in AssemblyStatus. Several names are kept for the same state.
@@ -128,14 +128,12 @@ namespace ValviVik.PrireZa.Data
         }
 
         /// <summary>
-        /// A filter for the serials that count in the quantity of a bin.
+        /// A filter for the serials that count in the quantity of a bin. Callers extend it as
+        /// text, so the crib bin is written into it as a quoted SQL literal (quotes doubled).
         /// </summary>
-        public static SQLFilterBuilder GetBinQuantityFilter(string cribBin)
+        public static string GetBinQuantityFilter(string cribBin)
         {
-            SQLFilterBuilder f = new SQLFilterBuilder();
-            f.Append(BinQuantityStatusFilter);
-            f.AppendFormat(" AND CRIBBIN={0}", cribBin);
-            return f;
+            return BinQuantityStatusFilter + " AND ITEMSERIAL.CRIBBIN='" + (cribBin ?? string.Empty).Replace("'", "''") + "'";
         }
 
         /// <summary>

@@ -80,6 +80,20 @@ namespace ValviVik.PrireZa.Data
 
         #endregion
 
+        #region Creating
+
+        /// <summary>
+        /// A new bin in the given crib, not yet saved.
+        /// </summary>
+        public static STATION Create(int crib)
+        {
+            STATION s = STATION.Create();
+            s.Crib = (short)crib;
+            return s;
+        }
+
+        #endregion
+
         #region Related objects
 
         [NonSerialized]
@@ -392,7 +406,7 @@ namespace ValviVik.PrireZa.Data
         /// The item's bins in the crib that this crib is stocked from (the item's stock-from crib
         /// first, then the crib's). nCrib reports that crib, or 0 when there is none.
         /// </summary>
-        public static IList<STATION> FindStockFromCribBin(string itemNumber, int crib, out int nCrib)
+        public static WORMapperReadOnlyListBase<STATION> FindStockFromCribBin(string itemNumber, int crib, out int nCrib)
         {
             nCrib = 0;
             INVENTRY inv = INVENTRY.Get(itemNumber);
@@ -408,11 +422,8 @@ namespace ValviVik.PrireZa.Data
                     nCrib = c.CribStockFromCrib.Value;
                 }
             }
-            if (nCrib == 0)
-            {
-                return new List<STATION>();
-            }
-            return GetBinsForItem(itemNumber, nCrib, AreaOption.Controlled, false);
+            return STATION.GetReadOnlyList("ITEM={0} AND CRIB={1} AND (BINTYPE IS NULL OR BINTYPE NOT IN ({2},{3},{4}))", "CRIBBIN",
+                itemNumber, nCrib, (byte)BinTypes.TrackingCribBin, (byte)BinTypes.TemporaryBin, (byte)BinTypes.InProcess);
         }
 
         /// <summary>

@@ -87,6 +87,71 @@ namespace ValviVik.PrireZa.Data
 
         #endregion
 
+        #region Creating
+
+        /// <summary>
+        /// A new transaction of the given code dated transDate, not yet saved. Its kind (Type)
+        /// comes from the code's TRANSTYPE row and its employee is the current user.
+        /// </summary>
+        public static TRANS Create(string code, DateTime transDate)
+        {
+            TRANS t = TRANS.Create();
+            t.Transdate = transDate;
+            t.TypeDescription = code;
+            if (!string.IsNullOrEmpty(code))
+            {
+                TransType tt = TransType.Get(code);
+                if (tt != null)
+                {
+                    t.Type = tt.TransTypeMember;
+                }
+            }
+            string userId = EMPLOYEE.GetCurrentUserId();
+            if (!string.IsNullOrEmpty(userId))
+            {
+                t.Employee = userId;
+            }
+            return t;
+        }
+
+        /// <summary>
+        /// The same for a bin: crib, bin, item, bin quantity and consignment come from it.
+        /// </summary>
+        public static TRANS Create(STATION bin, string code, DateTime transDate)
+        {
+            TRANS t = Create(code, transDate);
+            if (bin != null)
+            {
+                t.CribBin = bin.CribBin;
+                t.Crib = bin.Crib;
+                t.Bin = bin.Bin;
+                t.Item = bin.Item;
+                t.Binqty = bin.BinQuantity;
+                t.Consignment = bin.Consignment;
+                t.LotNo = bin.StationLotNo;
+                t._stationObject = bin;
+            }
+            return t;
+        }
+
+        /// <summary>
+        /// The same, dated now.
+        /// </summary>
+        public static TRANS Create(STATION bin, string code)
+        {
+            return Create(bin, code, Csla.WORMapper.Util.DateTimeHelper.Now);
+        }
+
+        /// <summary>
+        /// A transaction for a bin whose code the caller sets.
+        /// </summary>
+        public static TRANS Create(STATION bin)
+        {
+            return Create(bin, string.Empty);
+        }
+
+        #endregion
+
         #region Related rows
 
         [NonSerialized]
@@ -185,11 +250,11 @@ namespace ValviVik.PrireZa.Data
         #region Kinds
 
         /// <summary>
-        /// True when Type is the given transaction code, e.g. "ISSUE".
+        /// True when the transaction's code (TypeDescription) is the given one, e.g. "ISSUE".
         /// </summary>
-        public bool IsType(string type)
+        public bool IsType(string code)
         {
-            return string.Equals(_type, type, StringComparison.OrdinalIgnoreCase);
+            return string.Equals(_typeDescription, code, StringComparison.OrdinalIgnoreCase);
         }
 
         /// <summary>

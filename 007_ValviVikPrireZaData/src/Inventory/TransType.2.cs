@@ -12,7 +12,7 @@ namespace ValviVik.PrireZa.Data
     {
         Csla.NameValueListBase<string, string>.NameValuePair INameValueBase<string, string>.ToNameValuePair()
         {
-            return new Csla.NameValueListBase<string, string>.NameValuePair(_type, _typeDescription);
+            return new Csla.NameValueListBase<string, string>.NameValuePair(_typeDescription, string.IsNullOrEmpty(_description) ? _typeDescription : _description);
         }
     }
 }

@@ -18,7 +18,7 @@ using Csla.WORMapper;
 namespace ValviVik.PrireZa.Data
 {
     /// <summary>
-    /// Transaction type: its code (TRANS.Type) and description (TRANS.TypeDescription).
+    /// Transaction type: its code (TRANS.TypeDescription, e.g. ISSUE), its one-letter kind (TRANS.Type) and its description.
     /// </summary>
     [Serializable()]
     [global::System.Runtime.Serialization.DataContractAttribute()]
@@ -27,39 +27,15 @@ namespace ValviVik.PrireZa.Data
         Csla.WORMapper.ISimpleTransaction,
         WelsaZa.IObjectHelper
     {
-        #region Type
-
-        /// <summary>
-        /// Gets or sets the value for <see cref="Type"/>.<br />
-        /// This field is used in matching the value of <see cref="ValviVik.PrireZa.Data.TransTypeSchema.Type"/>.
-        /// </summary>
-        [System.ComponentModel.DataObjectField(true, false)]
-        [DataMemberAttribute()]
-        [ValviVik.PrireZa.Util.DisplayColumn("Type", 0)]
-        public String Type
-        {
-            get { return _type; }
-            set
-            {
-                if (_type != value)
-                {
-                    OnPropertyChanging(TransTypeSchema.FIELDTYPE_PROP, _type, "_type");
-                    _type = value;
-                    PropertyHasChanged(TransTypeSchema.FIELDTYPE_PROP);
-                }
-            }
-        }
-
-        #endregion
-
         #region TypeDescription
 
         /// <summary>
         /// Gets or sets the value for <see cref="TypeDescription"/>.<br />
         /// This field is used in matching the value of <see cref="ValviVik.PrireZa.Data.TransTypeSchema.TypeDescription"/>.
         /// </summary>
-        [DataMember]
-        [ValviVik.PrireZa.Util.DisplayColumn("Description", 1)]
+        [System.ComponentModel.DataObjectField(true, false)]
+        [DataMemberAttribute()]
+        [ValviVik.PrireZa.Util.DisplayColumn("Code", 0)]
         public String TypeDescription
         {
             get { return _typeDescription; }
@@ -76,12 +52,61 @@ namespace ValviVik.PrireZa.Data
 
         #endregion
 
+        #region TransTypeMember
+
+        /// <summary>
+        /// Gets or sets the value for <see cref="TransTypeMember"/>.<br />
+        /// This field is used in matching the value of <see cref="ValviVik.PrireZa.Data.TransTypeSchema.TransTypeMember"/>.
+        /// </summary>
+        [DataMember]
+        [ValviVik.PrireZa.Util.DisplayColumn("Type", 1)]
+        public String TransTypeMember
+        {
+            get { return _transTypeMember; }
+            set
+            {
+                if (_transTypeMember != value)
+                {
+                    OnPropertyChanging(TransTypeSchema.FIELDTRANSTYPEMEMBER_PROP, _transTypeMember, "_transTypeMember");
+                    _transTypeMember = value;
+                    PropertyHasChanged(TransTypeSchema.FIELDTRANSTYPEMEMBER_PROP);
+                }
+            }
+        }
+
+        #endregion
+
+        #region Description
+
+        /// <summary>
+        /// Gets or sets the value for <see cref="Description"/>.<br />
+        /// This field is used in matching the value of <see cref="ValviVik.PrireZa.Data.TransTypeSchema.Description"/>.
+        /// </summary>
+        [DataMember]
+        [ValviVik.PrireZa.Util.DisplayColumn("Description", 2)]
+        public String Description
+        {
+            get { return _description; }
+            set
+            {
+                if (_description != value)
+                {
+                    OnPropertyChanging(TransTypeSchema.FIELDDESCRIPTION_PROP, _description, "_description");
+                    _description = value;
+                    PropertyHasChanged(TransTypeSchema.FIELDDESCRIPTION_PROP);
+                }
+            }
+        }
+
+        #endregion
+
         #region Fields
 
         #region PersistentFields
 
-        private String _type;//: StringField;
         private String _typeDescription;//: StringField;
+        private String _transTypeMember;//: StringField;
+        private String _description;//: StringField;
 
         #endregion PersistentFields
 
@@ -91,12 +116,12 @@ namespace ValviVik.PrireZa.Data
 
         public override object GetPrimaryKeyValue()
         {
-            return _type;
+            return _typeDescription;
         }
 
         protected override string GetPrimaryKeyMember()
         {
-            return "_type";
+            return "_typeDescription";
         }
         #endregion
 
@@ -107,10 +132,12 @@ namespace ValviVik.PrireZa.Data
             {
                 switch (memberName)
                 {
-                    case "_type":
-                        return _type;
                     case "_typeDescription":
                         return _typeDescription;
+                    case "_transTypeMember":
+                        return _transTypeMember;
+                    case "_description":
+                        return _description;
                     default:
                         return IObjectHelperUnknownGet(memberName);
                 }
@@ -125,11 +152,14 @@ namespace ValviVik.PrireZa.Data
                 }
                 switch (memberName)
                 {
-                    case "_type":
-                        _type = (String)value;
-                        break;
                     case "_typeDescription":
                         _typeDescription = (String)value;
+                        break;
+                    case "_transTypeMember":
+                        _transTypeMember = (String)value;
+                        break;
+                    case "_description":
+                        _description = (String)value;
                         break;
                     default:
                         IObjectHelperUnknownSet(memberName, value);
@@ -156,10 +186,12 @@ namespace ValviVik.PrireZa.Data
     {
         public const string TableName = "TRANSTYPE";
 
-        public const string FIELDTYPE_PROP = "Type";
         public const string FIELDTYPEDESCRIPTION_PROP = "TypeDescription";
+        public const string FIELDTRANSTYPEMEMBER_PROP = "TransTypeMember";
+        public const string FIELDDESCRIPTION_PROP = "Description";
 
-        public const string Type = "TYPE";
         public const string TypeDescription = "TYPEDESCRIPTION";
+        public const string TransTypeMember = "TRANSTYPE";
+        public const string Description = "DESCRIPTION";
     }
 }
