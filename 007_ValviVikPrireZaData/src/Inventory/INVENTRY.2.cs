@@ -11,8 +11,36 @@ namespace ValviVik.PrireZa.Data
     /// <summary>
     /// The rest of INVENTRY: the item's kind, its bins and kit rows, and the usage totals.
     /// </summary>
-    public partial class INVENTRY
+    public partial class INVENTRY : ValviVik.PrireZa.Data.Util.ILinkedFiles
     {
+        #region Linked files
+
+        /// <summary>
+        /// Item files are LINKEDFILES rows of TableType 0 whose KeyName is the item number.
+        /// </summary>
+        public int LinkedTableType
+        {
+            get { return 0; }
+        }
+
+        private static PropertyInfo<WORMapperBusinessListBase<LinkedFiles>> LinkedFilesListProperty =
+            RegisterProperty<WORMapperBusinessListBase<LinkedFiles>>(new PropertyInfo<WORMapperBusinessListBase<LinkedFiles>>("LinkedFilesList"));
+
+        [Browsable(false)]
+        public WORMapperBusinessListBase<LinkedFiles> LinkedFilesList
+        {
+            get { return GetRelatedChildList<LinkedFiles>(LinkedFilesListProperty); }
+        }
+
+        protected override void AddReferentialIntegrityRules()
+        {
+            base.AddReferentialIntegrityRules();
+            // The "\nTableType=0" suffix keeps the rule to the item rows; it matches LinkedTableType.
+            IMPLEMENT_RELATEDTABLEEX("LinkedFiles", "KeyName\nTableType=0", Csla.WORMapper.Util.IntegrityRule.Cascade);
+        }
+
+        #endregion
+
         #region Item kinds
 
         public bool IsItemType(ItemTypes itemType)
@@ -61,6 +89,20 @@ namespace ValviVik.PrireZa.Data
         public bool IsNewReworkableItem()
         {
             return !string.IsNullOrEmpty(_reworkedItemNumber);
+        }
+
+        public bool IsReworkedItem()
+        {
+            return IsItemType(ItemTypes.Reworked);
+        }
+
+        /// <summary>
+        /// The gauge settings of this item, or null for an item without them.
+        /// </summary>
+        [Browsable(false)]
+        public InventryGauge InventoryGauge
+        {
+            get { return string.IsNullOrEmpty(_itemNumber) ? null : InventryGauge.Get(_itemNumber); }
         }
 
         public bool IsReceiveNewAsRework()

@@ -1,0 +1,35 @@
+using System;
+
+using Csla;
+using Csla.WORMapper;
+
+namespace ValviVik.PrireZa.Data
+{
+    public partial class TRANSDETAIL
+    {
+        /// <summary>
+        /// Names the reason code property in property-changed events.
+        /// </summary>
+        public static readonly PropertyInfo<string> ReasonCodeField = new PropertyInfo<string>(TransDetailSchema.FIELDTRANSREASONCODE_PROP);
+
+        /// <summary>
+        /// Writes the reason code and comment of a transaction in the caller's transaction. With
+        /// neither given nothing is written and null is returned.
+        /// </summary>
+        public static TRANSDETAIL CreateAndSave(TransactionContext context, TRANS trans, string reasonCode, string comment)
+        {
+            if (string.IsNullOrEmpty(reasonCode) && string.IsNullOrEmpty(comment))
+            {
+                return null;
+            }
+            TRANSDETAIL d = TRANSDETAIL.Create();
+            d.TransNo = trans.Transnumber;
+            d.TransReasonCode = reasonCode;
+            d.TransComment = TrimToFitDatabaseField(comment, TransDetailSchema.FIELDTRANSCOMMENT_PROP);
+            d.TransDetailDate = trans.Transdate;
+            d.TransDetailEmployeeID = trans.Employee;
+            d.Update(context);
+            return d;
+        }
+    }
+}
