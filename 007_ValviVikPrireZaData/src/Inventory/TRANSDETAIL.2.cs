@@ -13,10 +13,11 @@ namespace ValviVik.PrireZa.Data
         public static readonly PropertyInfo<string> ReasonCodeField = new PropertyInfo<string>(TransDetailSchema.FIELDTRANSREASONCODE_PROP);
 
         /// <summary>
-        /// Writes the reason code and comment of a transaction in the caller's transaction. With
-        /// neither given nothing is written and null is returned.
+        /// Writes the reason code and comment of a transaction in the caller's transaction, under
+        /// employeeId or else the transaction's employee. With neither reason nor comment nothing
+        /// is written and null is returned.
         /// </summary>
-        public static TRANSDETAIL CreateAndSave(TransactionContext context, TRANS trans, string reasonCode, string comment)
+        public static TRANSDETAIL CreateAndSave(TransactionContext context, TRANS trans, string reasonCode, string comment = null, string employeeId = null)
         {
             if (string.IsNullOrEmpty(reasonCode) && string.IsNullOrEmpty(comment))
             {
@@ -27,7 +28,7 @@ namespace ValviVik.PrireZa.Data
             d.TransReasonCode = reasonCode;
             d.TransComment = TrimToFitDatabaseField(comment, TransDetailSchema.FIELDTRANSCOMMENT_PROP);
             d.TransDetailDate = trans.Transdate;
-            d.TransDetailEmployeeID = trans.Employee;
+            d.TransDetailEmployeeID = string.IsNullOrEmpty(employeeId) ? trans.Employee : employeeId;
             d.Update(context);
             return d;
         }
