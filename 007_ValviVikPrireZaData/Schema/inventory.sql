@@ -427,6 +427,18 @@ CREATE TABLE SITETRANSFERS (
     PRIMARY KEY (SITETRANSFERNO)
 );
 
+CREATE TABLE PENDINGPRICE (
+    ID serial NOT NULL,
+    CRIBBIN varchar(255),
+    QUANTITY integer,
+    ISSUEPRICE numeric(19,6),
+    PRICETYPE smallint,
+    CONSIGNMENT integer,
+    DATECREATED timestamp,
+    EMPLOYEEID varchar(255),
+    PRIMARY KEY (ID)
+);
+
 CREATE TABLE GAUGE (
     SERIALID varchar(255) NOT NULL,
     CERTIFYINTERVAL integer,

@@ -148,6 +148,84 @@ namespace ValviVik.PrireZa.Data
 
         #endregion
 
+        #region Quantity changer and pending prices
+
+        private ISimpleTransaction _binQuantityChanger;
+
+        private static Func<STATION, ISimpleTransaction> _quantityChangeFactory;
+
+        /// <summary>
+        /// The object that records a change of this bin's quantity. Like EMPLOYEE's
+        /// PasswordChanger it is written, in the same transaction, when the bin is saved.
+        /// </summary>
+        [Browsable(false)]
+        public ISimpleTransaction BinQuantityChanger
+        {
+            get { return _binQuantityChanger; }
+            set
+            {
+                if (!object.Equals(value, _binQuantityChanger))
+                {
+                    _binQuantityChanger = value;
+                    PropertyHasChanged("BinQuantityChanger");
+                }
+            }
+        }
+
+        /// <summary>
+        /// Makes the quantity changer of a bin whose item changes on save when none was set.
+        /// </summary>
+        public static void SetQuantityChangeFactory(Func<STATION, ISimpleTransaction> factory)
+        {
+            _quantityChangeFactory = factory;
+        }
+
+        protected override void OnSave(TransactionContext transaction)
+        {
+            base.OnSave(transaction);
+            if (!IsNew && _binQuantityChanger == null && _quantityChangeFactory != null && IsDirtyField("_item"))
+            {
+                _binQuantityChanger = _quantityChangeFactory(this);
+            }
+        }
+
+        /// <summary>
+        /// The changer is written after the bin row, so the quantities it sets are the last ones.
+        /// </summary>
+        protected override void OnSaved(TransactionContext transaction)
+        {
+            base.OnSaved(transaction);
+            if (_binQuantityChanger != null)
+            {
+                ISimpleTransaction changer = _binQuantityChanger;
+                _binQuantityChanger = null;
+                changer.Update(transaction);
+            }
+        }
+
+        private static PropertyInfo<WORMapperBusinessListBase<PendingPrice>> PendingPriceListProperty =
+            RegisterProperty<WORMapperBusinessListBase<PendingPrice>>(new PropertyInfo<WORMapperBusinessListBase<PendingPrice>>("PendingPriceList"));
+
+        /// <summary>
+        /// The price changes waiting on this bin, first one first.
+        /// </summary>
+        [Browsable(false)]
+        [ReadOnly(true)]
+        public WORMapperBusinessListBase<PendingPrice> PendingPriceList
+        {
+            get { return GetRelatedChildList<PendingPrice>(PendingPriceListProperty); }
+        }
+
+        /// <summary>
+        /// The first price change waiting on the bin, or null.
+        /// </summary>
+        public PendingPrice GetFirstPendingPriceChange()
+        {
+            return PendingPriceList.Count == 0 ? null : PendingPriceList[0];
+        }
+
+        #endregion
+
         #region Ordering
 
         /// <summary>
