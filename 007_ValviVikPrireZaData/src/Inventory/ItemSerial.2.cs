@@ -244,6 +244,27 @@ namespace ValviVik.PrireZa.Data
 
         #endregion
 
+        [Browsable(false)]
+        public DateTime? NextCertifyDate
+        {
+            get { Gauge g = Gauge; return g == null ? null : g.NextCertifyDate; }
+        }
+
+        [Browsable(false)]
+        public InventryGauge InventryGauge
+        {
+            get { return string.IsNullOrEmpty(_itemNumber) ? null : InventryGauge.Get(_itemNumber); }
+        }
+
+        /// <summary>
+        /// A serial may be moved unless its status keeps it in its bin (BinCanNotChange).
+        /// </summary>
+        public bool StatusAllowsTransfer(Transfers.TransferTypes transferType)
+        {
+            return !SerialStatusTransition.GetNullStatusTransition(_status.GetValueOrDefault())
+                .IsFlagSet(SerialStatusTransitionFlags.BinCanNotChange);
+        }
+
         #region Cribs
 
         /// <summary>
