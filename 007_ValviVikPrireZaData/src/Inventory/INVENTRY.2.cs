@@ -175,6 +175,83 @@ namespace ValviVik.PrireZa.Data
 
         #endregion
 
+        #region Vendors
+
+        private static PropertyInfo<WORMapperBusinessListBase<AltVendor>> AltVendorsProperty =
+            RegisterProperty<WORMapperBusinessListBase<AltVendor>>(new PropertyInfo<WORMapperBusinessListBase<AltVendor>>("AltVendors"));
+
+        /// <summary>
+        /// The vendors of this item (ALTVENDOR rows); new rows are saved with the item.
+        /// </summary>
+        [Browsable(false)]
+        public WORMapperBusinessListBase<AltVendor> AltVendors
+        {
+            get { return GetRelatedChildList<AltVendor>(AltVendorsProperty); }
+        }
+
+        /// <summary>
+        /// The item's vendor row for vendor, added to AltVendors when the item has none yet.
+        /// </summary>
+        public AltVendor AddVendor(VENDOR vendor)
+        {
+            foreach (AltVendor av in AltVendors)
+            {
+                if (string.Equals(av.VendorNumber, vendor.VendorNumber))
+                {
+                    return av;
+                }
+            }
+            AltVendor added = AltVendors.AddNew();
+            added.ItemNumber = _itemNumber;
+            added.VendorNumber = vendor.VendorNumber;
+            return added;
+        }
+
+        /// <summary>
+        /// The vendor row that AltVendorNo names, else the row of VendorNumber. Setting it sets
+        /// both columns (AltVendorNo only once the row has its number).
+        /// </summary>
+        [Browsable(false)]
+        public AltVendor PrimaryVendor
+        {
+            get
+            {
+                if (_altVendorNo.GetValueOrDefault() > 0)
+                {
+                    AltVendor av = AltVendor.Get(_altVendorNo.Value);
+                    if (av != null)
+                    {
+                        return av;
+                    }
+                }
+                if (!string.IsNullOrEmpty(_vendorNumber))
+                {
+                    foreach (AltVendor av in AltVendors)
+                    {
+                        if (string.Equals(av.VendorNumber, _vendorNumber))
+                        {
+                            return av;
+                        }
+                    }
+                }
+                return null;
+            }
+            set
+            {
+                VendorNumber = value == null ? null : value.VendorNumber;
+                if (value == null)
+                {
+                    AltVendorNo = null;
+                }
+                else if (value.RecNumber > 0)
+                {
+                    AltVendorNo = value.RecNumber;
+                }
+            }
+        }
+
+        #endregion
+
         #region Totals
 
         /// <summary>

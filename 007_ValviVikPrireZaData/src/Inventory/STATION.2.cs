@@ -165,6 +165,26 @@ namespace ValviVik.PrireZa.Data
             }
         }
 
+        /// <summary>
+        /// The bin's own vendor row (OvrAltVendorNo) when set, else the item's primary vendor.
+        /// </summary>
+        [Browsable(false)]
+        public AltVendor PrimaryVendor
+        {
+            get
+            {
+                if (_ovrAltVendorNo.GetValueOrDefault() > 0)
+                {
+                    AltVendor av = AltVendor.Get(_ovrAltVendorNo.Value);
+                    if (av != null)
+                    {
+                        return av;
+                    }
+                }
+                return InventoryItem == null ? null : InventoryItem.PrimaryVendor;
+            }
+        }
+
         public string GetSiteID()
         {
             ValviVik.PrireZa.Data.Crib c = CribObject;
