@@ -155,4 +155,21 @@ namespace ValviVik.PrireZa.Data
         DateTime? StatusDate { get; }
         DateTime? DateInService { get; }
     }
+
+    /// <summary>
+    /// Adds rules of a higher layer to an entity's validation rules (see
+    /// ItemSerial.AdditionalRulesProxy).
+    /// </summary>
+    public interface IAddBusinessRulesProxy
+    {
+        void AddBusinessRules(Csla.Validation.ValidationRules rules);
+    }
+
+    /// <summary>
+    /// Changes the status of one serial ID when it is updated (see ItemSerial.StatusSetter).
+    /// </summary>
+    public interface IItemSerialStatusSetter
+    {
+        string StatusReasonCode { get; set; }
+    }
 }

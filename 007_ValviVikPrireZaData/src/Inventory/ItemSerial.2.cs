@@ -41,6 +41,68 @@ namespace ValviVik.PrireZa.Data
             RETURN_TO_HOME_BY_QTY = 5
         }
 
+        #region Status setter and extra rules
+
+        /// <summary>
+        /// Rules of a higher layer added to every serial's validation rules.
+        /// </summary>
+        public static IAddBusinessRulesProxy AdditionalRulesProxy { get; set; }
+
+        /// <summary>
+        /// Makes the status setter of a serial (see StatusSetter).
+        /// </summary>
+        public static Func<ItemSerial, IItemSerialStatusSetter> StatusSetterFactory { get; set; }
+
+        protected override void AddBusinessRules()
+        {
+            base.AddBusinessRules();
+            if (AdditionalRulesProxy != null)
+            {
+                AdditionalRulesProxy.AddBusinessRules(ValidationRules);
+            }
+        }
+
+        private IItemSerialStatusSetter _statusSetter;
+
+        /// <summary>
+        /// The object that changes this serial's status. When none was set, an existing serial
+        /// gets one from StatusSetterFactory. A setter that is also an ISimpleTransaction is
+        /// written, in the same transaction, after the serial is saved.
+        /// </summary>
+        [Browsable(false)]
+        public IItemSerialStatusSetter StatusSetter
+        {
+            get
+            {
+                if (_statusSetter == null && !IsNew && StatusSetterFactory != null)
+                {
+                    _statusSetter = StatusSetterFactory(this);
+                }
+                return _statusSetter;
+            }
+            set
+            {
+                if (!object.Equals(value, _statusSetter))
+                {
+                    _statusSetter = value;
+                    PropertyHasChanged("StatusSetter");
+                }
+            }
+        }
+
+        protected override void OnSaved(TransactionContext transaction)
+        {
+            base.OnSaved(transaction);
+            ISimpleTransaction setter = _statusSetter as ISimpleTransaction;
+            _statusSetter = null;
+            if (setter != null)
+            {
+                setter.Update(transaction);
+            }
+        }
+
+        #endregion
+
         #region Status
 
         public bool IsStatus(GaugeStatuses status)
