@@ -125,5 +125,55 @@ namespace ValviVik.PrireZa.Data
                 c.Delete(context);
             }
         }
+
+        /// <summary>
+        /// Whether the tag number of rfid is already given to something: 0 when no other live
+        /// row has it, 2 when one has (oldContext then names what it is assigned to).
+        /// </summary>
+        public static int RFIDIsAssigned(RFID rfid, out string oldContext)
+        {
+            oldContext = string.Empty;
+            if (rfid == null || string.IsNullOrEmpty(rfid.RFIDMember))
+            {
+                return 0;
+            }
+            RFID other = RFID.GetFirst("RFID={0} AND RFIDNO<>{1} AND TAGTYPE IS NOT NULL AND TAGTYPE<>{2}", "RFIDNO",
+                rfid.RFIDMember, rfid.RFIDNo, (byte)TagTypes.UnknownOrInactive);
+            if (other == null)
+            {
+                return 0;
+            }
+            oldContext = string.Format("Tag {0} is already assigned to {1} {2}", rfid.RFIDMember, other.TagType, other.DescribeAssignee());
+            return 2;
+        }
+
+        /// <summary>
+        /// True when a live tag is already assigned to the bin or serial ID.
+        /// </summary>
+        public static bool TagAlreadyAssigned(object assignee)
+        {
+            STATION bin = assignee as STATION;
+            if (bin != null)
+            {
+                return RFID.Count("CRIBBIN={0} AND TAGTYPE={1}", bin.CribBin, (byte)TagTypes.STATION) > 0;
+            }
+            ItemSerial serial = assignee as ItemSerial;
+            if (serial != null)
+            {
+                return RFID.Count("SERIALID={0} AND TAGTYPE={1}", serial.SerialID, (byte)TagTypes.ITEM_SERIAL) > 0;
+            }
+            return false;
+        }
+
+        private string DescribeAssignee()
+        {
+            switch (TagType)
+            {
+                case TagTypes.STATION: return _cribBin;
+                case TagTypes.ITEM_SERIAL: return _serialID;
+                case TagTypes.Employee: return _employeeID;
+                default: return _itemNumber;
+            }
+        }
     }
 }
