@@ -601,7 +601,7 @@ namespace ValviVik.PrireZa.Data
         /// This field is used in matching the value of <see cref="ValviVik.PrireZa.Data.VAltVendorWithBlanketPOSchema.AutoPurchase"/>.
         /// </summary>
         [DataMember]
-        public Boolean? AutoPurchase
+        public Byte? AutoPurchase
         {
             get { return _autoPurchase; }
             set
@@ -735,7 +735,7 @@ namespace ValviVik.PrireZa.Data
         private Int32? _breakQuantity5;//: IntegerField;
         private Int32? _breakQuantity6;//: IntegerField;
         private Int16? _salesTaxable;//: ShortField;
-        private Boolean? _autoPurchase;//: FlagField;
+        private Byte? _autoPurchase;//: ByteField;
         private Decimal? _distCost;//: DecimalField;
         private DateTime? _priceExpiration;//: AnsiDateTimeField;
         private String _blanketNumber;//: StringField;
@@ -901,7 +901,7 @@ namespace ValviVik.PrireZa.Data
                         _salesTaxable = value == null ? (Int16?)null : Convert.ToInt16(value);
                         break;
                     case "_autoPurchase":
-                        _autoPurchase = (Boolean?)value;
+                        _autoPurchase = value == null ? (Byte?)null : Convert.ToByte(value);
                         break;
                     case "_distCost":
                         _distCost = value == null ? (Decimal?)null : Convert.ToDecimal(value);

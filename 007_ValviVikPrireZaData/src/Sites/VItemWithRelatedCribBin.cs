@@ -1,0 +1,300 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Runtime.Serialization;
+
+using Csla;
+using Csla.Validation;
+
+using WelsaZa;
+
+using ValviVik.PrireZa.Data.Security;
+using ValviVik.PrireZa.Data.Util;
+
+using Csla.WORMapper;
+using Csla.WORMapper.Util;
+
+namespace ValviVik.PrireZa.Data
+{
+    /// <summary>
+    /// A bin of an item related to another item (ITEMRELATIONSHIP), for substitutions.
+    /// </summary>
+    [Serializable()]
+    [global::System.Runtime.Serialization.DataContractAttribute()]
+    [System.ComponentModel.DataObject(true)]
+    public partial class VItemWithRelatedCribBin : PersistBase<VItemWithRelatedCribBin>,
+        WelsaZa.IObjectHelper
+    {
+        #region RowKey
+
+        /// <summary>
+        /// Gets or sets the value for <see cref="RowKey"/>.<br />
+        /// This field is used in matching the value of <see cref="ValviVik.PrireZa.Data.VItemWithRelatedCribBinSchema.RowKey"/>.
+        /// </summary>
+        [System.ComponentModel.DataObjectField(true, false)]
+        [DataMember]
+        public String RowKey
+        {
+            get { return _rowKey; }
+            set
+            {
+                if (_rowKey != value)
+                {
+                    OnPropertyChanging(VItemWithRelatedCribBinSchema.FIELDROWKEY_PROP, _rowKey, "_rowKey");
+                    _rowKey = value;
+                    PropertyHasChanged(VItemWithRelatedCribBinSchema.FIELDROWKEY_PROP);
+                }
+            }
+        }
+
+        #endregion
+
+        #region ItemNumber
+
+        /// <summary>
+        /// Gets or sets the value for <see cref="ItemNumber"/>.<br />
+        /// This field is used in matching the value of <see cref="ValviVik.PrireZa.Data.VItemWithRelatedCribBinSchema.ItemNumber"/>.
+        /// </summary>
+        [DataMember]
+        public String ItemNumber
+        {
+            get { return _itemNumber; }
+            set
+            {
+                if (_itemNumber != value)
+                {
+                    OnPropertyChanging(VItemWithRelatedCribBinSchema.FIELDITEMNUMBER_PROP, _itemNumber, "_itemNumber");
+                    _itemNumber = value;
+                    PropertyHasChanged(VItemWithRelatedCribBinSchema.FIELDITEMNUMBER_PROP);
+                }
+            }
+        }
+
+        #endregion
+
+        #region RelatedItemNumber
+
+        /// <summary>
+        /// Gets or sets the value for <see cref="RelatedItemNumber"/>.<br />
+        /// This field is used in matching the value of <see cref="ValviVik.PrireZa.Data.VItemWithRelatedCribBinSchema.RelatedItemNumber"/>.
+        /// </summary>
+        [DataMember]
+        [ValviVik.PrireZa.Util.DisplayColumn("Related Item", 0)]
+        public String RelatedItemNumber
+        {
+            get { return _relatedItemNumber; }
+            set
+            {
+                if (_relatedItemNumber != value)
+                {
+                    OnPropertyChanging(VItemWithRelatedCribBinSchema.FIELDRELATEDITEMNUMBER_PROP, _relatedItemNumber, "_relatedItemNumber");
+                    _relatedItemNumber = value;
+                    PropertyHasChanged(VItemWithRelatedCribBinSchema.FIELDRELATEDITEMNUMBER_PROP);
+                }
+            }
+        }
+
+        #endregion
+
+        #region RelationshipTypeId
+
+        /// <summary>
+        /// Gets or sets the value for <see cref="RelationshipTypeId"/>.<br />
+        /// This field is used in matching the value of <see cref="ValviVik.PrireZa.Data.VItemWithRelatedCribBinSchema.RelationshipTypeId"/>.
+        /// </summary>
+        [DataMember]
+        public Int32? RelationshipTypeId
+        {
+            get { return _relationshipTypeId; }
+            set
+            {
+                if (_relationshipTypeId != value)
+                {
+                    OnPropertyChanging(VItemWithRelatedCribBinSchema.FIELDRELATIONSHIPTYPEID_PROP, _relationshipTypeId, "_relationshipTypeId");
+                    _relationshipTypeId = value;
+                    PropertyHasChanged(VItemWithRelatedCribBinSchema.FIELDRELATIONSHIPTYPEID_PROP);
+                }
+            }
+        }
+
+        #endregion
+
+        #region Crib
+
+        /// <summary>
+        /// Gets or sets the value for <see cref="Crib"/>.<br />
+        /// This field is used in matching the value of <see cref="ValviVik.PrireZa.Data.VItemWithRelatedCribBinSchema.Crib"/>.
+        /// </summary>
+        [DataMember]
+        [ValviVik.PrireZa.Util.DisplayColumn("Crib", 1)]
+        public Int32? Crib
+        {
+            get { return _crib; }
+            set
+            {
+                if (_crib != value)
+                {
+                    OnPropertyChanging(VItemWithRelatedCribBinSchema.FIELDCRIB_PROP, _crib, "_crib");
+                    _crib = value;
+                    PropertyHasChanged(VItemWithRelatedCribBinSchema.FIELDCRIB_PROP);
+                }
+            }
+        }
+
+        #endregion
+
+        #region CribBin
+
+        /// <summary>
+        /// Gets or sets the value for <see cref="CribBin"/>.<br />
+        /// This field is used in matching the value of <see cref="ValviVik.PrireZa.Data.VItemWithRelatedCribBinSchema.CribBin"/>.
+        /// </summary>
+        [DataMember]
+        [ValviVik.PrireZa.Util.DisplayColumn("Crib Bin", 2)]
+        public String CribBin
+        {
+            get { return _cribBin; }
+            set
+            {
+                if (_cribBin != value)
+                {
+                    OnPropertyChanging(VItemWithRelatedCribBinSchema.FIELDCRIBBIN_PROP, _cribBin, "_cribBin");
+                    _cribBin = value;
+                    PropertyHasChanged(VItemWithRelatedCribBinSchema.FIELDCRIBBIN_PROP);
+                }
+            }
+        }
+
+        #endregion
+
+        #region BinQuantity
+
+        /// <summary>
+        /// Gets or sets the value for <see cref="BinQuantity"/>.<br />
+        /// This field is used in matching the value of <see cref="ValviVik.PrireZa.Data.VItemWithRelatedCribBinSchema.BinQuantity"/>.
+        /// </summary>
+        [DataMember]
+        [ValviVik.PrireZa.Util.DisplayColumn("Quantity", 3)]
+        public Int32? BinQuantity
+        {
+            get { return _binQuantity; }
+            set
+            {
+                if (_binQuantity != value)
+                {
+                    OnPropertyChanging(VItemWithRelatedCribBinSchema.FIELDBINQUANTITY_PROP, _binQuantity, "_binQuantity");
+                    _binQuantity = value;
+                    PropertyHasChanged(VItemWithRelatedCribBinSchema.FIELDBINQUANTITY_PROP);
+                }
+            }
+        }
+
+        #endregion
+
+        #region PersistentFields
+
+        private String _rowKey;//: StringField;
+        private String _itemNumber;//: StringField;
+        private String _relatedItemNumber;//: StringField;
+        private Int32? _relationshipTypeId;//: IntegerField;
+        private Int32? _crib;//: IntegerField;
+        private String _cribBin;//: StringField;
+        private Int32? _binQuantity;//: IntegerField;
+
+        #endregion PersistentFields
+
+        #region Primary key
+
+        public override object GetPrimaryKeyValue()
+        {
+            return _rowKey;
+        }
+
+        protected override string GetPrimaryKeyMember()
+        {
+            return "_rowKey";
+        }
+        #endregion
+
+        #region IObjectHelper
+        object IObjectHelper.this[string memberName]
+        {
+            get
+            {
+                switch (memberName)
+                {
+                    case "_rowKey":
+                        return _rowKey;
+                    case "_itemNumber":
+                        return _itemNumber;
+                    case "_relatedItemNumber":
+                        return _relatedItemNumber;
+                    case "_relationshipTypeId":
+                        return _relationshipTypeId;
+                    case "_crib":
+                        return _crib;
+                    case "_cribBin":
+                        return _cribBin;
+                    case "_binQuantity":
+                        return _binQuantity;
+                    default:
+                        return IObjectHelperUnknownGet(memberName);
+                }
+            }
+            set
+            {
+                if (value == null && IsLoading)
+                {
+                    return;
+                }
+                switch (memberName)
+                {
+                    case "_rowKey":
+                        _rowKey = (String)value;
+                        break;
+                    case "_itemNumber":
+                        _itemNumber = (String)value;
+                        break;
+                    case "_relatedItemNumber":
+                        _relatedItemNumber = (String)value;
+                        break;
+                    case "_relationshipTypeId":
+                        _relationshipTypeId = value == null ? (Int32?)null : Convert.ToInt32(value);
+                        break;
+                    case "_crib":
+                        _crib = value == null ? (Int32?)null : Convert.ToInt32(value);
+                        break;
+                    case "_cribBin":
+                        _cribBin = (String)value;
+                        break;
+                    case "_binQuantity":
+                        _binQuantity = value == null ? (Int32?)null : Convert.ToInt32(value);
+                        break;
+                    default:
+                        IObjectHelperUnknownSet(memberName, value);
+                        break;
+                }
+            }
+        }
+        #endregion
+
+        public VItemWithRelatedCribBin()
+        {
+        }
+    }
+
+    /// <summary>
+    /// Property names of <see cref="VItemWithRelatedCribBin"/>, as PropertyHasChanged and the rules take them.
+    /// </summary>
+    public static partial class VItemWithRelatedCribBinSchema
+    {
+        public const string FIELDROWKEY_PROP = "RowKey";
+        public const string FIELDITEMNUMBER_PROP = "ItemNumber";
+        public const string FIELDRELATEDITEMNUMBER_PROP = "RelatedItemNumber";
+        public const string FIELDRELATIONSHIPTYPEID_PROP = "RelationshipTypeId";
+        public const string FIELDCRIB_PROP = "Crib";
+        public const string FIELDCRIBBIN_PROP = "CribBin";
+        public const string FIELDBINQUANTITY_PROP = "BinQuantity";
+    }
+}
