@@ -140,7 +140,7 @@ CREATE TABLE PO (
 CREATE TABLE PODETAIL (
   ID serial PRIMARY KEY,
   PONUMBER integer,
-  TYPE integer,
+  TYPE smallint,
   PODETAILSTATUS smallint,
   ITEM varchar(30),
   ITEMDESCRIPTION varchar(100),

@@ -1454,6 +1454,14 @@ namespace ValviVik.PrireZa.Data
     /// </summary>
     public static class PoType
     {
+        /// <summary>
+        /// The description of a PO type (from POTypeList).
+        /// </summary>
+        public static string GetDescription(int type)
+        {
+            return ValviVik.PrireZa.Data.NameValueLists.POTypeList.GetDescription(type);
+        }
+
         public enum Types
         {
             Purchase = 0,

@@ -57,7 +57,10 @@ namespace ValviVik.PrireZa.Data
             currentCribNeeds = 0x01,
             AllCribs = 0x02,
             Vendor = 0x04,
-            FromUserId = 0x08
+            FromUserId = 0x08,
+            Buyer = 0x10,
+            UseCrsSelect = 0x20,
+            UseCrib = 0x40
         }
 
         /// <summary>
