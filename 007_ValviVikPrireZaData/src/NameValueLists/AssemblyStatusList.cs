@@ -8,7 +8,7 @@ using Csla.WORMapper;
 namespace ValviVik.PrireZa.Data.NameValueLists
 {
     /// <summary>
-    /// Statuses of an assembly (serialized kit). Rows of SYSTEMVALUE with LISTNAME 'AssemblyStatus'.
+    /// Statuses of an assembly (serialized kit), as ItemSerial.AssemblyStatuses numbers them. Rows of SYSTEMVALUE with LISTNAME 'AssemblyStatus'.
     /// </summary>
     [Serializable]
     public class AssemblyStatusList : WORMapperNameValueListBase<int, string, SystemValue, AssemblyStatusList>

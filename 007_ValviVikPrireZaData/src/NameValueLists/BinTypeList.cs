@@ -8,7 +8,7 @@ using Csla.WORMapper;
 namespace ValviVik.PrireZa.Data.NameValueLists
 {
     /// <summary>
-    /// Bin types (STATION.BINTYPE). Rows of SYSTEMVALUE with LISTNAME 'BinType'.
+    /// Bin types (STATION.BINTYPE), as STATION.BinTypes numbers them. Rows of SYSTEMVALUE with LISTNAME 'BinType'.
     /// </summary>
     [Serializable]
     public class BinTypeList : WORMapperNameValueListBase<int, string, SystemValue, BinTypeList>

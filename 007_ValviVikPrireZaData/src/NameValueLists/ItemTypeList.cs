@@ -8,7 +8,7 @@ using Csla.WORMapper;
 namespace ValviVik.PrireZa.Data.NameValueLists
 {
     /// <summary>
-    /// Item types (INVENTRY.ITEMTYPE). Rows of SYSTEMVALUE with LISTNAME 'ItemType'.
+    /// Item types (INVENTRY.ITEMTYPE), as <see cref="ValviVik.PrireZa.Data.ItemTypes"/> numbers them. Rows of SYSTEMVALUE with LISTNAME 'ItemType'.
     /// </summary>
     [Serializable]
     public class ItemTypeList : WORMapperNameValueListBase<int, string, SystemValue, ItemTypeList>

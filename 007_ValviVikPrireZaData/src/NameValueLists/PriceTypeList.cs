@@ -8,7 +8,7 @@ using Csla.WORMapper;
 namespace ValviVik.PrireZa.Data.NameValueLists
 {
     /// <summary>
-    /// Price types of a bin or item. Rows of SYSTEMVALUE with LISTNAME 'PriceType'.
+    /// Price types of a bin or item, as <see cref="ValviVik.PrireZa.Data.PriceTypes"/> numbers them. Rows of SYSTEMVALUE with LISTNAME 'PriceType'.
     /// </summary>
     [Serializable]
     public class PriceTypeList : WORMapperNameValueListBase<int, string, SystemValue, PriceTypeList>

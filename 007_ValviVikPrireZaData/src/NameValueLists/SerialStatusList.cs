@@ -8,7 +8,7 @@ using Csla.WORMapper;
 namespace ValviVik.PrireZa.Data.NameValueLists
 {
     /// <summary>
-    /// Statuses of a serial ID. Rows of SYSTEMVALUE with LISTNAME 'SerialStatus'.
+    /// Statuses of a serial ID, as <see cref="ValviVik.PrireZa.Data.GaugeStatuses"/> numbers them. Rows of SYSTEMVALUE with LISTNAME 'SerialStatus'.
     /// </summary>
     [Serializable]
     public class SerialStatusList : WORMapperNameValueListBase<int, string, SystemValue, SerialStatusList>

@@ -8,7 +8,7 @@ using Csla.WORMapper;
 namespace ValviVik.PrireZa.Data.NameValueLists
 {
     /// <summary>
-    /// Statuses of a transfer, indexed by status code. Rows of SYSTEMVALUE with LISTNAME 'TransferStatus'.
+    /// Statuses of a transfer, as <see cref="ValviVik.PrireZa.Data.TransferStatuses"/> numbers them; callers index the list by status, so every code up to the last has a row. Rows of SYSTEMVALUE with LISTNAME 'TransferStatus'.
     /// </summary>
     [Serializable]
     public class TransferStatusList : WORMapperNameValueListBase<int, string, SystemValue, TransferStatusList>

@@ -29,12 +29,13 @@ namespace ValviVik.PrireZa.Data
         WelsaZa.IObjectHelper
     {
         /// <summary>
-        /// Kinds of bin that STATION.BINTYPE holds; Other bins take no part in transfers.
+        /// STATION.BINTYPE values as transfer filters use them: Standard as STATION.BinTypes has it;
+        /// Other marks bins that take no part in transfers.
         /// </summary>
         public enum BinType : byte
         {
-            Standard = 0,
-            Other = 1
+            Standard = 1,
+            Other = 11
         }
 
         /// <summary>

@@ -25,6 +25,7 @@ namespace ValviVik.PrireZa.Data
     [global::System.Runtime.Serialization.DataContractAttribute()]
     [System.ComponentModel.DataObject(true)]
     public partial class User6 : PersistBase<User6>,
+        ValviVik.PrireZa.Data.Util.IUserTableData,
         WelsaZa.IObjectHelper
     {
         /// <summary>
@@ -178,6 +179,75 @@ namespace ValviVik.PrireZa.Data
 
         #endregion
 
+        #region WeekToDate
+
+        /// <summary>
+        /// Gets or sets the value for <see cref="WeekToDate"/>.<br />
+        /// This field is used in matching the value of <see cref="ValviVik.PrireZa.Data.User6Schema.WeekToDate"/>.
+        /// </summary>
+        [DataMember]
+        public Decimal? WeekToDate
+        {
+            get { return _weekToDate; }
+            set
+            {
+                if (_weekToDate != value)
+                {
+                    OnPropertyChanging(User6Schema.FIELDWEEKTODATE_PROP, _weekToDate, "_weekToDate");
+                    _weekToDate = value;
+                    PropertyHasChanged(User6Schema.FIELDWEEKTODATE_PROP);
+                }
+            }
+        }
+
+        #endregion
+
+        #region MonthToDate
+
+        /// <summary>
+        /// Gets or sets the value for <see cref="MonthToDate"/>.<br />
+        /// This field is used in matching the value of <see cref="ValviVik.PrireZa.Data.User6Schema.MonthToDate"/>.
+        /// </summary>
+        [DataMember]
+        public Decimal? MonthToDate
+        {
+            get { return _monthToDate; }
+            set
+            {
+                if (_monthToDate != value)
+                {
+                    OnPropertyChanging(User6Schema.FIELDMONTHTODATE_PROP, _monthToDate, "_monthToDate");
+                    _monthToDate = value;
+                    PropertyHasChanged(User6Schema.FIELDMONTHTODATE_PROP);
+                }
+            }
+        }
+
+        #endregion
+
+        #region YearToDate
+
+        /// <summary>
+        /// Gets or sets the value for <see cref="YearToDate"/>.<br />
+        /// This field is used in matching the value of <see cref="ValviVik.PrireZa.Data.User6Schema.YearToDate"/>.
+        /// </summary>
+        [DataMember]
+        public Decimal? YearToDate
+        {
+            get { return _yearToDate; }
+            set
+            {
+                if (_yearToDate != value)
+                {
+                    OnPropertyChanging(User6Schema.FIELDYEARTODATE_PROP, _yearToDate, "_yearToDate");
+                    _yearToDate = value;
+                    PropertyHasChanged(User6Schema.FIELDYEARTODATE_PROP);
+                }
+            }
+        }
+
+        #endregion
+
         #region UserInactive
 
         /// <summary>
@@ -257,6 +327,9 @@ namespace ValviVik.PrireZa.Data
         private Decimal? _monthlyRedFlag;//: DecimalField;
         private Decimal? _weeklyRedFlag;//: DecimalField;
         private Decimal? _yearlyRedFlag;//: DecimalField;
+        private Decimal? _weekToDate;//: DecimalField;
+        private Decimal? _monthToDate;//: DecimalField;
+        private Decimal? _yearToDate;//: DecimalField;
         private Boolean? _userInactive;//: FlagField;
         private String _userSiteID;//: StringField;
         private String _userLocalID;//: StringField;
@@ -295,6 +368,12 @@ namespace ValviVik.PrireZa.Data
                         return _weeklyRedFlag;
                     case "_yearlyRedFlag":
                         return _yearlyRedFlag;
+                    case "_weekToDate":
+                        return _weekToDate;
+                    case "_monthToDate":
+                        return _monthToDate;
+                    case "_yearToDate":
+                        return _yearToDate;
                     case "_userInactive":
                         return _userInactive;
                     case "_userSiteID":
@@ -331,6 +410,15 @@ namespace ValviVik.PrireZa.Data
                     case "_yearlyRedFlag":
                         _yearlyRedFlag = value == null ? (Decimal?)null : Convert.ToDecimal(value);
                         break;
+                    case "_weekToDate":
+                        _weekToDate = value == null ? (Decimal?)null : Convert.ToDecimal(value);
+                        break;
+                    case "_monthToDate":
+                        _monthToDate = value == null ? (Decimal?)null : Convert.ToDecimal(value);
+                        break;
+                    case "_yearToDate":
+                        _yearToDate = value == null ? (Decimal?)null : Convert.ToDecimal(value);
+                        break;
                     case "_userInactive":
                         _userInactive = (Boolean?)value;
                         break;
@@ -364,6 +452,9 @@ namespace ValviVik.PrireZa.Data
         public const string FIELDMONTHLYREDFLAG_PROP = "MonthlyRedFlag";
         public const string FIELDWEEKLYREDFLAG_PROP = "WeeklyRedFlag";
         public const string FIELDYEARLYREDFLAG_PROP = "YearlyRedFlag";
+        public const string FIELDWEEKTODATE_PROP = "WeekToDate";
+        public const string FIELDMONTHTODATE_PROP = "MonthToDate";
+        public const string FIELDYEARTODATE_PROP = "YearToDate";
         public const string FIELDUSERINACTIVE_PROP = "UserInactive";
         public const string FIELDUSERSITEID_PROP = "UserSiteID";
         public const string FIELDUSERLOCALID_PROP = "UserLocalID";

@@ -1,0 +1,19 @@
+using System;
+
+namespace ValviVik.PrireZa.Data.Util
+{
+    /// <summary>
+    /// A row of one of the user tables (User1..User6): its id and its red-flag limits with the
+    /// totals they are checked against.
+    /// </summary>
+    public interface IUserTableData
+    {
+        string Id { get; }
+        Decimal? WeeklyRedFlag { get; }
+        Decimal? WeekToDate { get; }
+        Decimal? MonthlyRedFlag { get; }
+        Decimal? MonthToDate { get; }
+        Decimal? YearlyRedFlag { get; }
+        Decimal? YearToDate { get; }
+    }
+}
