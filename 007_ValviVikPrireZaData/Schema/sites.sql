@@ -2,7 +2,7 @@
 -- merged into prireza.sql. Names unquoted, so PostgreSQL folds them to lower case.
 
 CREATE TABLE CRIB (
-  CRIB integer PRIMARY KEY,
+  CRIB smallint PRIMARY KEY,
   NAME varchar(50),
   SITEID varchar(16),
   CRIBAREA varchar(20),
@@ -12,7 +12,7 @@ CREATE TABLE CRIB (
   CRIBORDERTYPE smallint,
   ITEMCENTRICOPTION smallint,
   CRIBFODOPTION smallint,
-  CRIBSTOCKFROMCRIB integer,
+  CRIBSTOCKFROMCRIB smallint,
   RETURNTOCRIB integer,
   RESTRICTQTYCHANGETOATR boolean,
   REQUIREWOFORISSUE boolean,
@@ -140,7 +140,7 @@ CREATE TABLE PO (
 CREATE TABLE PODETAIL (
   ID serial PRIMARY KEY,
   PONUMBER integer,
-  TYPE smallint,
+  TYPE integer,
   PODETAILSTATUS smallint,
   ITEM varchar(30),
   ITEMDESCRIPTION varchar(100),

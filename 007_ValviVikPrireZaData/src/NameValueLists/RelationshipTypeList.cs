@@ -28,6 +28,14 @@ namespace ValviVik.PrireZa.Data.NameValueLists
         }
 
         /// <summary>
+        /// As above; an empty string for no code.
+        /// </summary>
+        public static string GetDescription(int? code)
+        {
+            return code.HasValue ? GetDescription(code.Value) : string.Empty;
+        }
+
+        /// <summary>
         /// The codes in the list.
         /// </summary>
         public IEnumerable<int> Keys

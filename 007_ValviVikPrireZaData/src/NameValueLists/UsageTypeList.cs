@@ -27,6 +27,14 @@ namespace ValviVik.PrireZa.Data.NameValueLists
             return p == null ? string.Empty : p.Value;
         }
 
+        /// <summary>
+        /// As above; an empty string for no code.
+        /// </summary>
+        public static string GetDescription(int? code)
+        {
+            return code.HasValue ? GetDescription(code.Value) : string.Empty;
+        }
+
         private UsageTypeList()
         {
         }

@@ -485,7 +485,7 @@ namespace ValviVik.PrireZa.Data
         [System.ComponentModel.DataObjectField(true, false)]
         [DataMember]
         [ValviVik.PrireZa.Util.DisplayColumn("Crib", 0)]
-        public Int32 CribMember
+        public Int16 CribMember
         {
             get { return _cribMember; }
             set
@@ -718,7 +718,7 @@ namespace ValviVik.PrireZa.Data
         /// This field is used in matching the value of <see cref="ValviVik.PrireZa.Data.CribSchema.CribStockFromCrib"/>.
         /// </summary>
         [DataMember]
-        public Int32? CribStockFromCrib
+        public Int16? CribStockFromCrib
         {
             get { return _cribStockFromCrib; }
             set
@@ -1012,7 +1012,7 @@ namespace ValviVik.PrireZa.Data
 
         #region PersistentFields
 
-        private Int32 _cribMember;//: IntegerField;
+        private Int16 _cribMember;//: ShortField;
         private String _name;//: StringField;
         private String _siteID;//: StringField;
         private String _cribArea;//: StringField;
@@ -1022,7 +1022,7 @@ namespace ValviVik.PrireZa.Data
         private Byte? _cribOrderType;//: ByteField;
         private Byte? _itemCentricOption;//: ByteField;
         private Byte? _cribFODOption;//: ByteField;
-        private Int32? _cribStockFromCrib;//: IntegerField;
+        private Int16? _cribStockFromCrib;//: ShortField;
         private Int32? _returnToCrib;//: IntegerField;
         private Boolean? _restrictQtyChangeToATR;//: FlagField;
         private Boolean? _requireWOForIssue;//: FlagField;
@@ -1117,7 +1117,7 @@ namespace ValviVik.PrireZa.Data
                 switch (memberName)
                 {
                     case "_cribMember":
-                        _cribMember = Convert.ToInt32(value);
+                        _cribMember = Convert.ToInt16(value);
                         break;
                     case "_name":
                         _name = (String)value;
@@ -1147,7 +1147,7 @@ namespace ValviVik.PrireZa.Data
                         _cribFODOption = value == null ? (Byte?)null : Convert.ToByte(value);
                         break;
                     case "_cribStockFromCrib":
-                        _cribStockFromCrib = value == null ? (Int32?)null : Convert.ToInt32(value);
+                        _cribStockFromCrib = value == null ? (Int16?)null : Convert.ToInt16(value);
                         break;
                     case "_returnToCrib":
                         _returnToCrib = value == null ? (Int32?)null : Convert.ToInt32(value);

@@ -8,7 +8,7 @@ namespace ValviVik.PrireZa.Data.Util
     /// </summary>
     public interface IUserTableData
     {
-        string Id { get; }
+        string Id { get; set; }
         Decimal? WeeklyRedFlag { get; }
         Decimal? WeekToDate { get; }
         Decimal? MonthlyRedFlag { get; }

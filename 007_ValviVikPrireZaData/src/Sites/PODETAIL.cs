@@ -58,13 +58,13 @@ namespace ValviVik.PrireZa.Data
         public static PODETAIL Create(PODETAIL source, PoType.Types type)
         {
             PODETAIL d = Create(source);
-            d.Type = (short)type;
+            d.Type = (int)type;
             return d;
         }
 
         public bool IsPOType(PoType.Types type)
         {
-            return Type.GetValueOrDefault() == (short)type;
+            return Type.GetValueOrDefault() == (int)type;
         }
 
         /// <summary>
@@ -148,7 +148,7 @@ namespace ValviVik.PrireZa.Data
         /// This field is used in matching the value of <see cref="ValviVik.PrireZa.Data.PODETAILSchema.Type"/>.
         /// </summary>
         [DataMember]
-        public Int16? Type
+        public Int32? Type
         {
             get { return _type; }
             set
@@ -1343,7 +1343,7 @@ namespace ValviVik.PrireZa.Data
 
         private Int32 _id;//: IntegerField;
         private Int32? _pONumber;//: IntegerField;
-        private Int16? _type;//: ShortField;
+        private Int32? _type;//: IntegerField;
         private Byte? _pODetailStatus;//: ByteField;
         private String _item;//: StringField;
         private String _itemDescription;//: StringField;
@@ -1533,7 +1533,7 @@ namespace ValviVik.PrireZa.Data
                         _pONumber = value == null ? (Int32?)null : Convert.ToInt32(value);
                         break;
                     case "_type":
-                        _type = value == null ? (Int16?)null : Convert.ToInt16(value);
+                        _type = value == null ? (Int32?)null : Convert.ToInt32(value);
                         break;
                     case "_pODetailStatus":
                         _pODetailStatus = value == null ? (Byte?)null : Convert.ToByte(value);

@@ -73,11 +73,11 @@ namespace ValviVik.PrireZa.Data
         {
             List<ReservationDetail> lines = ReservationDetail.GetList("RESERVATIONNO={0}", string.Empty, ReservationNo).ToList();
             byte status;
-            if (lines.Count > 0 && lines.All(l => l.ReservationActualQuantity.GetValueOrDefault() >= l.ReservationQuantity.GetValueOrDefault()))
+            if (lines.Count > 0 && lines.All(l => l.ReservationActualQuantity >= l.ReservationQuantity))
             {
                 status = (byte)global::ValviVik.PrireZa.Data.ReservationStatus.Statuses.Complete;
             }
-            else if (lines.Any(l => l.ReservationActualQuantity.GetValueOrDefault() > 0))
+            else if (lines.Any(l => l.ReservationActualQuantity > 0))
             {
                 status = (byte)global::ValviVik.PrireZa.Data.ReservationStatus.Statuses.PartialAvailable;
             }

@@ -234,7 +234,7 @@ namespace ValviVik.PrireZa.Data
         /// </summary>
         [DataMember]
         [ValviVik.PrireZa.Util.DisplayColumn("Quantity", 3)]
-        public Int32? ReservationQuantity
+        public Int32 ReservationQuantity
         {
             get { return _reservationQuantity; }
             set
@@ -258,7 +258,7 @@ namespace ValviVik.PrireZa.Data
         /// </summary>
         [DataMember]
         [ValviVik.PrireZa.Util.DisplayColumn("Issued", 4)]
-        public Int32? ReservationActualQuantity
+        public Int32 ReservationActualQuantity
         {
             get { return _reservationActualQuantity; }
             set
@@ -454,8 +454,8 @@ namespace ValviVik.PrireZa.Data
         private String _reservationItemNumber;//: StringField;
         private String _originalItemNumber;//: StringField;
         private String _reservationSerialID;//: StringField;
-        private Int32? _reservationQuantity;//: IntegerField;
-        private Int32? _reservationActualQuantity;//: IntegerField;
+        private Int32 _reservationQuantity;//: IntegerField;
+        private Int32 _reservationActualQuantity;//: IntegerField;
         private Byte? _reservationDetailStatus;//: ByteField;
         private String _reservationComments;//: StringField;
         private String _reservationSpecialInstructions;//: StringField;
@@ -549,10 +549,10 @@ namespace ValviVik.PrireZa.Data
                         _reservationSerialID = (String)value;
                         break;
                     case "_reservationQuantity":
-                        _reservationQuantity = value == null ? (Int32?)null : Convert.ToInt32(value);
+                        _reservationQuantity = Convert.ToInt32(value);
                         break;
                     case "_reservationActualQuantity":
-                        _reservationActualQuantity = value == null ? (Int32?)null : Convert.ToInt32(value);
+                        _reservationActualQuantity = Convert.ToInt32(value);
                         break;
                     case "_reservationDetailStatus":
                         _reservationDetailStatus = value == null ? (Byte?)null : Convert.ToByte(value);
