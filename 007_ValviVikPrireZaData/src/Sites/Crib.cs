@@ -114,9 +114,7 @@ namespace ValviVik.PrireZa.Data
 
         #region Cache
 
-        [NonSerialized]
         private static readonly object _cacheLock = new object();
-        [NonSerialized]
         private static Dictionary<int, Crib> _cribCache;
 
         private static Dictionary<int, Crib> CribCache
@@ -199,7 +197,7 @@ namespace ValviVik.PrireZa.Data
         }
 
         /// <summary>
-        /// Every cribbed row, sorted by number; with reload the cache is read again first.
+        /// Every crib row, sorted by number; with reload the cache is read again first.
         /// </summary>
         public static List<Crib> GetAllCachedCribs(bool reload)
         {

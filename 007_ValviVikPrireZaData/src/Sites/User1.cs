@@ -23,6 +23,10 @@ namespace ValviVik.PrireZa.Data
     /// </summary>
     [Serializable()]
     [global::System.Runtime.Serialization.DataContractAttribute()]
+    [PermissionAttribute(Csla.WORMapper.Util.PermissionType.AllowAdd, "User1:Add")]
+    [PermissionAttribute(Csla.WORMapper.Util.PermissionType.AllowDelete, "User1:Delete")]
+    [PermissionAttribute(Csla.WORMapper.Util.PermissionType.AllowEdit, "User1:Edit")]
+    [PermissionAttribute(Csla.WORMapper.Util.PermissionType.AllowRead, "User1:View")]
     [System.ComponentModel.DataObject(true)]
     public partial class User1 : PersistBase<User1>,
         ValviVik.PrireZa.Data.Util.IUserTableData,

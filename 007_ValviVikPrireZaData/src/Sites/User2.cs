@@ -23,6 +23,10 @@ namespace ValviVik.PrireZa.Data
     /// </summary>
     [Serializable()]
     [global::System.Runtime.Serialization.DataContractAttribute()]
+    [PermissionAttribute(Csla.WORMapper.Util.PermissionType.AllowAdd, "User2:Add")]
+    [PermissionAttribute(Csla.WORMapper.Util.PermissionType.AllowDelete, "User2:Delete")]
+    [PermissionAttribute(Csla.WORMapper.Util.PermissionType.AllowEdit, "User2:Edit")]
+    [PermissionAttribute(Csla.WORMapper.Util.PermissionType.AllowRead, "User2:View")]
     [System.ComponentModel.DataObject(true)]
     public partial class User2 : PersistBase<User2>,
         ValviVik.PrireZa.Data.Util.IUserTableData,

@@ -23,6 +23,10 @@ namespace ValviVik.PrireZa.Data
     /// </summary>
     [Serializable()]
     [global::System.Runtime.Serialization.DataContractAttribute()]
+    [PermissionAttribute(Csla.WORMapper.Util.PermissionType.AllowAdd, "User3:Add")]
+    [PermissionAttribute(Csla.WORMapper.Util.PermissionType.AllowDelete, "User3:Delete")]
+    [PermissionAttribute(Csla.WORMapper.Util.PermissionType.AllowEdit, "User3:Edit")]
+    [PermissionAttribute(Csla.WORMapper.Util.PermissionType.AllowRead, "User3:View")]
     [System.ComponentModel.DataObject(true)]
     public partial class User3 : PersistBase<User3>,
         ValviVik.PrireZa.Data.Util.IUserTableData,

@@ -23,6 +23,10 @@ namespace ValviVik.PrireZa.Data
     /// </summary>
     [Serializable()]
     [global::System.Runtime.Serialization.DataContractAttribute()]
+    [PermissionAttribute(Csla.WORMapper.Util.PermissionType.AllowAdd, "User4:Add")]
+    [PermissionAttribute(Csla.WORMapper.Util.PermissionType.AllowDelete, "User4:Delete")]
+    [PermissionAttribute(Csla.WORMapper.Util.PermissionType.AllowEdit, "User4:Edit")]
+    [PermissionAttribute(Csla.WORMapper.Util.PermissionType.AllowRead, "User4:View")]
     [System.ComponentModel.DataObject(true)]
     public partial class User4 : PersistBase<User4>,
         ValviVik.PrireZa.Data.Util.IUserTableData,

@@ -23,6 +23,10 @@ namespace ValviVik.PrireZa.Data
     /// </summary>
     [Serializable()]
     [global::System.Runtime.Serialization.DataContractAttribute()]
+    [PermissionAttribute(Csla.WORMapper.Util.PermissionType.AllowAdd, "User5:Add")]
+    [PermissionAttribute(Csla.WORMapper.Util.PermissionType.AllowDelete, "User5:Delete")]
+    [PermissionAttribute(Csla.WORMapper.Util.PermissionType.AllowEdit, "User5:Edit")]
+    [PermissionAttribute(Csla.WORMapper.Util.PermissionType.AllowRead, "User5:View")]
     [System.ComponentModel.DataObject(true)]
     public partial class User5 : PersistBase<User5>,
         ValviVik.PrireZa.Data.Util.IUserTableData,
