@@ -148,6 +148,15 @@ namespace ValviVik.PrireZa.Data
             }
         }
 
+        /// <summary>
+        /// SITENO follows the crib's site, as the transfer filters compare it with the bins'.
+        /// </summary>
+        protected override void OnSave(TransactionContext transaction)
+        {
+            SiteProfile sp = string.IsNullOrEmpty(SiteID) ? null : SiteProfile.SiteProfileCache.ReadCache(SiteID);
+            SiteNo = sp == null ? (int?)null : sp.SiteNo;
+        }
+
         protected override void OnSaved(TransactionContext transaction)
         {
             InvalidateCache();
@@ -541,6 +550,29 @@ namespace ValviVik.PrireZa.Data
                     OnPropertyChanging(CribSchema.FIELDSITEID_PROP, _siteID, "_siteID");
                     _siteID = value;
                     PropertyHasChanged(CribSchema.FIELDSITEID_PROP);
+                }
+            }
+        }
+
+        #endregion
+
+        #region SiteNo
+
+        /// <summary>
+        /// Gets or sets the value for <see cref="SiteNo"/>.<br />
+        /// This field is used in matching the value of <see cref="ValviVik.PrireZa.Data.CribSchema.SiteNo"/>.
+        /// </summary>
+        [DataMember]
+        public Int32? SiteNo
+        {
+            get { return _siteNo; }
+            set
+            {
+                if (_siteNo != value)
+                {
+                    OnPropertyChanging(CribSchema.FIELDSITENO_PROP, _siteNo, "_siteNo");
+                    _siteNo = value;
+                    PropertyHasChanged(CribSchema.FIELDSITENO_PROP);
                 }
             }
         }
@@ -1013,6 +1045,7 @@ namespace ValviVik.PrireZa.Data
         private Int16 _cribMember;//: ShortField;
         private String _name;//: StringField;
         private String _siteID;//: StringField;
+        private Int32? _siteNo;//: IntegerField;
         private String _cribArea;//: StringField;
         private Int32? _cribType;//: IntegerField;
         private Int32? _deviceCrib;//: IntegerField;
@@ -1062,6 +1095,8 @@ namespace ValviVik.PrireZa.Data
                         return _name;
                     case "_siteID":
                         return _siteID;
+                    case "_siteNo":
+                        return _siteNo;
                     case "_cribArea":
                         return _cribArea;
                     case "_cribType":
@@ -1122,6 +1157,9 @@ namespace ValviVik.PrireZa.Data
                         break;
                     case "_siteID":
                         _siteID = (String)value;
+                        break;
+                    case "_siteNo":
+                        _siteNo = value == null ? (Int32?)null : Convert.ToInt32(value);
                         break;
                     case "_cribArea":
                         _cribArea = (String)value;
@@ -1204,6 +1242,7 @@ namespace ValviVik.PrireZa.Data
         public const string FIELDCRIBMEMBER_PROP = "CribMember";
         public const string FIELDNAME_PROP = "Name";
         public const string FIELDSITEID_PROP = "SiteID";
+        public const string FIELDSITENO_PROP = "SiteNo";
         public const string FIELDCRIBAREA_PROP = "CribArea";
         public const string FIELDCRIBTYPE_PROP = "CribType";
         public const string FIELDDEVICECRIB_PROP = "DeviceCrib";

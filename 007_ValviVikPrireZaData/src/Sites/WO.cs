@@ -69,7 +69,7 @@ namespace ValviVik.PrireZa.Data
                 WODef def = WODef.Get(woDefNo.Value);
                 if (def != null)
                 {
-                    wo.WODescription = def.WODescription;
+                    wo.WODescription = def.WODefDescription;
                 }
             }
             wo.Update(context);

@@ -50,24 +50,24 @@ namespace ValviVik.PrireZa.Data
 
         #endregion
 
-        #region WODescription
+        #region WODefDescription
 
         /// <summary>
-        /// Gets or sets the value for <see cref="WODescription"/>.<br />
-        /// This field is used in matching the value of <see cref="ValviVik.PrireZa.Data.WODefSchema.WODescription"/>.
+        /// Gets or sets the value for <see cref="WODefDescription"/>.<br />
+        /// This field is used in matching the value of <see cref="ValviVik.PrireZa.Data.WODefSchema.WODefDescription"/>.
         /// </summary>
         [DataMember]
         [ValviVik.PrireZa.Util.DisplayColumn("Description", 0)]
-        public String WODescription
+        public String WODefDescription
         {
-            get { return _wODescription; }
+            get { return _wODefDescription; }
             set
             {
-                if (_wODescription != value)
+                if (_wODefDescription != value)
                 {
-                    OnPropertyChanging(WODefSchema.FIELDWODESCRIPTION_PROP, _wODescription, "_wODescription");
-                    _wODescription = value;
-                    PropertyHasChanged(WODefSchema.FIELDWODESCRIPTION_PROP);
+                    OnPropertyChanging(WODefSchema.FIELDWODEFDESCRIPTION_PROP, _wODefDescription, "_wODefDescription");
+                    _wODefDescription = value;
+                    PropertyHasChanged(WODefSchema.FIELDWODEFDESCRIPTION_PROP);
                 }
             }
         }
@@ -147,7 +147,7 @@ namespace ValviVik.PrireZa.Data
         #region PersistentFields
 
         private Int32 _wODefNo;//: IntegerField;
-        private String _wODescription;//: StringField;
+        private String _wODefDescription;//: StringField;
         private Int16? _wOTypeNo;//: ShortField;
         private Int16? _wOStatusNo;//: ShortField;
         private String _wODefOwner;//: StringField;
@@ -176,8 +176,8 @@ namespace ValviVik.PrireZa.Data
                 {
                     case "_wODefNo":
                         return _wODefNo;
-                    case "_wODescription":
-                        return _wODescription;
+                    case "_wODefDescription":
+                        return _wODefDescription;
                     case "_wOTypeNo":
                         return _wOTypeNo;
                     case "_wOStatusNo":
@@ -199,8 +199,8 @@ namespace ValviVik.PrireZa.Data
                     case "_wODefNo":
                         _wODefNo = Convert.ToInt32(value);
                         break;
-                    case "_wODescription":
-                        _wODescription = (String)value;
+                    case "_wODefDescription":
+                        _wODefDescription = (String)value;
                         break;
                     case "_wOTypeNo":
                         _wOTypeNo = value == null ? (Int16?)null : Convert.ToInt16(value);
@@ -230,7 +230,7 @@ namespace ValviVik.PrireZa.Data
     public static partial class WODefSchema
     {
         public const string FIELDWODEFNO_PROP = "WODefNo";
-        public const string FIELDWODESCRIPTION_PROP = "WODescription";
+        public const string FIELDWODEFDESCRIPTION_PROP = "WODefDescription";
         public const string FIELDWOTYPENO_PROP = "WOTypeNo";
         public const string FIELDWOSTATUSNO_PROP = "WOStatusNo";
         public const string FIELDWODEFOWNER_PROP = "WODefOwner";
