@@ -8,7 +8,7 @@ using Csla.WORMapper;
 namespace ValviVik.PrireZa.Data.NameValueLists
 {
     /// <summary>
-    /// Statuses of an assembly (serialized kit). Rows of SYSTEMVALUE with LISTNAME 'AssemblyStatus'.
+    /// Statuses of an assembly (serialized kit), as ItemSerial.AssemblyStatuses numbers them. Rows of SYSTEMVALUE with LISTNAME 'AssemblyStatus'.
     /// </summary>
     [Serializable]
     public class AssemblyStatusList : WORMapperNameValueListBase<int, string, SystemValue, AssemblyStatusList>
@@ -25,6 +25,14 @@ namespace ValviVik.PrireZa.Data.NameValueLists
         {
             NameValuePair p = GetList().GetItemByKey(code);
             return p == null ? string.Empty : p.Value;
+        }
+
+        /// <summary>
+        /// As above; an empty string for no code.
+        /// </summary>
+        public static string GetDescription(int? code)
+        {
+            return code.HasValue ? GetDescription(code.Value) : string.Empty;
         }
 
         private AssemblyStatusList()

@@ -8,7 +8,7 @@ using Csla.WORMapper;
 namespace ValviVik.PrireZa.Data.NameValueLists
 {
     /// <summary>
-    /// Item types (INVENTRY.ITEMTYPE). Rows of SYSTEMVALUE with LISTNAME 'ItemType'.
+    /// Item types (INVENTRY.ITEMTYPE), as <see cref="ValviVik.PrireZa.Data.ItemTypes"/> numbers them. Rows of SYSTEMVALUE with LISTNAME 'ItemType'.
     /// </summary>
     [Serializable]
     public class ItemTypeList : WORMapperNameValueListBase<int, string, SystemValue, ItemTypeList>
@@ -25,6 +25,14 @@ namespace ValviVik.PrireZa.Data.NameValueLists
         {
             NameValuePair p = GetList().GetItemByKey(code);
             return p == null ? string.Empty : p.Value;
+        }
+
+        /// <summary>
+        /// As above; an empty string for no code.
+        /// </summary>
+        public static string GetDescription(int? code)
+        {
+            return code.HasValue ? GetDescription(code.Value) : string.Empty;
         }
 
         private ItemTypeList()

@@ -8,7 +8,7 @@ using Csla.WORMapper;
 namespace ValviVik.PrireZa.Data.NameValueLists
 {
     /// <summary>
-    /// Price types of a bin or item. Rows of SYSTEMVALUE with LISTNAME 'PriceType'.
+    /// Price types of a bin or item, as <see cref="ValviVik.PrireZa.Data.PriceTypes"/> numbers them. Rows of SYSTEMVALUE with LISTNAME 'PriceType'.
     /// </summary>
     [Serializable]
     public class PriceTypeList : WORMapperNameValueListBase<int, string, SystemValue, PriceTypeList>
@@ -25,6 +25,14 @@ namespace ValviVik.PrireZa.Data.NameValueLists
         {
             NameValuePair p = GetList().GetItemByKey(code);
             return p == null ? string.Empty : p.Value;
+        }
+
+        /// <summary>
+        /// As above; an empty string for no code.
+        /// </summary>
+        public static string GetDescription(int? code)
+        {
+            return code.HasValue ? GetDescription(code.Value) : string.Empty;
         }
 
         private PriceTypeList()

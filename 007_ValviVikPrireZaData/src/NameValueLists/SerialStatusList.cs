@@ -8,7 +8,7 @@ using Csla.WORMapper;
 namespace ValviVik.PrireZa.Data.NameValueLists
 {
     /// <summary>
-    /// Statuses of a serial ID. Rows of SYSTEMVALUE with LISTNAME 'SerialStatus'.
+    /// Statuses of a serial ID, as <see cref="ValviVik.PrireZa.Data.GaugeStatuses"/> numbers them. Rows of SYSTEMVALUE with LISTNAME 'SerialStatus'.
     /// </summary>
     [Serializable]
     public class SerialStatusList : WORMapperNameValueListBase<int, string, SystemValue, SerialStatusList>
@@ -25,6 +25,14 @@ namespace ValviVik.PrireZa.Data.NameValueLists
         {
             NameValuePair p = GetList().GetItemByKey(code);
             return p == null ? string.Empty : p.Value;
+        }
+
+        /// <summary>
+        /// As above; an empty string for no code.
+        /// </summary>
+        public static string GetDescription(int? code)
+        {
+            return code.HasValue ? GetDescription(code.Value) : string.Empty;
         }
 
         private SerialStatusList()

@@ -29,12 +29,13 @@ namespace ValviVik.PrireZa.Data
         WelsaZa.IObjectHelper
     {
         /// <summary>
-        /// Kinds of bin that STATION.BINTYPE holds; Other bins take no part in transfers.
+        /// STATION.BINTYPE values as transfer filters use them: Standard as STATION.BinTypes has it;
+        /// Other marks bins that take no part in transfers.
         /// </summary>
         public enum BinType : byte
         {
-            Standard = 0,
-            Other = 1
+            Standard = 1,
+            Other = 11
         }
 
         /// <summary>
@@ -113,9 +114,7 @@ namespace ValviVik.PrireZa.Data
 
         #region Cache
 
-        [NonSerialized]
         private static readonly object _cacheLock = new object();
-        [NonSerialized]
         private static Dictionary<int, Crib> _cribCache;
 
         private static Dictionary<int, Crib> CribCache
@@ -147,6 +146,15 @@ namespace ValviVik.PrireZa.Data
             {
                 _cribCache = null;
             }
+        }
+
+        /// <summary>
+        /// SITENO follows the crib's site, as the transfer filters compare it with the bins'.
+        /// </summary>
+        protected override void OnSave(TransactionContext transaction)
+        {
+            SiteProfile sp = string.IsNullOrEmpty(SiteID) ? null : SiteProfile.SiteProfileCache.ReadCache(SiteID);
+            SiteNo = sp == null ? (int?)null : sp.SiteNo;
         }
 
         protected override void OnSaved(TransactionContext transaction)
@@ -198,7 +206,7 @@ namespace ValviVik.PrireZa.Data
         }
 
         /// <summary>
-        /// Every cribbed row, sorted by number; with reload the cache is read again first.
+        /// Every crib row, sorted by number; with reload the cache is read again first.
         /// </summary>
         public static List<Crib> GetAllCachedCribs(bool reload)
         {
@@ -484,7 +492,7 @@ namespace ValviVik.PrireZa.Data
         [System.ComponentModel.DataObjectField(true, false)]
         [DataMember]
         [ValviVik.PrireZa.Util.DisplayColumn("Crib", 0)]
-        public Int32 CribMember
+        public Int16 CribMember
         {
             get { return _cribMember; }
             set
@@ -542,6 +550,29 @@ namespace ValviVik.PrireZa.Data
                     OnPropertyChanging(CribSchema.FIELDSITEID_PROP, _siteID, "_siteID");
                     _siteID = value;
                     PropertyHasChanged(CribSchema.FIELDSITEID_PROP);
+                }
+            }
+        }
+
+        #endregion
+
+        #region SiteNo
+
+        /// <summary>
+        /// Gets or sets the value for <see cref="SiteNo"/>.<br />
+        /// This field is used in matching the value of <see cref="ValviVik.PrireZa.Data.CribSchema.SiteNo"/>.
+        /// </summary>
+        [DataMember]
+        public Int32? SiteNo
+        {
+            get { return _siteNo; }
+            set
+            {
+                if (_siteNo != value)
+                {
+                    OnPropertyChanging(CribSchema.FIELDSITENO_PROP, _siteNo, "_siteNo");
+                    _siteNo = value;
+                    PropertyHasChanged(CribSchema.FIELDSITENO_PROP);
                 }
             }
         }
@@ -717,7 +748,7 @@ namespace ValviVik.PrireZa.Data
         /// This field is used in matching the value of <see cref="ValviVik.PrireZa.Data.CribSchema.CribStockFromCrib"/>.
         /// </summary>
         [DataMember]
-        public Int32? CribStockFromCrib
+        public Int16? CribStockFromCrib
         {
             get { return _cribStockFromCrib; }
             set
@@ -1011,9 +1042,10 @@ namespace ValviVik.PrireZa.Data
 
         #region PersistentFields
 
-        private Int32 _cribMember;//: IntegerField;
+        private Int16 _cribMember;//: ShortField;
         private String _name;//: StringField;
         private String _siteID;//: StringField;
+        private Int32? _siteNo;//: IntegerField;
         private String _cribArea;//: StringField;
         private Int32? _cribType;//: IntegerField;
         private Int32? _deviceCrib;//: IntegerField;
@@ -1021,7 +1053,7 @@ namespace ValviVik.PrireZa.Data
         private Byte? _cribOrderType;//: ByteField;
         private Byte? _itemCentricOption;//: ByteField;
         private Byte? _cribFODOption;//: ByteField;
-        private Int32? _cribStockFromCrib;//: IntegerField;
+        private Int16? _cribStockFromCrib;//: ShortField;
         private Int32? _returnToCrib;//: IntegerField;
         private Boolean? _restrictQtyChangeToATR;//: FlagField;
         private Boolean? _requireWOForIssue;//: FlagField;
@@ -1063,6 +1095,8 @@ namespace ValviVik.PrireZa.Data
                         return _name;
                     case "_siteID":
                         return _siteID;
+                    case "_siteNo":
+                        return _siteNo;
                     case "_cribArea":
                         return _cribArea;
                     case "_cribType":
@@ -1116,13 +1150,16 @@ namespace ValviVik.PrireZa.Data
                 switch (memberName)
                 {
                     case "_cribMember":
-                        _cribMember = Convert.ToInt32(value);
+                        _cribMember = Convert.ToInt16(value);
                         break;
                     case "_name":
                         _name = (String)value;
                         break;
                     case "_siteID":
                         _siteID = (String)value;
+                        break;
+                    case "_siteNo":
+                        _siteNo = value == null ? (Int32?)null : Convert.ToInt32(value);
                         break;
                     case "_cribArea":
                         _cribArea = (String)value;
@@ -1146,7 +1183,7 @@ namespace ValviVik.PrireZa.Data
                         _cribFODOption = value == null ? (Byte?)null : Convert.ToByte(value);
                         break;
                     case "_cribStockFromCrib":
-                        _cribStockFromCrib = value == null ? (Int32?)null : Convert.ToInt32(value);
+                        _cribStockFromCrib = value == null ? (Int16?)null : Convert.ToInt16(value);
                         break;
                     case "_returnToCrib":
                         _returnToCrib = value == null ? (Int32?)null : Convert.ToInt32(value);
@@ -1205,6 +1242,7 @@ namespace ValviVik.PrireZa.Data
         public const string FIELDCRIBMEMBER_PROP = "CribMember";
         public const string FIELDNAME_PROP = "Name";
         public const string FIELDSITEID_PROP = "SiteID";
+        public const string FIELDSITENO_PROP = "SiteNo";
         public const string FIELDCRIBAREA_PROP = "CribArea";
         public const string FIELDCRIBTYPE_PROP = "CribType";
         public const string FIELDDEVICECRIB_PROP = "DeviceCrib";
