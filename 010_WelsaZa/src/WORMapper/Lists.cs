@@ -59,6 +59,9 @@ namespace Csla.WORMapper
             DeletedList.Clear();
             foreach (T item in this)
                 if (item.IsDirty) item.Update(context);
+            for (int i = Count - 1; i >= 0; i--)
+                if (this[i].DeferredDelete) RemoveItem(i);
+            DeletedList.Clear();
         }
 
         void IWORMapperChildList.UpdateChildren(TransactionContext context)

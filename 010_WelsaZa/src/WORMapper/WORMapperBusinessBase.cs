@@ -893,12 +893,29 @@ namespace Csla.WORMapper
         /// row (a changed key renames the row and the rows that refer to it) and save its loaded
         /// child lists. The caller commits or rolls back context.
         /// </summary>
+        private bool _deferredDelete;
+
+        /// <summary>
+        /// A child row marked to be deleted when its list is saved. It stays in the list until
+        /// then, so clearing the mark again keeps the same row.
+        /// </summary>
+        public bool DeferredDelete
+        {
+            get { return _deferredDelete; }
+            set
+            {
+                if (_deferredDelete == value) return;
+                _deferredDelete = value;
+                MarkDirty();
+            }
+        }
+
         public virtual void Update(TransactionContext context)
         {
             if (context == null) throw new ArgumentNullException("context");
             if (!string.Equals(context.DatabaseKey, DatabaseKey, StringComparison.OrdinalIgnoreCase))
                 context = TransactionContext.Enlist(DatabaseKey, context);
-            if (IsDeleted)
+            if (IsDeleted || _deferredDelete)
             {
                 if (!IsNew) DeleteRow(context);
                 MarkNew();
