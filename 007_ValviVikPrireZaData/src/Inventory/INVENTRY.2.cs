@@ -116,7 +116,7 @@ namespace ValviVik.PrireZa.Data
         [Browsable(false)]
         public string ItemTypeDescription
         {
-            get { return _itemType.HasValue ? ((ItemTypes)_itemType.Value).ToString() : string.Empty; }
+            get { return _itemType.HasValue ? EnumNames.FirstName(typeof(ItemTypes), _itemType.Value) : string.Empty; }
         }
 
         /// <summary>

@@ -139,6 +139,28 @@ namespace ValviVik.PrireZa.Data
     }
 
     /// <summary>
+    /// Names of enum values where several names share a value.
+    /// </summary>
+    internal static class EnumNames
+    {
+        /// <summary>
+        /// The first declared name of value: for GaugeStatuses.Serviceable this is "Available".
+        /// A value without a name gives its number.
+        /// </summary>
+        public static string FirstName(Type enumType, long value)
+        {
+            foreach (System.Reflection.FieldInfo f in enumType.GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static))
+            {
+                if (Convert.ToInt64(f.GetValue(null)) == value)
+                {
+                    return f.Name;
+                }
+            }
+            return value.ToString();
+        }
+    }
+
+    /// <summary>
     /// An object whose transactions and transfers are saved under one batch id. The first row
     /// saved gives the batch its id.
     /// </summary>

@@ -121,7 +121,7 @@ namespace ValviVik.PrireZa.Data
         /// </summary>
         public static string GetStatusDescription(GaugeStatuses status)
         {
-            string name = status.ToString();
+            string name = EnumNames.FirstName(typeof(GaugeStatuses), (long)status);
             System.Text.StringBuilder sb = new System.Text.StringBuilder();
             for (int i = 0; i < name.Length; i++)
             {

@@ -202,7 +202,7 @@ namespace ValviVik.PrireZa.Data
         {
             string kind = Enum.IsDefined(typeof(Types), _transferType.GetValueOrDefault())
                 ? ((Types)_transferType.GetValueOrDefault()).ToString()
-                : ((TransferTypes)_transferType.GetValueOrDefault()).ToString();
+                : EnumNames.FirstName(typeof(TransferTypes), _transferType.GetValueOrDefault());
             return TrimToFitDatabaseField(string.Format("{0} {1}", kind, _itemNumber).Trim(), "Why");
         }
 
