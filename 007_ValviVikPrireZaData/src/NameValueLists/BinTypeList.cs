@@ -8,7 +8,7 @@ using Csla.WORMapper;
 namespace ValviVik.PrireZa.Data.NameValueLists
 {
     /// <summary>
-    /// Bin types (STATION.BINTYPE). Rows of SYSTEMVALUE with LISTNAME 'BinType'.
+    /// Bin types (STATION.BINTYPE), as STATION.BinTypes numbers them. Rows of SYSTEMVALUE with LISTNAME 'BinType'.
     /// </summary>
     [Serializable]
     public class BinTypeList : WORMapperNameValueListBase<int, string, SystemValue, BinTypeList>
@@ -25,6 +25,14 @@ namespace ValviVik.PrireZa.Data.NameValueLists
         {
             NameValuePair p = GetList().GetItemByKey(code);
             return p == null ? string.Empty : p.Value;
+        }
+
+        /// <summary>
+        /// As above; an empty string for no code.
+        /// </summary>
+        public static string GetDescription(int? code)
+        {
+            return code.HasValue ? GetDescription(code.Value) : string.Empty;
         }
 
         private BinTypeList()

@@ -29,6 +29,14 @@ namespace Csla.WORMapper
         void Update(TransactionContext context);
     }
 
+    /// <summary>A mapped entity seen without its type argument.</summary>
+    internal interface IWORMapperEntity
+    {
+        string EntityDatabaseKey { get; }
+        void DeleteRow(TransactionContext context);
+        bool CanDeleteRow(TransactionContext context);
+    }
+
     /// <summary>A child list that saves its items with its parent.</summary>
     internal interface IWORMapperChildList
     {
@@ -47,7 +55,7 @@ namespace Csla.WORMapper
     /// with the referential-integrity rules the entity declares) and loads its child lists.
     /// </summary>
     [Serializable]
-    public abstract class WORMapperBusinessBase<T> : Csla.BusinessBase<T>, IPrimaryKey
+    public abstract class WORMapperBusinessBase<T> : Csla.BusinessBase<T>, IPrimaryKey, IWORMapperEntity
         where T : WORMapperBusinessBase<T>
     {
         /// <summary>The database key of T's entities; null means "from the configuration".</summary>
@@ -101,7 +109,13 @@ namespace Csla.WORMapper
                 _memberTypes = types;
             }
             Type t;
-            return types.TryGetValue(member, out t) ? t : null;
+            if (types.TryGetValue(member, out t)) return t;
+            // A member added later (extra mappings) is looked up and kept too.
+            t = DatabaseHelper.MemberTypeOf(typeof(T), member);
+            Dictionary<string, Type> copy = new Dictionary<string, Type>(types, StringComparer.Ordinal);
+            copy[member] = t;
+            _memberTypes = copy;
+            return t;
         }
 
         private IObjectHelper Helper
@@ -213,6 +227,22 @@ namespace Csla.WORMapper
             object v;
             if (_valueCache != null && _valueCache.TryGetValue(memberName, out v)) return v;
             return Helper[memberName];
+        }
+
+        /// <summary>Whether the persistent member behind a public property differs from its original.</summary>
+        public bool IsDirtyProperty(string propertyName)
+        {
+            foreach (FieldMap f in Map.Fields)
+                if (string.Equals(DatabaseHelper.PropertyNameOf(typeof(T), f.Member), propertyName, StringComparison.OrdinalIgnoreCase))
+                    return IsDirtyField(f.Member);
+            return IsDirtyField(propertyName);
+        }
+
+        /// <summary>The key the object's row has in the database (the key before an unsaved rename).</summary>
+        public object GetOriginalPrimaryKeyValue()
+        {
+            string member = GetPrimaryKeyMember();
+            return member == null ? GetPrimaryKeyValue() : GetOriginalValue(member);
         }
 
         public void ClearConcurrencyCache()
@@ -428,7 +458,8 @@ namespace Csla.WORMapper
         /// </summary>
         public static FullyHydratedReadonlyListBase<T> GetFullyHydratedReadOnlyList(string filter, string sort, List<Type> related, int pageSize, int pageIndex, params object[] args)
         {
-            int skip = pageSize > 0 && pageIndex > 0 ? pageSize * pageIndex : 0;
+            long skipRows = pageSize > 0 && pageIndex > 0 ? (long)pageSize * pageIndex : 0;
+            int skip = skipRows > int.MaxValue ? int.MaxValue : (int)skipRows;
             FullyHydratedReadonlyListBase<T> list = FullyHydratedReadonlyListBase<T>.FromItems(Fetch(null, filter, sort, args, pageSize, skip));
             list.TotalRowCount = Count(filter, args);
             list.PageSize = pageSize;
@@ -458,6 +489,60 @@ namespace Csla.WORMapper
             DeleteByKey(context, key);
         }
 
+        /// <summary>
+        /// Deletes inside context every T matching the filter (each with its integrity rules);
+        /// returns how many. Text without values is taken as a key (Delete(context, "PO123")).
+        /// </summary>
+        public static int Delete(TransactionContext context, string filter, params object[] args)
+        {
+            if (args == null || args.Length == 0)
+                return DeleteByKey(context, filter) ? 1 : 0;
+            List<T> rows = Fetch(context, filter, null, args, 0, 0);
+            foreach (T obj in rows) obj.DeleteRow(context);
+            return rows.Count;
+        }
+
+        /// <summary>All T rows, as an editable list.</summary>
+        public static WORMapperBusinessListBase<T> GetAll()
+        {
+            return GetList(null, null);
+        }
+
+        /// <summary>Reads obj's row again into obj (changes not saved are lost); false when the row is gone.</summary>
+        public static bool Refresh(T obj)
+        {
+            if (obj == null || obj.IsNew) return false;
+            EntityMap map = Map;
+            object key = obj.GetOriginalValue(obj.GetPrimaryKeyMember());
+            TransactionContext context = TransactionContext.GetTransactionContext(DatabaseKey);
+            List<Dictionary<string, object>> rows = context.Run((c, t) => context.ObjectSpace.Select(c, t, map, KeyFilter(map), null, new object[] { KeyArg(map, key) }, 1, 0));
+            if (rows.Count == 0) return false;
+            obj.LoadRow(rows[0]);
+            return true;
+        }
+
+        /// <summary>Whether the T with that key can be deleted: no restrict rule finds rows that refer to it.</summary>
+        public static bool CanDeleteKey(object key)
+        {
+            return CanDeleteKey(TransactionContext.GetTransactionContext(DatabaseKey), key);
+        }
+
+        public static bool CanDeleteKey(TransactionContext context, object key)
+        {
+            T obj = Get(context, key);
+            if (obj == null) return true;
+            foreach (ReferentialIntegrityRule rule in obj.GetReferentialIntegrityRules())
+            {
+                if ((rule.Rule & (IntegrityRule.SqlRestrict | IntegrityRule.Abort)) == 0) continue;
+                if ((rule.Rule & IntegrityRule.LEFT_JOIN) == IntegrityRule.LEFT_JOIN) continue;
+                TransactionContext ctx = TransactionContext.Enlist(rule.GetDatabaseKey(), context);
+                if (!RuleTableExists(ctx, rule)) continue;
+                object n = ctx.ExecuteScalar("SELECT COUNT(*) FROM " + ObjectSpace.SqlName(rule.ForeignTable) + " WHERE " + rule.GetWhere(), obj.GetPrimaryKeyValue());
+                if (n != null && Convert.ToInt64(n, CultureInfo.InvariantCulture) > 0) return false;
+            }
+            return true;
+        }
+
         /// <summary>DELETE of the rows matching the filter, without objects or rules; returns the count.</summary>
         public static int DeleteAllDirect(string filter, params object[] args)
         {
@@ -479,15 +564,21 @@ namespace Csla.WORMapper
                 + ObjectSpace.SqlName(map.KeyColumn) + " = {1}", v, KeyArg(map, key));
         }
 
-        /// <summary>One column of the row with that key (null when no row).</summary>
-        public static object GetField(TransactionContext context, string column, object key)
+        /// <summary>One column of the row with that key, as R (default(R) when no row or NULL).</summary>
+        public static R GetField<R>(string column, object key)
+        {
+            return GetField<R>(null, column, key);
+        }
+
+        public static R GetField<R>(TransactionContext context, string column, object key)
         {
             EntityMap map = Map;
             if (context == null) context = TransactionContext.GetTransactionContext(DatabaseKey);
             FieldMap f = map.FindColumn(column) ?? map.FindMember(column);
             string col = f != null ? f.Column : column;
-            return context.ExecuteScalar("SELECT " + ObjectSpace.SqlName(col) + " FROM " + ObjectSpace.SqlName(map.Table) + " WHERE "
+            object o = context.ExecuteScalar("SELECT " + ObjectSpace.SqlName(col) + " FROM " + ObjectSpace.SqlName(map.Table) + " WHERE "
                 + ObjectSpace.SqlName(map.KeyColumn) + " = {0}", KeyArg(map, key));
+            return o == null ? default(R) : (R)ObjectSpace.ConvertValue(o, typeof(R));
         }
 
         /// <summary>value cut to the size of the column behind T's property (or column) name.</summary>
@@ -824,6 +915,8 @@ namespace Csla.WORMapper
                 object key = context.Run((c, t) => os.Insert(c, t, map, h));
                 if (map.AutoKey && key != null && map.KeyMember != null)
                     h[map.KeyMember] = ObjectSpace.ConvertValue(key, MemberType(map.KeyMember));
+                // Children added before the first save take the new key.
+                UpdateChildForeignKeys();
             }
             else if (IsSelfDirty || ForceUpdate)
             {
@@ -836,16 +929,16 @@ namespace Csla.WORMapper
                 {
                     // A rename writes the row under its new key first when the rules cascade,
                     // so rows that refer to it can follow.
-                    int n = context.Run((c, t) => os.Update(c, t, map, h, null, oldKey));
-                    if (n == 0) throw new InvalidOperationException(string.Format("{0} '{1}' was not found to rename.", typeof(T).Name, oldKey));
+                    int n = context.Run((c, t) => os.Update(c, t, map, h, null, oldKey, _valueCache));
+                    if (n == 0) throw new PersistenceException(string.Format("{0} '{1}' was not found to rename.", typeof(T).Name, oldKey));
                     foreach (ReferentialIntegrityRule rule in GetReferentialIntegrityRules())
                         RenameReference(context, rule, oldKey, newKey);
                     OnRenamed(context, oldKey, newKey);
                 }
                 else
                 {
-                    int n = context.Run((c, t) => os.Update(c, t, map, h, null, oldKey));
-                    if (n == 0) throw new InvalidOperationException(string.Format("{0} '{1}' was not found to update.", typeof(T).Name, oldKey));
+                    int n = context.Run((c, t) => os.Update(c, t, map, h, null, oldKey, _valueCache));
+                    if (n == 0) throw new PersistenceException(string.Format("{0} '{1}' was not found to update.", typeof(T).Name, oldKey));
                 }
             }
             UpdateChildLists(context);
@@ -865,6 +958,22 @@ namespace Csla.WORMapper
             }
         }
 
+        string IWORMapperEntity.EntityDatabaseKey
+        {
+            get { return DatabaseKey; }
+        }
+
+        bool IWORMapperEntity.CanDeleteRow(TransactionContext context)
+        {
+            return IsNew || CanDeleteKey(context, GetOriginalPrimaryKeyValue());
+        }
+
+        void IWORMapperEntity.DeleteRow(TransactionContext context)
+        {
+            if (!IsNew) DeleteRow(context);
+            MarkNew();
+        }
+
         internal void DeleteRow(TransactionContext context)
         {
             if (Map.ReadOnly) throw new InvalidOperationException("Mapping: " + typeof(T).Name + " is read-only.");
@@ -876,6 +985,45 @@ namespace Csla.WORMapper
             ObjectSpace os = context.ObjectSpace;
             context.Run((c, t) => os.Delete(c, t, map, KeyArg(map, key)));
             Cfg.RaiseDeleted(this, context);
+        }
+
+        /// <summary>
+        /// A copy of this object to be inserted as a new row: same values, marked new and
+        /// changed, a database-made key cleared, child lists not carried over.
+        /// </summary>
+        public T CloneForCreate()
+        {
+            return CopyForCreate(false);
+        }
+
+        public T CopyForCreate()
+        {
+            return CopyForCreate(false);
+        }
+
+        /// <summary>As CloneForCreate; generateKey also gives the copy a new key (GenerateKey).</summary>
+        public T CopyForCreate(bool generateKey)
+        {
+            T copy = Clone();
+            copy.PrepareForCreate(generateKey);
+            return copy;
+        }
+
+        private void PrepareForCreate(bool generateKey)
+        {
+            EntityMap map = Map;
+            if (map.AutoKey && map.KeyMember != null)
+            {
+                Type kt = MemberType(map.KeyMember);
+                Helper[map.KeyMember] = kt != null && kt.IsValueType && Nullable.GetUnderlyingType(kt) == null ? Activator.CreateInstance(kt) : null;
+            }
+            Csla.Core.IPropertyInfo[] props;
+            lock (_staticLock) props = _childListProperties.ToArray();
+            foreach (Csla.Core.IPropertyInfo p in props)
+                if (FieldManager.FieldExists(p)) LoadProperty(p, null);
+            MarkNew();
+            _valueCache = null;
+            if (generateKey) GenerateKey();
         }
 
         /// <summary>Marks the object deleted and writes that in context.</summary>

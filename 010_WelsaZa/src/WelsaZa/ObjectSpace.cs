@@ -252,6 +252,25 @@ namespace WelsaZa
                 v = (bool)v ? 1 : 0;
             if (column.IsText && !(v is string))
                 return Convert.ToString(v, CultureInfo.InvariantCulture);
+            string text = v as string;
+            if (text != null && !column.IsText)
+            {
+                // A key or value given as text (e.g. from a route) takes the column's type.
+                string t = text.Trim();
+                switch (column.DataType)
+                {
+                    case "smallint": { short n; if (short.TryParse(t, NumberStyles.Integer, CultureInfo.InvariantCulture, out n)) return n; break; }
+                    case "integer": { int n; if (int.TryParse(t, NumberStyles.Integer, CultureInfo.InvariantCulture, out n)) return n; break; }
+                    case "bigint": { long n; if (long.TryParse(t, NumberStyles.Integer, CultureInfo.InvariantCulture, out n)) return n; break; }
+                    case "numeric": { decimal n; if (decimal.TryParse(t, NumberStyles.Number, CultureInfo.InvariantCulture, out n)) return n; break; }
+                    case "double precision":
+                    case "real": { double n; if (double.TryParse(t, NumberStyles.Float, CultureInfo.InvariantCulture, out n)) return n; break; }
+                    case "boolean": return t == "1" || string.Equals(t, "true", StringComparison.OrdinalIgnoreCase);
+                    case "timestamp without time zone":
+                    case "date": { DateTime d; if (DateTime.TryParse(t, CultureInfo.InvariantCulture, DateTimeStyles.None, out d)) return d; break; }
+                }
+                return v;
+            }
             if (column.IsInteger && !(v is string) && !(v is byte[]))
             {
                 switch (column.DataType)
@@ -378,11 +397,25 @@ namespace WelsaZa
             return m;
         }
 
+        /// <summary>
+        /// The mapped fields whose columns the table has (all of them when the catalog does not
+        /// know the table): a mapping may name columns that a smaller schema leaves out.
+        /// </summary>
+        public IList<FieldMap> StoredFields(EntityMap map)
+        {
+            Dictionary<string, DbColumnInfo> cols = GetColumns(map.Table);
+            if (cols.Count == 0) return map.Fields;
+            List<FieldMap> r = new List<FieldMap>(map.Fields.Count);
+            foreach (FieldMap f in map.Fields)
+                if (cols.ContainsKey(f.Column)) r.Add(f);
+            return r;
+        }
+
         /// <summary>The column list "t"."a", "t"."b", ... of an entity's SELECT.</summary>
-        private static string SelectList(EntityMap map)
+        private static string SelectList(EntityMap map, IList<FieldMap> fields)
         {
             StringBuilder sb = new StringBuilder();
-            foreach (FieldMap f in map.Fields)
+            foreach (FieldMap f in fields)
             {
                 if (sb.Length > 0) sb.Append(", ");
                 sb.Append(SqlName(map.Table)).Append('.').Append(SqlName(f.Column));
@@ -398,8 +431,9 @@ namespace WelsaZa
         public List<Dictionary<string, object>> Select(NpgsqlConnection c, NpgsqlTransaction tx, EntityMap map,
             string filter, string sort, object[] args, int top, int skip)
         {
+            IList<FieldMap> fields = StoredFields(map);
             StringBuilder sql = new StringBuilder("SELECT ");
-            sql.Append(SelectList(map)).Append(" FROM ").Append(SqlName(map.Table));
+            sql.Append(SelectList(map, fields)).Append(" FROM ").Append(SqlName(map.Table));
             if (!string.IsNullOrEmpty(filter) && filter.Trim().Length > 0) sql.Append(" WHERE ").Append(filter);
             if (!string.IsNullOrEmpty(sort) && sort.Trim().Length > 0) sql.Append(" ORDER BY ").Append(sort);
             if (top > 0) sql.Append(" LIMIT ").Append(top.ToString(CultureInfo.InvariantCulture));
@@ -410,9 +444,9 @@ namespace WelsaZa
             {
                 while (r.Read())
                 {
-                    Dictionary<string, object> row = new Dictionary<string, object>(map.Fields.Count, StringComparer.Ordinal);
-                    for (int i = 0; i < map.Fields.Count; i++)
-                        row[map.Fields[i].Member] = r.IsDBNull(i) ? null : r.GetValue(i);
+                    Dictionary<string, object> row = new Dictionary<string, object>(fields.Count, StringComparer.Ordinal);
+                    for (int i = 0; i < fields.Count; i++)
+                        row[fields[i].Member] = r.IsDBNull(i) ? null : r.GetValue(i);
                     rows.Add(row);
                 }
             }
@@ -440,7 +474,7 @@ namespace WelsaZa
             Dictionary<string, DbColumnInfo> cols = GetColumns(map.Table);
             List<string> names = new List<string>();
             List<object> values = new List<object>();
-            foreach (FieldMap f in map.Fields)
+            foreach (FieldMap f in StoredFields(map))
             {
                 if (map.AutoKey && f.Member == map.KeyMember) continue;
                 DbColumnInfo ci;
@@ -467,12 +501,19 @@ namespace WelsaZa
                 sql.Append(" RETURNING ").Append(SqlName(map.KeyColumn));
             using (NpgsqlCommand cmd = CreateCommand(c, tx, sql.ToString(), values.ToArray()))
             {
-                if (map.AutoKey && map.KeyField != null)
+                try
                 {
-                    object key = cmd.ExecuteScalar();
-                    return key == DBNull.Value ? null : key;
+                    if (map.AutoKey && map.KeyField != null)
+                    {
+                        object key = cmd.ExecuteScalar();
+                        return key == DBNull.Value ? null : key;
+                    }
+                    cmd.ExecuteNonQuery();
                 }
-                cmd.ExecuteNonQuery();
+                catch (NpgsqlException e)
+                {
+                    throw new PersistenceException(string.Format("Insert into {0} failed: {1}", map.Table, e.Message), e);
+                }
                 return map.KeyMember == null ? null : obj[map.KeyMember];
             }
         }
@@ -484,19 +525,42 @@ namespace WelsaZa
         /// </summary>
         public int Update(NpgsqlConnection c, NpgsqlTransaction tx, EntityMap map, IObjectHelper obj, ICollection<string> members, object keyValue)
         {
+            return Update(c, tx, map, obj, members, keyValue, null);
+        }
+
+        /// <summary>
+        /// As Update; originals (member to value as read) let delta members be written relative
+        /// to the stored value (see DeltaType): col = col + (new - original).
+        /// </summary>
+        public int Update(NpgsqlConnection c, NpgsqlTransaction tx, EntityMap map, IObjectHelper obj, ICollection<string> members, object keyValue, IDictionary<string, object> originals)
+        {
             if (map.KeyField == null) throw new InvalidOperationException("WelsaZa: " + map.TypeName + " has no key to update by.");
             Dictionary<string, DbColumnInfo> cols = GetColumns(map.Table);
             StringBuilder sql = new StringBuilder("UPDATE ").Append(SqlName(map.Table)).Append(" SET ");
             List<object> values = new List<object>();
-            foreach (FieldMap f in map.Fields)
+            foreach (FieldMap f in StoredFields(map))
             {
                 if (members != null && !members.Contains(f.Member)) continue;
                 if (map.AutoKey && f.Member == map.KeyMember) continue;
                 DbColumnInfo ci;
                 cols.TryGetValue(f.Column, out ci);
                 if (values.Count > 0) sql.Append(", ");
+                object current = obj[f.Member];
+                object original;
+                if (f.IsDelta && originals != null && originals.TryGetValue(f.Member, out original)
+                    && IsNumber(current) && (original == null ? f.Delta.Value == DeltaType.RelativeToNull : IsNumber(original)))
+                {
+                    // The column moves by what changed here, so changes made meanwhile by others stay.
+                    decimal delta = Convert.ToDecimal(current, CultureInfo.InvariantCulture)
+                        - (original == null ? 0m : Convert.ToDecimal(original, CultureInfo.InvariantCulture));
+                    string col = SqlName(f.Column);
+                    if (f.Delta.Value == DeltaType.RelativeToNull) col = "COALESCE(" + col + ", 0)";
+                    sql.Append(SqlName(f.Column)).Append(" = ").Append(col).Append(" + {").Append(values.Count.ToString(CultureInfo.InvariantCulture)).Append("}");
+                    values.Add(ToColumnValue(delta, ci));
+                    continue;
+                }
                 sql.Append(SqlName(f.Column)).Append(" = {").Append(values.Count.ToString(CultureInfo.InvariantCulture)).Append("}");
-                values.Add(ToColumnValue(obj[f.Member], ci));
+                values.Add(ToColumnValue(current, ci));
             }
             if (values.Count == 0) return 0;
             DbColumnInfo kci;
@@ -504,7 +568,18 @@ namespace WelsaZa
             sql.Append(" WHERE ").Append(SqlName(map.KeyColumn)).Append(" = {").Append(values.Count.ToString(CultureInfo.InvariantCulture)).Append("}");
             values.Add(ToColumnValue(keyValue, kci));
             using (NpgsqlCommand cmd = CreateCommand(c, tx, sql.ToString(), values.ToArray()))
-                return cmd.ExecuteNonQuery();
+            {
+                try { return cmd.ExecuteNonQuery(); }
+                catch (NpgsqlException e)
+                {
+                    throw new PersistenceException(string.Format("Update of {0} failed: {1}", map.Table, e.Message), e);
+                }
+            }
+        }
+
+        private static bool IsNumber(object v)
+        {
+            return v is decimal || v is int || v is long || v is short || v is byte || v is double || v is float || v is sbyte || v is ushort || v is uint;
         }
 
         /// <summary>DELETE of the row with the given key; returns the rows deleted.</summary>
@@ -514,7 +589,13 @@ namespace WelsaZa
             DbColumnInfo kci = GetColumn(map.Table, map.KeyColumn);
             string sql = "DELETE FROM " + SqlName(map.Table) + " WHERE " + SqlName(map.KeyColumn) + " = {0}";
             using (NpgsqlCommand cmd = CreateCommand(c, tx, sql, new object[] { ToColumnValue(keyValue, kci) }))
-                return cmd.ExecuteNonQuery();
+            {
+                try { return cmd.ExecuteNonQuery(); }
+                catch (NpgsqlException e)
+                {
+                    throw new PersistenceException(string.Format("Delete from {0} failed: {1}", map.Table, e.Message), e);
+                }
+            }
         }
 
         /// <summary>DELETE FROM table WHERE filter; returns the rows deleted.</summary>

@@ -25,7 +25,10 @@ namespace WelsaZa.Internals
     ///   sets the key, e.g. through GenerateKey) or "auto" (the database makes it: serial/identity
     ///   column, read back after the insert). @readOnly="true": a view, never written.
     /// - attribute: one persistent member (@member, the name IObjectHelper answers to) and its
-    ///   @column.
+    ///   @column. A numeric member may say how an update writes it, @delta: "relative" (the
+    ///   column moves by new minus original value: col = col + delta, so concurrent changes
+    ///   add up), "relativeToNull" (the same, a NULL stored or original value counting as 0),
+    ///   "absolute" (the new value is written, as without @delta).
     /// - relation: a child list (@name, the list property) of @type rows whose @column holds this
     ///   entity's key. Child lists without a relation element fall back to the entity's
     ///   referential-integrity rules (IMPLEMENT_RELATEDTABLEEX).
@@ -36,7 +39,9 @@ namespace WelsaZa.Internals
     /// regard to case ("member"/"Member"; "name" is accepted for "member" and "field" for
     /// "attribute"). Loading an entity whose type is already known merges into it: its elements
     /// add members or replace those with the same member name, and its own @table/@key/@keyType
-    /// replace the earlier ones when given.
+    /// replace the earlier ones when given. When reading and writing, members whose column the
+    /// table does not have (by the database's catalog) are left out, so a mapping may name more
+    /// columns than a smaller schema has.
     ///
     /// Identifier rule (see SqlName): table and column names are matched without regard to case.
     /// The database holds them in lower case (PostgreSQL's folding of unquoted names); the SQL
@@ -80,7 +85,7 @@ namespace WelsaZa.Internals
                     {
                         string member = Attr(c, "member") ?? Attr(c, "name");
                         string column = Attr(c, "column") ?? member;
-                        if (!string.IsNullOrEmpty(member)) map.AddField(member, column);
+                        if (!string.IsNullOrEmpty(member)) map.AddField(member, column, ParseDelta(Attr(c, "delta")));
                     }
                     else if (Is(c, "relation"))
                     {
@@ -95,6 +100,18 @@ namespace WelsaZa.Internals
                         map.AddParent(new ParentMap { Member = Attr(c, "member"), ParentType = ptype, Column = Attr(c, "column") });
                     }
                 }
+            }
+        }
+
+        private static DeltaType? ParseDelta(string text)
+        {
+            if (string.IsNullOrEmpty(text)) return null;
+            switch (text.Trim().ToLowerInvariant())
+            {
+                case "relative": return DeltaType.Relative;
+                case "relativetonull": return DeltaType.RelativeToNull;
+                case "absolute": return DeltaType.Absolute;
+                default: return null;
             }
         }
 
