@@ -216,6 +216,19 @@ namespace ValviVik.PrireZa.Data
             get { return GetRelatedChildList<PendingPrice>(PendingPriceListProperty); }
         }
 
+        private static PropertyInfo<WORMapperBusinessListBase<PendingOrder>> PendingOrderListProperty =
+            RegisterProperty<WORMapperBusinessListBase<PendingOrder>>(new PropertyInfo<WORMapperBusinessListBase<PendingOrder>>("PendingOrderList"));
+
+        /// <summary>
+        /// The orders waiting to be placed for this bin.
+        /// </summary>
+        [Browsable(false)]
+        [ReadOnly(true)]
+        public WORMapperBusinessListBase<PendingOrder> PendingOrderList
+        {
+            get { return GetRelatedChildList<PendingOrder>(PendingOrderListProperty); }
+        }
+
         /// <summary>
         /// The first price change waiting on the bin, or null.
         /// </summary>

@@ -196,6 +196,14 @@ namespace ValviVik.PrireZa.Data
         #endregion
 
         /// <summary>
+        /// The purchase order line this transfer receives, or null.
+        /// </summary>
+        public PODETAIL GetPODetail()
+        {
+            return _pODetailID.GetValueOrDefault() > 0 ? PODETAIL.Get(_pODetailID.Value) : null;
+        }
+
+        /// <summary>
         /// The comment a kit transfer gets when none is given: its kind and the item.
         /// </summary>
         public string GetDefaultComment()
