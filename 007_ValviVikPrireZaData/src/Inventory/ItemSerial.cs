@@ -877,11 +877,11 @@ namespace ValviVik.PrireZa.Data
     /// <summary>
     /// Names of the persistent members of <see cref="ItemSerial"/>: the FIELD..._PROP constants hold the
     /// property names that OnPropertyChanging/PropertyHasChanged report; the other constants hold
-    /// the column names of table ItemSerial.
+    /// the column names of table ITEMSERIAL.
     /// </summary>
     public static class ItemSerialSchema
     {
-        public const string TableName = "ItemSerial";
+        public const string TableName = "ITEMSERIAL";
 
         public const string FIELDSERIALID_PROP = "SerialID";
         public const string FIELDITEMNUMBER_PROP = "ItemNumber";
