@@ -18,7 +18,7 @@ using Csla.WORMapper;
 namespace ValviVik.PrireZa.Data
 {
     /// <summary>
-    /// Count request of a bin: when it was asked for, when it is due and what was counted.
+    /// Count request of a bin (one per bin): when it was asked for, when it is due and what was counted.
     /// </summary>
     [Serializable()]
     [global::System.Runtime.Serialization.DataContractAttribute()]
@@ -27,37 +27,15 @@ namespace ValviVik.PrireZa.Data
         Csla.WORMapper.ISimpleTransaction,
         WelsaZa.IObjectHelper
     {
-        #region Id
-
-        /// <summary>
-        /// Gets or sets the value for <see cref="Id"/>.<br />
-        /// This field is used in matching the value of <see cref="ValviVik.PrireZa.Data.ItemInventorySchema.Id"/>.
-        /// </summary>
-        [System.ComponentModel.DataObjectField(true, false)]
-        [DataMemberAttribute()]
-        public Int32 Id
-        {
-            get { return _id; }
-            set
-            {
-                if (_id != value)
-                {
-                    OnPropertyChanging(ItemInventorySchema.FIELDID_PROP, _id, "_id");
-                    _id = value;
-                    PropertyHasChanged(ItemInventorySchema.FIELDID_PROP);
-                }
-            }
-        }
-
-        #endregion
-
         #region CribBin
 
         /// <summary>
         /// Gets or sets the value for <see cref="CribBin"/>.<br />
         /// This field is used in matching the value of <see cref="ValviVik.PrireZa.Data.ItemInventorySchema.CribBin"/>.
         /// </summary>
-        [DataMember]
+        [System.ComponentModel.DataObjectField(true, false)]
+        [DataMemberAttribute()]
+        [ValviVik.PrireZa.Util.DisplayColumn("Crib Bin", 0)]
         public String CribBin
         {
             get { return _cribBin; }
@@ -331,7 +309,6 @@ namespace ValviVik.PrireZa.Data
 
         #region PersistentFields
 
-        private Int32 _id;//: IntegerField;
         private String _cribBin;//: StringField;
         private Int16? _crib;//: ShortField;
         private String _itemNumber;//: StringField;
@@ -353,12 +330,12 @@ namespace ValviVik.PrireZa.Data
 
         public override object GetPrimaryKeyValue()
         {
-            return _id;
+            return _cribBin;
         }
 
         protected override string GetPrimaryKeyMember()
         {
-            return "_id";
+            return "_cribBin";
         }
         #endregion
 
@@ -369,8 +346,6 @@ namespace ValviVik.PrireZa.Data
             {
                 switch (memberName)
                 {
-                    case "_id":
-                        return _id;
                     case "_cribBin":
                         return _cribBin;
                     case "_crib":
@@ -409,9 +384,6 @@ namespace ValviVik.PrireZa.Data
                 }
                 switch (memberName)
                 {
-                    case "_id":
-                        _id = (Int32)value;
-                        break;
                     case "_cribBin":
                         _cribBin = (String)value;
                         break;
@@ -473,7 +445,6 @@ namespace ValviVik.PrireZa.Data
     {
         public const string TableName = "ITEMINVENTORY";
 
-        public const string FIELDID_PROP = "Id";
         public const string FIELDCRIBBIN_PROP = "CribBin";
         public const string FIELDCRIB_PROP = "Crib";
         public const string FIELDITEMNUMBER_PROP = "ItemNumber";
@@ -487,7 +458,6 @@ namespace ValviVik.PrireZa.Data
         public const string FIELDDATELASTCOUNT_PROP = "DateLastCount";
         public const string FIELDEMPLOYEENUMBER_PROP = "EmployeeNumber";
 
-        public const string Id = "ID";
         public const string CribBin = "CRIBBIN";
         public const string Crib = "CRIB";
         public const string ItemNumber = "ITEMNUMBER";
