@@ -97,7 +97,7 @@ namespace ValviVik.PrireZa.Data
             if ((flags & (DelayedUpdateFlags.Quantity | DelayedUpdateFlags.BinQty | DelayedUpdateFlags.CBREC)) != 0
                 && (flags & DelayedUpdateFlags._DONT_ADJUST_TOTAL_QUANTITY) == 0)
             {
-                Quantity = _binQuantity.GetValueOrDefault() + CHECKOUT.Sum<int>("QUANTITY", "CRIBBIN={0}", _cribBin);
+                ResetPlantQuantity();
             }
             if ((flags & DelayedUpdateFlags.Usage) != 0 && (flags & DelayedUpdateFlags.fDelayUsageUpdate) == 0)
             {
@@ -238,6 +238,15 @@ namespace ValviVik.PrireZa.Data
         }
 
         #endregion
+
+        /// <summary>
+        /// Sets Quantity, the bin's quantity in the plant: what the bin holds plus what is checked
+        /// out of it.
+        /// </summary>
+        public void ResetPlantQuantity()
+        {
+            Quantity = _binQuantity.GetValueOrDefault() + CHECKOUT.Sum<int>("QUANTITY", "CRIBBIN={0}", _cribBin);
+        }
 
         #region Ordering
 
