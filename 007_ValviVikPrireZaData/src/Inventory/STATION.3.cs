@@ -97,7 +97,7 @@ namespace ValviVik.PrireZa.Data
             if ((flags & (DelayedUpdateFlags.Quantity | DelayedUpdateFlags.BinQty | DelayedUpdateFlags.CBREC)) != 0
                 && (flags & DelayedUpdateFlags._DONT_ADJUST_TOTAL_QUANTITY) == 0)
             {
-                Quantity = _binQuantity.GetValueOrDefault() + CHECKOUT.Sum<int>("QUANTITY", "CRIBBIN={0}", _cribBin);
+                ResetPlantQuantity();
             }
             if ((flags & DelayedUpdateFlags.Usage) != 0 && (flags & DelayedUpdateFlags.fDelayUsageUpdate) == 0)
             {
@@ -216,6 +216,19 @@ namespace ValviVik.PrireZa.Data
             get { return GetRelatedChildList<PendingPrice>(PendingPriceListProperty); }
         }
 
+        private static PropertyInfo<WORMapperBusinessListBase<PendingOrder>> PendingOrderListProperty =
+            RegisterProperty<WORMapperBusinessListBase<PendingOrder>>(new PropertyInfo<WORMapperBusinessListBase<PendingOrder>>("PendingOrderList"));
+
+        /// <summary>
+        /// The orders waiting to be placed for this bin.
+        /// </summary>
+        [Browsable(false)]
+        [ReadOnly(true)]
+        public WORMapperBusinessListBase<PendingOrder> PendingOrderList
+        {
+            get { return GetRelatedChildList<PendingOrder>(PendingOrderListProperty); }
+        }
+
         /// <summary>
         /// The first price change waiting on the bin, or null.
         /// </summary>
@@ -225,6 +238,15 @@ namespace ValviVik.PrireZa.Data
         }
 
         #endregion
+
+        /// <summary>
+        /// Sets Quantity, the bin's quantity in the plant: what the bin holds plus what is checked
+        /// out of it.
+        /// </summary>
+        public void ResetPlantQuantity()
+        {
+            Quantity = _binQuantity.GetValueOrDefault() + CHECKOUT.Sum<int>("QUANTITY", "CRIBBIN={0}", _cribBin);
+        }
 
         #region Ordering
 

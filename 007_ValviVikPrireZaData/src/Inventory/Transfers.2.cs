@@ -196,13 +196,21 @@ namespace ValviVik.PrireZa.Data
         #endregion
 
         /// <summary>
+        /// The purchase order line this transfer receives, or null.
+        /// </summary>
+        public PODETAIL GetPODetail()
+        {
+            return _pODetailID.GetValueOrDefault() > 0 ? PODETAIL.Get(_pODetailID.Value) : null;
+        }
+
+        /// <summary>
         /// The comment a kit transfer gets when none is given: its kind and the item.
         /// </summary>
         public string GetDefaultComment()
         {
             string kind = Enum.IsDefined(typeof(Types), _transferType.GetValueOrDefault())
                 ? ((Types)_transferType.GetValueOrDefault()).ToString()
-                : ((TransferTypes)_transferType.GetValueOrDefault()).ToString();
+                : EnumNames.FirstName(typeof(TransferTypes), _transferType.GetValueOrDefault());
             return TrimToFitDatabaseField(string.Format("{0} {1}", kind, _itemNumber).Trim(), "Why");
         }
 
