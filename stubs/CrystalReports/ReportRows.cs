@@ -3,7 +3,8 @@
 // the report's log-on). Of the selection formula, the top-level AND terms of the form
 // {TABLE.FIELD} op constant (=, <>, <, <=, >, >=; a string, a number or Date(y,m,d)/DateTime(...))
 // on the main table are applied, with the constants as parameters; the other terms are named in
-// the output as not applied. Sort fields of the main table order the rows.
+// the output as not applied. Sort fields of the main table order the rows. Password and
+// fingerprint columns are not written.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -99,7 +100,15 @@ namespace ValviVik.Crystal.StandIn
                 using (NpgsqlCommand cmd = new NpgsqlCommand())
                 {
                     cmd.Connection = cn;
-                    StringBuilder sql = new StringBuilder("SELECT * FROM " + Quote(schema) + "." + Quote(name));
+                    List<string> shown = new List<string>();
+                    List<string> withheld = new List<string>();
+                    foreach (Column c in columns)
+                    {
+                        string lower = c.Name.ToLowerInvariant();
+                        if (lower.Contains("password") || lower.Contains("fingerprint")) withheld.Add(c.Name);
+                        else shown.Add(Quote(c.Name));
+                    }
+                    StringBuilder sql = new StringBuilder("SELECT " + string.Join(", ", shown) + " FROM " + Quote(schema) + "." + Quote(name));
                     List<string> applied = new List<string>();
                     List<string> notApplied = new List<string>();
                     foreach (string term in Conjuncts(selection))
@@ -136,7 +145,8 @@ namespace ValviVik.Crystal.StandIn
                     }
                     result.Note = string.Format("Rows of {0} ({1}): {2}", reportTable, result.Rows.Count, cmd.CommandText) +
                         (applied.Count > 0 ? "; selection applied: " + string.Join(" AND ", applied) : string.Empty) +
-                        (notApplied.Count > 0 ? "; selection not applied to the rows: " + string.Join(" AND ", notApplied) : string.Empty);
+                        (notApplied.Count > 0 ? "; selection not applied to the rows: " + string.Join(" AND ", notApplied) : string.Empty) +
+                        (withheld.Count > 0 ? "; columns not written (passwords, fingerprints): " + string.Join(", ", withheld) : string.Empty);
                 }
             }
             return result;
