@@ -45,6 +45,10 @@ namespace ValviVik.PrireZa.BOL
             Web,
             AccuCheck,
             Integration,
+            AttendantLogin,
+            CMAgent,
+            CMClient,
+            Default,
         }
 
         public static WelsaZa.Provider DatabaseType

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using Csla;
+using Csla.WORMapper;
 using ValviVik.PrireZa.Data;
 using ValviVik.PrireZa.Data.Util;
 using ValviVik.PrireZa.Util;
@@ -204,6 +205,9 @@ namespace ValviVik.PrireZa.BOL.Options
           break;
         case WelsaZa.Provider.Access:
           dbFlags = OptionFlags.OIF_DB_ACCESS;
+          break;
+        case WelsaZa.Provider.PostgreSql:
+          // No database bit of its own: only the options for every database are shown.
           break;
 
         default:

@@ -4,6 +4,7 @@ namespace ValviVik.PrireZa.BOL.WxUser {
     using Csla;
     using Csla.Validation;
     using Csla.Core;
+    using Csla.WORMapper;
     using ValviVik.PrireZa.Data;
     using ValviVik.PrireZa.Data.Util;
     using ValviVik.PrireZa.BOL.Managers;

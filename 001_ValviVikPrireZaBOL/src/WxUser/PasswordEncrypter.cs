@@ -4,9 +4,7 @@ namespace ValviVik.PrireZa.BOL.WxUser
     using System.ComponentModel;
     using Csla;
     using Csla.Validation;
-    using ValviVik.Data.Util;
     using ValviVik.CPPNativeProxy;
-    using ValviVik.Util.Cryptography;
     using ValviVik.PrireZa.BOL.Managers;
     using ValviVik.PrireZa.Data;
     using Csla.WORMapper;
