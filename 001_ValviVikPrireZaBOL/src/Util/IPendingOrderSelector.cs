@@ -35,6 +35,10 @@ namespace ValviVik.PrireZa.BOL.Util
 		Request,
 		Return,
 		Review,
-		Rework
+		Rework,
+		/// <summary>
+		/// The name the web API gives the review of pending purchases: the same action as Review.
+		/// </summary>
+		ReviewPurchase = Review
 	}
 }
