@@ -4,7 +4,6 @@ using ValviVik.PrireZa.Data.Util;
 using ValviVik.PrireZa.BOL.Managers.Receiving;
 using Csla;
 using ValviVik.PrireZa.Util;
-using ValviVik.PrireZa.Data.Exceptions;
 using ValviVik.PrireZa.Data;
 using ValviVik.PrireZa.BOL.ATR;
 using Csla.WORMapper.Util;
