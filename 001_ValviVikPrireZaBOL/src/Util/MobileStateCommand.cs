@@ -7,9 +7,7 @@ using Csla.Validation;
 using Csla.WORMapper;
 using Csla.Data;
 using ValviVik.PrireZa.Util;
-using ValviVik.PrireZa.Util.Communication;
 using ValviVik.PrireZa.Data;
-using DAL=ValviVik.PrireZa.DAL;
 
 namespace ValviVik.PrireZa.BOL.Util
 {

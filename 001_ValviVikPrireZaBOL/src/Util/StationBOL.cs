@@ -8,13 +8,11 @@ using Csla.WORMapper;
 using Csla.Data;
 using System.Linq;
 using ValviVik.PrireZa.Util;
-using ValviVik.PrireZa.Util.Communication;
 using ValviVik.PrireZa.Data;
 using ValviVik.PrireZa.Data.Properties;
 using ValviVik.PrireZa.BOL.Properties;
 using Data=ValviVik.PrireZa.Data;
 using ValviVik.PrireZa.Data.Util;
-using DAL=ValviVik.PrireZa.DAL;
 using BOL=ValviVik.PrireZa.BOL;
 
 namespace ValviVik.PrireZa.BOL.Util

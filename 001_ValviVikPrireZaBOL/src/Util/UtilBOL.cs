@@ -10,8 +10,6 @@ using ValviVik.PrireZa.Data;
 using ValviVik.PrireZa.Data.Properties;
 using ValviVik.PrireZa.Data.Util;
 using ValviVik.PrireZa.Util;
-using ValviVik.PrireZa.Util.Communication;
-using ValviVik.PrireZa.Util.ICL;
 using Business =  ValviVik.PrireZa.BOL;
 
 namespace ValviVik.PrireZa.BOL.Util
