@@ -6,9 +6,7 @@ namespace ValviVik.PrireZa.BOL.Managers
 
     using System;
 
-    using ValviVik.PrireZa.CrystalInterfaces;
     using ValviVik.PrireZa.Data;
-    using ValviVik.PrireZa.Data.CompositeKeys;
     using ValviVik.PrireZa.Data.Util;
     using ValviVik.CPPNativeProxy;
     #endregion

@@ -195,7 +195,12 @@ namespace ValviVik.PrireZa.BOL.Managers
             fSwitch = 0x20,
             fPrompt = 0x40,
             fPurgeCycleCount = 0x80,
-            fAdjustPPPrice = 0x100
+            fAdjustPPPrice = 0x100,
+            /// <summary>
+            /// Set by hand on a bin quantity change whose consignment was chosen by the user; it is
+            /// cleared before the consigned/nonconsigned flags are read.
+            /// </summary>
+            fAdjustPPConsigned = 0x200
         }
 
         internal class BinFlag

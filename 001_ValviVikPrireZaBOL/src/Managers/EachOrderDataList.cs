@@ -4,7 +4,6 @@ using Csla;
 using Csla.WORMapper;
 using ValviVik.PrireZa.Data;
 using ValviVik.PrireZa.BOL.Util;
-using ValviVik.PrireZa.Logging;
 
 
 namespace ValviVik.PrireZa.BOL.Managers
@@ -12,6 +11,12 @@ namespace ValviVik.PrireZa.BOL.Managers
     [Serializable()]
     public class EachOrderDataList : TransactionalObjectEditableRootList<EachOrderDataList, EachOrderData, VPendingWithAltVendor>
     {
+        /// <summary>One EachOrderData per VPENDINGWITHALTVENDOR row that matches the filter, in sort order.</summary>
+        public static EachOrderDataList GetList(string filter, string sort, params object[] parameters)
+        {
+            return GetAll(filter, sort, parameters);
+        }
+
         #region // Overrides to children classes or other core behaviours 
 
         public override EachOrderData CreateChild(VPendingWithAltVendor source)

@@ -6,14 +6,12 @@ using System.Data;
 
 using Csla;
 using Csla.WORMapper;
-using Csla.WORMapper.Data;
 using Csla.WORMapper.Util;
 
 using ValviVik.PrireZa.Data;
 using ValviVik.PrireZa.Data.Util;
-using ValviVik.PrireZa.Data.Security.SecurityMgrProxy;
+using static ValviVik.PrireZa.Data.Security.SecurityMgrProxy;
 using ValviVik.PrireZa.BOL.Util;
-using Csla.WORMapper.TableMapping;
 using System.Web;
 
 namespace ValviVik.PrireZa.BOL.Managers

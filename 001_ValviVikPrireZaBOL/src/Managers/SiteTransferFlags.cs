@@ -15,6 +15,10 @@ namespace ValviVik.PrireZa.BOL.Managers
 		/// Single-bit values; per the summary, UST_COMPLETE marks a transfer that has shipped but
 		/// not yet been received.
 		/// </summary>
+		/// <summary>
+		/// No flag: the site transfer is updated from the row as it stands.
+		/// </summary>
+		UST_UNSPECIFIED = 0,
 		UST_DELETE  = 1<<0,
 		UST_COMPLETE= 1<<1,
 

@@ -2,19 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;
-using System.Windows.Forms;
 using ValviVik.PrireZa.BOL.Managers.BinManager;
-using ValviVik.PrireZa.BOL.Managers.ItemManager;
 using ValviVik.PrireZa.BOL.Util;
 using ValviVik.PrireZa.Data;
-using ValviVik.PrireZa.Data.PM;
 using ValviVik.PrireZa.Data.Util;
 
 using Csla;
 using Csla.WORMapper;
 using Csla.WORMapper.Util;
-using ValviVik.PrireZa.Data.ICM;
-using Csla.WORMapper.SQLMapper;
 using ValviVik.PrireZa.BOL.Managers.Rework;
 using ValviVik.PrireZa.BOL.Managers.SerialItemManager;
 
@@ -619,7 +614,7 @@ namespace ValviVik.PrireZa.BOL.Managers {
 
             int nAutoPurchase = GlobalSettingsCache.Get("Options", "AutoPurchase", 0);
             string filter = String.Format("(PENDINGORDERTYPE IS NULL OR PENDINGORDERTYPE = {0} OR PENDINGORDERTYPE = {1})",
-                (byte)PendingOrder.PendingOrderType.NORMAL_NEED_REQUEST, (byte)PendingOrder.PendingOrderType.PRINT_PURCHASE_NEED);
+                (byte)PendingOrderType.Types.NORMAL_NEED_REQUEST, (byte)PendingOrderType.Types.PRINT_PURCHASE_NEED);
 
             if (iPendingSelect == PendingOrder.SelectionFlags.currentCribNeeds) {
                 Crib cb = Crib.Get(nCrib);
@@ -666,11 +661,11 @@ namespace ValviVik.PrireZa.BOL.Managers {
 
                     if (nTransferType == (int)Transfers.TransferTypes.REMOTE_EXCESS_TRANSFER) {
                         // A remote transfer was created, mark this pending order as remote...
-                        po.PendingOrderType = (byte)PendingOrder.PendingOrderType.REMOTE_TRANSFER_CREATED;
+                        po.PendingOrderType = (byte)PendingOrderType.Types.REMOTE_TRANSFER_CREATED;
                     }
                     else if (nTransferType != 0) {
                         // A local transfer was created, mark this pending order as local...
-                        po.PendingOrderType = (byte)PendingOrder.PendingOrderType.LOCAL_TRANSFER_CREATED;
+                        po.PendingOrderType = (byte)PendingOrderType.Types.LOCAL_TRANSFER_CREATED;
                     }
                 }
             }

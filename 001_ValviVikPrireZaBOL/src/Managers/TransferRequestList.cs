@@ -7,14 +7,9 @@ using Csla.Validation;
 using Csla.WORMapper;
 using Csla.WORMapper.Util;
 using ValviVik.PrireZa.Data;
-using ValviVik.PrireZa.Data.Printing;
 using DPUruNet;
-using System.Windows.Forms;
-using ValviVik.PrireZa.Data.MobileView;
-using ValviVik.PrireZa.Data.Util.BusinessValidation;
 using ValviVik.PrireZa.Data.Util;
 using ValviVik.PrireZa.BOL.Properties;
-using ValviVik.PrireZa.Data.CustomException;
 
 namespace ValviVik.PrireZa.BOL.Managers
 {
@@ -24,6 +19,12 @@ namespace ValviVik.PrireZa.BOL.Managers
     {
         #region Constructors
         public TransferRequestList() { }
+
+        /// <summary>The transfer requests of the TRANSFERS rows that match the filter, in sort order.</summary>
+        public static TransferRequestList GetList(string filter, string sort, params object[] parameters)
+        {
+            return GetAll(filter, sort, parameters);
+        }
 
         #endregion
 
