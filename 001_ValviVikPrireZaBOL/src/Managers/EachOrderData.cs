@@ -1432,6 +1432,15 @@ ValviVik.PrireZa.Data.Util.IUserTableDataCache
 			T.CheckRules();
 			return T;
 		}
+		/// <summary>
+		/// Readies a line read from a stored pending order as an item of its list: the row exists,
+		/// so the line is marked old, and its rules are checked.
+		/// </summary>
+		public void Init()
+		{
+			MarkOld();
+			ValidationRules.CheckRules();
+		}
 #region Business Rules
 		public void CheckRules()
 		{

@@ -910,7 +910,7 @@ namespace ValviVik.PrireZa.BOL.Managers
         private void AddPOPrintRequest(AVendor AV, int SavePONumber)
         {
             int autosendsNeeded;
-            this.AddPOPrintRequest(AV, PO.Get(SavePONumber), this.PrintList, this.OverrideDestination, out autosendsNeeded);
+            AddPOPrintRequest(AV, PO.Get(SavePONumber), this.PrintList, this.OverrideDestination, out autosendsNeeded);
             this.autosendsNeeded += autosendsNeeded;
         }
 

@@ -7,6 +7,11 @@ namespace ValviVik.PrireZa.BOL.Managers {
 	[FlagsAttribute]public enum eodState
 	{
 		/// <summary>
+		/// No state flag: a line as read from its pending order
+		/// </summary>
+		Normal = 0,
+
+		/// <summary>
 		/// Last order quantity was considered to be null prior to eod
 		/// </summary>
 		NullOrderQuantity = 1<<0,
