@@ -5,16 +5,12 @@ using Csla.WORMapper;
 using Csla.WORMapper.Util;
 using ValviVik.PrireZa.BOL.Managers.SerialItemManager;
 using ValviVik.PrireZa.Data;
-using ValviVik.PrireZa.Data.Transfers;
 using ValviVik.PrireZa.Data.Util;
-using ValviVik.PrireZa.BOL.WxUser.SecurityManager;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Text;
 using Csla.WORMapper.Validation;
 using SystemMessages = ValviVik.PrireZa.BOL.Properties.Resources;
-using ValviVik.PrireZa.Data.Util.Resources;
-using ValviVik.PrireZa.BOL.Workflow;
 
 namespace ValviVik.PrireZa.BOL.Managers.BinManager
 {

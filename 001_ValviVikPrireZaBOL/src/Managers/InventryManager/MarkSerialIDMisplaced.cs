@@ -6,7 +6,6 @@ using ValviVik.PrireZa.Data.Util;
 using Csla.WORMapper;
 using Csla.WORMapper.Validation;
 using Csla.Validation;
-using ValviVik.PrireZa.Data.WORMapper;
 
 namespace ValviVik.PrireZa.BOL.Managers.InventryManager
 {

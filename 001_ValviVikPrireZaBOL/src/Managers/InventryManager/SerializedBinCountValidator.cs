@@ -7,7 +7,6 @@ using Csla.WORMapper.Util;
 using Csla.WORMapper.Validation;
 using ValviVik.PrireZa.Data;
 using ValviVik.PrireZa.Data.Util;
-using ValviVik.PrireZa.Data.WORMapper;
 
 namespace ValviVik.PrireZa.BOL.Managers.InventryManager
 {

@@ -15,7 +15,16 @@ namespace ValviVik.PrireZa.BOL.Managers.IssueManager {
 		ReturnToRework,
 		TransferQtyIn,
 		TransferQtyOut,
-		Reissue
+		Reissue,
+		/// <summary>
+		/// The same action as IssueIt.
+		/// </summary>
+		IssueItem = IssueIt,
+		Issue = IssueIt,
+		/// <summary>
+		/// No action chosen yet; IssueBin.Initialize turns it into IssueIt.
+		/// </summary>
+		Undetermined = -1
 	}
 
 }

@@ -5,7 +5,6 @@ using Csla.Core;
 using Csla.Validation;
 using Csla.WORMapper;
 using Csla.WORMapper.Util;
-using ValviVik.PrireZa.BOL.Managers.BatchManager;
 using ValviVik.PrireZa.BOL.Managers.IssueManager;
 using ValviVik.PrireZa.BOL.Properties;
 using ValviVik.PrireZa.Data;

@@ -3,30 +3,14 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using System.Windows.Forms;
 
 using ValviVik.PrireZa.Data.Util;
 using ValviVik.PrireZa.Data;
-using ValviVik.PrireZa.Data.Enums;
-using ValviVik.PrireZa.Data.Exceptions;
 using Csla;
 using Csla.WORMapper;
-using ValviVik.PrireZa.Data.WOWPickingSheet;
-using ValviVik.PrireZa.BOL.Managers.InventoryManager;
-using ValviVik.PrireZa.Managers.ReceiptManager;
 
-using ValviVik.PrireZa.BOL.Managers.EquipmentManagement;
-using ValviVik.PrireZa.Data.Managers.KitManager;
-using ValviVik.PrireZa.Data.Query;
 using Csla.WORMapper.Util;
 using DevExpress.XtraPrinting.Native;
-using ValviVik.PrireZa.Data.Events;
-using ValviVik.PrireZa.BOL.Managers.TransactionManager;
-using ValviVik.PrireZa.Data.WOW;
-using ValviVik.PrireZa.Data.Managers;
-using ValviVik.PrireZa.Data.Managers.CribManager;
-using ValviVik.PrireZa.Data.Managers.ItemManager;
-using ValviVik.PrireZa.Data.ReceiptSheetModels;
 #if !PRIREZA_CORE_8_10_9
 using ValviVik.Lib.Logger;
 #endif

@@ -1,18 +1,11 @@
 using System;
 using System.Data.SqlClient;
 using System.Collections.Generic;
-using System.Windows.Forms;
 using System.Globalization;
 using Csla;
 using Csla.Data;
-using ValviVik.PrireZa.Commands.Managers.IBCMANAGER;
-using ValviVik.PrireZa.BOL.Managers.AdjustmentManager;
-using ValviVik.PrireZa.BOL.Managers.InventoryTransactionManager;
 using ValviVik.PrireZa.BOL.Util;
 using ValviVik.PrireZa.Data;
-using ValviVik.PrireZa.Data.EFModels.DbContextExtensions;
-using ValviVik.PrireZa.Data.Enums;
-using ValviVik.PrireZa.Data.Query;
 using ValviVik.PrireZa.Data.Util;
 using Csla.Serialization;
 using Csla.WORMapper;
@@ -22,11 +15,10 @@ namespace ValviVik.PrireZa.BOL.Managers.IssueManager
 {
     public partial class IssueBin
     {
-        public enum ItemLimitStatus { Allowed, Exceeded, NoMatchingCraft };
+        public enum ItemLimitStatus { Allowed, Exceeded, NoMatchingCraft, WarningOnly };
         
 
-        [Serializable]
-        class ItemLimitStatusInfo : ReadOnlyBase<ItemLimitStatusInfo>
+        private partial class ItemLimitStatusInfo : ReadOnlyBase<ItemLimitStatusInfo>
         {
 
             [Serializable]

@@ -1,11 +1,6 @@
 using Csla;
-using ValviVik.PrireZa.BLL.Managers.VendorManager;
 using ValviVik.PrireZa.Data;
 using ValviVik.PrireZa.Data.Util;
-using ValviVik.PrireZa.DAL.Managers;
-using ValviVik.PrireZa.DAL.Utilities;
-using ValviVik.PrireZa.Data.Managers;
-using ValviVik.PrireZa.BLL.Managers.ItemManager;
 
 namespace ValviVik.PrireZa.BOL.Managers.IssueManager
 {

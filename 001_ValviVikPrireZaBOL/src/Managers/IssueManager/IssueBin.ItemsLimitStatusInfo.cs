@@ -4,13 +4,8 @@ using System.Linq;
 using Csla;
 using Csla.WORMapper;
 using Csla.WORMapper.Util;
-using ValviVik.PrireZa.BLL.Managers.ItemManager;
 using ValviVik.PrireZa.Data;
-using ValviVik.PrireZa.Data.Query;
 using ValviVik.PrireZa.Data.Util;
-using ValviVik.PrireZa.DAL.Managers;
-using ValviVik.PrireZa.DAL.Utilities;
-using ValviVik.PrireZa.Data.Managers;
 
 
 

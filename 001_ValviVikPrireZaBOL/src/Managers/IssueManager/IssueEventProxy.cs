@@ -1,13 +1,8 @@
 using System;
 using Csla.Data;
-using ValviVik.PrireZa.BOL.Managers.AdjustmentManager;
-using ValviVik.PrireZa.BOL.Managers.CriticalReplenishment;
 using ValviVik.PrireZa.BOL.Util;
-using ValviVik.PrireZa.BOL.Managers.InventoryTransactionManager;
-using ValviVik.PrireZa.BOL.Managers.TrackingManager;
 using ValviVik.PrireZa.Data;
 using ValviVik.PrireZa.Data.Util;
-using ValviVik.PrireZa.Data.Enums;
 
 namespace ValviVik.PrireZa.BOL.Managers.IssueManager
 {

@@ -10,7 +10,6 @@ using ValviVik.PrireZa.Data;
 using ValviVik.PrireZa.Data.NameValueLists;
 using ValviVik.PrireZa.Data.Util;
 using ValviVik.PrireZa.Data.Validation;
-using ValviVik.PrireZa.Data.Vendor;
 using ValviVik.PrireZa.Util;
 using WORMapper = Csla.WORMapper;
 

@@ -14,12 +14,8 @@ using ValviVik.PrireZa.Data;
 using ValviVik.PrireZa.BOL.Util;
 using Csla.WORMapper.Validation;
 using ValviVik.PrireZa.BOL.Properties;
-using ValviVik.PrireZa.Data.ORMap;
 using ValviVik.PrireZa.Data.Util;
 using ValviVik.PrireZa.Data.Validation;
-using ValviVik.PrireZa.BOL.Managers.PickList;
-using ValviVik.PrireZa.BOL.Managers.PickList.BinFence;
-using CMCrystalInterfaces;
 
 
 namespace ValviVik.PrireZa.BOL.Managers.IssueManager

@@ -6,7 +6,6 @@ using Csla.Core;
 using Csla.Validation;
 using ValviVik.PrireZa.Data;
 using ValviVik.PrireZa.Data.NameValueLists;
-using ValviVik.PrireZa.Data.Schema;
 using ValviVik.PrireZa.Data.Util;
 using Csla.WORMapper;
 

@@ -18,6 +18,11 @@ namespace ValviVik.PrireZa.BOL.Managers.IssueManager
         /// <summary>
         /// Indicates a usage record from a crib external to the enterprise
         /// </summary>
-        OtherCribBin = 2
+        OtherCribBin = 2,
+
+        /// <summary>
+        /// Usage charged to the issuing bin itself (a normal usage record)
+        /// </summary>
+        Job = Normal
     }
 }

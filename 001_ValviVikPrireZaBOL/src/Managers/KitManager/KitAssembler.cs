@@ -13,9 +13,7 @@ using Csla.WORMapper.Util;
 using ValviVik.PrireZa.Data;
 using ValviVik.PrireZa.Data.Util;
 
-using ValviVik.PrireZa.BOL.Managers.Authorization;
 using ValviVik.PrireZa.BOL.Managers.SerialItemManager;
-using ValviVik.PrireZa.BOL.Managers.SilentValidation;
 
 using ValviVik.PrireZa.BOL.Properties;
 

@@ -5,7 +5,6 @@ using Csla.Validation;
 using ValviVik.PrireZa.Util;
 
 using ValviVik.PrireZa.BOL.Managers.BinManager.MachineConfiguration;
-using ValviVik.PrireZa.BOL.Managers.InventoryManager;
 using ValviVik.PrireZa.BOL.Properties;
 
 namespace ValviVik.PrireZa.BOL.Managers.ProstockManager

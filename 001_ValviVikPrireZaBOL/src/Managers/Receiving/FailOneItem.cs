@@ -6,7 +6,6 @@ using System.ComponentModel;
 using Csla.WORMapper;
 using ValviVik.PrireZa.Data;
 using ValviVik.PrireZa.Data.Util;
-using ValviVik.PrireZa.BOL.Managers.InventoryManager;
 using ValviVik.PrireZa.BOL.Properties;
 
 namespace ValviVik.PrireZa.BOL.Managers.Receiving

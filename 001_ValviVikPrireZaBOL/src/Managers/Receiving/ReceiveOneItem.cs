@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using ValviVik.PrireZa.Data;
-using ValviVik.PrireZa.Data.Custom;
 using ValviVik.PrireZa.Data.Util;
 using ValviVik.PrireZa.BOL.WxUser;
 using ValviVik.PrireZa.Util;

@@ -3,13 +3,9 @@ using System.Data.Common;
 using System.Resources;
 using Csla.Serialization;
 using Csla.WORMapper;
-using ValviVik.PrireZa.BOL.Managers.Transaction;
 using ValviVik.PrireZa.BOL.Properties;
-using ValviVik.PrireZa.BOL.WxUser.SecurityManager;
 using ValviVik.PrireZa.Data;
 using ValviVik.PrireZa.Data.NameValueLists;
-using ValviVik.PrireZa.Util.ETS;
-using ValviVik.PrireZa.Util.BratavikBusinessRules;
 using ValviVik.PrireZa.Util;
 using ValviVik.PrireZa.Data.Util;
 

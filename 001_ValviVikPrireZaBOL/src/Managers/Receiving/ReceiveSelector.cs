@@ -10,15 +10,12 @@ using Csla.Validation;
 using Csla.WORMapper;
 using Csla.WORMapper.RuleEngine;
 using Csla.WORMapper.Validation;
-using ValviVik.PrireZa.BOL.Managers.Purchasing;
 using ValviVik.PrireZa.BOL.Properties;
 using WxUserManager = ValviVik.PrireZa.BOL.WxUser.SecurityManager;
 using ValviVik.PrireZa.Data;
 using ValviVik.PrireZa.Data.Util;
 using ValviVik.PrireZa.Util;
-using ValviVik.PrireZa.Util.Etl;
 using System.Linq;
-using ValviVik.PrireZa.BOL.Managers.Issuing;
 
 namespace ValviVik.PrireZa.BOL.Managers.Receiving
 {

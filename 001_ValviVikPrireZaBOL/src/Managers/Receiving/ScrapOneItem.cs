@@ -5,8 +5,6 @@ using Csla.Validation;
 using Csla.WORMapper;
 using Csla.WORMapper.RuleEngine;
 using Csla.WORMapper.Util;
-using ValviVik.PrireZa.BOL.Managers.Issuing;
-using ValviVik.PrireZa.BOL.Managers.Purchasing;
 using ValviVik.PrireZa.Data;
 using ValviVik.PrireZa.Data.NameValueLists;
 using ValviVik.PrireZa.Data.Util;

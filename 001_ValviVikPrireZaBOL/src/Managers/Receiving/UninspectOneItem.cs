@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using PrireZaDataContext = ValviVik.PrireZa.Data.PrireZaDataContext;
 using Csla.WORMapper;
 using Csla.WORMapper.Util;
 using Csla.Validation;

@@ -3,12 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using Csla;
 
-using CM.DataAccess;
 using ValviVik.PrireZa.BOL.Util;
 using System.Reflection;
 using ValviVik.PrireZa.Data.Util;
 using ValviVik.PrireZa.Data;
-using ValviVik.PrireZa.BOL.Reports;
 
 namespace ValviVik.PrireZa.BOL.Managers.Requests
 {

@@ -3,9 +3,6 @@ using ValviVik.PrireZa.Data;
 using Csla.WORMapper;
 using Csla.WORMapper.Util;
 using Csla.Data;
-using ApplicationUsedType = ValviVik.PrireZa.Data.ApplicationGroup.ApplicationUsedType;
-using SettingType = ValviVik.PrireZa.Data.SecuritySetting.SettingType;
-using RuleType = ValviVik.PrireZa.Data.TaskGroup.RuleType;
 using ValviVik.PrireZa.Data.NameValueLists;
 
 namespace ValviVik.PrireZa.BOL.Managers.Requests

@@ -9,7 +9,6 @@ using ValviVik.PrireZa.BOL.Properties;
 using Csla.Validation;
 using Csla.WORMapper.Validation;
 using ValviVik.PrireZa.Data.Util;
-using ValviVik.PrireZa.BOL.Managers.StationPartManager;
 
 namespace ValviVik.PrireZa.BOL.Managers.Rework
 {

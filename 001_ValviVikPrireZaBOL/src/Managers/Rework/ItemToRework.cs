@@ -5,7 +5,6 @@ using Csla.WORMapper;
 using Csla.Validation;
 using System.ComponentModel;
 using ValviVik.PrireZa.BOL.Properties;
-using ValviVik.PrireZa.BOL.Validation;
 using ValviVik.PrireZa.Data;
 using ValviVik.PrireZa.Data.Util;
 

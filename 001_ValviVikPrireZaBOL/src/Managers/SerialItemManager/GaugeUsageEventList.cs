@@ -2,7 +2,6 @@ using System;
 using Csla;
 using Csla.DataPortalClient;
 using ValviVik.PrireZa.Data;
-using ValviVik.PrireZa.Data.PredicateBuilder;
 using Csla.Data;
 using Csla.Core.FieldManager;
 using Csla.WORMapper;

@@ -4,7 +4,6 @@ using Csla;
 using Csla.Core;
 using Csla.Validation;
 using Csla.WORMapper;
-using Csla.WORMapper.Core;
 using Csla.WORMapper.Util;
 using Csla.WORMapper.Validation;
 

@@ -2,7 +2,6 @@ using System;
 
 using Csla;
 using Csla.WORMapper;
-using Csla.WORMapper.Core;
 
 using ValviVik.PrireZa.Util;
 using ValviVik.PrireZa.Data;

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;
-using System.Windows.Forms;
-using System.DirectoryServices;
 using Csla;
 using Csla.WORMapper;
 using ValviVik.PrireZa.Data;

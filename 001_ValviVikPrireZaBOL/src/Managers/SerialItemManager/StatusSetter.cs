@@ -6,7 +6,6 @@ using Csla.Validation;
 using Csla.WORMapper;
 using ValviVik.PrireZa.Data;
 using ValviVik.PrireZa.Data.NameValueLists;
-using ValviVik.PrireZa.Data.Transfers;
 using ValviVik.PrireZa.Data.Util;
 using ValviVik.PrireZa.BOL.Properties;
 

@@ -11,7 +11,6 @@ using Csla.WORMapper;
 using ValviVik.PrireZa;
 using ValviVik.PrireZa.BOL;
 using ValviVik.PrireZa.Data;
-using ValviVik.PrireZa.Data.Factories;
 using ValviVik.PrireZa.Data.Util;
 
 
