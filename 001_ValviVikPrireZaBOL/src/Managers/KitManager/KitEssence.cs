@@ -242,6 +242,14 @@ namespace ValviVik.PrireZa.BOL.Managers.KitManager
         }
 
         /// <summary>
+        /// Returns true if a transition to toStatus is allowed, with no flags.
+        /// </summary>
+        public bool StatusAllowsKitTransaction(GaugeStatuses toStatus)
+        {
+            return StatusAllowsKitTransaction(toStatus, 0);
+        }
+
+        /// <summary>
         /// Returns true if a transition to toStatus is allowed.
         /// </summary>
         /// <param name="toStatus"></param>
