@@ -349,7 +349,7 @@ namespace ValviVik.PrireZa.BOL.Ranger {
     /// </summary>
     public static bool ValidRFIDPrefixValue(object target, Csla.Validation.RuleArgs e)
     {
-      string input = Util.ReflectHelper.GetPropertyValue(target, e.PropertyName).ToString();
+      string input = ValviVik.PrireZa.Util.ReflectHelper.GetPropertyValue(target, e.PropertyName).ToString();
       bool success = true;
       if (!string.IsNullOrEmpty(input))
       {

@@ -29,6 +29,11 @@ namespace ValviVik.PrireZa.BOL.Ranger
     /// </summary>
     public partial class RangerBO : TransactionableObject<RangerBO>, IRangerBO
     {
+        /// <summary>
+        /// Logger of the ranger's report set-up.
+        /// </summary>
+        private class Debug : StaticLogger<Debug> { }
+
         #region CrystalHelpers
 
 		public static string GetTempPath()

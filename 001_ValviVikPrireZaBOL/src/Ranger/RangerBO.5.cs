@@ -15,12 +15,10 @@ using ValviVik.PrireZa.BOL.Managers;
 using ValviVik.PrireZa.BOL.Properties;
 using ValviVik.PrireZa.BOL.WxUser;
 using ValviVik.PrireZa.Data;
-using ValviVik.PrireZa.Data.Crystal;
 using ValviVik.PrireZa.Data.Ranger;
 using ValviVik.PrireZa.Data.Util;
 using ValviVik.PrireZa.Util;
 using ValviVik.Crystal.Interface;
-using DraviVan;
 
 namespace ValviVik.PrireZa.BOL.Ranger
 {

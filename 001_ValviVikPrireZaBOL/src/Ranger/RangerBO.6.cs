@@ -2,16 +2,12 @@ using System;
 using System.Globalization;
 using System.Resources;
 using System.Threading;
-using System.Windows.Forms;
 using Csla;
 using Csla.Data;
 using Csla.WORMapper.Util;
 using ValviVik.PrireZa.Data;
-using ValviVik.PrireZa.Data.Conversion;
 using ValviVik.PrireZa.Data.Ranger;
 using ValviVik.PrireZa.Data.Util;
-using ValviVik.PrireZa.DAL;
-using ValviVik.PrireZa.DAL.Ranger;
 using ValviVik.Crystal.Interface;
 
 namespace ValviVik.PrireZa.BOL.Ranger

@@ -3,19 +3,13 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
-using CMDATA.CrystalDecisions.ReportAppServer.ReportDefModel;
 using Csla;
 using Csla.WORMapper;
 using Csla.WORMapper.Util;
 using ValviVik.Crystal.Interface;
-using ValviVik.PrireZa.BOL.Reports.User_Control;
-using ValviVik.PrireZa.BOL.Reports.Util.LookUpLists;
 using ValviVik.PrireZa.Data;
-using ValviVik.PrireZa.Data.BOL.Reports;
 using ValviVik.PrireZa.Data.Ranger;
 using ValviVik.PrireZa.Data.Util;
-using ValviVik.PrireZa.Data.Util.FieldTypes;
-using DateDataList = ValviVik.PrireZa.BOL.Reports.Util.LookUpLists.DateDataList;
 
 
 namespace ValviVik.PrireZa.BOL.Ranger
@@ -208,6 +202,19 @@ namespace ValviVik.PrireZa.BOL.Ranger
         private static PropertyInfo<System.Collections.Generic.Dictionary<string, int>> RFIDMultiItemKeysProperty = RegisterProperty<Dictionary<string, int>>(new PropertyInfo<Dictionary<string, int>>("RFIDMultiItemKeys"));
 
         #endregion
+
+        /// <summary>
+        /// Serializes the saving of the child lists of ranger objects.
+        /// </summary>
+        private static readonly object _messageLocker = new object();
+
+        /// <summary>
+        /// Runs one child save of Update, inside the transaction context of the update.
+        /// </summary>
+        private void ExecuteUpdateAction(Action action)
+        {
+            action();
+        }
 
         /// <summary>
         /// This method performs a Save operation on all associated child objects when saving the parent.

@@ -7,18 +7,12 @@ using Csla.Serialization;
 using Csla.Serialization.Mobile;
 using Csla.WORMapper.Util;
 using Csla.WORMapper;
-using Csla.WORMapper.Criteria.Convention;
 using Csla.Rules;
 using Csla.Rules.CommonRules;
 using ValviVik.PrireZa.Data.Ranger;
 using ValviVik.PrireZa.Data;
 using ValviVik.PrireZa.Data.Util;
-using ValviVik.PrireZa.Data.Ranger.PrireZa401;
-using ValviVik.PrireZa.Data.Ranger.PrireZaITM;
-using ValviVik.PrireZa.Data.Ranger.PrireZaPAPER;
 using ValviVik.Crystal.Interface;
-using ValviVik.UIUtil;
-using ValviVik.FrameworkUtil.Extentions;
 
 using System.Globalization;
 namespace ValviVik.PrireZa.BOL.Ranger

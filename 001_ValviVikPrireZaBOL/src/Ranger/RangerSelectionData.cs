@@ -72,7 +72,7 @@ namespace ValviVik.PrireZa.BOL.Ranger
 		/// </summary>
 		public Type LuTableType
 		{
-			get{	return DataHelper.Global.GetEntityType(LuTable);}
+			get{	return Csla.WORMapper.DataHelper.Global.GetEntityType(LuTable);}
 		}
 
 		public  String LuColumn
