@@ -11,6 +11,7 @@ namespace ValviVik.PrireZa.BOL.Managers
 		/// <summary>
 		/// Single-bit values, so the two can be set together.
 		/// </summary>
+		None					= 0,
 		IST_DELETETRACK			= 1<<0,
 		IST_SETSERIALIDOFFSITE	= 1<<1,
 	}

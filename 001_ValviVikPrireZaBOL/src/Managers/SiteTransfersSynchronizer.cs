@@ -8,9 +8,7 @@ using ValviVik.PrireZa.Util;
 using Csla;
 using Csla.WORMapper;
 using Csla.WORMapper.Util;
-using ValviVik.PrireZa.Data.WORMapper;
 using ValviVik.PrireZa.BOL.Diagnostics;
-using ValviVik.PrireZa.ObjectFactories;
 
 namespace ValviVik.PrireZa.BOL.Managers
 {
