@@ -696,7 +696,7 @@ namespace ValviVik.PrireZa.BOL.Managers
             {
                 // Ignore assets
                 filter.AppendFormat(" AND ITEMTYPE <> {0}", 
-                    (byte)Inventry.ItemType.Asset);
+                    (byte)ItemTypes.Asset);
 
                 // Only include source entities matching the item number
                 if (bIncludeItem)
@@ -1922,7 +1922,7 @@ namespace ValviVik.PrireZa.BOL.Managers
             ValidationRules.AddRule(Crib.KeyValueExists, "CribTo");
             // A source crib of 0 fails this rule, and CribBinFrom resets CribFrom to 0 when no
             // station is found.
-            ValidationRules.AddRule(ValviVik.PrireZa.Data.CustomRules.NonZeroValue, "CribFrom");
+            ValidationRules.AddRule(ValviVik.PrireZa.Data.Util.CustomRules.NonZeroValue, "CribFrom");
 
             ValidationRules.AddRule<TransferBuilder>(DestinationCribRequired, CribToProperty.Name);
 
