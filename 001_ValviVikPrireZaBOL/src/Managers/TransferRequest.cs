@@ -2877,6 +2877,38 @@ namespace ValviVik.PrireZa.BOL.Managers
         #region Transfer Others
 
         /// <summary>
+        /// Gives a serialized transfer that arrived from another site without a serial ID a new
+        /// serial of its item: the next ITEMSERIAL key (unless the DisableKeyGen_ITEMSERIAL option
+        /// is set), saved in context and written on the stored TRANSFERS row. False when no serial
+        /// ID can be made.
+        /// </summary>
+        private bool AssignSerialID(TransactionContext context)
+        {
+            if (!string.IsNullOrEmpty(SerialId))
+                return true;
+            if (GlobalSettingsCache.Get("Options", "DisableKeyGen_ITEMSERIAL", false))
+                return false;
+            INVENTRY item = INVENTRY.Get(ItemNumber);
+            if (item == null)
+                return false;
+
+            string serialId = KeyGenerator.GetNextKey<ItemSerial>();
+            while (ItemSerial.Get(serialId) != null)
+                serialId = KeyGenerator.GetNextKey<ItemSerial>();
+
+            ItemSerial itemSerial = ItemSerial.CreateFromItem(item, serialId);
+            itemSerial.Update(context);
+
+            Data.Transfers stored = Data.Transfers.Get(context, Counter);
+            if (stored == null)
+                return false;
+            stored.SerialId = serialId;
+            stored.Update(context);
+            SerialId = serialId;
+            return true;
+        }
+
+        /// <summary>
         /// A TsfQuantity of 0 means the full ordered quantity. The request runs through its own
         /// manager and transaction, and the result is whether TransferItem reached the end.
         /// </summary>
