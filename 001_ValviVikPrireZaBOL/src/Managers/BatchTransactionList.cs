@@ -10,6 +10,12 @@ namespace ValviVik.PrireZa.BOL.Managers
     [System.Serializable]
     public class BatchTransactionList : TransactionalObjectEditableRootList<BatchTransactionList,BatchAssistant,BatchLog>
     {
+        /// <summary>One BatchAssistant per BATCHLOG row that matches the filter, in sort order.</summary>
+        public static BatchTransactionList GetList(string filter, string sort, params object[] parameters)
+        {
+            return GetAll(filter, sort, parameters);
+        }
+
         /// <summary>
         /// Returns the item at the given index without saving it.
         /// </summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Csla;
 using Csla.WORMapper;
 using Csla.Validation;
-using ValviVik.PrireZa.BOL.Data;
 using ValviVik.PrireZa.Data;
 using ValviVik.PrireZa.Data.Util;
 using ValviVik.PrireZa.Util;
@@ -35,6 +34,12 @@ namespace ValviVik.PrireZa.BOL.Managers
 
         private BinCountValidator()
         {
+        }
+
+        /// <summary>A validator of the bin's count with no actual count given.</summary>
+        public static BinCountValidator Create(string cribBin)
+        {
+            return Create(cribBin, null);
         }
 
         public static BinCountValidator Create(string cribBin, int? actualCount)

@@ -8,7 +8,6 @@ using System.Collections;
 using Csla.WORMapper.Util;
 using Csla.WORMapper;
 using System.Linq;
-using ValviVik.PrireZa.Data.Lookup;
 using ValviVik.PrireZa.Data.Util;
 using System.Transactions;
 

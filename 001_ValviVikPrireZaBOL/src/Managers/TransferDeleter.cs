@@ -2,7 +2,6 @@ using System;
 using Csla;
 using Csla.Serialization;
 using System.Xml.Serialization;
-using CslaEx;
 using Csla.WORMapper;
 using Csla.Core;
 using Csla.Validation;
