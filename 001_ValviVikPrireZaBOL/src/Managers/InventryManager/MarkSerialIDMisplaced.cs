@@ -112,9 +112,9 @@ namespace ValviVik.PrireZa.BOL.Managers.InventryManager
 			base.AddBusinessRules();
 
 			//Primary Key must exist
-			ValidationRules.AddRule<MarkSerialIDMisplaced, CommonRules.DependencyRuleArgs>(
-				CommonRules.DependencyPropertyKeyValueExists,
-				new CommonRules.DependencyRuleArgs(SerialIDProperty, ItemSerialObjectProperty));
+			ValidationRules.AddRule<MarkSerialIDMisplaced, Csla.WORMapper.Validation.CommonRules.DependencyRuleArgs>(
+				Csla.WORMapper.Validation.CommonRules.DependencyPropertyKeyValueExists,
+				new Csla.WORMapper.Validation.CommonRules.DependencyRuleArgs(SerialIDProperty, ItemSerialObjectProperty));
 		}
 		#endregion
 	}

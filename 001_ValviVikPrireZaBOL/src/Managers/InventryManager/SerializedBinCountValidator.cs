@@ -127,9 +127,9 @@ namespace ValviVik.PrireZa.BOL.Managers.InventryManager
 			base.AddBusinessRules();
 
 			//Crib Bin must exist
-			ValidationRules.AddRule<SerializedBinCountValidator, CommonRules.DependencyRuleArgs>(
-				CommonRules.DependencyPropertyKeyValueExists, 
-				new CommonRules.DependencyRuleArgs(CribBinProperty, STATIONObjectProperty));
+			ValidationRules.AddRule<SerializedBinCountValidator, Csla.WORMapper.Validation.CommonRules.DependencyRuleArgs>(
+				Csla.WORMapper.Validation.CommonRules.DependencyPropertyKeyValueExists, 
+				new Csla.WORMapper.Validation.CommonRules.DependencyRuleArgs(CribBinProperty, STATIONObjectProperty));
 		}
 		#endregion
 	}

@@ -342,14 +342,14 @@ namespace ValviVik.PrireZa.BOL.Managers.Rework
         {
             base.AddBusinessRules();
             // CribBin
-            this.ValidationRules.AddRule(CommonRules.StringRequired, CribBinProperty);
+            this.ValidationRules.AddRule(Csla.Validation.CommonRules.StringRequired, CribBinProperty);
             this.ValidationRules.AddRule(Csla.WORMapper.Validation.CommonRules.DependencyPropertyKeyValueExists, new Csla.WORMapper.Validation.CommonRules.DependencyRuleArgs(CribBinProperty, STATIONObjectProperty));
 
             // The number is the rule priority: the item check runs first, then the
             // available-quantity check, then the minimum of 1.
             this.ValidationRules.AddRule<BinToScrap>(ItemAllowsScrap, "ItemNumber", 0);
             this.ValidationRules.AddRule<BinToScrap>(QuantityCheck, QuantityProperty, 1);
-            this.ValidationRules.AddRule(CommonRules.IntegerMinValue, new CommonRules.IntegerMinValueRuleArgs(QuantityProperty, 1), 2);
+            this.ValidationRules.AddRule(Csla.Validation.CommonRules.IntegerMinValue, new Csla.Validation.CommonRules.IntegerMinValueRuleArgs(QuantityProperty, 1), 2);
             this.ValidationRules.AddRule<BinToScrap>(LotNumberRequired, LotNoProperty);
             this.ValidationRules.AddRule<BinToScrap>(TransReasonCodeRequired, TransReasonCodeProperty);
             this.ValidationRules.AddRule(Csla.WORMapper.Validation.CommonRules.DependencyPropertyKeyValueExists, new Csla.WORMapper.Validation.CommonRules.DependencyRuleArgs(TransReasonCodeProperty, TransReasonObjectProperty));

@@ -8,6 +8,7 @@ using ValviVik.PrireZa.Data;
 using ValviVik.PrireZa.Data.NameValueLists;
 using ValviVik.PrireZa.Data.Util;
 using ValviVik.PrireZa.BOL.Properties;
+using TransferTypes = ValviVik.PrireZa.Data.Transfers.TransferTypes;
 
 namespace ValviVik.PrireZa.BOL.Managers.SerialItemManager
 {
