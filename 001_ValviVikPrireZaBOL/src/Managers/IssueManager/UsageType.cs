@@ -23,6 +23,31 @@ namespace ValviVik.PrireZa.BOL.Managers.IssueManager
         /// <summary>
         /// Usage charged to the issuing bin itself (a normal usage record)
         /// </summary>
-        Job = Normal
+        Job = Normal,
+
+        /// <summary>
+        /// Usage charged at the transaction's own bin (a normal usage record)
+        /// </summary>
+        Onsite = Normal,
+
+        /// <summary>
+        /// Usage charged to the separate usage bin (UsageCribBin)
+        /// </summary>
+        StockUsage = OtherCribBin,
+
+        /// <summary>
+        /// Usage charged to another crib bin
+        /// </summary>
+        CribBin = OtherCribBin,
+
+        /// <summary>
+        /// Usage charged elsewhere than the transaction's bin
+        /// </summary>
+        Other = OtherCribBin,
+
+        /// <summary>
+        /// The same as Normal
+        /// </summary>
+        NormalUsage = Normal
     }
 }
