@@ -8,7 +8,6 @@ using ValviVik.PrireZa.Data;
 using ValviVik.PrireZa.Data.Util;
 using ValviVik.PrireZa.BOL.Managers;
 using ValviVik.PrireZa.Util;
-using ValviVik.PrireZa.Data.Util.Utilities;
 
 namespace ValviVik.PrireZa.BOL.ATR
 {

@@ -12,10 +12,7 @@ using Csla.DataPortalClient;
 using WelsaZa;
 
 using ValviVik.PrireZa.Data;
-using ValviVik.PrireZa.Data.ConfigMgr;
 using ValviVik.PrireZa.Util;
-using ValviVik.PrireZa.BOL.ConfigMgr;
-using ValviVik.PrireZa.Utilities;
 using ValviVik.PrireZa.Data.Util;
 
 namespace ValviVik.PrireZa.BOL.ATR

@@ -16,7 +16,6 @@ using Csla.WORMapper;
 using Csla.WORMapper.Util;
 using ValviVik.PrireZa.BOL.Managers.KitManager;
 using ValviVik.PrireZa.BOL.Managers.SerialItemManager;
-using ValviVik.PrireZa.Data.EC;
 using WORMapper = ValviVik.PrireZa.Data;
 
 

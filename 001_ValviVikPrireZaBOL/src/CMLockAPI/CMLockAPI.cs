@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Net;
 using Newtonsoft.Json;
 using System.IO;
-using ValviVik.PrireZa.Data.Util.Utilities;
 using ValviVik.PrireZa.Util;
 
 namespace ValviVik.PrireZa.BOL.CMLockAPI

@@ -3,7 +3,6 @@ using System.Configuration;
 using System.IO;
 using SharpConfig;
 using ValviVik.PrireZa.Data;
-using ValviVik.PrireZa.Data.Database;
 using ValviVik.PrireZa.Data.Util;
 using ValviVik.PrireZa.BOL.Diagnostics;
 

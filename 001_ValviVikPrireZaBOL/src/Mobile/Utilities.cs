@@ -11,9 +11,7 @@ using System.Text;
 using System.Xml;
 
 using ValviVik.PrireZa.Data;
-using ValviVik.PrireZa.Data.Database;
 using ValviVik.PrireZa.BOL.Diagnostics;
-using ValviVik.PrireZa.BOL.Engineering;
 using ValviVik.PrireZa.Util;
 using ValviVik.PrireZa.Data.Util;
 

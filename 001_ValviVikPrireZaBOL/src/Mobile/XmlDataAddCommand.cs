@@ -1,10 +1,6 @@
 using System.Data.SqlClient;
-using CMDATAOLEDB = ValviVik.PrireZa.Data.OleDb;
 using ValviVik.PrireZa.BOL.Mobile;
 using ValviVik.PrireZa.Data;
-using ValviVik.PrireZa.Data.Database;
-using ValviVik.PrireZa.Data.Database.OleDb;
-using CMDATASQL = ValviVik.PrireZa.Data.SqlClient;
 using Csla.WORMapper;
 using Csla.WORMapper.Util;
 using ValviVik.PrireZa.BOL.Diagnostics;

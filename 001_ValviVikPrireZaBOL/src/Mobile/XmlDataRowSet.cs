@@ -9,7 +9,6 @@ using Csla.WORMapper.Util;
 using WelsaZa;
 
 using ValviVik.PrireZa.Util;
-using ValviVik.PrireZa.Support;
 using ValviVik.PrireZa.BOL.Util;
 using ValviVik.PrireZa.BOL.ATR;
 

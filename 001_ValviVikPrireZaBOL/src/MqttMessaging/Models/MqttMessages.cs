@@ -1,10 +1,8 @@
-using CMDataSources;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 using ValviVik.PrireZa.BOL.ATR;
 using ValviVik.PrireZa.Data;
-using ValviVik.PrireZa.Data.Database;
 
 namespace ValviVik.PrireZa.BOL.MqttMessaging.Models
 {
