@@ -18,5 +18,13 @@ namespace ValviVik.PrireZa.BOL.Managers.KitManager {
         /// Assembly is still transferring, but not awaiting any transfers
         /// </summary>
         VerifyRequired   = 2,
+        /// <summary>
+        /// An assembly in service (nothing pending); the same as Completed
+        /// </summary>
+        Active           = Completed,
+        /// <summary>
+        /// An assembly being built, awaiting its part transfers; the same as TransferPending
+        /// </summary>
+        Building         = TransferPending,
     }
 }

@@ -27,6 +27,15 @@ namespace ValviVik.PrireZa.BOL.Managers.SerialItemManager
         public const string DEFAULTBIN = null;
         public const string DEFAULTPARENT = null;
         // 
+        /// <summary>
+        /// Adds a status history line for a serial that is assigned to no employee and has no
+        /// reason, bin or parent recorded.
+        /// </summary>
+        public static void RecordStatusHistory(string serialId, int status, string employeeId, DateTime date)
+        {
+            RecordStatusHistory(serialId, status, employeeId, date, null, null, null, null);
+        }
+
         // 
         // This method adds a new line to the SerialStatusHistory table with all the needed information
         // 
