@@ -128,5 +128,10 @@ namespace ValviVik.PrireZa.Data.Ranger
                 Add(cs);
             }
         }
+
+        /// <summary>The lists are kept in the report selection's own XML: saving them as a child writes nothing.</summary>
+        private void Child_Update(object parameter)
+        {
+        }
     }
 }

@@ -10,7 +10,7 @@ namespace ValviVik.PrireZa.Data.Util
     /// TransactionableObjectBase.
     /// </summary>
     [Serializable]
-    public abstract class TransactionableObject<T> : TransactionableObjectBase<T>
+    public abstract class TransactionableObject<T> : TransactionableObjectBase<T>, IBusinessObject
         where T : TransactionableObject<T>
     {
         protected TransactionableObject()
