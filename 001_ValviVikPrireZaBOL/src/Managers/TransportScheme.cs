@@ -17,5 +17,18 @@ namespace ValviVik.PrireZa.BOL.Managers
 		https,
 		fax,
 		sftp,
+		/// <summary>
+		/// Not chosen yet: a transport made with Legacy takes its scheme from the address it parses.
+		/// </summary>
+		Legacy,
+		/// <summary>
+		/// A report that is shown in the report viewer rather than sent.
+		/// </summary>
+		Crystal,
+		/// <summary>
+		/// The names that report dispositions use for the file and e-mail schemes.
+		/// </summary>
+		File = file,
+		Email = email,
 	}
 }
