@@ -6,9 +6,9 @@ using Csla.Validation;
 using Csla.WORMapper;
 using ValviVik.PrireZa.Data;
 using ValviVik.PrireZa.Data.NameValueLists;
-using ValviVik.PrireZa.Data.Transfers;
 using ValviVik.PrireZa.Data.Util;
 using ValviVik.PrireZa.BOL.Properties;
+using TransferTypes = ValviVik.PrireZa.Data.Transfers.TransferTypes;
 
 namespace ValviVik.PrireZa.BOL.Managers.SerialItemManager
 {
