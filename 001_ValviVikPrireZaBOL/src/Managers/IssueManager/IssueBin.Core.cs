@@ -567,8 +567,24 @@ namespace ValviVik.PrireZa.BOL.Managers.IssueManager
 			return true;
 		}
 
+		/// <summary>
+		/// Warns when the employee was issued the same item within the last PrevIssueTime
+		/// minutes (option "Recent Time Limit", 30 unless set; 0 turns the check off).
+		/// </summary>
 		protected static bool WarnIfRepeatingRecentSimilarIssue(IssueBin target, RuleArgs e)
 		{
+			IssueManager mgr = target.Manager;
+			int minutes = GlobalSettingsCache.Get("Options", "PrevIssueTime", 30);
+			if (minutes <= 0 || !target.ItemIsValid || mgr == null || string.IsNullOrEmpty(mgr.EmployeeID) || target.IsCommitted)
+				return true;
+			DateTime since = DateTimeHelper.Now.AddMinutes(-minutes);
+			if (TRANS.Count("ISSUEDTO={0} AND ITEM={1} AND TRANSDATE > {2} AND TYPEDESCRIPTION IN ('ISSUE', 'ISSRT')",
+				mgr.EmployeeID, target.ItemNumber, since) > 0)
+			{
+				e.Description = Resources.IDS_MSG_SIMILARISSUEWARNING;
+				e.Severity = RuleSeverity.Warning;
+				return false;
+			}
 			return true;
 		}
 
