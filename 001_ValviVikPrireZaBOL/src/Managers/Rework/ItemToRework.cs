@@ -86,6 +86,15 @@ namespace ValviVik.PrireZa.BOL.Managers.Rework
         }
 
         /// <summary>
+        /// Creates an initialized instance of <see cref="ItemToRework">ItemToRework</see> with no
+        /// reason code and no usage.
+        /// </summary>
+        public static ItemToRework Create(STATION station, int quantity, string transType, string transDesc, int checkoutId, int? batchId)
+        {
+            return Create(station, quantity, transType, transDesc, checkoutId, batchId, null, 0);
+        }
+
+        /// <summary>
         /// Creates an initialized instance of <see cref="ItemToRework">ItemToRework</see>
         /// </summary>
         /// <param name="station">The <see cref="ValviVik.PrireZa.Data.STATION">bin</see> associated with this item.</param>
