@@ -10,6 +10,11 @@ namespace ValviVik.PrireZa.BOL.CMLockAPI
     public class BoxLockAPIClient
     {
         /// <summary>
+        /// Logger of the lock service client.
+        /// </summary>
+        private class Logger : ValviVik.PrireZa.Util.StaticLogger<Logger> { }
+
+        /// <summary>
         /// One field is shared by every request method. Each method assigns a fresh WebClient here
         /// and disposes it at the end of its using block, so the instance is not safe for
         /// concurrent calls.

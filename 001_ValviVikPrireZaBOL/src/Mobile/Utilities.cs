@@ -40,7 +40,7 @@ namespace ValviVik.PrireZa.BOL.Mobile
             }
             else
             {
-                throw new Util.WxException(string.Format("Invalid table name '{0}'", strTable));
+                throw new ValviVik.PrireZa.Util.WxException(string.Format("Invalid table name '{0}'", strTable));
             }
             return strResult;
         }

@@ -453,7 +453,7 @@ namespace ValviVik.PrireZa.BOL.Mobile
         {
             StringWriter sw = new StringWriter();
 
-            WxXmlDocument doc = new WxXmlDocument();
+            ValviVik.PrireZa.BOL.Util.WxXmlDocument doc = new ValviVik.PrireZa.BOL.Util.WxXmlDocument();
             doc.MyStringWriter = sw;
             doc.XmlPush("SECURITYOPTIONS");
             foreach(DataRow result in dt.Rows)
