@@ -586,7 +586,7 @@ namespace ValviVik.PrireZa.BOL.ATR
                 {
                     // we need a station object to call estatus
                     // artificially move it to the home crib
-                    Transfer xfer = TransferManager.CreateReturnToHomeCribTransfer(transaction, itemSerial, this.Crib);
+                    Transfers xfer = TransferManager.CreateReturnToHomeCribTransfer(transaction, itemSerial, this.Crib);
                     bin = ValviVik.PrireZa.Data.STATION.Get(xfer.CribBinFrom);
                     // When the serial was moved, the bin stock counts are left alone further down,
                     // because the transfer has already accounted for the unit.
@@ -1269,7 +1269,7 @@ namespace ValviVik.PrireZa.BOL.ATR
                 {
                     // we need a station object to call estatus
                     // artificially move it to the home crib
-                    Transfer xfer = TransferManager.CreateReturnToHomeCribTransfer(transaction, itemSerial, this.Crib);
+                    Transfers xfer = TransferManager.CreateReturnToHomeCribTransfer(transaction, itemSerial, this.Crib);
                     bin = ValviVik.PrireZa.Data.STATION.Get(xfer.CribBinFrom);
                 }
             }
