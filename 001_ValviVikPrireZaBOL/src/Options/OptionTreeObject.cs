@@ -133,6 +133,16 @@ namespace ValviVik.PrireZa.BOL.Options
             ValidationRules.AddInstanceRule<T>(handler, propertyName);
         }
 
+        public void AddInstanceRule<T>(RuleHandler<T, RuleArgs> handler, RuleArgs args)
+        {
+            ValidationRules.AddInstanceRule<T>(handler, args);
+        }
+
+        public void AddInstanceRule(RuleHandler handler, string propertyName)
+        {
+            ValidationRules.AddInstanceRule(handler, propertyName);
+        }
+
         public void AddInstanceRule(RuleHandler handler, RuleArgs args)
         {
             ValidationRules.AddInstanceRule(handler, args);

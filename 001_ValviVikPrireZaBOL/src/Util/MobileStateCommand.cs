@@ -7,6 +7,7 @@ using Csla.Validation;
 using Csla.WORMapper;
 using Csla.Data;
 using ValviVik.PrireZa.Util;
+using ValviVik.PrireZa.Util.Communication;
 using ValviVik.PrireZa.Data;
 
 namespace ValviVik.PrireZa.BOL.Util
