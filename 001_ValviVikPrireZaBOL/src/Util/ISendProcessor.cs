@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Net;
-using ValviVik.PrireZa.BOL.Managers.TransportManager;
+using static ValviVik.PrireZa.BOL.Managers.TransportManager;
 
 namespace ValviVik.PrireZa.BOL.Util
 {
