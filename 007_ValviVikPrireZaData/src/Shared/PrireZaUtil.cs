@@ -16,6 +16,12 @@ namespace ValviVik.PrireZa.Util
         {
         }
 
+        /// <summary>Throws a WxException with the formatted message.</summary>
+        public static void Throw(string format, params object[] args)
+        {
+            throw new WxException(args == null || args.Length == 0 ? format : string.Format(format, args));
+        }
+
         public WxException(string message, Exception innerException)
             : base(message, innerException)
         {

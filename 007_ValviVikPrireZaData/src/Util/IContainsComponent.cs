@@ -12,6 +12,14 @@ namespace ValviVik.PrireZa.Data.Util
     }
 
     /// <summary>
+    /// An object that works in one crib.
+    /// </summary>
+    public interface ICribContext
+    {
+        int GetCrib();
+    }
+
+    /// <summary>
     /// An object whose user fields are checked in one of the user-table contexts (issue, kit, ...).
     /// </summary>
     public interface IUserTableContext

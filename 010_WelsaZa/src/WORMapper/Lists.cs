@@ -58,10 +58,16 @@ namespace Csla.WORMapper
                 if (!item.IsNew) item.Update(context);
             DeletedList.Clear();
             foreach (T item in this)
-                if (item.IsDirty) item.Update(context);
+                if (item.IsDirty) SaveObject(context, item);
             for (int i = Count - 1; i >= 0; i--)
                 if (this[i].DeferredDelete) RemoveItem(i);
             DeletedList.Clear();
+        }
+
+        /// <summary>Saves one changed item of the list in context.</summary>
+        protected virtual void SaveObject(TransactionContext context, T item)
+        {
+            item.Update(context);
         }
 
         void IWORMapperChildList.UpdateChildren(TransactionContext context)

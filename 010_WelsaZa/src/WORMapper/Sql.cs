@@ -30,6 +30,15 @@ namespace Csla.WORMapper
             AppendFormat(format, args);
         }
 
+        /// <summary>A builder holding the filter text (no parameters).</summary>
+        public static explicit operator SQLFilterBuilder(string filter)
+        {
+            SQLFilterBuilder builder = new SQLFilterBuilder();
+            if (!string.IsNullOrEmpty(filter))
+                builder._text.Append(filter);
+            return builder;
+        }
+
         public object[] Parameters
         {
             get { return _parameters.ToArray(); }

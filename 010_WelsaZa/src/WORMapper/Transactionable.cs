@@ -269,6 +269,43 @@ namespace Csla.WORMapper
             get { return BrokenRulesCollection; }
         }
 
+        [NotUndoable]
+        private Dictionary<string, object> _valueCache;
+
+        /// <summary>Keeps value as the original of the property unless one is kept already.</summary>
+        protected void CacheValue(string propertyName, object value)
+        {
+            if (propertyName == null) return;
+            if (_valueCache == null) _valueCache = new Dictionary<string, object>(StringComparer.Ordinal);
+            if (!_valueCache.ContainsKey(propertyName))
+                _valueCache[propertyName] = value;
+        }
+
+        /// <summary>The kept original of the property, or its current value when none is kept.</summary>
+        protected object GetOriginalValue(string propertyName)
+        {
+            object v;
+            if (_valueCache != null && _valueCache.TryGetValue(propertyName, out v)) return v;
+            System.Reflection.PropertyInfo p = GetType().GetProperty(propertyName);
+            return p == null ? null : p.GetValue(this, null);
+        }
+
+        /// <summary>Whether the property differs from the original kept by CacheValue.</summary>
+        public bool IsDirtyProperty(string propertyName)
+        {
+            object original;
+            if (_valueCache == null || !_valueCache.TryGetValue(propertyName, out original)) return false;
+            System.Reflection.PropertyInfo p = GetType().GetProperty(propertyName);
+            object current = p == null ? null : p.GetValue(this, null);
+            return !object.Equals(original, current);
+        }
+
+        /// <summary>Forgets the kept originals (after a save).</summary>
+        protected void ClearValueCache()
+        {
+            _valueCache = null;
+        }
+
         public virtual void RecheckRules()
         {
             BrokenRulesAnalyzer.RecheckRules(ValidationRules, BrokenRulesCollection);
@@ -332,6 +369,66 @@ namespace Csla.WORMapper
                 Execute(context);
             else
                 TransactionContext.ExecuteInTransaction(_databaseKey, Execute);
+        }
+    }
+
+    /// <summary>A transactional command with a second argument (_arg2).</summary>
+    [Serializable]
+    public abstract class TransactionalCommand<C, A, A2> : TransactionalCommand<C, A>
+        where C : TransactionalCommand<C, A, A2>
+    {
+        protected A2 _arg2;
+
+        public A2 Argument2
+        {
+            get { return _arg2; }
+        }
+
+        public static C CreateCommand(A arg, A2 arg2, string databaseKey)
+        {
+            C cmd = CreateCommand(arg, databaseKey);
+            cmd._arg2 = arg2;
+            return cmd;
+        }
+
+        public static C Execute(A arg, A2 arg2)
+        {
+            return CreateCommand(arg, arg2, Cfg.DefaultDatabaseKey).Execute();
+        }
+
+        public static C Execute(A arg, A2 arg2, string databaseKey)
+        {
+            return CreateCommand(arg, arg2, databaseKey).Execute();
+        }
+    }
+
+    /// <summary>A transactional command with a second and a third argument (_arg2, _arg3).</summary>
+    [Serializable]
+    public abstract class TransactionalCommand<C, A, A2, A3> : TransactionalCommand<C, A, A2>
+        where C : TransactionalCommand<C, A, A2, A3>
+    {
+        protected A3 _arg3;
+
+        public A3 Argument3
+        {
+            get { return _arg3; }
+        }
+
+        public static C CreateCommand(A arg, A2 arg2, A3 arg3, string databaseKey)
+        {
+            C cmd = CreateCommand(arg, arg2, databaseKey);
+            cmd._arg3 = arg3;
+            return cmd;
+        }
+
+        public static C Execute(A arg, A2 arg2, A3 arg3)
+        {
+            return CreateCommand(arg, arg2, arg3, Cfg.DefaultDatabaseKey).Execute();
+        }
+
+        public static C Execute(A arg, A2 arg2, A3 arg3, string databaseKey)
+        {
+            return CreateCommand(arg, arg2, arg3, databaseKey).Execute();
         }
     }
 

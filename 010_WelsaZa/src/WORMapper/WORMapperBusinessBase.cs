@@ -452,6 +452,12 @@ namespace Csla.WORMapper
             return WORMapperEditableRootList<T>.FromItems(Fetch(null, filter, sort, args, 0, 0));
         }
 
+        /// <summary>As GetEditableRootList, at most maxRows rows (0 or less: all).</summary>
+        public static WORMapperEditableRootList<T> GetEditableRootList(string filter, string sort, int maxRows, StatisticsMode mode, params object[] args)
+        {
+            return WORMapperEditableRootList<T>.FromItems(Fetch(null, filter, sort, args, maxRows > 0 ? maxRows : 0, 0));
+        }
+
         /// <summary>
         /// Read-only page of T rows (pageIndex from 0) with the related objects of the types
         /// listed loaded on each (through their parent members).

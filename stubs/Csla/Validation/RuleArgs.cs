@@ -102,6 +102,12 @@ namespace Csla.Validation
             return string.IsNullOrEmpty(e.PropertyFriendlyName) ? e.PropertyName : e.PropertyFriendlyName;
         }
 
+        /// <summary>The name of the rule's property shown for target: as GetPropertyName(e).</summary>
+        public static string GetPropertyName(object target, RuleArgs e)
+        {
+            return GetPropertyName(e);
+        }
+
         public override string ToString()
         {
             return _propertyName;
