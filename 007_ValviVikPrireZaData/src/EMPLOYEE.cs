@@ -88,7 +88,9 @@ namespace ValviVik.PrireZa.Data
         {
             None = 0,
             FOD = 1,
-            FODRestricted = 2
+            YesField = FOD,
+            FODRestricted = 2,
+            FODCanOnlyIssueFromPrimaryCrib = FODRestricted
         }
 
         /// <summary>

@@ -134,6 +134,12 @@ namespace ValviVik.PrireZa.Data
             return sb.ToString();
         }
 
+        /// <summary>The description of this serial's own status.</summary>
+        public string GetStatusDescription()
+        {
+            return GetStatusDescription(Status);
+        }
+
         public static string GetStatusDescription(int? status)
         {
             return status.HasValue ? GetStatusDescription((GaugeStatuses)status.Value) : string.Empty;

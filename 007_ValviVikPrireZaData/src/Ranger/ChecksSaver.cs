@@ -99,6 +99,36 @@ namespace ValviVik.PrireZa.Data.Ranger
             string text = (_labelName ?? string.Empty) + ": " + lbl;
             label = string.IsNullOrEmpty(label) ? text : label + "; " + text;
         }
+
+        /// <summary>
+        /// Appends "Table.Column IN (k1, k2)" to an SQL selection (joined with AND), the checks
+        /// written as SQL literals: numbers for the short/byte key types, quoted text otherwise.
+        /// No checks add nothing.
+        /// </summary>
+        public void SqlAddSelections(ref string selection)
+        {
+            if (_checks.Count == 0 || string.IsNullOrEmpty(_columnName))
+            {
+                return;
+            }
+            StringBuilder sel = new StringBuilder();
+            foreach (KeyValuePair<string, string> check in _checks)
+            {
+                string v = SelectByKey ? check.Key : check.Value;
+                if (sel.Length > 0) sel.Append(", ");
+                long n;
+                if ((_listKeyType == enumListKeyType.ktShort || _listKeyType == enumListKeyType.ktByte) && long.TryParse(v, out n))
+                {
+                    sel.Append(n);
+                }
+                else
+                {
+                    sel.Append('\'').Append((v ?? string.Empty).Replace("'", "''")).Append('\'');
+                }
+            }
+            string condition = _columnName + " IN (" + sel + ")";
+            selection = string.IsNullOrEmpty(selection) ? condition : selection + " AND " + condition;
+        }
     }
 
     /// <summary>

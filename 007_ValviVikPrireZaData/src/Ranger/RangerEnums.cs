@@ -184,3 +184,17 @@ namespace ValviVik.PrireZa.Data.Ranger
         ItemType = 5
     }
 }
+
+namespace ValviVik.PrireZa.Data.Ranger
+{
+    /// <summary>
+    /// The kinds of RptDlg_UserDefined action items (their L1): the red-flag report choice, the
+    /// red-flag limits of user fields 2..6, and that of the free-form user field 1.
+    /// </summary>
+    public enum RptDlg_UsrDef
+    {
+        UserDefined_RedHist = 1,
+        UserDefined_RedFlagStatus = 2,
+        UserDefined_FreeFormRedFlag = 3
+    }
+}

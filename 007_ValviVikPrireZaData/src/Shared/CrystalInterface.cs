@@ -27,7 +27,9 @@ namespace ValviVik.Crystal.Interface
         None = R_None,
         RSORT_NONE = R_None,
         Ascending = R_Asc,
-        Descending = R_Desc
+        Descending = R_Desc,
+        // A sort on the single item key, in ascending order.
+        OneItemKey = 3
     }
 
     /// <summary>

@@ -34,7 +34,11 @@ namespace ValviVik.PrireZa.Data
         public enum PendingOrderTypes
         {
             Inventory = 0,
-            VisibleExit = 11
+            VisibleExit = 11,
+            // Orders written by the batch purchaser, the offsite purchaser and portable clients.
+            BatchPurchaser = 12,
+            OffsitePurchaser = 13,
+            Portable = 14
         }
 
         /// <summary>
@@ -1394,7 +1398,8 @@ namespace ValviVik.PrireZa.Data
             REMOTE_TRANSFER_CREATED = 3,
             Partial = 4,
             Completed = 5,
-            ManualReplenishment = 6
+            ManualReplenishment = 6,
+            Portable = PendingOrder.PendingOrderTypes.Portable
         }
     }
 }

@@ -61,6 +61,34 @@ namespace ValviVik.PrireZa.Data.Util
         }
 
         /// <summary>
+        /// Whether the field is used in that place: it is used at all and the section's UsedIn
+        /// flags (UserTableInfo.context bits; every place when not set) name the place.
+        /// </summary>
+        public bool IsUsed(context usedFlag)
+        {
+            if (!IsUsed())
+            {
+                return false;
+            }
+            int usedIn = GlobalSettingsCache.Get("UserTable" + _tableIndex, "UsedIn", (int)context.fAny);
+            return (usedIn & (int)usedFlag) != 0;
+        }
+
+        /// <summary>
+        /// Whether a value is required in that place: the field is used there and the section's
+        /// RequiredIn flags (none when not set) name the place.
+        /// </summary>
+        public bool IsRequired(context ctx)
+        {
+            if (!IsUsed(ctx))
+            {
+                return false;
+            }
+            int requiredIn = GlobalSettingsCache.Get("UserTable" + _tableIndex, "RequiredIn", 0);
+            return (requiredIn & (int)ctx) != 0;
+        }
+
+        /// <summary>
         /// The row of the user table with that key (through the table's entity class and its static
         /// Get); null when there is no such row or class.
         /// </summary>
