@@ -6,8 +6,6 @@ using Csla;
 using ValviVik.PrireZa.BOL.Properties;
 using Csla.WORMapper.Validation;
 using Csla.Validation;
-using ValviVik.PrireZa.Data.Util.BrtPrinter;
-using ValviVik.Util;
 using Csla.BLLEvents;
 
 namespace ValviVik.PrireZa.BOL.Managers

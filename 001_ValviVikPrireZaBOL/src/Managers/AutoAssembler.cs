@@ -6,7 +6,6 @@ using Csla.WORMapper.Util;
 using ValviVik.PrireZa.Data;
 using ValviVik.PrireZa.Data.Util;
 using ValviVik.PrireZa.BOL.Util;
-using Csla.WORMapper.Data;
 
 namespace ValviVik.PrireZa.BOL.Managers
 {

@@ -8,7 +8,6 @@ using ValviVik.PrireZa.Data.Util;
 using ValviVik.PrireZa.BOL.Managers;
 using ValviVik.PrireZa.BOL.Util;
 using Csla.WORMapper;
-using CSA = ValviVik.PrireZa.Data.CSA;
 using DateTimeHelper = Csla.WORMapper.Util.DateTimeHelper;
 
 

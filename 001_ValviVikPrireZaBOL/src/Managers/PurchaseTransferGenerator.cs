@@ -7,7 +7,7 @@ using Csla.WORMapper;
 using ValviVik.PrireZa.Data;
 using System.Reflection;
 using ValviVik.PrireZa.BOL.Properties;
-using ValviVik.PrireZa.Data.Transfers;
+using static ValviVik.PrireZa.Data.Transfers;
 using ValviVik.PrireZa.BOL.Managers;
 namespace ValviVik.PrireZa.BOL.Managers
 {
