@@ -490,13 +490,31 @@ namespace ValviVik.PrireZa.BOL.Managers.IssueManager
 			return true;
 		}
 
+		/// <summary>
+		/// Warns when the issue will create a temporary bin for the item.
+		/// </summary>
 		protected static bool WarnIfTemporaryBin(IssueBin target, RuleArgs e)
 		{
+			if (target.IsFlagSet(IssueBinFlags.CreateTempBin))
+			{
+				e.Description = string.Format("{0} is issued through a temporary bin", target.ItemNumber);
+				e.Severity = RuleSeverity.Information;
+				return false;
+			}
 			return true;
 		}
 
+		/// <summary>
+		/// A checkout time limit given for the issue must be a number of hours (0 or more), or
+		/// -1 for the bin's own limit.
+		/// </summary>
 		protected static bool AllowOverrideTimeLimit(IssueBin target, RuleArgs e)
 		{
+			if (target.CheckoutTimeLimit < -1)
+			{
+				e.Description = string.Format("The checkout time limit of {0} hours is not valid", target.CheckoutTimeLimit);
+				return false;
+			}
 			return true;
 		}
 
@@ -519,18 +537,86 @@ namespace ValviVik.PrireZa.BOL.Managers.IssueManager
 			return true;
 		}
 
+		/// <summary>
+		/// Outside a reservation, and when reserved items may not be issued (IssueReserved off),
+		/// the issue may not take the bin below what open reservations of its crib still hold
+		/// for the item.
+		/// </summary>
 		protected static bool CheckReservedTimeblock(IssueBin target, RuleArgs e)
 		{
+			if (!target.ItemIsValid || target.IsReservationTransaction() || target.IsCommitted ||
+				GlobalSettingsCache.Get("Options", "IssueReserved", true))
+				return true;
+			int reserved = 0;
+			foreach (ReservationDetail detail in ReservationDetail.GetList(
+				"RESERVATIONITEMNUMBER={0} AND RESERVATIONCRIB={1} AND RESERVATIONQUANTITY > RESERVATIONACTUALQUANTITY",
+				string.Empty, target.ItemNumber, target._station.Crib))
+			{
+				reserved += detail.ReservationQuantity - detail.ReservationActualQuantity;
+			}
+			int available = target._station.BinQuantity.GetValueOrDefault(0) - reserved;
+			if (reserved > 0 && target.Quantity > available)
+			{
+				e.Description = string.Format("{0} of {1} in {2} are reserved; only {3} may be issued",
+					reserved, target.ItemNumber, target.CribBin, Math.Max(available, 0));
+				e.Severity = target.CheckBatchErrorTolerance(BatchManager.ErrorTolerance.Medium);
+				return false;
+			}
 			return true;
 		}
 
+		/// <summary>
+		/// A returnable item issued for return to another crib goes back to that crib's bin of
+		/// the item; without such a bin the issue is refused.
+		/// </summary>
 		protected static bool ReturnDurableToReturnCribRule(IssueBin target, RuleArgs e)
 		{
+			if (!target.ItemIsValid || target.ReturnToCrib == 0 || target.ReturnToCrib == target._station.Crib ||
+				target._station.InventoryItem.IsItemType(ItemTypes.Item))
+				return true;
+			STATION objTemp = STATION.GetFirst("ITEM={0} AND CRIB={1}", "CRIBBIN", target.ItemNumber, target.ReturnToCrib);
+			if (objTemp == null)
+			{
+				target.ReturnToCribBin = string.Empty;
+				e.Description = string.Format("Crib {0} has no bin of {1} to return it to", target.ReturnToCrib, target.ItemNumber);
+				return false;
+			}
+			target.ReturnToCribBin = objTemp.CribBin;
 			return true;
 		}
 
+		private static PropertyInfo<DateTime?> ProjectedCalibrationDateProperty = RegisterProperty<DateTime?>(new PropertyInfo<DateTime?>("ProjectedCalibrationDate"));
+		/// <summary>
+		/// The date the serial being issued is projected to need calibration.
+		/// </summary>
+		public DateTime? ProjectedCalibrationDate
+		{
+			get { return GetProperty<DateTime?>(ProjectedCalibrationDateProperty); }
+			private set { LoadProperty<DateTime?>(ProjectedCalibrationDateProperty, value); }
+		}
+
+		/// <summary>
+		/// Projects the serial's next calibration date and warns when it falls before the
+		/// checkout would be due back.
+		/// </summary>
 		protected static bool CalculateProjectedCalibrationDate(IssueBin target, RuleArgs e)
 		{
+			ItemSerial sid = target.ItemSerialObject;
+			if (sid == null || sid.Gauge == null)
+			{
+				target.ProjectedCalibrationDate = null;
+				return true;
+			}
+			DateTime? projected;
+			SerialItemManager.SerialItemManager.ProjectNextCertifyDate(sid, out projected);
+			target.ProjectedCalibrationDate = projected;
+			TimeSpan? limit = target.ItemIsValid ? target._station.ComputeCheckOutTimeLimit(target.CheckoutTimeLimit) : null;
+			if (projected.HasValue && limit.HasValue && projected.Value < DateTimeHelper.Now.Add(limit.Value))
+			{
+				e.Description = string.Format("{0} needs calibration on {1}, before it is due back", target.SerialID, projected.Value.ToShortDateString());
+				e.Severity = RuleSeverity.Warning;
+				return false;
+			}
 			return true;
 		}
 
