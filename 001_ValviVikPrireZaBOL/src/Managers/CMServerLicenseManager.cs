@@ -119,7 +119,7 @@ namespace ValviVik.PrireZa.BOL.Managers
         public override bool CheckLicensing(bool flush)
         {
             Trace.Assert(_init);
-            ApplicationRole currentRole = ContextHelper.ApplicationRole;
+            ContextHelper.ApplicationRoleType currentRole = ContextHelper.ApplicationRole;
 
             if (!CPPNativeProxy.LicenseManagerBase.IsBusy)
             {
