@@ -465,7 +465,7 @@ namespace ValviVik.PrireZa.BOL.Managers
                 }
                 // The average cost is recomputed before the quantities drop, with the negative
                 // return quantity at the purchase cost.
-                AverageCostComputers.ComputeNewAverageCost(transaction, station, -ReturnQuantity, thePODetail.Cost.GetValueOrDefault());
+                BOL.Util.AverageCostComputers.ComputeNewAverageCost(transaction, station, -ReturnQuantity, thePODetail.Cost.GetValueOrDefault());
                 station.Quantity = (station.Quantity ?? 0) - ReturnQuantity;
                 station.BinQuantity = (station.BinQuantity ?? 0) - ReturnQuantity;
                 station.Update(transaction);

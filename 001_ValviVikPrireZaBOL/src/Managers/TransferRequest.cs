@@ -2348,7 +2348,7 @@ namespace ValviVik.PrireZa.BOL.Managers
                     if ((stFrom != null && stFrom.Item == stTo.Item) || (IsInterItemTransfer()) || TransferType == TransferTypes.TrackingTransfer)
                     {
                         // Need to compute the average price before we change the quantity
-                        AverageCostComputers.ComputeNewAverageCost(context, IsInterItemTransfer() ? iNew : null, stTo, stPrimary, TsfQuantity, unitCost ?? 0, true);
+                        BOL.Util.AverageCostComputers.ComputeNewAverageCost(context, IsInterItemTransfer() ? iNew : null, stTo, stPrimary, TsfQuantity, unitCost ?? 0, true);
 
                         if (stPrimary != null)
                             stPrimary.Update(context);

@@ -378,7 +378,7 @@ namespace ValviVik.PrireZa.BOL.Managers
 						INVENTRY item = INVENTRY.Get(ourPODetail.Item);
 
 						// Quantity.Value throws if the line has no quantity.
-						AverageCostComputers.ComputeNewAverageCost(transaction, item,
+						BOL.Util.AverageCostComputers.ComputeNewAverageCost(transaction, item,
 							receivedStation, stationToWhichWeWereReceived,
 							-ourPODetail.Quantity.Value, ourCost, true);
 					}
