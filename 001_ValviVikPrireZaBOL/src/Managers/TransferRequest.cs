@@ -749,9 +749,9 @@ namespace ValviVik.PrireZa.BOL.Managers
                 ItemSerial itemSerial = ItemSerialObject;
                 if (itemSerial == null ||
                     (string.Equals(itemSerial.CribBin, CribBinTo) &&
-                     SerialStatusTransition.StatusAllowsCribBin(itemSerial.Status ?? GaugeStatuses.Empty)) ||
+                     SerialStatusTransition.StatusAllowsCribBin((GaugeStatuses?)itemSerial.Status ?? GaugeStatuses.Empty)) ||
                     (!string.IsNullOrEmpty(itemSerial.CribBin) &&
-                     SerialStatusTransition.StatusAllowsCribBin(itemSerial.Status ?? GaugeStatuses.Empty) &&
+                     SerialStatusTransition.StatusAllowsCribBin((GaugeStatuses?)itemSerial.Status ?? GaugeStatuses.Empty) &&
                      itemSerial.Station != null && !itemSerial.Station.IsBinType(STATION.BinTypes.TrackingCribBin) &&
                      itemSerial.Station.Crib == CribTo))
                 {
@@ -2747,7 +2747,7 @@ namespace ValviVik.PrireZa.BOL.Managers
                         if (!SerialItemManager.StatusSetter.Create(SerialId, invHere.IsItemType(ItemTypes.Assy) ? GaugeStatuses.Reject : GaugeStatuses.Scrapped, null, -1, null,
                             default(TransferTypes), SerialStatusTransitionFlags.UpdateDotNetObject | SerialStatusTransitionFlags.ForceKeepOpenStatus).SetStatus(context))
                         {
-                            GaugeStatuses cur = iSerial != null ? iSerial.Status ?? GaugeStatuses.Empty : GaugeStatuses.Available;
+                            GaugeStatuses cur = iSerial != null ? (GaugeStatuses?)iSerial.Status ?? GaugeStatuses.Empty : GaugeStatuses.Available;
                             if (!SerialStatusTransition.StatusAllowsCribBin(cur))
                                 cur = GaugeStatuses.Available;
 
@@ -2784,7 +2784,7 @@ namespace ValviVik.PrireZa.BOL.Managers
                 }
                 else if (!IsFlagSet(TransferFlags.SerialStatus) && Serialized)
                 {
-                    GaugeStatuses cur = iSerial != null ? iSerial.Status ?? GaugeStatuses.Empty : GaugeStatuses.Available;
+                    GaugeStatuses cur = iSerial != null ? (GaugeStatuses?)iSerial.Status ?? GaugeStatuses.Empty : GaugeStatuses.Available;
                     if (!SerialStatusTransition.StatusAllowsCribBin(cur))
                         cur = GaugeStatuses.Available;
                     SerialItemManager.StatusSetter st = SerialItemManager.StatusSetter.Create(SerialId, cur, CribBinTo, -1, null,
@@ -2808,7 +2808,7 @@ namespace ValviVik.PrireZa.BOL.Managers
                 if (iSerial == null)
                     cur = GaugeStatuses.Available;
                 else
-                    cur = iSerial.Status ?? GaugeStatuses.Empty;
+                    cur = (GaugeStatuses?)iSerial.Status ?? GaugeStatuses.Empty;
 
                 if (!SerialStatusTransition.StatusAllowsCribBin(cur))
                     cur = GaugeStatuses.Available;
