@@ -1314,7 +1314,7 @@ namespace ValviVik.PrireZa.BOL.Managers
                                 {
                                     if (eod.CurrentStatus != EachOrderData.InspectionState.Failed)
                                     {
-                                        AverageCostComputers.ComputeNewAverageCost(
+                                        BOL.Util.AverageCostComputers.ComputeNewAverageCost(
                                             context,
                                             alternateStation,
                                             -(int)eod.OrderQuantity,

@@ -37,7 +37,7 @@ namespace ValviVik.PrireZa.BOL.Managers
             get { return _cost; }
         }
 
-        public short SalesTaxable { get; set; }
+        public short? SalesTaxable { get; set; }
 
         public byte AutoPurchase { get; set; }
 
@@ -65,7 +65,7 @@ namespace ValviVik.PrireZa.BOL.Managers
             _breakQuantities[3] = vendor.BreakQuantity4;
             _breakQuantities[4] = vendor.BreakQuantity5;
             _breakQuantities[5] = vendor.BreakQuantity6;
-            SalesTaxable = vendor.SalesTaxable ?? 0;
+            SalesTaxable = vendor.SalesTaxable;
             AutoPurchase = vendor.AutoPurchase ?? 0;
             PriceExpiration = vendor.PriceExpiration;
             PriceSource = (vendor.BlanketPONo ?? 0) != 0 ? PriceFlags.Blanket : PriceFlags.Item;
