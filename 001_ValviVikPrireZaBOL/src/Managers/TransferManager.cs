@@ -17,6 +17,15 @@ using ValviVik.PrireZa.BOL.Managers.SerialItemManager;
 namespace ValviVik.PrireZa.BOL.Managers {
     [Serializable()]
     public class TransferManager : TransactionableObject<TransferManager>, IBatchId {
+        /// <summary>
+        /// TRANSFERS.TRANSFERTYPE values that other managers give the transfers they make: Track is
+        /// the tracking transfer of received stock on its way to its crib.
+        /// </summary>
+        public enum TransferTypeConstants
+        {
+            Track = (int)Transfers.TransferTypes.TrackingTransfer
+        }
+
         const int ATF_UPDATERECORD = 0x0001;
         const int ATF_NOAUTOSELECT = 0x0002;
 
