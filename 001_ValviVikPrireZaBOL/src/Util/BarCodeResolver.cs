@@ -28,7 +28,14 @@ namespace ValviVik.PrireZa.BOL.Util
 
         public BarCodeResolver()
         {
+            Reset();
+        }
+
+        /// <summary>Reads the resolver's option again (and forgets the bar code mappings read).</summary>
+        public void Reset()
+        {
             DBOption = (DatabaseOption)GlobalSettingsCache.Get("Options", "BarCodeDatabaseOption", 0);
+            BarCodeParsingManager.Reset();
         }
 
         /// <summary>When the database is asked to translate codes.</summary>
