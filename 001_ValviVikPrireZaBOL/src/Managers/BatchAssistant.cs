@@ -22,7 +22,6 @@ using ValviVik.PrireZa.BOL.Managers.IssueManager;
 using ValviVik.PrireZa.BOL.Managers.KitManager;
 using ValviVik.PrireZa.BOL.Managers.SerialItemManager;
 using ValviVik.PrireZa.BOL.Util;
-using ValviVik.PrireZa.BOL.Reporting.GaugeCalibrationScheduleReport;
 using ValviVik.PrireZa.BOL.Managers.Rework;
 using ValviVik.PrireZa.Util;
 using ValviVik.PrireZa.BOL.Properties;
