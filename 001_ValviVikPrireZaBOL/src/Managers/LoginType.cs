@@ -18,10 +18,14 @@ namespace ValviVik.PrireZa.BOL.Managers
 		PasswdChange	= 7,
 		LongTermTermination = 8,
 		InactivityTermination = 9,
+		/// <summary>
+		/// A device or application came on line (signed in through the REST service).
+		/// </summary>
+		OnLine			= 10,
 
 		/// <summary>
 		/// Max has the same value as the last member; it must be moved when a new type is appended.
 		/// </summary>
-		Max = InactivityTermination
+		Max = OnLine
 	}
 }
