@@ -11,6 +11,12 @@ namespace ValviVik.PrireZa.BOL.Managers
     [Serializable()]
     public class EachOrderDataList : TransactionalObjectEditableRootList<EachOrderDataList, EachOrderData, VPendingWithAltVendor>
     {
+        /// <summary>The object that holds this list (the purchaser that selected its pending orders), or null.</summary>
+        public object GetParent()
+        {
+            return Parent;
+        }
+
         /// <summary>One EachOrderData per VPENDINGWITHALTVENDOR row that matches the filter, in sort order.</summary>
         public static EachOrderDataList GetList(string filter, string sort, params object[] parameters)
         {
