@@ -136,15 +136,36 @@ namespace Csla.WORMapper
         }
 
         /// <summary>Called for a member the entity's IObjectHelper getter does not know.</summary>
+        /// A member declared in another part of a partial entity is read through its field.
         protected virtual object IObjectHelperUnknownGet(string memberName)
         {
-            throw new ArgumentException(string.Format("Mapping: {0} has no member '{1}'.", typeof(T).Name, memberName));
+            System.Reflection.FieldInfo f = FindMemberField(memberName);
+            if (f == null)
+                throw new ArgumentException(string.Format("Mapping: {0} has no member '{1}'.", typeof(T).Name, memberName));
+            return f.GetValue(this);
         }
 
         /// <summary>Called for a member the entity's IObjectHelper setter does not know.</summary>
+        /// A member declared in another part of a partial entity is written through its field.
         protected virtual void IObjectHelperUnknownSet(string memberName, object value)
         {
-            throw new ArgumentException(string.Format("Mapping: {0} has no member '{1}'.", typeof(T).Name, memberName));
+            System.Reflection.FieldInfo f = FindMemberField(memberName);
+            if (f == null)
+                throw new ArgumentException(string.Format("Mapping: {0} has no member '{1}'.", typeof(T).Name, memberName));
+            if (value == null && f.FieldType.IsValueType && Nullable.GetUnderlyingType(f.FieldType) == null)
+                return;
+            f.SetValue(this, value);
+        }
+
+        private System.Reflection.FieldInfo FindMemberField(string memberName)
+        {
+            for (Type t = GetType(); t != null && t != typeof(object); t = t.BaseType)
+            {
+                System.Reflection.FieldInfo f = t.GetField(memberName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.DeclaredOnly);
+                if (f != null)
+                    return f;
+            }
+            return null;
         }
 
         #endregion
