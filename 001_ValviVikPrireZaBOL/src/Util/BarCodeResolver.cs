@@ -68,16 +68,6 @@ namespace ValviVik.PrireZa.BOL.Util
             return string.Empty;
         }
 
-        /// <summary>As GetBarCodeID(code, out id), leaving id as it was when the code has no kind.</summary>
-        public static string GetBarCodeID(string code, ref string id)
-        {
-            string parsed;
-            string kind = GetBarCodeID(code, out parsed);
-            if (!string.IsNullOrEmpty(kind))
-                id = parsed;
-            return kind;
-        }
-
         /// <summary>Whether the code names its kind after the trigger.</summary>
         public static bool HasIdentifier(string code)
         {

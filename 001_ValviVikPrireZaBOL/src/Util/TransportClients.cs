@@ -2,7 +2,7 @@ using System;
 using System.Security;
 using Csla;
 using ValviVik.PrireZa.Data.Util;
-using TrnC = ValviVik.PrireZa.BOL.Managers.TransportClient;
+using TrnC = ValviVik.PrireZa.BOL.Util.TransportClient;
 
 namespace ValviVik.PrireZa.BOL.Util
 {
