@@ -28,7 +28,7 @@ namespace ValviVik.PrireZa.BOL.Util
 	/// Stores options for an external export destination.
 	/// </summary>
 	[Serializable]
-	public class TransportClient : BusinessBase<TransportClient>
+	public partial class TransportClient : BusinessBase<TransportClient>
 	{
 		#region Constants
 
