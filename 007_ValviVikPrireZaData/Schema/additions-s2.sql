@@ -9,3 +9,12 @@ CREATE TABLE SERVERJOB (
   REQUESTDATE timestamp,
   JOBSTATUS smallint DEFAULT 0
 );
+
+-- The routing row of a registered device (work station, vending machine, scan gun, ...): its key "RDC:<DeviceId>", the device, its type, the employee who registered it and whether it is inactive.
+CREATE TABLE DEVICEROUTING (
+  DEVICEROUTINGKEY varchar(80) PRIMARY KEY,
+  DEVICEID varchar(64),
+  EMPLOYEEID varchar(16),
+  DEVICEINACTIVE boolean,
+  DEVICETYPE integer
+);
