@@ -220,25 +220,3 @@ namespace Csla.WORMapper
         DataPortal
     }
 }
-
-namespace Csla.WORMapper.Util
-{
-    /// <summary>Helpers for nested exceptions.</summary>
-    public static class ExceptionHelper
-    {
-        /// <summary>The innermost exception of the InnerException chain.</summary>
-        public static Exception GetInnermostException(Exception ex)
-        {
-            while (ex != null && ex.InnerException != null)
-                ex = ex.InnerException;
-            return ex;
-        }
-
-        /// <summary>The message of the innermost exception (empty for null).</summary>
-        public static string GetInnermostMessage(Exception ex)
-        {
-            Exception inner = GetInnermostException(ex);
-            return inner == null ? string.Empty : inner.Message;
-        }
-    }
-}
