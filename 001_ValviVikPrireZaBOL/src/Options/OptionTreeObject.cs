@@ -167,7 +167,6 @@ namespace ValviVik.PrireZa.BOL.Options
         {
             _optionValue = LoadValue();
             _originalValue = _optionValue;
-            ValidationRules.CheckRules();
             MarkOld();
         }
 
