@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace ValviVik.PrireZa.Data.Util
 {
@@ -13,6 +14,18 @@ namespace ValviVik.PrireZa.Data.Util
     {
         protected TransactionableObjectEx()
         {
+        }
+
+        /// <summary>
+        /// The custom field names the object shows: those of the table its
+        /// CustomFieldsTableAttribute names (none without the attribute).
+        /// </summary>
+        protected virtual IEnumerable<string> GetCustomFieldNames()
+        {
+            object[] attrs = GetType().GetCustomAttributes(typeof(CustomFieldsTableAttribute), true);
+            if (attrs.Length == 0)
+                return new string[0];
+            return CustomFieldStore.GetCustomFieldNames(((CustomFieldsTableAttribute)attrs[0]).Table);
         }
     }
 }
