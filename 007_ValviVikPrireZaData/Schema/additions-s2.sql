@@ -18,3 +18,11 @@ CREATE TABLE DEVICEROUTING (
   DEVICEINACTIVE boolean,
   DEVICETYPE integer
 );
+
+-- A common item (common numbering across sites): the item number and descriptions that the items (INVENTRY.CINO) and bins of every site share.
+CREATE TABLE COMMONITEM (
+  CINO serial PRIMARY KEY,
+  CINUMBER varchar(64),
+  CIDESCRIPTION1 varchar(255),
+  CIDESCRIPTION2 varchar(255)
+);
