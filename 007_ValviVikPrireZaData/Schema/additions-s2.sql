@@ -26,3 +26,28 @@ CREATE TABLE COMMONITEM (
   CIDESCRIPTION1 varchar(255),
   CIDESCRIPTION2 varchar(255)
 );
+
+-- A line of the pick list a crib employee prints for an employee: the item (and the kit it is a component of), the quantity, and the user fields of the source with their descriptions.
+CREATE TABLE PICKLIST (
+  PICKLISTNO serial PRIMARY KEY,
+  CRIBEMPLNUMBER varchar(16),
+  CRIBEMPLNAME varchar(50),
+  EMPLOYEENUMBER varchar(16),
+  EMPLOYEENAME varchar(50),
+  ITEMNUMBER varchar(255),
+  ITEMNAME varchar(255),
+  KITITEMNUMBER varchar(255),
+  QUANTITY integer,
+  USER1 varchar(50),
+  USER2 varchar(50),
+  USER3 varchar(50),
+  USER4 varchar(50),
+  USER5 varchar(50),
+  USER6 varchar(50),
+  USER1DESC varchar(255),
+  USER2DESC varchar(255),
+  USER3DESC varchar(255),
+  USER4DESC varchar(255),
+  USER5DESC varchar(255),
+  USER6DESC varchar(255)
+);
