@@ -51,3 +51,9 @@ CREATE TABLE PICKLIST (
   USER5DESC varchar(255),
   USER6DESC varchar(255)
 );
+
+-- A kind of custom date range (fiscal period, shift week, ...): its number, which CUSTOMDATERANGE.RANGETYPE holds, and its description, which the "This ..." and "Last ..." date selections name.
+CREATE TABLE CUSTOMDATETYPE (
+  CUSTOMDATETYPENO serial PRIMARY KEY,
+  TYPEDESCRIPTION varchar(64)
+);
