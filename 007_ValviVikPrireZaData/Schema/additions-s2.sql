@@ -57,3 +57,25 @@ CREATE TABLE CUSTOMDATETYPE (
   CUSTOMDATETYPENO serial PRIMARY KEY,
   TYPEDESCRIPTION varchar(64)
 );
+
+-- The payment receipt of a transaction paid by card: dates, recipient, card, taxes with their labels, total, order (authorization) id, and whether it is mailed automatically.
+CREATE TABLE TRANSRECEIPT (
+  TRANSRECEIPTNO serial PRIMARY KEY,
+  TRANSNO integer,
+  TRANSACTIONDATE timestamp,
+  POSTDATE timestamp,
+  RECIPIENTNAME varchar(100),
+  EMAILADDRESS varchar(255),
+  CARDNUMBER varchar(32),
+  CARDTYPE varchar(32),
+  AUTHORIZATIONTYPE varchar(32),
+  ORDERID varchar(64),
+  TAX1LABEL varchar(32),
+  TAX2LABEL varchar(32),
+  TAX3LABEL varchar(32),
+  SALESTAX1 numeric(19,6),
+  SALESTAX2 numeric(19,6),
+  SALESTAX3 numeric(19,6),
+  TOTAL numeric(19,6),
+  AUTOSEND boolean
+);
