@@ -79,3 +79,18 @@ CREATE TABLE TRANSRECEIPT (
   TOTAL numeric(19,6),
   AUTOSEND boolean
 );
+
+-- A request queued for a CMax machine server: the server (computer) that handles it, its status, when and by whom it was made, and the telegram (action, crib bin, quantities, batch, instructions).
+CREATE TABLE CMAXREQUESTS (
+  ID serial PRIMARY KEY,
+  COMPUTERNAME varchar(64),
+  STATUS integer,
+  REQUESTDATE timestamp,
+  REQUESTOR varchar(64),
+  ACTION varchar(32),
+  CRIBBIN varchar(32),
+  QUANTITY integer,
+  BINQUANTITY integer,
+  BATCHID integer,
+  INSTRUCTIONS varchar(2000)
+);
