@@ -28,7 +28,14 @@ namespace ValviVik.PrireZa.BOL.Util
 
         public BarCodeResolver()
         {
+            Reset();
+        }
+
+        /// <summary>Reads the resolver's option again (and forgets the bar code mappings read).</summary>
+        public void Reset()
+        {
             DBOption = (DatabaseOption)GlobalSettingsCache.Get("Options", "BarCodeDatabaseOption", 0);
+            BarCodeParsingManager.Reset();
         }
 
         /// <summary>When the database is asked to translate codes.</summary>
@@ -59,16 +66,6 @@ namespace ValviVik.PrireZa.BOL.Util
                 return char.ToUpperInvariant(body[0]).ToString();
             }
             return string.Empty;
-        }
-
-        /// <summary>As GetBarCodeID(code, out id), leaving id as it was when the code has no kind.</summary>
-        public static string GetBarCodeID(string code, ref string id)
-        {
-            string parsed;
-            string kind = GetBarCodeID(code, out parsed);
-            if (!string.IsNullOrEmpty(kind))
-                id = parsed;
-            return kind;
         }
 
         /// <summary>Whether the code names its kind after the trigger.</summary>
