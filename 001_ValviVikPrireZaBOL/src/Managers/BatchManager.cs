@@ -123,7 +123,7 @@ namespace ValviVik.PrireZa.BOL.Managers
                 {
                     rowsFailed = true;
                     szMessage = string.Format("BatchTransactionSet: Exception occurred in line {0}.{1}", nLine + 1, ex.Message);
-                    BatchAssistant.Logger.LogInfo(szMessage, Csla.WORMapper.Util.ExceptionHelper.GetInnermostException(ex));
+                    BatchAssistant.Logger.LogInfo(szMessage, ValviVik.PrireZa.Util.ExceptionHelper.GetInnermostException(ex));
                     continue;
                 }
             }

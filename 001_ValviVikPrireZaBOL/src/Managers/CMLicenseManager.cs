@@ -869,7 +869,7 @@ namespace ValviVik.PrireZa.BOL.Managers
                     // Only a PersistenceException at the innermost level is retried, at most 10
                     // times, because the table may be locked for writing; on retry the record is
                     // read again from scratch. Any other failure, or the eleventh, is rethrown.
-                    if ((Csla.WORMapper.Util.ExceptionHelper.GetInnermostException(e) is WelsaZa.PersistenceException) && retries < 10)
+                    if ((ValviVik.PrireZa.Util.ExceptionHelper.GetInnermostException(e) is WelsaZa.PersistenceException) && retries < 10)
                     {
                         // Database was locked for writing, try again a few times before giving up        
                         retries++;
