@@ -30,8 +30,14 @@ namespace Csla.WORMapper
             AppendFormat(format, args);
         }
 
+        /// <summary>The filter text of the builder.</summary>
+        public static explicit operator string(SQLFilterBuilder builder)
+        {
+            return builder == null ? null : builder.ToString();
+        }
+
         /// <summary>A builder holding the filter text (no parameters).</summary>
-        public static explicit operator SQLFilterBuilder(string filter)
+        public static implicit operator SQLFilterBuilder(string filter)
         {
             SQLFilterBuilder builder = new SQLFilterBuilder();
             if (!string.IsNullOrEmpty(filter))

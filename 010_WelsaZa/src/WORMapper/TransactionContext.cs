@@ -181,6 +181,13 @@ namespace Csla.WORMapper
             _callbacks.Add(callback);
         }
 
+        /// <summary>As QueueCallback, for a callback that returns a result (ignored).</summary>
+        public void QueueCallback(Func<TransactionType, bool> callback)
+        {
+            if (callback == null) return;
+            QueueCallback(new Action<TransactionType>(t => callback(t)));
+        }
+
         public void Commit()
         {
             if (_transaction == null)

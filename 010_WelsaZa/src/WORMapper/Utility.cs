@@ -103,6 +103,16 @@ namespace Csla.WORMapper.Util
         private T _object;
         private bool _loaded;
 
+        public SingleObjectCache()
+        {
+        }
+
+        /// <summary>A cache holding obj already (as ObjectReference).</summary>
+        public SingleObjectCache(T obj)
+        {
+            ObjectReference = obj;
+        }
+
         public T GetObject(object key)
         {
             if (key == null || (key is string && ((string)key).Length == 0))

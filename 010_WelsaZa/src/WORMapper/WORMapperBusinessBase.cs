@@ -55,7 +55,7 @@ namespace Csla.WORMapper
     /// with the referential-integrity rules the entity declares) and loads its child lists.
     /// </summary>
     [Serializable]
-    public abstract class WORMapperBusinessBase<T> : Csla.BusinessBase<T>, IPrimaryKey, IWORMapperEntity
+    public abstract class WORMapperBusinessBase<T> : Csla.BusinessBase<T>, IPrimaryKey, IWORMapperEntity, ISimpleTransaction
         where T : WORMapperBusinessBase<T>
     {
         /// <summary>The database key of T's entities; null means "from the configuration".</summary>
@@ -533,6 +533,12 @@ namespace Csla.WORMapper
         public static WORMapperBusinessListBase<T> GetAll()
         {
             return GetList(null, null);
+        }
+
+        /// <summary>Reads this object's row again (changes not saved are lost); false when the row is gone.</summary>
+        public bool Refresh()
+        {
+            return Refresh((T)this);
         }
 
         /// <summary>Reads obj's row again into obj (changes not saved are lost); false when the row is gone.</summary>

@@ -147,6 +147,25 @@ namespace Csla.WORMapper.Validation
             return null;
         }
 
+        /// <summary>
+        /// Whether target (a business object, or a list of them) has a broken rule; reason is the
+        /// description of the first one found (error severity first).
+        /// </summary>
+        public static bool GetFirstBrokenRule(object target, out string reason)
+        {
+            reason = null;
+            foreach (BrokenObject o in BrokenObjectsCollection.Create(target))
+            {
+                BrokenRule r = GetFirstBrokenRule(o.BrokenRulesCollection);
+                if (r != null)
+                {
+                    reason = r.Description;
+                    return true;
+                }
+            }
+            return false;
+        }
+
         /// <summary>Checks again the rules of every property that has a broken rule.</summary>
         public static void RecheckRules(ValidationRules validationRules, BrokenRulesCollection rules)
         {
@@ -167,6 +186,63 @@ namespace Csla.WORMapper.Validation
             foreach (string p in parts)
                 if (string.Equals(p, name, StringComparison.OrdinalIgnoreCase)) return true;
             return fullName.IndexOf(name, StringComparison.OrdinalIgnoreCase) >= 0;
+        }
+    }
+
+    /// <summary>A business object with broken rules, found in an object graph.</summary>
+    public class BrokenObject
+    {
+        public BrokenObject(Csla.Core.BusinessBase businessObject)
+        {
+            BusinessObject = businessObject;
+        }
+
+        public Csla.Core.BusinessBase BusinessObject { get; private set; }
+
+        public BrokenRulesCollection BrokenRulesCollection
+        {
+            get { return BusinessObject.BrokenRulesCollection; }
+        }
+    }
+
+    /// <summary>
+    /// The business objects with broken rules in an object graph: the object itself and the
+    /// items of lists it is or holds through its properties, each object once.
+    /// </summary>
+    public class BrokenObjectsCollection : List<BrokenObject>
+    {
+        public static BrokenObjectsCollection Create(object businessObject)
+        {
+            BrokenObjectsCollection list = new BrokenObjectsCollection();
+            list.Collect(businessObject, new HashSet<object>(), 0);
+            return list;
+        }
+
+        private void Collect(object o, HashSet<object> seen, int depth)
+        {
+            if (o == null || depth > 8 || o is string || !seen.Add(o))
+                return;
+            Csla.Core.BusinessBase bo = o as Csla.Core.BusinessBase;
+            if (bo != null)
+            {
+                if (bo.BrokenRulesCollection != null && bo.BrokenRulesCollection.Count > 0)
+                    Add(new BrokenObject(bo));
+                foreach (System.Reflection.PropertyInfo p in o.GetType().GetProperties())
+                {
+                    if (p.GetIndexParameters().Length > 0 || !typeof(System.Collections.IEnumerable).IsAssignableFrom(p.PropertyType) || p.PropertyType == typeof(string))
+                        continue;
+                    if (!typeof(Csla.Core.IBusinessObject).IsAssignableFrom(p.PropertyType))
+                        continue;
+                    object v;
+                    try { v = p.GetValue(o, null); } catch { continue; }
+                    Collect(v, seen, depth + 1);
+                }
+                return;
+            }
+            System.Collections.IEnumerable items = o as System.Collections.IEnumerable;
+            if (items != null)
+                foreach (object item in items)
+                    Collect(item, seen, depth + 1);
         }
     }
 }
