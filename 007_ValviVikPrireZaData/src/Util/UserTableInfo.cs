@@ -53,6 +53,45 @@ namespace ValviVik.PrireZa.Data.Util
         }
 
         /// <summary>
+        /// Copies the user fields (User1..User6) that the source and the destination both have
+        /// from source to destination.
+        /// </summary>
+        public static void CopyUserFields(object source, object destination)
+        {
+            CopyUserFields(source, destination, context.fAny);
+        }
+
+        /// <summary>
+        /// As CopyUserFields, only the user fields used in that place (IsUsed(usedIn)).
+        /// </summary>
+        public static void CopyUserFields(object source, object destination, context usedIn)
+        {
+            if (source == null || destination == null)
+            {
+                return;
+            }
+            foreach (UserTableInfo info in UserTableInfoList.GlobalList)
+            {
+                if (usedIn != context.fAny && !info.IsUsed(usedIn))
+                {
+                    continue;
+                }
+                System.Reflection.PropertyInfo from = source.GetType().GetProperty(info.FieldName);
+                System.Reflection.PropertyInfo to = destination.GetType().GetProperty(info.FieldName);
+                if (from == null || to == null || !from.CanRead || !to.CanWrite)
+                {
+                    continue;
+                }
+                object value = from.GetValue(source, null);
+                if (value != null && !to.PropertyType.IsAssignableFrom(value.GetType()))
+                {
+                    value = Convert.ChangeType(value, Nullable.GetUnderlyingType(to.PropertyType) ?? to.PropertyType);
+                }
+                to.SetValue(destination, value, null);
+            }
+        }
+
+        /// <summary>
         /// Adds the integrity rules of the user tables that refer to records of the type. No user
         /// table refers to a record by a foreign key column here, so no rule is added.
         /// </summary>

@@ -645,3 +645,33 @@ namespace Csla.WORMapper
     {
     }
 }
+
+namespace Csla.WORMapper
+{
+    /// <summary>
+    /// A helper that loads what it needs (LoadObjects) and then works it out (ProcessObjects) on
+    /// the data portal's server side, leaving its answer in _result.
+    /// </summary>
+    [Serializable]
+    public abstract class HelperBase<T> : Csla.CommandBase
+        where T : HelperBase<T>
+    {
+        protected object _result;
+
+        protected abstract void LoadObjects();
+
+        protected abstract void ProcessObjects();
+
+        protected override void DataPortal_Execute()
+        {
+            LoadObjects();
+            ProcessObjects();
+        }
+
+        /// <summary>Runs the helper through the data portal and returns its result.</summary>
+        public static object Execute(T helper)
+        {
+            return Csla.DataPortal.Execute<T>(helper)._result;
+        }
+    }
+}

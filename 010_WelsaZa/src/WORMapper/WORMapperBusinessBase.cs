@@ -529,6 +529,38 @@ namespace Csla.WORMapper
             return rows.Count;
         }
 
+        /// <summary>The finders named with the entity type as a type argument (Crib.Get&lt;Crib&gt;(key)).</summary>
+        public static U Get<U>(object key) where U : WORMapperBusinessBase<U>
+        {
+            return WORMapperBusinessBase<U>.Get(key);
+        }
+
+        public static U Create<U>() where U : WORMapperBusinessBase<U>
+        {
+            return WORMapperBusinessBase<U>.Create();
+        }
+
+        public static WORMapperBusinessListBase<U> GetList<U>(string filter) where U : WORMapperBusinessBase<U>
+        {
+            return WORMapperBusinessBase<U>.GetList(filter);
+        }
+
+        public static WORMapperBusinessListBase<U> GetList<U>(string filter, string sort, params object[] args) where U : WORMapperBusinessBase<U>
+        {
+            return WORMapperBusinessBase<U>.GetList(filter, sort, args);
+        }
+
+        public static WORMapperReadOnlyListBase<U> GetReadOnlyList<U>(string filter, string sort, params object[] args) where U : WORMapperBusinessBase<U>
+        {
+            return WORMapperBusinessBase<U>.GetReadOnlyList(filter, sort, args);
+        }
+
+        /// <summary>All U rows in the sort order, as an editable list.</summary>
+        public static WORMapperBusinessListBase<U> GetAll<U>(string sort) where U : WORMapperBusinessBase<U>
+        {
+            return WORMapperBusinessBase<U>.GetList(null, sort);
+        }
+
         /// <summary>All T rows, as an editable list.</summary>
         public static WORMapperBusinessListBase<T> GetAll()
         {
