@@ -197,3 +197,34 @@ namespace ValviVik.PrireZa.Data
         string StatusReasonCode { get; set; }
     }
 }
+
+namespace ValviVik.PrireZa.Data
+{
+    /// <summary>
+    /// The ITEMSERIAL.STATUS numbers (GaugeStatuses) under the names the receiving and cancelling
+    /// code uses: In, InStock and Complete are a serial available in its bin, InCalibration one at
+    /// calibration.
+    /// </summary>
+    public static class ItemSerialStatus
+    {
+        public const int In = (int)GaugeStatuses.Available;
+        public const int InStock = (int)GaugeStatuses.Available;
+        public const int Complete = (int)GaugeStatuses.Available;
+        public const int InCalibration = (int)GaugeStatuses.Calibration;
+    }
+
+    /// <summary>Null helpers.</summary>
+    public static class NULL
+    {
+        /// <summary>The value, or zero for null.</summary>
+        public static int Z(int? value)
+        {
+            return value ?? 0;
+        }
+
+        public static decimal Z(decimal? value)
+        {
+            return value ?? 0;
+        }
+    }
+}

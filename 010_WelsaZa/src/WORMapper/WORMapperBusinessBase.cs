@@ -567,10 +567,14 @@ namespace Csla.WORMapper
             return GetList(null, null);
         }
 
-        /// <summary>Reads this object's row again (changes not saved are lost); false when the row is gone.</summary>
-        public bool Refresh()
+        /// <summary>
+        /// Reads this object's row again into it (changes not saved are lost) and returns it; a
+        /// new object is returned as it is; null when the row is gone.
+        /// </summary>
+        public T Refresh()
         {
-            return Refresh((T)this);
+            if (IsNew) return (T)this;
+            return Refresh((T)this) ? (T)this : null;
         }
 
         /// <summary>Reads obj's row again into obj (changes not saved are lost); false when the row is gone.</summary>
