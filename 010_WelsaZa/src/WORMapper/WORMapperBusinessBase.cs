@@ -55,7 +55,7 @@ namespace Csla.WORMapper
     /// with the referential-integrity rules the entity declares) and loads its child lists.
     /// </summary>
     [Serializable]
-    public abstract class WORMapperBusinessBase<T> : Csla.BusinessBase<T>, IPrimaryKey, IWORMapperEntity
+    public abstract class WORMapperBusinessBase<T> : Csla.BusinessBase<T>, IPrimaryKey, IWORMapperEntity, ISimpleTransaction
         where T : WORMapperBusinessBase<T>
     {
         /// <summary>The database key of T's entities; null means "from the configuration".</summary>
@@ -529,10 +529,52 @@ namespace Csla.WORMapper
             return rows.Count;
         }
 
+        /// <summary>The finders named with the entity type as a type argument (Crib.Get&lt;Crib&gt;(key)).</summary>
+        public static U Get<U>(object key) where U : WORMapperBusinessBase<U>
+        {
+            return WORMapperBusinessBase<U>.Get(key);
+        }
+
+        public static U Create<U>() where U : WORMapperBusinessBase<U>
+        {
+            return WORMapperBusinessBase<U>.Create();
+        }
+
+        public static WORMapperBusinessListBase<U> GetList<U>(string filter) where U : WORMapperBusinessBase<U>
+        {
+            return WORMapperBusinessBase<U>.GetList(filter);
+        }
+
+        public static WORMapperBusinessListBase<U> GetList<U>(string filter, string sort, params object[] args) where U : WORMapperBusinessBase<U>
+        {
+            return WORMapperBusinessBase<U>.GetList(filter, sort, args);
+        }
+
+        public static WORMapperReadOnlyListBase<U> GetReadOnlyList<U>(string filter, string sort, params object[] args) where U : WORMapperBusinessBase<U>
+        {
+            return WORMapperBusinessBase<U>.GetReadOnlyList(filter, sort, args);
+        }
+
+        /// <summary>All U rows in the sort order, as an editable list.</summary>
+        public static WORMapperBusinessListBase<U> GetAll<U>(string sort) where U : WORMapperBusinessBase<U>
+        {
+            return WORMapperBusinessBase<U>.GetList(null, sort);
+        }
+
         /// <summary>All T rows, as an editable list.</summary>
         public static WORMapperBusinessListBase<T> GetAll()
         {
             return GetList(null, null);
+        }
+
+        /// <summary>
+        /// Reads this object's row again into it (changes not saved are lost) and returns it; a
+        /// new object is returned as it is; null when the row is gone.
+        /// </summary>
+        public T Refresh()
+        {
+            if (IsNew) return (T)this;
+            return Refresh((T)this) ? (T)this : null;
         }
 
         /// <summary>Reads obj's row again into obj (changes not saved are lost); false when the row is gone.</summary>
