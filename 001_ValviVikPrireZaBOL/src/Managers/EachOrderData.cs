@@ -1191,7 +1191,7 @@ ValviVik.PrireZa.Data.Util.IUserTableDataCache
 				if (BatchId == -1)
 				{
 					P.PendingOrderBatchID = P.Id;
-					PendingOrderType = (byte)PendingOrderTypes.BatchPurchaser;
+					PendingOrderType = (byte)PendingOrder.PendingOrderTypes.BatchPurchaser;
 					P.Update(context);
 					BatchId = P.PendingOrderBatchID;
 				}
@@ -1583,7 +1583,7 @@ ValviVik.PrireZa.Data.Util.IUserTableDataCache
 			bool valid = true;
 			if (EO.State == eodState.Processed)
 			{
-		        if (EO.PendingOrderType == (byte) PendingOrderTypes.OffsitePurchaser)
+		        if (EO.PendingOrderType == (byte) PendingOrder.PendingOrderTypes.OffsitePurchaser)
 		        {
                     e.Description = "Offsite Transfer Available";
 		        }

@@ -53,7 +53,7 @@ namespace ValviVik.PrireZa.BOL.Managers
                             if (context.BatchId != 0)
                             {
                                 this[index].BatchId = context.BatchId;
-                                this[index].PendingOrderType = (int)PendingOrderType.Portable;
+                                this[index].PendingOrderType = (int)PendingOrderType.Types.Portable;
                             }
                         }
                     }

@@ -684,12 +684,12 @@ namespace ValviVik.PrireZa.BOL.Managers
             // Must be lost, repairable, or serviceable.
             if (ItemSerial.AllowIssueInactiveGauge())
                 filter.AppendFormat("ITEMSERIAL.STATUS IN ({0}, {1}, {2}, {3})",
-                    (byte)ItemSerial.Status.Serviceable, (byte)ItemSerial.Status.Lost,
-                    (byte)ItemSerial.Status.Repairable, (byte)ItemSerial.Status.Inactive);
+                    (byte)GaugeStatuses.Serviceable, (byte)GaugeStatuses.Lost,
+                    (byte)GaugeStatuses.Repairable, (byte)GaugeStatuses.Inactive);
             else
                 filter.AppendFormat("ITEMSERIAL.STATUS IN ({0}, {1}, {2})",
-                   (byte)ItemSerial.Status.Serviceable, (byte)ItemSerial.Status.Lost,
-                   (byte)ItemSerial.Status.Repairable);
+                   (byte)GaugeStatuses.Serviceable, (byte)GaugeStatuses.Lost,
+                   (byte)GaugeStatuses.Repairable);
             
             // Active transfer type changes the logic
             if (this.m_nTransferType == INTERSITE_TRANSFER)
