@@ -94,3 +94,10 @@ CREATE TABLE CMAXREQUESTS (
   BATCHID integer,
   INSTRUCTIONS varchar(2000)
 );
+
+-- A holiday: a date that is no work day when calibration dates are worked out.
+CREATE TABLE HOLIDAY (
+  HOLIDAYNO serial PRIMARY KEY,
+  HOLIDAYDATE timestamp,
+  HOLIDAYDESCRIPTION varchar(64)
+);
