@@ -101,3 +101,19 @@ CREATE TABLE HOLIDAY (
   HOLIDAYDATE timestamp,
   HOLIDAYDESCRIPTION varchar(64)
 );
+
+-- A certification of a gauge (serial ID) against a calibration reference: when, by which master gauge, and by whom.
+CREATE TABLE GAUGECERTIFY (
+  GAUGECERTIFYNO serial PRIMARY KEY,
+  SERIALID varchar(64),
+  CALIBRATIONREFERENCEID integer,
+  CERTIFYDATE timestamp,
+  MASTERGAUGEID varchar(64),
+  CERTIFIEDBY varchar(16)
+);
+
+-- A reason code that may be given with a serial status change (ITEMSERIAL.STATUSREASONCODE): the code and its description.
+CREATE TABLE STATUSREASONCODE (
+  STATUSREASONCODE varchar(255) PRIMARY KEY,
+  REASONDESCRIPTION varchar(255)
+);
