@@ -13,7 +13,6 @@ using Csla.WORMapper;
 using Csla.WORMapper.Util;
 using Csla.WORMapper.Validation;
 using ValviVik.PrireZa.BOL;
-using ValviVik.PrireZa.BOL.Administration.Bin;
 using ValviVik.PrireZa.BOL.Properties;
 using ValviVik.PrireZa.BOL.Util;
 using ValviVik.PrireZa.BOL.WxUser;

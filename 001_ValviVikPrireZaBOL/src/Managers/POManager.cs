@@ -16,6 +16,10 @@ namespace ValviVik.PrireZa.BOL.Managers
             AllCribs = 0,
             Area = 1,
             Off = 2,
+            /// <summary>
+            /// Receiving to an alternate bin is on in every crib: the same as AllCribs.
+            /// </summary>
+            On = AllCribs,
         }
 
         public static AltReceiveOption AltBinReceiveOption
