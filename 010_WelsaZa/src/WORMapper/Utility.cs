@@ -103,6 +103,16 @@ namespace Csla.WORMapper.Util
         private T _object;
         private bool _loaded;
 
+        public SingleObjectCache()
+        {
+        }
+
+        /// <summary>A cache holding obj already (as ObjectReference).</summary>
+        public SingleObjectCache(T obj)
+        {
+            ObjectReference = obj;
+        }
+
         public T GetObject(object key)
         {
             if (key == null || (key is string && ((string)key).Length == 0))
@@ -218,27 +228,5 @@ namespace Csla.WORMapper
     {
         None,
         DataPortal
-    }
-}
-
-namespace Csla.WORMapper.Util
-{
-    /// <summary>Helpers for nested exceptions.</summary>
-    public static class ExceptionHelper
-    {
-        /// <summary>The innermost exception of the InnerException chain.</summary>
-        public static Exception GetInnermostException(Exception ex)
-        {
-            while (ex != null && ex.InnerException != null)
-                ex = ex.InnerException;
-            return ex;
-        }
-
-        /// <summary>The message of the innermost exception (empty for null).</summary>
-        public static string GetInnermostMessage(Exception ex)
-        {
-            Exception inner = GetInnermostException(ex);
-            return inner == null ? string.Empty : inner.Message;
-        }
     }
 }
