@@ -228,3 +228,25 @@ namespace ValviVik.PrireZa.Data
         }
     }
 }
+
+namespace ValviVik.PrireZa.Data
+{
+    /// <summary>
+    /// TRANS.USAGETYPE values under the names the batch code uses: issues and backflushed
+    /// consumption both count as usage of the bin (TRANS.TransactionUsageTypes.USAGE_COUNT).
+    /// </summary>
+    public static class UsageTypes
+    {
+        public const byte None = (byte)TRANS.TransactionUsageTypes.USAGE_NONE;
+        public const byte Issue = (byte)TRANS.TransactionUsageTypes.USAGE_COUNT;
+        public const byte Backflush = (byte)TRANS.TransactionUsageTypes.USAGE_COUNT;
+    }
+
+    /// <summary>TRANS.STATUS values (TRANS.TransactionStatusStatuses) under their flag names.</summary>
+    public enum TransactionStatusFlags
+    {
+        TRANSAC_COMPLETED = TRANS.TransactionStatusStatuses.COMPLETED,
+        TRANSAC_INPROGRESS = TRANS.TransactionStatusStatuses.INPROGRESS,
+        TRANSAC_STALE = TRANS.TransactionStatusStatuses.STALE_COMPLETED
+    }
+}

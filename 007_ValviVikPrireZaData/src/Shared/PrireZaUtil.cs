@@ -249,3 +249,65 @@ namespace ValviVik.PrireZa.Util
         }
     }
 }
+
+namespace ValviVik.PrireZa.Util
+{
+    /// <summary>
+    /// A logger for one class (log4net, under the class's name) whose calls never throw: a
+    /// message that cannot be formatted is written as given.
+    /// </summary>
+    [Serializable]
+    public class SafeLogger
+    {
+        [NonSerialized]
+        private log4net.ILog _log;
+        private readonly Type _type;
+
+        public SafeLogger(Type type)
+        {
+            _type = type;
+        }
+
+        private log4net.ILog Log
+        {
+            get { return _log ?? (_log = log4net.LogManager.GetLogger(_type)); }
+        }
+
+        private static string Format(string format, object[] args)
+        {
+            if (args == null || args.Length == 0) return format;
+            try { return string.Format(format, args); }
+            catch (FormatException) { return format; }
+        }
+
+        public void LogDebug(string format, params object[] args)
+        {
+            try { if (Log.IsDebugEnabled) Log.Debug(Format(format, args)); } catch { }
+        }
+
+        public void LogInfo(string format, params object[] args)
+        {
+            try { if (Log.IsInfoEnabled) Log.Info(Format(format, args)); } catch { }
+        }
+
+        public void LogWarn(string format, params object[] args)
+        {
+            try { Log.Warn(Format(format, args)); } catch { }
+        }
+
+        public void LogError(string format, params object[] args)
+        {
+            try { Log.Error(Format(format, args)); } catch { }
+        }
+
+        public void LogErrorException(string message, Exception ex)
+        {
+            try { Log.Error(message, ex); } catch { }
+        }
+    }
+
+    /// <summary>The logger category of the web API (StaticLogger&lt;APILogger&gt;).</summary>
+    public class APILogger
+    {
+    }
+}

@@ -431,6 +431,28 @@ namespace Csla.WORMapper
         }
 
         /// <summary>SUM of a column over the T rows matching the filter (default(TR) when none).</summary>
+        /// <summary>The greatest value of the column over the rows matching the filter; null when none.</summary>
+        public static V? Max<V>(string column, string filter, params object[] args) where V : struct
+        {
+            return Aggregate<V>("MAX", column, filter, args);
+        }
+
+        /// <summary>The smallest value of the column over the rows matching the filter; null when none.</summary>
+        public static V? Min<V>(string column, string filter, params object[] args) where V : struct
+        {
+            return Aggregate<V>("MIN", column, filter, args);
+        }
+
+        private static V? Aggregate<V>(string function, string column, string filter, object[] args) where V : struct
+        {
+            EntityMap map = Map;
+            TransactionContext context = TransactionContext.GetTransactionContext(DatabaseKey);
+            FieldMap f = map.FindColumn(column) ?? map.FindMember(column);
+            string col = f != null ? ObjectSpace.SqlName(f.Column) : column;
+            object o = context.Run((c, t) => context.ObjectSpace.Aggregate(c, t, map, function + "(" + col + ")", filter, args));
+            return o == null ? (V?)null : (V)ObjectSpace.ConvertValue(o, typeof(V));
+        }
+
         public static TR Sum<TR>(string column, string filter, params object[] args)
         {
             EntityMap map = Map;

@@ -82,6 +82,16 @@ namespace Csla.Validation
             AddRule(new BrokenRule(rule));
         }
 
+        /// <summary>Takes the broken rule at index out of the list (the object's rules are not run again).</summary>
+        public void RemoveAtDirect(int index)
+        {
+            BrokenRule item = this[index];
+            IsReadOnly = false;
+            try { RemoveAt(index); }
+            finally { IsReadOnly = true; }
+            Tally(item.Severity, -1);
+        }
+
         internal void Remove(RuleMethod rule)
         {
             for (int index = Count - 1; index >= 0; index--)

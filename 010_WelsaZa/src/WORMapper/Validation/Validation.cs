@@ -166,6 +166,12 @@ namespace Csla.WORMapper.Validation
             return false;
         }
 
+        /// <summary>The descriptions of the error-severity broken rules, one a line.</summary>
+        public static string GetErrorString(BrokenRulesCollection rules)
+        {
+            return rules == null ? string.Empty : rules.ToString(RuleSeverity.Error);
+        }
+
         /// <summary>Checks again the rules of every property that has a broken rule.</summary>
         public static void RecheckRules(ValidationRules validationRules, BrokenRulesCollection rules)
         {
