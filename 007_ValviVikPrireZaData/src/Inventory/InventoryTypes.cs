@@ -197,3 +197,56 @@ namespace ValviVik.PrireZa.Data
         string StatusReasonCode { get; set; }
     }
 }
+
+namespace ValviVik.PrireZa.Data
+{
+    /// <summary>
+    /// The ITEMSERIAL.STATUS numbers (GaugeStatuses) under the names the receiving and cancelling
+    /// code uses: In, InStock and Complete are a serial available in its bin, InCalibration one at
+    /// calibration.
+    /// </summary>
+    public static class ItemSerialStatus
+    {
+        public const int In = (int)GaugeStatuses.Available;
+        public const int InStock = (int)GaugeStatuses.Available;
+        public const int Complete = (int)GaugeStatuses.Available;
+        public const int InCalibration = (int)GaugeStatuses.Calibration;
+    }
+
+    /// <summary>Null helpers.</summary>
+    public static class NULL
+    {
+        /// <summary>The value, or zero for null.</summary>
+        public static int Z(int? value)
+        {
+            return value ?? 0;
+        }
+
+        public static decimal Z(decimal? value)
+        {
+            return value ?? 0;
+        }
+    }
+}
+
+namespace ValviVik.PrireZa.Data
+{
+    /// <summary>
+    /// TRANS.USAGETYPE values under the names the batch code uses: issues and backflushed
+    /// consumption both count as usage of the bin (TRANS.TransactionUsageTypes.USAGE_COUNT).
+    /// </summary>
+    public static class UsageTypes
+    {
+        public const byte None = (byte)TRANS.TransactionUsageTypes.USAGE_NONE;
+        public const byte Issue = (byte)TRANS.TransactionUsageTypes.USAGE_COUNT;
+        public const byte Backflush = (byte)TRANS.TransactionUsageTypes.USAGE_COUNT;
+    }
+
+    /// <summary>TRANS.STATUS values (TRANS.TransactionStatusStatuses) under their flag names.</summary>
+    public enum TransactionStatusFlags
+    {
+        TRANSAC_COMPLETED = TRANS.TransactionStatusStatuses.COMPLETED,
+        TRANSAC_INPROGRESS = TRANS.TransactionStatusStatuses.INPROGRESS,
+        TRANSAC_STALE = TRANS.TransactionStatusStatuses.STALE_COMPLETED
+    }
+}
