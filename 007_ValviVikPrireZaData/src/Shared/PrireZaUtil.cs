@@ -305,9 +305,4 @@ namespace ValviVik.PrireZa.Util
             try { Log.Error(message, ex); } catch { }
         }
     }
-
-    /// <summary>The logger category of the web API (StaticLogger&lt;APILogger&gt;).</summary>
-    public class APILogger
-    {
-    }
 }
