@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 using Csla.WORMapper;
 
@@ -42,6 +43,69 @@ namespace ValviVik.PrireZa.Data.Util
                 return true;
             }
             return false;
+        }
+        /// <summary>
+        /// The filter of the item's bins in the crib's area (the cribs sharing its CRIBAREA, see
+        /// Crib.GetAreaCribList); with excludeSelf without the crib itself.
+        /// </summary>
+        public static SQLFilterBuilder GetAreaCribBinFilter(int crib, string itemNumber, bool excludeSelf)
+        {
+            SQLFilterBuilder filter = new SQLFilterBuilder("ITEM={0}", itemNumber);
+            List<Crib> cribs = Crib.GetAreaCribList(crib, excludeSelf);
+            if (cribs.Count == 0)
+            {
+                // No crib to look in: a filter that matches nothing.
+                filter.Append(" AND 1=0");
+                return filter;
+            }
+            filter.Append(" AND CRIB IN (");
+            for (int i = 0; i < cribs.Count; i++)
+            {
+                if (i > 0)
+                {
+                    filter.Append(",");
+                }
+                filter.Append(new SQLFilterBuilder("{0}", (int)cribs[i].CribMember));
+            }
+            filter.Append(")");
+            return filter;
+        }
+
+        /// <summary>
+        /// A bin of the item: in the crib itself first (unless excludeSelf), else in another crib
+        /// of its area; null when there is none.
+        /// </summary>
+        public static STATION GetBinObjectInArea(int crib, string itemNumber, bool excludeSelf)
+        {
+            if (!excludeSelf)
+            {
+                STATION own = STATION.GetFirst("CRIB={0} AND ITEM={1}", "CRIBBIN", crib, itemNumber);
+                if (own != null)
+                {
+                    return own;
+                }
+            }
+            SQLFilterBuilder filter = GetAreaCribBinFilter(crib, itemNumber, true);
+            return STATION.GetFirst(filter.GetFilterString(), "CRIBBIN", filter.Parameters);
+        }
+
+        /// <summary>
+        /// The first bin (by crib bin) of the crib that also matches the filter; null when none.
+        /// </summary>
+        public static STATION GetBinObjectWithFilter(int crib, SQLFilterBuilder filter)
+        {
+            SQLFilterBuilder f = new SQLFilterBuilder("CRIB={0}", crib);
+            if (filter != null && !filter.IsEmpty)
+            {
+                f.Append(" AND (").Append(filter).Append(")");
+            }
+            return STATION.GetFirst(f.GetFilterString(), "CRIBBIN", f.Parameters);
+        }
+
+        /// <summary>As above, with a filter given as text.</summary>
+        public static STATION GetBinObjectWithFilter(int crib, string filter)
+        {
+            return GetBinObjectWithFilter(crib, string.IsNullOrEmpty(filter) ? null : new SQLFilterBuilder(filter));
         }
     }
 }
