@@ -117,3 +117,13 @@ CREATE TABLE STATUSREASONCODE (
   STATUSREASONCODE varchar(255) PRIMARY KEY,
   REASONDESCRIPTION varchar(255)
 );
+
+-- A bar code mapping: a .NET regular expression matched against the whole scanned code and the replacement that turns a match into the code the program reads, for one site (or every site when SITEID is null), applied in SEQUENCENO order.
+CREATE TABLE BARCODEMAPPING (
+  BARCODEMAPPINGNO serial PRIMARY KEY,
+  SITEID varchar(16),
+  SEQUENCENO integer,
+  BARCODEPATTERN varchar(255),
+  REPLACEMENT varchar(255),
+  DESCRIPTION varchar(100)
+);
