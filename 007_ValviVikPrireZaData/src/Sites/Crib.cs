@@ -285,9 +285,9 @@ namespace ValviVik.PrireZa.Data
             return l;
         }
 
-        public static List<Crib> GetAreaCribList(int crib, bool excludeSelf)
+        public static List<int> GetAreaCribList(int crib, bool excludeSelf)
         {
-            return GetAreaCribList(GetCachedCrib(crib), excludeSelf);
+            return GetAreaCribList(GetCachedCrib(crib), excludeSelf).Select(c => (int)c.CribMember).ToList();
         }
 
         /// <summary>
