@@ -72,6 +72,17 @@ namespace Csla
             return default(K);
         }
 
+        /// <summary>The keys of the list, in order.</summary>
+        public System.Collections.Generic.ICollection<K> Keys
+        {
+            get
+            {
+                System.Collections.Generic.List<K> keys = new System.Collections.Generic.List<K>();
+                foreach (NameValuePair p in this) keys.Add(p.Key);
+                return keys;
+            }
+        }
+
         public bool ContainsKey(K key)
         {
             foreach (NameValuePair item in this)

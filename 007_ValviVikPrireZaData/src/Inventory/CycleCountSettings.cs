@@ -266,7 +266,7 @@ namespace ValviVik.PrireZa.Data
     /// property names that OnPropertyChanging/PropertyHasChanged report; the other constants hold
     /// the column names of table CYCLECOUNTSETTINGS.
     /// </summary>
-    public static class CycleCountSettingsSchema
+    public static partial class CycleCountSettingsSchema
     {
         public const string TableName = "CYCLECOUNTSETTINGS";
 
