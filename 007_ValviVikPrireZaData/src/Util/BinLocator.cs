@@ -51,7 +51,7 @@ namespace ValviVik.PrireZa.Data.Util
         public static SQLFilterBuilder GetAreaCribBinFilter(int crib, string itemNumber, bool excludeSelf)
         {
             SQLFilterBuilder filter = new SQLFilterBuilder("ITEM={0}", itemNumber);
-            List<Crib> cribs = Crib.GetAreaCribList(crib, excludeSelf);
+            List<int> cribs = Crib.GetAreaCribList(crib, excludeSelf);
             if (cribs.Count == 0)
             {
                 // No crib to look in: a filter that matches nothing.
@@ -65,7 +65,7 @@ namespace ValviVik.PrireZa.Data.Util
                 {
                     filter.Append(",");
                 }
-                filter.Append(new SQLFilterBuilder("{0}", (int)cribs[i].CribMember));
+                filter.Append(new SQLFilterBuilder("{0}", cribs[i]));
             }
             filter.Append(")");
             return filter;
