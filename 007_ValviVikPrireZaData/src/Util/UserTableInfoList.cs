@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 
+using Csla.WORMapper;
 using Csla.WORMapper.Util;
 
 namespace ValviVik.PrireZa.Data.Util
@@ -53,6 +54,43 @@ namespace ValviVik.PrireZa.Data.Util
         public string MenuItemText
         {
             get { return string.IsNullOrEmpty(Name) ? Table : Name; }
+        }
+
+        /// <summary>1..6 (the N of USERn).</summary>
+        public int TableNumber
+        {
+            get { return _tableIndex; }
+        }
+
+        /// <summary>
+        /// Whether the rows offered for this field depend on another value of the record (the
+        /// section's DependentItem setting); GetFromIDType says which.
+        /// </summary>
+        public bool IsDependentItem
+        {
+            get { return GlobalSettingsCache.Get("UserTable" + _tableIndex, "DependentItem", false); }
+        }
+
+        /// <summary>What the rows depend on: 1..6 user field 1..6 of the record, 7 its employee (the section's FromIDType setting).</summary>
+        public int GetFromIDType
+        {
+            get { return GlobalSettingsCache.Get("UserTable" + _tableIndex, "FromIDType", 0); }
+        }
+
+        /// <summary>
+        /// Limits a query of USER{tableNumber} rows to those that USERXREF links to fromId of that
+        /// from-ID type: "ID IN (SELECT TOID FROM USERXREF WHERE ...)", joined with AND.
+        /// </summary>
+        public static void AppendUserDependencyFilter(SQLFilterBuilder filter, string fromId, int fromIDType, int tableNumber)
+        {
+            if (filter == null)
+            {
+                return;
+            }
+            SQLFilterBuilder condition = new SQLFilterBuilder(
+                "ID IN (SELECT TOID FROM USERXREF WHERE FROMID = {0} AND FROMIDTYPE = {1} AND TOIDTYPE = {2})",
+                fromId ?? string.Empty, fromIDType, tableNumber);
+            filter.AppendWhereSQL("AND", condition);
         }
 
         public bool IsUsed()
@@ -133,6 +171,22 @@ namespace ValviVik.PrireZa.Data.Util
                     _global = list;
                 }
                 return list;
+            }
+        }
+
+        /// <summary>The user field whose table is tableName ("User1".."User6", any case); null when none.</summary>
+        public UserTableInfo this[string tableName]
+        {
+            get
+            {
+                foreach (UserTableInfo info in this)
+                {
+                    if (string.Equals(info.Table, tableName, StringComparison.OrdinalIgnoreCase))
+                    {
+                        return info;
+                    }
+                }
+                return null;
             }
         }
 

@@ -160,6 +160,42 @@ namespace Csla.WORMapper.Util
             lock (_all) return _all.FindAll(r => string.Equals(r.ForeignTable, table, StringComparison.OrdinalIgnoreCase));
         }
 
+        /// <summary>
+        /// Rules whose primary (referred-to) table is table; with includeChildren also the rules
+        /// that point at the tables referring to it (one level further).
+        /// </summary>
+        public static List<ReferentialIntegrityRule> GetRules(string table, bool includeChildren)
+        {
+            List<ReferentialIntegrityRule> all;
+            lock (_all) all = new List<ReferentialIntegrityRule>(_all);
+            List<ReferentialIntegrityRule> result = all.FindAll(r => string.Equals(r.PrimaryKeyTable, table, StringComparison.OrdinalIgnoreCase));
+            if (includeChildren)
+            {
+                foreach (ReferentialIntegrityRule r in result.ToArray())
+                {
+                    foreach (ReferentialIntegrityRule child in all)
+                    {
+                        if (!result.Contains(child) && string.Equals(child.PrimaryKeyTable, r.ForeignTable, StringComparison.OrdinalIgnoreCase))
+                            result.Add(child);
+                    }
+                }
+            }
+            return result;
+        }
+
+        /// <summary>Raised for a child query of a rule, so a handler can add a filter to it.</summary>
+        public static event EventHandler<FilterEventArgs> ChildQueryFilter;
+
+        /// <summary>The filter the ChildQueryFilter handlers add to a child query of rule (null when none).</summary>
+        public static SQLFilterBuilder GetChildQueryFilter(object sender, ReferentialIntegrityRule rule)
+        {
+            EventHandler<FilterEventArgs> handler = ChildQueryFilter;
+            if (handler == null) return null;
+            FilterEventArgs args = new FilterEventArgs(rule);
+            handler(sender, args);
+            return args.AdditionalFilter;
+        }
+
         /// <summary>Rules declared by primaryType.</summary>
         public static List<ReferentialIntegrityRule> GetPrimaryKeyRules(Type primaryType)
         {
@@ -179,5 +215,18 @@ namespace Csla.WORMapper.Util
     public interface IValidateChildForeignKey
     {
         bool OnCheckForeignKey(IPrimaryKey child, ReferentialIntegrityRule rule, object key);
+    }
+
+    /// <summary>A child query of a referential rule, to which a handler may add a filter.</summary>
+    public class FilterEventArgs : EventArgs
+    {
+        public FilterEventArgs(ReferentialIntegrityRule rule)
+        {
+            Rule = rule;
+        }
+
+        public ReferentialIntegrityRule Rule { get; private set; }
+
+        public SQLFilterBuilder AdditionalFilter { get; set; }
     }
 }
