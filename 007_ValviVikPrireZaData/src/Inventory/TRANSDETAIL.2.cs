@@ -17,6 +17,18 @@ namespace ValviVik.PrireZa.Data
         /// employeeId or else the transaction's employee. With neither reason nor comment nothing
         /// is written and null is returned.
         /// </summary>
+        /// <summary>
+        /// As CreateAndSave with a comment giving the time the check list of the transaction took
+        /// (none when no time is given).
+        /// </summary>
+        public static TRANSDETAIL CreateAndSave(TransactionContext context, TRANS trans, string reasonCode, TimeSpan? checkListTime)
+        {
+            string comment = checkListTime.HasValue
+                ? string.Format(System.Globalization.CultureInfo.InvariantCulture, "Check list time {0:hh\\:mm\\:ss}", checkListTime.Value)
+                : null;
+            return CreateAndSave(context, trans, reasonCode, comment, null);
+        }
+
         public static TRANSDETAIL CreateAndSave(TransactionContext context, TRANS trans, string reasonCode, string comment = null, string employeeId = null)
         {
             if (string.IsNullOrEmpty(reasonCode) && string.IsNullOrEmpty(comment))

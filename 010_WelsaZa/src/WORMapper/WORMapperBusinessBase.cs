@@ -577,6 +577,12 @@ namespace Csla.WORMapper
             return WORMapperBusinessBase<U>.GetReadOnlyList(filter, sort, args);
         }
 
+        /// <summary>All T rows in the sort order, as an editable list.</summary>
+        public static WORMapperBusinessListBase<T> GetAll(string sort)
+        {
+            return GetList(null, sort);
+        }
+
         /// <summary>All U rows in the sort order, as an editable list.</summary>
         public static WORMapperBusinessListBase<U> GetAll<U>(string sort) where U : WORMapperBusinessBase<U>
         {
@@ -684,6 +690,7 @@ namespace Csla.WORMapper
         /// </summary>
         public static bool KeyValueExists(object target, Csla.Validation.RuleArgs e)
         {
+            if (target != null && Util.BypassRequiredReferences.IsBypassed(target.GetType())) return true;
             object value = Util.ReflectHelper.GetPropertyValue(target, e.PropertyName);
             if (value == null || (value is string && ((string)value).Length == 0)) return true;
             if (Exists(value)) return true;
