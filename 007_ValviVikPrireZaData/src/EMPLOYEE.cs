@@ -35,7 +35,7 @@ namespace ValviVik.PrireZa.Data
     [PermissionAttribute(Csla.WORMapper.Util.PermissionType.AllowEdit, "Employee:Edit Employee")]
     [PermissionAttribute(Csla.WORMapper.Util.PermissionType.AllowRead, "Employee:View Employee")]
     [System.ComponentModel.DataObject(true)]
-    public class EMPLOYEE : PersistBase<EMPLOYEE>,
+    public partial class EMPLOYEE : PersistBase<EMPLOYEE>,
         ISupportCustomFields,
         ValviVik.PrireZa.Data.Util.IUserValuePrefix,
         ValviVik.PrireZa.Data.Util.IPrimaryDescription,
@@ -3057,7 +3057,7 @@ namespace ValviVik.PrireZa.Data
         public String EmployeePassword
         {
             get { return _employeePassword; }
-            internal set
+            set
             {
                 if (_employeePassword != value)
                 {

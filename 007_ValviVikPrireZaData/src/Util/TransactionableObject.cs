@@ -17,6 +17,12 @@ namespace ValviVik.PrireZa.Data.Util
         {
         }
 
+        /// <summary>Whether the object's transactions need a valid client token (TokenProxy).</summary>
+        protected virtual bool TokenRequired
+        {
+            get { return true; }
+        }
+
         /// <summary>
         /// The business object this one belongs to: its nearest parent that is a business object
         /// (for example the ReportSchedule that holds a report selection); null for a root.
