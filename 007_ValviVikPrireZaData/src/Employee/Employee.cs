@@ -59,3 +59,18 @@ namespace ValviVik.PrireZa.Data
         public const string FIELDYEARTODATE_PROP = "YearToDate";
     }
 }
+
+namespace ValviVik.PrireZa.Data
+{
+    public static partial class Employee
+    {
+        /// <summary>EMPLOYEE.EMPLOYEEACCESSLEVEL values (EMPLOYEE.AccessOptions) under their AT_ names.</summary>
+        public enum AccessType
+        {
+            AT_RESTRICTED = EMPLOYEE.AccessOptions.Restricted,
+            AT_LIMITED = EMPLOYEE.AccessOptions.Limited,
+            AT_GENERAL = EMPLOYEE.AccessOptions.General,
+            AT_GLOBALEMPLOYEE = EMPLOYEE.AccessOptions.Global
+        }
+    }
+}

@@ -43,7 +43,8 @@ namespace ValviVik.PrireZa.Data
     {
         StandardCost = 0,
         ReplacementCost = 1,
-        Plantmaintained = 2
+        Plantmaintained = 2,
+        FIFO = 3
     }
 
     /// <summary>
@@ -248,5 +249,21 @@ namespace ValviVik.PrireZa.Data
         TRANSAC_COMPLETED = TRANS.TransactionStatusStatuses.COMPLETED,
         TRANSAC_INPROGRESS = TRANS.TransactionStatusStatuses.INPROGRESS,
         TRANSAC_STALE = TRANS.TransactionStatusStatuses.STALE_COMPLETED
+    }
+}
+
+namespace ValviVik.PrireZa.Data
+{
+    /// <summary>Names of STATION values as the options code spells them.</summary>
+    public static partial class Station
+    {
+        /// <summary>STATION.PRICETYPE values (PriceTypes).</summary>
+        public enum PriceType
+        {
+            StandardCost = PriceTypes.StandardCost,
+            ReplacementCost = PriceTypes.ReplacementCost,
+            PlantMaintained = PriceTypes.Plantmaintained,
+            FIFO = PriceTypes.FIFO
+        }
     }
 }

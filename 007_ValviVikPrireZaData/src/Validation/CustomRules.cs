@@ -39,7 +39,38 @@ namespace ValviVik.PrireZa.Data.Util
             }
             return true;
         }
-            private static bool IsEmpty(object v)
+            /// <summary>
+        /// The integer rules for nullable (or loosely typed) properties: a null value, or one that
+        /// is not an integer, passes; an integer must not be below IntegerMinValueRuleArgs.MinValue.
+        /// </summary>
+        public static bool NullableIntegerMinValue<T>(object target, RuleArgs e)
+        {
+            CommonRules.IntegerMinValueRuleArgs args = (CommonRules.IntegerMinValueRuleArgs)e;
+            object v = Value(target, e.PropertyName);
+            long n;
+            if (v != null && long.TryParse(Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture), out n) && n < args.MinValue)
+            {
+                e.Description = string.Format("{0} can not be less than {1}", RuleArgs.GetPropertyName(e), args.MinValue);
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>As NullableIntegerMinValue, for IntegerMaxValueRuleArgs.MaxValue.</summary>
+        public static bool NullableIntegerMaxValue<T>(object target, RuleArgs e)
+        {
+            CommonRules.IntegerMaxValueRuleArgs args = (CommonRules.IntegerMaxValueRuleArgs)e;
+            object v = Value(target, e.PropertyName);
+            long n;
+            if (v != null && long.TryParse(Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture), out n) && n > args.MaxValue)
+            {
+                e.Description = string.Format("{0} can not exceed {1}", RuleArgs.GetPropertyName(e), args.MaxValue);
+                return false;
+            }
+            return true;
+        }
+
+        private static bool IsEmpty(object v)
         {
             return v == null || (v is string && ((string)v).Length == 0);
         }

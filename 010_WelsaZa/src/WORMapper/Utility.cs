@@ -230,3 +230,13 @@ namespace Csla.WORMapper
         DataPortal
     }
 }
+
+namespace Csla.WORMapper
+{
+    /// <summary>Settings of the SQL the mapper's searches write.</summary>
+    public static class SQLHelper
+    {
+        /// <summary>Whether text searches compare upper-cased text (the Options\Performance ForceUpperCase setting).</summary>
+        public static bool ForceUpperCaseSearch { get; set; }
+    }
+}
