@@ -40,6 +40,12 @@ namespace ValviVik.PrireZa.Data
         public int? Consignment { get { return PendingPrice.Consignment; } }
         public DateTime? DateCreated { get { return PendingPrice.DateCreated; } }
 
+        /// <summary>The PENDINGPRICE row itself.</summary>
+        public static implicit operator PendingPrice(StationPendingPriceChange change)
+        {
+            return change == null ? null : change.PendingPrice;
+        }
+
         /// <summary>Averages the pending price with quantity units at unitCost (see PendingPrice).</summary>
         public void ComputeNewAverageCost(TransactionContext transaction, int quantity, decimal unitCost, bool save)
         {

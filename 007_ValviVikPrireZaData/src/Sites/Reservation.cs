@@ -408,3 +408,23 @@ namespace ValviVik.PrireZa.Data
         }
     }
 }
+
+namespace ValviVik.PrireZa.Data
+{
+    /// <summary>
+    /// REQUESTDETAIL.REQDETSTATUSNO values (SYSTEMVALUE list 'RequestDetailStatus'); PO: the
+    /// request line became a purchase order line.
+    /// </summary>
+    public enum RequisitionDetailStatuses : byte
+    {
+        Open = 0,
+        Released = 1,
+        PartiallyComplete = 2,
+        Complete = 3,
+        Closed = 4,
+        Rejected = 5,
+        Deferred = 6,
+        UnresolvedRejected = 7,
+        PO = 8
+    }
+}

@@ -10,6 +10,12 @@ namespace ValviVik.PrireZa.Data
         /// <summary>
         /// Drops the milliseconds, as the date columns keep whole seconds.
         /// </summary>
+        /// <summary>The value without its milliseconds.</summary>
+        public static DateTime StripMilliseconds(DateTime value)
+        {
+            return new DateTime(value.Year, value.Month, value.Day, value.Hour, value.Minute, value.Second, value.Kind);
+        }
+
         public static void StripMilliseconds(ref DateTime? value)
         {
             if (value.HasValue)

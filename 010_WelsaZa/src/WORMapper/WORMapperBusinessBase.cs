@@ -551,6 +551,14 @@ namespace Csla.WORMapper
             return rows.Count;
         }
 
+        /// <summary>A new T that is saved as a child of its parent (through the parent's child list).</summary>
+        public static T CreateChild()
+        {
+            T item = Create();
+            item.MarkAsChildObject();
+            return item;
+        }
+
         /// <summary>The finders named with the entity type as a type argument (Crib.Get&lt;Crib&gt;(key)).</summary>
         public static U Get<U>(object key) where U : WORMapperBusinessBase<U>
         {
