@@ -25,7 +25,9 @@ namespace ValviVik.PrireZa.Data.Util
             Employee = 0x80,
             PendingOrder = 0x100,
             POs = 0x200,
-            fAny = 0x3FF
+            fAny = 0x3FF,
+            // With CopyUserFields: copy a field only where the destination's is empty.
+            COPY_EMPTY_ONLY = 0x400
         }
 
         /// <summary>
@@ -70,6 +72,12 @@ namespace ValviVik.PrireZa.Data.Util
             {
                 return;
             }
+            bool emptyOnly = (usedIn & context.COPY_EMPTY_ONLY) != 0;
+            usedIn &= ~context.COPY_EMPTY_ONLY;
+            if (usedIn == context.None)
+            {
+                usedIn = context.fAny;
+            }
             foreach (UserTableInfo info in UserTableInfoList.GlobalList)
             {
                 if (usedIn != context.fAny && !info.IsUsed(usedIn))
@@ -82,12 +90,46 @@ namespace ValviVik.PrireZa.Data.Util
                 {
                     continue;
                 }
+                if (emptyOnly)
+                {
+                    object current = to.CanRead ? to.GetValue(destination, null) : null;
+                    if (current != null && !(current is string && ((string)current).Length == 0))
+                    {
+                        continue;
+                    }
+                }
                 object value = from.GetValue(source, null);
                 if (value != null && !to.PropertyType.IsAssignableFrom(value.GetType()))
                 {
                     value = Convert.ChangeType(value, Nullable.GetUnderlyingType(to.PropertyType) ?? to.PropertyType);
                 }
                 to.SetValue(destination, value, null);
+            }
+        }
+
+        /// <summary>
+        /// Adds cost to the red-flag totals of the user-table rows the record's used user fields
+        /// name (rows that keep totals: IRedFlagTotals).
+        /// </summary>
+        public static void UpdateUserFieldTotals(Csla.WORMapper.TransactionContext transaction, object record, decimal cost)
+        {
+            if (record == null)
+            {
+                return;
+            }
+            foreach (UserTableInfo info in UserTableInfoList.GlobalList)
+            {
+                if (!info.IsUsed() || !info.IsTableEntry)
+                {
+                    continue;
+                }
+                System.Reflection.PropertyInfo p = record.GetType().GetProperty(info.FieldName);
+                object key = p == null ? null : p.GetValue(record, null);
+                IRedFlagTotals row = info.GetObject(key) as IRedFlagTotals;
+                if (row != null)
+                {
+                    row.UpdateTotals(transaction, cost);
+                }
             }
         }
 
