@@ -551,6 +551,14 @@ namespace Csla.WORMapper
             return rows.Count;
         }
 
+        /// <summary>A new T that is saved as a child of its parent (through the parent's child list).</summary>
+        public static T CreateChild()
+        {
+            T item = Create();
+            item.MarkAsChildObject();
+            return item;
+        }
+
         /// <summary>The finders named with the entity type as a type argument (Crib.Get&lt;Crib&gt;(key)).</summary>
         public static U Get<U>(object key) where U : WORMapperBusinessBase<U>
         {
@@ -575,6 +583,12 @@ namespace Csla.WORMapper
         public static WORMapperReadOnlyListBase<U> GetReadOnlyList<U>(string filter, string sort, params object[] args) where U : WORMapperBusinessBase<U>
         {
             return WORMapperBusinessBase<U>.GetReadOnlyList(filter, sort, args);
+        }
+
+        /// <summary>All T rows in the sort order, as an editable list.</summary>
+        public static WORMapperBusinessListBase<T> GetAll(string sort)
+        {
+            return GetList(null, sort);
         }
 
         /// <summary>All U rows in the sort order, as an editable list.</summary>
@@ -684,6 +698,7 @@ namespace Csla.WORMapper
         /// </summary>
         public static bool KeyValueExists(object target, Csla.Validation.RuleArgs e)
         {
+            if (target != null && Util.BypassRequiredReferences.IsBypassed(target.GetType())) return true;
             object value = Util.ReflectHelper.GetPropertyValue(target, e.PropertyName);
             if (value == null || (value is string && ((string)value).Length == 0)) return true;
             if (Exists(value)) return true;
