@@ -379,10 +379,30 @@ namespace ValviVik.PrireZa.BOL.Managers.IssueManager
 				}
 			}
 
+			// An issue of a returnable item back to its own bin lowers only the bin quantity and
+			// leaves the on-hand quantity, so a return to that bin raises only the bin quantity.
+			// A return elsewhere moves the on-hand quantity from the checkout's bin to this one;
+			// scrap or loss takes it off the checkout's bin.
+			bool sameBin = co != null && string.Equals(co.CribBin, bin.CribBin, StringComparison.OrdinalIgnoreCase);
+			if (co != null && !sameBin && !string.IsNullOrEmpty(co.CribBin))
+			{
+				STATION from = STATION.Get(co.CribBin);
+				if (from != null)
+				{
+					from.Quantity = from.Quantity.GetValueOrDefault(0) - qty;
+					from.Update(transaction);
+				}
+			}
 			if (toStock)
 			{
-				bin.Quantity = bin.Quantity.GetValueOrDefault(0) + qty;
+				if (!sameBin || co == null)
+					bin.Quantity = bin.Quantity.GetValueOrDefault(0) + qty;
 				bin.BinQuantity = bin.BinQuantity.GetValueOrDefault(0) + qty;
+				bin.Update(transaction);
+			}
+			else if (sameBin)
+			{
+				bin.Quantity = bin.Quantity.GetValueOrDefault(0) - qty;
 				bin.Update(transaction);
 			}
 
