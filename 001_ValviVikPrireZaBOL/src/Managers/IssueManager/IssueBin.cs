@@ -295,7 +295,7 @@ namespace ValviVik.PrireZa.BOL.Managers.IssueManager
 
                     // The status must be set before the gauge recalculation and update, because
                     // both read it.
-                    serialObj.Status = (Int32)Serial.GaugeStatuses.Issued;
+                    serialObj.Status = (Int32)GaugeStatuses.Issued;
                     serialObj.StatusDate = trans.Transdate;
                     serialObj.StatusReasonCode = StatusChangeReasonCode;
                     serialObj.DateLastIssue = trans.Transdate;
