@@ -5,6 +5,7 @@ namespace ValviVik.PrireZa.BOL.Util {
     using ValviVik.PrireZa.Data;
     using ValviVik.PrireZa.Data.Util;
     using ValviVik.PrireZa.Util;
+    using ValviVik.PrireZa.Util.Interface.SimpleTypes;
     using System.Linq;
 
     /// <summary>
