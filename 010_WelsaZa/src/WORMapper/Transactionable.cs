@@ -272,10 +272,16 @@ namespace Csla.WORMapper
         [NotUndoable]
         private Dictionary<string, object> _valueCache;
 
+        /// <summary>Whether CacheValue keeps the original of the property (all by default).</summary>
+        protected virtual bool OnCacheProperty(string propertyName)
+        {
+            return true;
+        }
+
         /// <summary>Keeps value as the original of the property unless one is kept already.</summary>
         protected void CacheValue(string propertyName, object value)
         {
-            if (propertyName == null) return;
+            if (propertyName == null || !OnCacheProperty(propertyName)) return;
             if (_valueCache == null) _valueCache = new Dictionary<string, object>(StringComparer.Ordinal);
             if (!_valueCache.ContainsKey(propertyName))
                 _valueCache[propertyName] = value;

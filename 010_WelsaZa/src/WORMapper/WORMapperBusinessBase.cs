@@ -632,6 +632,13 @@ namespace Csla.WORMapper
             return CanDeleteKey(TransactionContext.GetTransactionContext(DatabaseKey), key);
         }
 
+        /// <summary>The rows of other tables that refer to this object, through its integrity rules.</summary>
+        public Util.ForeignKeyReferenceList GetReferenceList()
+        {
+            if (IsNew) return new Util.ForeignKeyReferenceList();
+            return Util.ForeignKeyReferenceList.Load(GetReferentialIntegrityRules(), GetPrimaryKeyValue());
+        }
+
         public static bool CanDeleteKey(TransactionContext context, object key)
         {
             T obj = Get(context, key);
