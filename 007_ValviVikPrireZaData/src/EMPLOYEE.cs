@@ -3358,7 +3358,7 @@ namespace ValviVik.PrireZa.Data
         public Decimal? MonthToDate
         {
             get { return _monthToDate; }
-            internal set
+            set
             {
                 if (_monthToDate != value)
                 {
@@ -3383,7 +3383,7 @@ namespace ValviVik.PrireZa.Data
         public Decimal? YearToDate
         {
             get { return _yearToDate; }
-            internal set
+            set
             {
                 if (_yearToDate != value)
                 {
@@ -3408,7 +3408,7 @@ namespace ValviVik.PrireZa.Data
         public Decimal? WeekToDate
         {
             get { return _weekToDate; }
-            internal set
+            set
             {
                 if (_weekToDate != value)
                 {

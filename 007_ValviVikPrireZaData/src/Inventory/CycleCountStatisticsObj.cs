@@ -68,3 +68,12 @@ namespace ValviVik.PrireZa.Data
         }
     }
 }
+
+namespace ValviVik.PrireZa.Data
+{
+    /// <summary>How cycle count bins are ordered for scheduling.</summary>
+    public enum OrderType
+    {
+        Schedule = 0
+    }
+}

@@ -304,5 +304,10 @@ namespace ValviVik.PrireZa.Util
         {
             try { Log.Error(message, ex); } catch { }
         }
+
+        public void LogDebugException(string message, Exception ex)
+        {
+            try { if (Log.IsDebugEnabled) Log.Debug(message, ex); } catch { }
+        }
     }
 }

@@ -399,6 +399,10 @@ namespace ValviVik.PrireZa.Data
     /// </summary>
     public static class ReservationDetailStatus
     {
+        public const byte Open = (byte)Statuses.Open;
+        public const byte Partial = (byte)Statuses.Partial;
+        public const byte Complete = (byte)Statuses.Complete;
+
         public enum Statuses : byte
         {
             Available = 0,

@@ -272,6 +272,12 @@ namespace Csla.WORMapper
         [NotUndoable]
         private Dictionary<string, object> _valueCache;
 
+        /// <summary>Before a property changes: keeps its old value as its original (CacheValue).</summary>
+        protected void OnPropertyChanging(string propertyName, object oldValue, string memberName)
+        {
+            CacheValue(string.IsNullOrEmpty(propertyName) ? memberName : propertyName, oldValue);
+        }
+
         /// <summary>Whether CacheValue keeps the original of the property (all by default).</summary>
         protected virtual bool OnCacheProperty(string propertyName)
         {
