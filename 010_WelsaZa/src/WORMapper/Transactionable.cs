@@ -278,6 +278,13 @@ namespace Csla.WORMapper
             CacheValue(string.IsNullOrEmpty(propertyName) ? memberName : propertyName, oldValue);
         }
 
+        /// <summary>Throws a ValidationExceptionEx when the object has broken rules.</summary>
+        protected void CheckIsValid()
+        {
+            if (!IsValid)
+                throw new ValidationExceptionEx(this);
+        }
+
         /// <summary>Whether CacheValue keeps the original of the property (all by default).</summary>
         protected virtual bool OnCacheProperty(string propertyName)
         {

@@ -679,7 +679,28 @@ namespace Csla.WORMapper
         /// <summary>One column of the row with that key, as R (default(R) when no row or NULL).</summary>
         public static R GetField<R>(string column, object key)
         {
-            return GetField<R>(null, column, key);
+            return GetField<R>((TransactionContext)null, column, key);
+        }
+
+        /// <summary>returnColumn of the first T row whose keyColumn is key (default when none).</summary>
+        public static R GetField<R>(string returnColumn, string keyColumn, object key)
+        {
+            EntityMap map = Map;
+            TransactionContext context = TransactionContext.GetTransactionContext(DatabaseKey);
+            string ret = MappedColumn(map, returnColumn);
+            string keyCol = MappedColumn(map, keyColumn);
+            object o = context.ExecuteScalar("SELECT " + ObjectSpace.SqlName(ret) + " FROM " + ObjectSpace.SqlName(map.Table) + " WHERE "
+                + ObjectSpace.SqlName(keyCol) + " = {0} LIMIT 1", key);
+            return o == null ? default(R) : (R)ObjectSpace.ConvertValue(o, typeof(R));
+        }
+
+        private static string MappedColumn(EntityMap map, string name)
+        {
+            FieldMap f = map.FindColumn(name) ?? map.FindMember(name) ?? map.FindMember("_" + char.ToLowerInvariant(name[0]) + name.Substring(1));
+            if (f != null) return f.Column;
+            if (!System.Text.RegularExpressions.Regex.IsMatch(name, @"^[A-Za-z_][A-Za-z0-9_]*$"))
+                throw new ArgumentException("Not a column name: " + name);
+            return name;
         }
 
         public static R GetField<R>(TransactionContext context, string column, object key)
@@ -968,6 +989,96 @@ namespace Csla.WORMapper
         {
         }
 
+        [NotUndoable]
+        [NonSerialized]
+        private bool _forceOnce;
+
+        /// <summary>Saves in context; with forceUpdate the row is written even when nothing changed.</summary>
+        public void Update(TransactionContext context, bool forceUpdate)
+        {
+            bool old = _forceOnce;
+            _forceOnce = forceUpdate;
+            try { Update(context); }
+            finally { _forceOnce = old; }
+        }
+
+        /// <summary>The value of the public property of that name (null when there is none).</summary>
+        public object GetPropertyValue(string propertyName)
+        {
+            System.Reflection.PropertyInfo p = GetType().GetProperty(propertyName);
+            return p == null || !p.CanRead ? null : p.GetValue(this, null);
+        }
+
+        /// <summary>The value of the property (or persistent member) of that name, as V.</summary>
+        public V GetFieldValue<V>(string name)
+        {
+            object o;
+            System.Reflection.PropertyInfo p = GetType().GetProperty(name);
+            if (p != null && p.CanRead)
+                o = p.GetValue(this, null);
+            else
+            {
+                FieldMap f = Map.FindMember(name) ?? Map.FindColumn(name);
+                o = f == null ? null : Helper[f.Member];
+            }
+            return o == null ? default(V) : (V)ObjectSpace.ConvertValue(o, typeof(V));
+        }
+
+        /// <summary>Forgets the loaded child list of that property, so it is read again when next used.</summary>
+        public void ClearChildProperty(string propertyName)
+        {
+            Csla.Core.IPropertyInfo[] props;
+            lock (_staticLock) props = _childListProperties.ToArray();
+            foreach (Csla.Core.IPropertyInfo p in props)
+                if (string.Equals(p.Name, propertyName, StringComparison.Ordinal) && FieldManager.FieldExists(p))
+                    LoadProperty(p, null);
+        }
+
+        /// <summary>The audit members that copies leave alone (who added/updated the row and when).</summary>
+        [System.ComponentModel.Browsable(false)]
+        public virtual string AddUIDMemberName { get { return "AddUID"; } }
+        [System.ComponentModel.Browsable(false)]
+        public virtual string UpdateUIDMemberName { get { return "UpdateUID"; } }
+        [System.ComponentModel.Browsable(false)]
+        public virtual string AddDateMemberName { get { return "AddDate"; } }
+        [System.ComponentModel.Browsable(false)]
+        public virtual string UpdateDateMemberName { get { return "UpdateDate"; } }
+
+        /// <summary>
+        /// Copies the persistent values of source into this object, except its key and the
+        /// properties named in exclude (property or member names, any case).
+        /// </summary>
+        public void CopyDataFieldProperties(T source, string[] exclude)
+        {
+            if (source == null) return;
+            HashSet<string> skip = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+            if (exclude != null)
+                foreach (string x in exclude)
+                    if (!string.IsNullOrEmpty(x)) skip.Add(x);
+            EntityMap map = Map;
+            IObjectHelper from = source.Helper;
+            foreach (FieldMap f in map.Fields)
+            {
+                if (f.Member == map.KeyMember) continue;
+                string prop = DatabaseHelper.PropertyNameOf(typeof(T), f.Member);
+                if (skip.Contains(f.Member) || (prop != null && skip.Contains(prop)) || skip.Contains(f.Column)) continue;
+                object v = from[f.Member];
+                if (!object.Equals(Helper[f.Member], v))
+                {
+                    CacheValue(f.Member, Helper[f.Member]);
+                    Helper[f.Member] = v;
+                }
+            }
+            MarkDirty();
+        }
+
+        /// <summary>Applies the integrity rules to the rows that refer to this object (as a delete would).</summary>
+        public void DeleteReferences(TransactionContext context)
+        {
+            foreach (ReferentialIntegrityRule rule in GetReferentialIntegrityRules())
+                DeleteReference(context, rule);
+        }
+
         /// <summary>Write the row even when nothing changed.</summary>
         [System.ComponentModel.Browsable(false)]
         public virtual bool ForceUpdate
@@ -1034,7 +1145,7 @@ namespace Csla.WORMapper
                 MarkNew();
                 return;
             }
-            if (!IsDirty && !ForceUpdate) return;
+            if (!IsDirty && !ForceUpdate && !_forceOnce) return;
             EntityMap map = Map;
             if (map.ReadOnly) throw new InvalidOperationException("Mapping: " + typeof(T).Name + " is read-only.");
             OnSave(context);
@@ -1048,7 +1159,7 @@ namespace Csla.WORMapper
                 // Children added before the first save take the new key.
                 UpdateChildForeignKeys();
             }
-            else if (IsSelfDirty || ForceUpdate)
+            else if (IsSelfDirty || ForceUpdate || _forceOnce)
             {
                 string keyMember = GetPrimaryKeyMember();
                 object oldKey = null;
