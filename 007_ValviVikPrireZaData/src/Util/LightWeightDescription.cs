@@ -25,6 +25,16 @@ namespace ValviVik.PrireZa.Data.Util
         /// The member's text for the record with this key; empty for an empty key or a missing
         /// record.
         /// </summary>
+        /// <summary>Keeps description as the text of key (a value known already, so no read is needed).</summary>
+        public void SetDescription(object key, string description)
+        {
+            if (key == null || (key is string && ((string)key).Length == 0))
+            {
+                return;
+            }
+            _cache[key.ToString()] = description ?? string.Empty;
+        }
+
         public string GetDescription(object key)
         {
             if (key == null || (key is string && ((string)key).Length == 0))

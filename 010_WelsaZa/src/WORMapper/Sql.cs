@@ -25,6 +25,13 @@ namespace Csla.WORMapper
         {
         }
 
+        /// <summary>A builder holding a copy of other's text and parameters.</summary>
+        public SQLFilterBuilder(SQLFilterBuilder other)
+        {
+            if (other != null)
+                Append(other);
+        }
+
         public SQLFilterBuilder(string format, params object[] args)
         {
             AppendFormat(format, args);

@@ -347,6 +347,7 @@ namespace Csla.WORMapper
         public A Argument
         {
             get { return _arg; }
+            protected set { _arg = value; }
         }
 
         public virtual bool AutoBeginTrans
