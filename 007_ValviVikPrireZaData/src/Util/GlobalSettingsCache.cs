@@ -157,6 +157,17 @@ namespace ValviVik.PrireZa.Data.Util
             get { return Get("Options", "UseExtendedItemAccessCodes", false); }
         }
 
+        /// <summary>The FTP address outgoing Prophet 21 files are sent to (Prophet21/OutgoingFtpAddress); null when none is set or it is no URI.</summary>
+        public static Uri Prophet21OutgoingFtpAddress
+        {
+            get
+            {
+                string text = Get("Prophet21", "OutgoingFtpAddress", string.Empty);
+                Uri uri;
+                return !string.IsNullOrEmpty(text) && Uri.TryCreate(text, UriKind.Absolute, out uri) ? uri : null;
+            }
+        }
+
         /// <summary>The database has the version 10 schema (see Compatibility10).</summary>
         public static bool IsLegacyCompatible
         {
