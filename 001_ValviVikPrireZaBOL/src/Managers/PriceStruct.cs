@@ -71,12 +71,12 @@ namespace ValviVik.PrireZa.BOL.Managers
             PriceSource = (vendor.BlanketPONo ?? 0) != 0 ? PriceFlags.Blanket : PriceFlags.Item;
         }
 
-        /// <summary>Takes the price of the pending order's alternate vendor.</summary>
+        /// <summary>Takes the price of the pending order's alternate vendor (ALTVENDORNO).</summary>
         public void Set(VPendingWithAltVendor pending)
         {
-            if (pending != null)
+            if (pending != null && pending.AltVendorNo.HasValue)
             {
-                Set(pending.AltVendor);
+                Set(AltVendor.Get(pending.AltVendorNo.Value));
             }
         }
 
