@@ -265,5 +265,14 @@ namespace ValviVik.PrireZa.Data
             PlantMaintained = PriceTypes.Plantmaintained,
             FIFO = PriceTypes.FIFO
         }
+
+        /// <summary>
+        /// STATION.ITEMTYPE values that are not kinds of stock: a catalog entry held with no
+        /// quantity (its number follows the last ItemTypes value).
+        /// </summary>
+        public enum BinTypes
+        {
+            ZERO_QTY_CATALOG = 11
+        }
     }
 }

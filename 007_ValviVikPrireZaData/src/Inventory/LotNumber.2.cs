@@ -19,5 +19,18 @@ namespace ValviVik.PrireZa.Data
             }
             return LotNumber.GetFirst("LOTITEMNUMBER={0} AND (LOTINACTIVE IS NULL OR LOTINACTIVE={1})", "LOTNO", item.ItemNumber, false);
         }
+
+        /// <summary>
+        /// Moves the lot's total by a transaction of it. A transaction's quantity counts what left
+        /// the bin (an issue is positive, a return negative), so the lot loses that quantity.
+        /// </summary>
+        public void AdjustLotNumber(TRANS trans)
+        {
+            if (trans == null || !trans.Quantity.HasValue)
+            {
+                return;
+            }
+            LotTotalQuantity = LotTotalQuantity.GetValueOrDefault() - trans.Quantity.Value;
+        }
     }
 }

@@ -40,6 +40,22 @@ namespace ValviVik.PrireZa.Data
             }
         }
 
+        /// <summary>
+        /// A new image that holds the bytes of the file at path, to be stored under fileName.
+        /// </summary>
+        public static BinaryImage LoadFile(string path, string description, ImageSourceTypes sourceType, int imageDataCrc, string fileName)
+        {
+            BinaryImage b = WORMapperBusinessBase<BinaryImage>.Create();
+            b.ImageData = System.IO.File.ReadAllBytes(path);
+            b.ImageDescription = description;
+            b.ImageSourceType = (int)sourceType;
+            b.ImageDataCRC = imageDataCrc;
+            b.FileName = fileName;
+            b.FileExt = System.IO.Path.GetExtension(fileName);
+            b.DateCreated = DateTime.Now;
+            return b;
+        }
+
         private String _imageDescription;
         private String _fileExt;
     }
