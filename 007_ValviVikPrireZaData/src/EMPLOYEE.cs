@@ -35,7 +35,7 @@ namespace ValviVik.PrireZa.Data
     [PermissionAttribute(Csla.WORMapper.Util.PermissionType.AllowEdit, "Employee:Edit Employee")]
     [PermissionAttribute(Csla.WORMapper.Util.PermissionType.AllowRead, "Employee:View Employee")]
     [System.ComponentModel.DataObject(true)]
-    public class EMPLOYEE : PersistBase<EMPLOYEE>,
+    public partial class EMPLOYEE : PersistBase<EMPLOYEE>,
         ISupportCustomFields,
         ValviVik.PrireZa.Data.Util.IUserValuePrefix,
         ValviVik.PrireZa.Data.Util.IPrimaryDescription,
@@ -88,7 +88,9 @@ namespace ValviVik.PrireZa.Data
         {
             None = 0,
             FOD = 1,
-            FODRestricted = 2
+            YesField = FOD,
+            FODRestricted = 2,
+            FODCanOnlyIssueFromPrimaryCrib = FODRestricted
         }
 
         /// <summary>
@@ -3055,7 +3057,7 @@ namespace ValviVik.PrireZa.Data
         public String EmployeePassword
         {
             get { return _employeePassword; }
-            internal set
+            set
             {
                 if (_employeePassword != value)
                 {
@@ -3356,7 +3358,7 @@ namespace ValviVik.PrireZa.Data
         public Decimal? MonthToDate
         {
             get { return _monthToDate; }
-            internal set
+            set
             {
                 if (_monthToDate != value)
                 {
@@ -3381,7 +3383,7 @@ namespace ValviVik.PrireZa.Data
         public Decimal? YearToDate
         {
             get { return _yearToDate; }
-            internal set
+            set
             {
                 if (_yearToDate != value)
                 {
@@ -3406,7 +3408,7 @@ namespace ValviVik.PrireZa.Data
         public Decimal? WeekToDate
         {
             get { return _weekToDate; }
-            internal set
+            set
             {
                 if (_weekToDate != value)
                 {

@@ -15,12 +15,9 @@ using System.Data.SqlClient;
 using ValviVik.PrireZa.BOL.Managers;
 using System.Diagnostics;
 using System.IO;
-using BatchmanBO.Util;
 using ValviVik.PrireZa.BOL.Managers.BinManager;
 using ValviVik.PrireZa.BOL.Managers.IssueManager;
 using System.Linq;
-using CPPNativeProxy;
-using ValviVik.PrireZa.BOL.Managers.PrintService;
 using ValviVik.PrireZa.BOL.Managers.KitManager;
 using ValviVik.PrireZa.BOL.Managers.Rework;
 using ValviVik.PrireZa.BOL.Managers.SerialItemManager;
@@ -589,7 +586,7 @@ namespace ValviVik.PrireZa.BOL.ATR
                 {
                     // we need a station object to call estatus
                     // artificially move it to the home crib
-                    Transfer xfer = TransferManager.CreateReturnToHomeCribTransfer(transaction, itemSerial, this.Crib);
+                    Transfers xfer = TransferManager.CreateReturnToHomeCribTransfer(transaction, itemSerial, this.Crib);
                     bin = ValviVik.PrireZa.Data.STATION.Get(xfer.CribBinFrom);
                     // When the serial was moved, the bin stock counts are left alone further down,
                     // because the transfer has already accounted for the unit.
@@ -1272,7 +1269,7 @@ namespace ValviVik.PrireZa.BOL.ATR
                 {
                     // we need a station object to call estatus
                     // artificially move it to the home crib
-                    Transfer xfer = TransferManager.CreateReturnToHomeCribTransfer(transaction, itemSerial, this.Crib);
+                    Transfers xfer = TransferManager.CreateReturnToHomeCribTransfer(transaction, itemSerial, this.Crib);
                     bin = ValviVik.PrireZa.Data.STATION.Get(xfer.CribBinFrom);
                 }
             }

@@ -13,7 +13,6 @@ using Csla.WORMapper;
 using Csla.WORMapper.Util;
 using Csla.WORMapper.Validation;
 using ValviVik.PrireZa.BOL;
-using ValviVik.PrireZa.BOL.Administration.Bin;
 using ValviVik.PrireZa.BOL.Properties;
 using ValviVik.PrireZa.BOL.Util;
 using ValviVik.PrireZa.BOL.WxUser;
@@ -1191,7 +1190,7 @@ ValviVik.PrireZa.Data.Util.IUserTableDataCache
 				if (BatchId == -1)
 				{
 					P.PendingOrderBatchID = P.Id;
-					PendingOrderType = (byte)PendingOrderTypes.BatchPurchaser;
+					PendingOrderType = (byte)PendingOrder.PendingOrderTypes.BatchPurchaser;
 					P.Update(context);
 					BatchId = P.PendingOrderBatchID;
 				}
@@ -1432,6 +1431,15 @@ ValviVik.PrireZa.Data.Util.IUserTableDataCache
 			T.CheckRules();
 			return T;
 		}
+		/// <summary>
+		/// Readies a line read from a stored pending order as an item of its list: the row exists,
+		/// so the line is marked old, and its rules are checked.
+		/// </summary>
+		public void Init()
+		{
+			MarkOld();
+			ValidationRules.CheckRules();
+		}
 #region Business Rules
 		public void CheckRules()
 		{
@@ -1574,7 +1582,7 @@ ValviVik.PrireZa.Data.Util.IUserTableDataCache
 			bool valid = true;
 			if (EO.State == eodState.Processed)
 			{
-		        if (EO.PendingOrderType == (byte) PendingOrderTypes.OffsitePurchaser)
+		        if (EO.PendingOrderType == (byte) PendingOrder.PendingOrderTypes.OffsitePurchaser)
 		        {
                     e.Description = "Offsite Transfer Available";
 		        }

@@ -4,7 +4,6 @@ using Csla;
 using Csla.WORMapper;
 using ValviVik.PrireZa.Data;
 using ValviVik.PrireZa.BOL.Util;
-using ValviVik.PrireZa.Logging;
 
 
 namespace ValviVik.PrireZa.BOL.Managers
@@ -12,6 +11,18 @@ namespace ValviVik.PrireZa.BOL.Managers
     [Serializable()]
     public class EachOrderDataList : TransactionalObjectEditableRootList<EachOrderDataList, EachOrderData, VPendingWithAltVendor>
     {
+        /// <summary>The object that holds this list (the purchaser that selected its pending orders), or null.</summary>
+        public object GetParent()
+        {
+            return Parent;
+        }
+
+        /// <summary>One EachOrderData per VPENDINGWITHALTVENDOR row that matches the filter, in sort order.</summary>
+        public static EachOrderDataList GetList(string filter, string sort, params object[] parameters)
+        {
+            return GetAll(filter, sort, parameters);
+        }
+
         #region // Overrides to children classes or other core behaviours 
 
         public override EachOrderData CreateChild(VPendingWithAltVendor source)
@@ -42,7 +53,7 @@ namespace ValviVik.PrireZa.BOL.Managers
                             if (context.BatchId != 0)
                             {
                                 this[index].BatchId = context.BatchId;
-                                this[index].PendingOrderType = (int)PendingOrderType.Portable;
+                                this[index].PendingOrderType = (int)PendingOrderType.Types.Portable;
                             }
                         }
                     }

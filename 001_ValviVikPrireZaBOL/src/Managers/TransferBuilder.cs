@@ -684,19 +684,19 @@ namespace ValviVik.PrireZa.BOL.Managers
             // Must be lost, repairable, or serviceable.
             if (ItemSerial.AllowIssueInactiveGauge())
                 filter.AppendFormat("ITEMSERIAL.STATUS IN ({0}, {1}, {2}, {3})",
-                    (byte)ItemSerial.Status.Serviceable, (byte)ItemSerial.Status.Lost,
-                    (byte)ItemSerial.Status.Repairable, (byte)ItemSerial.Status.Inactive);
+                    (byte)GaugeStatuses.Serviceable, (byte)GaugeStatuses.Lost,
+                    (byte)GaugeStatuses.Repairable, (byte)GaugeStatuses.Inactive);
             else
                 filter.AppendFormat("ITEMSERIAL.STATUS IN ({0}, {1}, {2})",
-                   (byte)ItemSerial.Status.Serviceable, (byte)ItemSerial.Status.Lost,
-                   (byte)ItemSerial.Status.Repairable);
+                   (byte)GaugeStatuses.Serviceable, (byte)GaugeStatuses.Lost,
+                   (byte)GaugeStatuses.Repairable);
             
             // Active transfer type changes the logic
             if (this.m_nTransferType == INTERSITE_TRANSFER)
             {
                 // Ignore assets
                 filter.AppendFormat(" AND ITEMTYPE <> {0}", 
-                    (byte)Inventry.ItemType.Asset);
+                    (byte)ItemTypes.Asset);
 
                 // Only include source entities matching the item number
                 if (bIncludeItem)
@@ -1922,7 +1922,7 @@ namespace ValviVik.PrireZa.BOL.Managers
             ValidationRules.AddRule(Crib.KeyValueExists, "CribTo");
             // A source crib of 0 fails this rule, and CribBinFrom resets CribFrom to 0 when no
             // station is found.
-            ValidationRules.AddRule(ValviVik.PrireZa.Data.CustomRules.NonZeroValue, "CribFrom");
+            ValidationRules.AddRule(ValviVik.PrireZa.Data.Util.CustomRules.NonZeroValue, "CribFrom");
 
             ValidationRules.AddRule<TransferBuilder>(DestinationCribRequired, CribToProperty.Name);
 

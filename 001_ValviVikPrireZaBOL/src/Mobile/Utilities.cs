@@ -11,9 +11,7 @@ using System.Text;
 using System.Xml;
 
 using ValviVik.PrireZa.Data;
-using ValviVik.PrireZa.Data.Database;
 using ValviVik.PrireZa.BOL.Diagnostics;
-using ValviVik.PrireZa.BOL.Engineering;
 using ValviVik.PrireZa.Util;
 using ValviVik.PrireZa.Data.Util;
 
@@ -42,7 +40,7 @@ namespace ValviVik.PrireZa.BOL.Mobile
             }
             else
             {
-                throw new Util.WxException(string.Format("Invalid table name '{0}'", strTable));
+                throw new ValviVik.PrireZa.Util.WxException(string.Format("Invalid table name '{0}'", strTable));
             }
             return strResult;
         }

@@ -9,7 +9,6 @@ using Csla.Data;
 using ValviVik.PrireZa.Util;
 using ValviVik.PrireZa.Util.Communication;
 using ValviVik.PrireZa.Data;
-using DAL=ValviVik.PrireZa.DAL;
 
 namespace ValviVik.PrireZa.BOL.Util
 {

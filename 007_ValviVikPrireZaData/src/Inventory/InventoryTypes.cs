@@ -43,7 +43,8 @@ namespace ValviVik.PrireZa.Data
     {
         StandardCost = 0,
         ReplacementCost = 1,
-        Plantmaintained = 2
+        Plantmaintained = 2,
+        FIFO = 3
     }
 
     /// <summary>
@@ -79,6 +80,7 @@ namespace ValviVik.PrireZa.Data
         Repair = 7,
         InRepair = Repair,
         OutforRepair = Repair,
+        Repairable = Repair,
         REPAIR_PENDING = 8,
         MAINTENANCE_PENDING = 9,
         OutForService = 10,
@@ -87,6 +89,7 @@ namespace ValviVik.PrireZa.Data
         INACTIVE_SERVICE = Inactive,
         MIA = 12,
         MISSING = MIA,
+        Lost = MIA,
         Scrap = 13,
         Scrapped = Scrap,
         SCRAPPED = Scrap,
@@ -193,5 +196,83 @@ namespace ValviVik.PrireZa.Data
     public interface IItemSerialStatusSetter
     {
         string StatusReasonCode { get; set; }
+    }
+}
+
+namespace ValviVik.PrireZa.Data
+{
+    /// <summary>
+    /// The ITEMSERIAL.STATUS numbers (GaugeStatuses) under the names the receiving and cancelling
+    /// code uses: In, InStock and Complete are a serial available in its bin, InCalibration one at
+    /// calibration.
+    /// </summary>
+    public static class ItemSerialStatus
+    {
+        public const int In = (int)GaugeStatuses.Available;
+        public const int InStock = (int)GaugeStatuses.Available;
+        public const int Complete = (int)GaugeStatuses.Available;
+        public const int InCalibration = (int)GaugeStatuses.Calibration;
+    }
+
+    /// <summary>Null helpers.</summary>
+    public static class NULL
+    {
+        /// <summary>The value, or zero for null.</summary>
+        public static int Z(int? value)
+        {
+            return value ?? 0;
+        }
+
+        public static decimal Z(decimal? value)
+        {
+            return value ?? 0;
+        }
+    }
+}
+
+namespace ValviVik.PrireZa.Data
+{
+    /// <summary>
+    /// TRANS.USAGETYPE values under the names the batch code uses: issues and backflushed
+    /// consumption both count as usage of the bin (TRANS.TransactionUsageTypes.USAGE_COUNT).
+    /// </summary>
+    public static class UsageTypes
+    {
+        public const byte None = (byte)TRANS.TransactionUsageTypes.USAGE_NONE;
+        public const byte Issue = (byte)TRANS.TransactionUsageTypes.USAGE_COUNT;
+        public const byte Backflush = (byte)TRANS.TransactionUsageTypes.USAGE_COUNT;
+    }
+
+    /// <summary>TRANS.STATUS values (TRANS.TransactionStatusStatuses) under their flag names.</summary>
+    public enum TransactionStatusFlags
+    {
+        TRANSAC_COMPLETED = TRANS.TransactionStatusStatuses.COMPLETED,
+        TRANSAC_INPROGRESS = TRANS.TransactionStatusStatuses.INPROGRESS,
+        TRANSAC_STALE = TRANS.TransactionStatusStatuses.STALE_COMPLETED
+    }
+}
+
+namespace ValviVik.PrireZa.Data
+{
+    /// <summary>Names of STATION values as the options code spells them.</summary>
+    public static partial class Station
+    {
+        /// <summary>STATION.PRICETYPE values (PriceTypes).</summary>
+        public enum PriceType
+        {
+            StandardCost = PriceTypes.StandardCost,
+            ReplacementCost = PriceTypes.ReplacementCost,
+            PlantMaintained = PriceTypes.Plantmaintained,
+            FIFO = PriceTypes.FIFO
+        }
+
+        /// <summary>
+        /// STATION.ITEMTYPE values that are not kinds of stock: a catalog entry held with no
+        /// quantity (its number follows the last ItemTypes value).
+        /// </summary>
+        public enum BinTypes
+        {
+            ZERO_QTY_CATALOG = 11
+        }
     }
 }

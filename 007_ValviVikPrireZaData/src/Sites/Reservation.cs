@@ -399,6 +399,10 @@ namespace ValviVik.PrireZa.Data
     /// </summary>
     public static class ReservationDetailStatus
     {
+        public const byte Open = (byte)Statuses.Open;
+        public const byte Partial = (byte)Statuses.Partial;
+        public const byte Complete = (byte)Statuses.Complete;
+
         public enum Statuses : byte
         {
             Available = 0,
@@ -406,5 +410,25 @@ namespace ValviVik.PrireZa.Data
             Partial = 1,
             Complete = 2
         }
+    }
+}
+
+namespace ValviVik.PrireZa.Data
+{
+    /// <summary>
+    /// REQUESTDETAIL.REQDETSTATUSNO values (SYSTEMVALUE list 'RequestDetailStatus'); PO: the
+    /// request line became a purchase order line.
+    /// </summary>
+    public enum RequisitionDetailStatuses : byte
+    {
+        Open = 0,
+        Released = 1,
+        PartiallyComplete = 2,
+        Complete = 3,
+        Closed = 4,
+        Rejected = 5,
+        Deferred = 6,
+        UnresolvedRejected = 7,
+        PO = 8
     }
 }

@@ -10,11 +10,17 @@ namespace ValviVik.PrireZa.Data.Util
     /// TransactionableObjectBase.
     /// </summary>
     [Serializable]
-    public abstract class TransactionableObject<T> : TransactionableObjectBase<T>
+    public abstract class TransactionableObject<T> : TransactionableObjectBase<T>, IBusinessObject
         where T : TransactionableObject<T>
     {
         protected TransactionableObject()
         {
+        }
+
+        /// <summary>Whether the object's transactions need a valid client token (TokenProxy).</summary>
+        protected virtual bool TokenRequired
+        {
+            get { return true; }
         }
 
         /// <summary>

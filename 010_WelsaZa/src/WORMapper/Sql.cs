@@ -25,9 +25,31 @@ namespace Csla.WORMapper
         {
         }
 
+        /// <summary>A builder holding a copy of other's text and parameters.</summary>
+        public SQLFilterBuilder(SQLFilterBuilder other)
+        {
+            if (other != null)
+                Append(other);
+        }
+
         public SQLFilterBuilder(string format, params object[] args)
         {
             AppendFormat(format, args);
+        }
+
+        /// <summary>The filter text of the builder.</summary>
+        public static explicit operator string(SQLFilterBuilder builder)
+        {
+            return builder == null ? null : builder.ToString();
+        }
+
+        /// <summary>A builder holding the filter text (no parameters).</summary>
+        public static implicit operator SQLFilterBuilder(string filter)
+        {
+            SQLFilterBuilder builder = new SQLFilterBuilder();
+            if (!string.IsNullOrEmpty(filter))
+                builder._text.Append(filter);
+            return builder;
         }
 
         public object[] Parameters

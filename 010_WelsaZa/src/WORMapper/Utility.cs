@@ -103,6 +103,16 @@ namespace Csla.WORMapper.Util
         private T _object;
         private bool _loaded;
 
+        public SingleObjectCache()
+        {
+        }
+
+        /// <summary>A cache holding obj already (as ObjectReference).</summary>
+        public SingleObjectCache(T obj)
+        {
+            ObjectReference = obj;
+        }
+
         public T GetObject(object key)
         {
             if (key == null || (key is string && ((string)key).Length == 0))
@@ -208,5 +218,25 @@ namespace Csla.WORMapper.Internals
             if (obj != null && !obj.IsValid)
                 throw new Validation.ValidationExceptionEx(obj);
         }
+    }
+}
+
+namespace Csla.WORMapper
+{
+    /// <summary>How a list fetch reports its statistics (the fetch itself is the same).</summary>
+    public enum StatisticsMode
+    {
+        None,
+        DataPortal
+    }
+}
+
+namespace Csla.WORMapper
+{
+    /// <summary>Settings of the SQL the mapper's searches write.</summary>
+    public static class SQLHelper
+    {
+        /// <summary>Whether text searches compare upper-cased text (the Options\Performance ForceUpperCase setting).</summary>
+        public static bool ForceUpperCaseSearch { get; set; }
     }
 }

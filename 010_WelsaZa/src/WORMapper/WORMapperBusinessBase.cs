@@ -55,7 +55,7 @@ namespace Csla.WORMapper
     /// with the referential-integrity rules the entity declares) and loads its child lists.
     /// </summary>
     [Serializable]
-    public abstract class WORMapperBusinessBase<T> : Csla.BusinessBase<T>, IPrimaryKey, IWORMapperEntity
+    public abstract class WORMapperBusinessBase<T> : Csla.BusinessBase<T>, IPrimaryKey, IWORMapperEntity, ISimpleTransaction
         where T : WORMapperBusinessBase<T>
     {
         /// <summary>The database key of T's entities; null means "from the configuration".</summary>
@@ -136,15 +136,36 @@ namespace Csla.WORMapper
         }
 
         /// <summary>Called for a member the entity's IObjectHelper getter does not know.</summary>
+        /// A member declared in another part of a partial entity is read through its field.
         protected virtual object IObjectHelperUnknownGet(string memberName)
         {
-            throw new ArgumentException(string.Format("Mapping: {0} has no member '{1}'.", typeof(T).Name, memberName));
+            System.Reflection.FieldInfo f = FindMemberField(memberName);
+            if (f == null)
+                throw new ArgumentException(string.Format("Mapping: {0} has no member '{1}'.", typeof(T).Name, memberName));
+            return f.GetValue(this);
         }
 
         /// <summary>Called for a member the entity's IObjectHelper setter does not know.</summary>
+        /// A member declared in another part of a partial entity is written through its field.
         protected virtual void IObjectHelperUnknownSet(string memberName, object value)
         {
-            throw new ArgumentException(string.Format("Mapping: {0} has no member '{1}'.", typeof(T).Name, memberName));
+            System.Reflection.FieldInfo f = FindMemberField(memberName);
+            if (f == null)
+                throw new ArgumentException(string.Format("Mapping: {0} has no member '{1}'.", typeof(T).Name, memberName));
+            if (value == null && f.FieldType.IsValueType && Nullable.GetUnderlyingType(f.FieldType) == null)
+                return;
+            f.SetValue(this, value);
+        }
+
+        private System.Reflection.FieldInfo FindMemberField(string memberName)
+        {
+            for (Type t = GetType(); t != null && t != typeof(object); t = t.BaseType)
+            {
+                System.Reflection.FieldInfo f = t.GetField(memberName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.DeclaredOnly);
+                if (f != null)
+                    return f;
+            }
+            return null;
         }
 
         #endregion
@@ -410,6 +431,28 @@ namespace Csla.WORMapper
         }
 
         /// <summary>SUM of a column over the T rows matching the filter (default(TR) when none).</summary>
+        /// <summary>The greatest value of the column over the rows matching the filter; null when none.</summary>
+        public static V? Max<V>(string column, string filter, params object[] args) where V : struct
+        {
+            return Aggregate<V>("MAX", column, filter, args);
+        }
+
+        /// <summary>The smallest value of the column over the rows matching the filter; null when none.</summary>
+        public static V? Min<V>(string column, string filter, params object[] args) where V : struct
+        {
+            return Aggregate<V>("MIN", column, filter, args);
+        }
+
+        private static V? Aggregate<V>(string function, string column, string filter, object[] args) where V : struct
+        {
+            EntityMap map = Map;
+            TransactionContext context = TransactionContext.GetTransactionContext(DatabaseKey);
+            FieldMap f = map.FindColumn(column) ?? map.FindMember(column);
+            string col = f != null ? ObjectSpace.SqlName(f.Column) : column;
+            object o = context.Run((c, t) => context.ObjectSpace.Aggregate(c, t, map, function + "(" + col + ")", filter, args));
+            return o == null ? (V?)null : (V)ObjectSpace.ConvertValue(o, typeof(V));
+        }
+
         public static TR Sum<TR>(string column, string filter, params object[] args)
         {
             EntityMap map = Map;
@@ -450,6 +493,12 @@ namespace Csla.WORMapper
         public static WORMapperEditableRootList<T> GetEditableRootList(string filter, string sort, params object[] args)
         {
             return WORMapperEditableRootList<T>.FromItems(Fetch(null, filter, sort, args, 0, 0));
+        }
+
+        /// <summary>As GetEditableRootList, at most maxRows rows (0 or less: all).</summary>
+        public static WORMapperEditableRootList<T> GetEditableRootList(string filter, string sort, int maxRows, StatisticsMode mode, params object[] args)
+        {
+            return WORMapperEditableRootList<T>.FromItems(Fetch(null, filter, sort, args, maxRows > 0 ? maxRows : 0, 0));
         }
 
         /// <summary>
@@ -502,10 +551,66 @@ namespace Csla.WORMapper
             return rows.Count;
         }
 
+        /// <summary>A new T that is saved as a child of its parent (through the parent's child list).</summary>
+        public static T CreateChild()
+        {
+            T item = Create();
+            item.MarkAsChildObject();
+            return item;
+        }
+
+        /// <summary>The finders named with the entity type as a type argument (Crib.Get&lt;Crib&gt;(key)).</summary>
+        public static U Get<U>(object key) where U : WORMapperBusinessBase<U>
+        {
+            return WORMapperBusinessBase<U>.Get(key);
+        }
+
+        public static U Create<U>() where U : WORMapperBusinessBase<U>
+        {
+            return WORMapperBusinessBase<U>.Create();
+        }
+
+        public static WORMapperBusinessListBase<U> GetList<U>(string filter) where U : WORMapperBusinessBase<U>
+        {
+            return WORMapperBusinessBase<U>.GetList(filter);
+        }
+
+        public static WORMapperBusinessListBase<U> GetList<U>(string filter, string sort, params object[] args) where U : WORMapperBusinessBase<U>
+        {
+            return WORMapperBusinessBase<U>.GetList(filter, sort, args);
+        }
+
+        public static WORMapperReadOnlyListBase<U> GetReadOnlyList<U>(string filter, string sort, params object[] args) where U : WORMapperBusinessBase<U>
+        {
+            return WORMapperBusinessBase<U>.GetReadOnlyList(filter, sort, args);
+        }
+
+        /// <summary>All T rows in the sort order, as an editable list.</summary>
+        public static WORMapperBusinessListBase<T> GetAll(string sort)
+        {
+            return GetList(null, sort);
+        }
+
+        /// <summary>All U rows in the sort order, as an editable list.</summary>
+        public static WORMapperBusinessListBase<U> GetAll<U>(string sort) where U : WORMapperBusinessBase<U>
+        {
+            return WORMapperBusinessBase<U>.GetList(null, sort);
+        }
+
         /// <summary>All T rows, as an editable list.</summary>
         public static WORMapperBusinessListBase<T> GetAll()
         {
             return GetList(null, null);
+        }
+
+        /// <summary>
+        /// Reads this object's row again into it (changes not saved are lost) and returns it; a
+        /// new object is returned as it is; null when the row is gone.
+        /// </summary>
+        public T Refresh()
+        {
+            if (IsNew) return (T)this;
+            return Refresh((T)this) ? (T)this : null;
         }
 
         /// <summary>Reads obj's row again into obj (changes not saved are lost); false when the row is gone.</summary>
@@ -525,6 +630,13 @@ namespace Csla.WORMapper
         public static bool CanDeleteKey(object key)
         {
             return CanDeleteKey(TransactionContext.GetTransactionContext(DatabaseKey), key);
+        }
+
+        /// <summary>The rows of other tables that refer to this object, through its integrity rules.</summary>
+        public Util.ForeignKeyReferenceList GetReferenceList()
+        {
+            if (IsNew) return new Util.ForeignKeyReferenceList();
+            return Util.ForeignKeyReferenceList.Load(GetReferentialIntegrityRules(), GetPrimaryKeyValue());
         }
 
         public static bool CanDeleteKey(TransactionContext context, object key)
@@ -567,7 +679,28 @@ namespace Csla.WORMapper
         /// <summary>One column of the row with that key, as R (default(R) when no row or NULL).</summary>
         public static R GetField<R>(string column, object key)
         {
-            return GetField<R>(null, column, key);
+            return GetField<R>((TransactionContext)null, column, key);
+        }
+
+        /// <summary>returnColumn of the first T row whose keyColumn is key (default when none).</summary>
+        public static R GetField<R>(string returnColumn, string keyColumn, object key)
+        {
+            EntityMap map = Map;
+            TransactionContext context = TransactionContext.GetTransactionContext(DatabaseKey);
+            string ret = MappedColumn(map, returnColumn);
+            string keyCol = MappedColumn(map, keyColumn);
+            object o = context.ExecuteScalar("SELECT " + ObjectSpace.SqlName(ret) + " FROM " + ObjectSpace.SqlName(map.Table) + " WHERE "
+                + ObjectSpace.SqlName(keyCol) + " = {0} LIMIT 1", key);
+            return o == null ? default(R) : (R)ObjectSpace.ConvertValue(o, typeof(R));
+        }
+
+        private static string MappedColumn(EntityMap map, string name)
+        {
+            FieldMap f = map.FindColumn(name) ?? map.FindMember(name) ?? map.FindMember("_" + char.ToLowerInvariant(name[0]) + name.Substring(1));
+            if (f != null) return f.Column;
+            if (!System.Text.RegularExpressions.Regex.IsMatch(name, @"^[A-Za-z_][A-Za-z0-9_]*$"))
+                throw new ArgumentException("Not a column name: " + name);
+            return name;
         }
 
         public static R GetField<R>(TransactionContext context, string column, object key)
@@ -593,6 +726,7 @@ namespace Csla.WORMapper
         /// </summary>
         public static bool KeyValueExists(object target, Csla.Validation.RuleArgs e)
         {
+            if (target != null && Util.BypassRequiredReferences.IsBypassed(target.GetType())) return true;
             object value = Util.ReflectHelper.GetPropertyValue(target, e.PropertyName);
             if (value == null || (value is string && ((string)value).Length == 0)) return true;
             if (Exists(value)) return true;
@@ -855,6 +989,96 @@ namespace Csla.WORMapper
         {
         }
 
+        [NotUndoable]
+        [NonSerialized]
+        private bool _forceOnce;
+
+        /// <summary>Saves in context; with forceUpdate the row is written even when nothing changed.</summary>
+        public void Update(TransactionContext context, bool forceUpdate)
+        {
+            bool old = _forceOnce;
+            _forceOnce = forceUpdate;
+            try { Update(context); }
+            finally { _forceOnce = old; }
+        }
+
+        /// <summary>The value of the public property of that name (null when there is none).</summary>
+        public object GetPropertyValue(string propertyName)
+        {
+            System.Reflection.PropertyInfo p = GetType().GetProperty(propertyName);
+            return p == null || !p.CanRead ? null : p.GetValue(this, null);
+        }
+
+        /// <summary>The value of the property (or persistent member) of that name, as V.</summary>
+        public V GetFieldValue<V>(string name)
+        {
+            object o;
+            System.Reflection.PropertyInfo p = GetType().GetProperty(name);
+            if (p != null && p.CanRead)
+                o = p.GetValue(this, null);
+            else
+            {
+                FieldMap f = Map.FindMember(name) ?? Map.FindColumn(name);
+                o = f == null ? null : Helper[f.Member];
+            }
+            return o == null ? default(V) : (V)ObjectSpace.ConvertValue(o, typeof(V));
+        }
+
+        /// <summary>Forgets the loaded child list of that property, so it is read again when next used.</summary>
+        public void ClearChildProperty(string propertyName)
+        {
+            Csla.Core.IPropertyInfo[] props;
+            lock (_staticLock) props = _childListProperties.ToArray();
+            foreach (Csla.Core.IPropertyInfo p in props)
+                if (string.Equals(p.Name, propertyName, StringComparison.Ordinal) && FieldManager.FieldExists(p))
+                    LoadProperty(p, null);
+        }
+
+        /// <summary>The audit members that copies leave alone (who added/updated the row and when).</summary>
+        [System.ComponentModel.Browsable(false)]
+        public virtual string AddUIDMemberName { get { return "AddUID"; } }
+        [System.ComponentModel.Browsable(false)]
+        public virtual string UpdateUIDMemberName { get { return "UpdateUID"; } }
+        [System.ComponentModel.Browsable(false)]
+        public virtual string AddDateMemberName { get { return "AddDate"; } }
+        [System.ComponentModel.Browsable(false)]
+        public virtual string UpdateDateMemberName { get { return "UpdateDate"; } }
+
+        /// <summary>
+        /// Copies the persistent values of source into this object, except its key and the
+        /// properties named in exclude (property or member names, any case).
+        /// </summary>
+        public void CopyDataFieldProperties(T source, string[] exclude)
+        {
+            if (source == null) return;
+            HashSet<string> skip = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+            if (exclude != null)
+                foreach (string x in exclude)
+                    if (!string.IsNullOrEmpty(x)) skip.Add(x);
+            EntityMap map = Map;
+            IObjectHelper from = source.Helper;
+            foreach (FieldMap f in map.Fields)
+            {
+                if (f.Member == map.KeyMember) continue;
+                string prop = DatabaseHelper.PropertyNameOf(typeof(T), f.Member);
+                if (skip.Contains(f.Member) || (prop != null && skip.Contains(prop)) || skip.Contains(f.Column)) continue;
+                object v = from[f.Member];
+                if (!object.Equals(Helper[f.Member], v))
+                {
+                    CacheValue(f.Member, Helper[f.Member]);
+                    Helper[f.Member] = v;
+                }
+            }
+            MarkDirty();
+        }
+
+        /// <summary>Applies the integrity rules to the rows that refer to this object (as a delete would).</summary>
+        public void DeleteReferences(TransactionContext context)
+        {
+            foreach (ReferentialIntegrityRule rule in GetReferentialIntegrityRules())
+                DeleteReference(context, rule);
+        }
+
         /// <summary>Write the row even when nothing changed.</summary>
         [System.ComponentModel.Browsable(false)]
         public virtual bool ForceUpdate
@@ -921,7 +1145,7 @@ namespace Csla.WORMapper
                 MarkNew();
                 return;
             }
-            if (!IsDirty && !ForceUpdate) return;
+            if (!IsDirty && !ForceUpdate && !_forceOnce) return;
             EntityMap map = Map;
             if (map.ReadOnly) throw new InvalidOperationException("Mapping: " + typeof(T).Name + " is read-only.");
             OnSave(context);
@@ -935,7 +1159,7 @@ namespace Csla.WORMapper
                 // Children added before the first save take the new key.
                 UpdateChildForeignKeys();
             }
-            else if (IsSelfDirty || ForceUpdate)
+            else if (IsSelfDirty || ForceUpdate || _forceOnce)
             {
                 string keyMember = GetPrimaryKeyMember();
                 object oldKey = null;

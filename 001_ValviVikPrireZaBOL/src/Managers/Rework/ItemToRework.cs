@@ -5,7 +5,6 @@ using Csla.WORMapper;
 using Csla.Validation;
 using System.ComponentModel;
 using ValviVik.PrireZa.BOL.Properties;
-using ValviVik.PrireZa.BOL.Validation;
 using ValviVik.PrireZa.Data;
 using ValviVik.PrireZa.Data.Util;
 
@@ -84,6 +83,15 @@ namespace ValviVik.PrireZa.BOL.Managers.Rework
         public static ItemToRework Create(string cribBin, int quantity, string transType, string transDesc, int checkoutId, int? batchId, string reasonCode, int usage)
         {
             return Create(WORMapperBusinessBase<STATION>.Get(cribBin), quantity, transType, transDesc, checkoutId, batchId, reasonCode, usage);
+        }
+
+        /// <summary>
+        /// Creates an initialized instance of <see cref="ItemToRework">ItemToRework</see> with no
+        /// reason code and no usage.
+        /// </summary>
+        public static ItemToRework Create(STATION station, int quantity, string transType, string transDesc, int checkoutId, int? batchId)
+        {
+            return Create(station, quantity, transType, transDesc, checkoutId, batchId, null, 0);
         }
 
         /// <summary>
