@@ -1774,3 +1774,9 @@ CREATE TABLE CRIBGROUPEMPLOYEEJUNCTION (
   GROUPID integer,
   EMPLOYEEID varchar(16)
 );
+
+-- Next keys of the entities whose text keys the program makes (Csla.WORMapper.KeyGenerator).
+CREATE TABLE WORMAPPERKEYS (
+  KEYNAME varchar(128) PRIMARY KEY,
+  NEXTKEY varchar(128)
+);
