@@ -443,12 +443,11 @@ namespace Csla.WORMapper
             TransactionContext.ExecuteInTransaction(databaseKey, ctx =>
             {
                 EnsureTable(ctx);
+                // The row is made first (once), so that two callers at once both wait on its lock.
+                ctx.ExecuteCommand("INSERT INTO wormapperkeys (keyname, nextkey) VALUES ({0}, {1}) ON CONFLICT (keyname) DO NOTHING", keyName, "1");
                 object cur = ctx.ExecuteScalar("SELECT nextkey FROM wormapperkeys WHERE keyname = {0} FOR UPDATE", keyName);
                 result = cur == null ? "1" : cur.ToString();
-                if (cur == null)
-                    ctx.ExecuteCommand("INSERT INTO wormapperkeys (keyname, nextkey) VALUES ({0}, {1})", keyName, GenerateNextKeyValue(result));
-                else
-                    ctx.ExecuteCommand("UPDATE wormapperkeys SET nextkey = {1} WHERE keyname = {0}", keyName, GenerateNextKeyValue(result));
+                ctx.ExecuteCommand("UPDATE wormapperkeys SET nextkey = {1} WHERE keyname = {0}", keyName, GenerateNextKeyValue(result));
             });
             return result;
         }
@@ -475,10 +474,9 @@ namespace Csla.WORMapper
             TransactionContext.ExecuteInTransaction(databaseKey, ctx =>
             {
                 EnsureTable(ctx);
+                ctx.ExecuteCommand("INSERT INTO wormapperkeys (keyname, nextkey) VALUES ({0}, {1}) ON CONFLICT (keyname) DO NOTHING", keyName, next);
                 object cur = ctx.ExecuteScalar("SELECT nextkey FROM wormapperkeys WHERE keyname = {0} FOR UPDATE", keyName);
-                if (cur == null)
-                    ctx.ExecuteCommand("INSERT INTO wormapperkeys (keyname, nextkey) VALUES ({0}, {1})", keyName, next);
-                else if (CompareKeys(next, cur.ToString()) > 0)
+                if (cur != null && CompareKeys(next, cur.ToString()) > 0)
                     ctx.ExecuteCommand("UPDATE wormapperkeys SET nextkey = {1} WHERE keyname = {0}", keyName, next);
             });
         }
