@@ -116,10 +116,11 @@ CREATE TABLE GAUGECERTIFY (
   CERTIFIEDBY varchar(16)
 );
 
--- A reason code that may be given with a serial status change (ITEMSERIAL.STATUSREASONCODE): the code and its description.
+-- A reason code that may be given with a serial status change (ITEMSERIAL.STATUSREASONCODE): the code and its description; SERIALSTATUS is the serial status (GaugeStatuses) it may be given with, every status when null.
 CREATE TABLE STATUSREASONCODE (
   STATUSREASONCODE varchar(255) PRIMARY KEY,
-  REASONDESCRIPTION varchar(255)
+  REASONDESCRIPTION varchar(255),
+  SERIALSTATUS smallint
 );
 
 -- A bar code mapping: a .NET regular expression matched against the whole scanned code and the replacement that turns a match into the code the program reads, for one site (or every site when SITEID is null), applied in SEQUENCENO order.

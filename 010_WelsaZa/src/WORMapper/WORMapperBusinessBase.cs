@@ -259,6 +259,18 @@ namespace Csla.WORMapper
             return IsDirtyField(propertyName);
         }
 
+        /// <summary>
+        /// Whether any persistent member differs from its original; with includeChildren, also
+        /// whether a child object is dirty (IsDirty).
+        /// </summary>
+        public bool IsDirtyProperty(bool includeChildren)
+        {
+            foreach (FieldMap f in Map.Fields)
+                if (IsDirtyField(f.Member))
+                    return true;
+            return includeChildren && IsDirty;
+        }
+
         /// <summary>The key the object's row has in the database (the key before an unsaved rename).</summary>
         public object GetOriginalPrimaryKeyValue()
         {

@@ -2838,8 +2838,8 @@ namespace ValviVik.PrireZa.BOL.Managers.Receiving
         {
             bool rv = true;
             // The checklist is enforced only for the CMServer and Admin roles.
-            if ((int)ContextHelper.ApplicationRole == (int)PrireZa.Data.Util
-                .ContextHelper.ApplicationRoleType.CMServer || ContextHelper.ApplicationRole ==
+            if ((int)ContextHelper.ApplicationRole == (int)
+                ContextHelper.ApplicationRoleType.CMServer || ContextHelper.ApplicationRole ==
                 ContextHelper.ApplicationRoleType.Admin)
             {
                 if (target.RecdQuantity != 0 &&
