@@ -250,6 +250,18 @@ namespace ValviVik.PrireZa.Data
         TRANSAC_INPROGRESS = TRANS.TransactionStatusStatuses.INPROGRESS,
         TRANSAC_STALE = TRANS.TransactionStatusStatuses.STALE_COMPLETED
     }
+
+    /// <summary>
+    /// TRANS.STATUS values as the transaction managers name them; a transaction wholly reversed
+    /// by a cancel is marked Cancelled.
+    /// </summary>
+    public enum TransactionStatus
+    {
+        Completed = TRANS.TransactionStatusStatuses.COMPLETED,
+        InProgress = TRANS.TransactionStatusStatuses.INPROGRESS,
+        StaleCompleted = TRANS.TransactionStatusStatuses.STALE_COMPLETED,
+        Cancelled = 3
+    }
 }
 
 namespace ValviVik.PrireZa.Data

@@ -93,6 +93,7 @@ namespace ValviVik.PrireZa.Data
         protected override void OnSaved(TransactionContext transaction)
         {
             base.OnSaved(transaction);
+            SaveCustomFields(transaction);
             ISimpleTransaction setter = _statusSetter as ISimpleTransaction;
             _statusSetter = null;
             if (setter != null)

@@ -56,6 +56,12 @@ namespace Csla.WORMapper
         private readonly string _name;
         private bool _disposed;
 
+        /// <summary>Sets value under the name of T (the unnamed context of that type).</summary>
+        public AutoLocalContext(T value)
+            : this(value, DefaultName)
+        {
+        }
+
         public AutoLocalContext(T value, string name)
         {
             _name = name;
@@ -67,6 +73,17 @@ namespace Csla.WORMapper
                 _values[name] = s;
             }
             s.Push(value);
+        }
+
+        private static string DefaultName
+        {
+            get { return typeof(T).FullName; }
+        }
+
+        /// <summary>The innermost value set without a name (under the name of T) on this thread, or default(T).</summary>
+        public static T GetCurrent()
+        {
+            return GetCurrent(DefaultName);
         }
 
         /// <summary>The innermost value set under name on this thread, or default(T).</summary>

@@ -504,7 +504,7 @@ namespace ValviVik.PrireZa.BOL.Managers.IssueManager
             if (this.Bin != null)
             {
                 // note: b4 slips and the like are not populated
-                if (this.Item.ItemType.GetValueOrDefault() == (short)TransType.Standard
+                if (this.Item.ItemType.GetValueOrDefault() == (short)ItemTypes.Stock
                     && this.CheckoutRecord == null)
                 {
                     STATION bin = this.Bin;
@@ -982,7 +982,7 @@ namespace ValviVik.PrireZa.BOL.Managers.IssueManager
             if (target.Item == null || target.Bin == null)
                 return true;
 
-            if (target.Item.ItemType.GetValueOrDefault() == (byte)TransType.Standard
+            if (target.Item.ItemType.GetValueOrDefault() == (byte)ItemTypes.Stock
                 && !String.IsNullOrEmpty(target.Bin.PrimaryCribBin))
             {
                 target.PrimaryBin = STATION.Get(target.Bin.PrimaryCribBin);

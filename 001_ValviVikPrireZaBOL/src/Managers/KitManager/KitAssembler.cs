@@ -638,7 +638,7 @@ namespace ValviVik.PrireZa.BOL.Managers.KitManager
                     string timeOrdered = DateTimeHelper.Now.ToLongTimeString();
                     transfer.TimeOrdered = timeOrdered;
                     transfer.OrderingEmployee = EmployeeId;
-                    transfer.TransferType = (Int32)TransferType.Assembly;  
+                    transfer.TransferType = (Int32)Transfers.TransferTypes.AssemblyCompletion;  
                     // Components belonging to a sub-assembly carry their parent id; top-level
                     // components carry the kit's own serial id.
                     transfer.KitSerialId = string.IsNullOrEmpty(component.ParentId) ? SerialID : component.ParentId;
@@ -662,7 +662,7 @@ namespace ValviVik.PrireZa.BOL.Managers.KitManager
             string t = DateTimeHelper.Now.ToLongTimeString();
             t2.TimeOrdered = t;
             t2.OrderingEmployee = EmployeeId;
-            t2.TransferType = (Int32)TransferType.Assembly;
+            t2.TransferType = (Int32)Transfers.TransferTypes.AssemblyCompletion;
             Boolean serialized = ItemObject.IsSerialized;
             if (ApplicationContext.LogicalExecutionLocation == ApplicationContext.LogicalExecutionLocations.Client)
             {

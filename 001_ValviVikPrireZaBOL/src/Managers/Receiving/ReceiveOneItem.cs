@@ -584,7 +584,7 @@ namespace ValviVik.PrireZa.BOL.Managers.Receiving
             {
                 CanReadProperty("RequiresInspection", true);
                 return GetPODetail().RequiresInspection ==
-                        (int)PODetail.RequiresInspectionFlags.YesToInspection;
+                        (int)PODETAIL.RequiresInspectionFlags.YesToInspection;
             }
         }
         #endregion
@@ -806,7 +806,7 @@ namespace ValviVik.PrireZa.BOL.Managers.Receiving
                     newTransfer.CribFrom = (short)MyCrib;
                     newTransfer.TrackingCrib = (short)MyCrib;
                     newTransfer.TransferType = (int)TransferManager.TransferTypeConstants.Track;
-                    newTransfer.TransferStatus = (byte)TransferStatus.Open;
+                    newTransfer.TransferStatus = (byte)TransferStatuses.Open;
                     newTransfer.Why = string.Format("Track PO {0} From Crib {1:D2} to {2:D2}",
                                                 pd.VendorPONumber, MyCrib, newTransfer.CribTo ?? pd.Crib);
                     newTransfer.PODetailID = PODetailID;
@@ -1587,11 +1587,11 @@ namespace ValviVik.PrireZa.BOL.Managers.Receiving
                             // quantities.
                             if (string.Equals(tmpCribBin, strnewCribBin))
                             {
-                                AverageCostComputers.ComputeNewAverageCost(transaction, inv, station, stationExisting, RecdQuantity, AverageCost, true);
+                                BOL.Util.AverageCostComputers.ComputeNewAverageCost(transaction, inv, station, stationExisting, RecdQuantity, AverageCost, true);
                             }
                             else
                             {
-                                AverageCostComputers.ComputeNewAverageCost(transaction, inv, null, null, RecdQuantity, AverageCost, true);
+                                BOL.Util.AverageCostComputers.ComputeNewAverageCost(transaction, inv, null, null, RecdQuantity, AverageCost, true);
                             }
 
                             if (inv != null && inv.IsPriceType(PriceTypes.Plantmaintained))
@@ -1658,7 +1658,7 @@ namespace ValviVik.PrireZa.BOL.Managers.Receiving
                     if (station1.IsPriceType(PriceTypes.Plantmaintained) && ReceiveForFail)
                     {
                         station1.OverrideIssuePrice =
-                              AverageCostComputers.ComputeNewAverageCost(station1, RecdQuantity, AverageCost);
+                              BOL.Util.AverageCostComputers.ComputeNewAverageCost(station1, RecdQuantity, AverageCost);
                     }
                     station1.DateLastReceipt = now;
 
