@@ -64,6 +64,32 @@ namespace ValviVik.PrireZa.Data
         }
 
         /// <summary>
+        /// The unit of the gauge's certify interval (IntervalTypes), with the interval and the
+        /// usage allowed before the next certification; -1 and nulls when there is no gauge or its
+        /// type is not a known one. The item's gauge settings (pIG) hold no interval of their own.
+        /// </summary>
+        public static int GetCertifyIntervalType(Gauge g, InventryGauge pIG, out int? pCertifyInterval, out int? pUsageBeforeNextCertify)
+        {
+            pCertifyInterval = null;
+            pUsageBeforeNextCertify = null;
+            if (g == null || !IsValidIntervalType(g._certifyIntervalType.GetValueOrDefault()))
+                return -1;
+            pCertifyInterval = g._certifyInterval;
+            pUsageBeforeNextCertify = g._certifyIntervalMaxUsage;
+            return (int)g.CertifyIntervalType;
+        }
+
+        /// <summary>
+        /// Reads LastCertifyDate again from the stored GAUGE row (a new gauge keeps its own).
+        /// </summary>
+        public void RefreshLastCertifyDate()
+        {
+            if (IsNew || string.IsNullOrEmpty(_serialId))
+                return;
+            LastCertifyDate = GetField<DateTime?>(GaugeSchema.LastCertifyDate, _serialId);
+        }
+
+        /// <summary>
         /// A gauge may go back into service while its next certify date has not passed.
         /// </summary>
         public bool CanReturnToService()

@@ -185,6 +185,38 @@ namespace ValviVik.PrireZa.Data
         }
 
         /// <summary>
+        /// A serial of an item with gauge settings (INVENTRYGAUGE) must have its GAUGE row: one
+        /// that lacks it gets an empty one, saved at once. A serial not yet saved is left alone.
+        /// </summary>
+        public void CheckGaugeRecordRequired()
+        {
+            if (IsNew || string.IsNullOrEmpty(_serialID) || string.IsNullOrEmpty(_itemNumber))
+                return;
+            if (InventryGauge.Get(_itemNumber) == null)
+                return;
+            if (Gauge.Count("SERIALID={0}", new object[] { _serialID }) > 0)
+                return;
+            Gauge g = Gauge.Create();
+            g.SerialId = _serialID;
+            g.Save();
+        }
+
+        /// <summary>
+        /// Whether the signed-in user may give this serial the status the transition leads to: a
+        /// privileged transition needs the edit permission of the item's category ("Gauge:Edit
+        /// Gauge", "Tool:Edit Tool"); without a security manager it is refused.
+        /// </summary>
+        public bool HasStatusPermission(SerialStatusTransition trans)
+        {
+            if (trans == null || !trans.IsPrivileged)
+                return true;
+            InventryGauge ig = InventryGauge;
+            string category = ig != null ? ig.GetPermissionCategory() : "Gauge";
+            ValviVik.PrireZa.Data.Security.ICurrentUserPermissions mgr = ValviVik.PrireZa.Data.Security.SecurityMgrProxy.SecurityMgr;
+            return mgr != null && mgr.CurrentUserHasAccessTo(string.Format("{0}:Edit {0}", category));
+        }
+
+        /// <summary>
         /// Serials of these statuses count in their bin's quantity.
         /// </summary>
         public static string BinQuantityStatusFilter

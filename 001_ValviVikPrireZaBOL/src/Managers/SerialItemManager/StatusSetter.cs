@@ -956,7 +956,7 @@ namespace ValviVik.PrireZa.BOL.Managers.SerialItemManager
                 {
                     if(kitSerial.AssemblyStatus.Value != (Int32) ValviVik.PrireZa.BOL.Managers.KitManager.AssemblyStatus.Building)
                     {
-                        if(Transfers.Count( "KitSerialId={0}", new object[] { kitSerial.SerialIdProperty }) > 0)
+                        if(Transfers.Count( "KitSerialId={0}", new object[] { kitSerial.SerialID }) > 0)
                             kitSerial.AssemblyStatus = (byte)ValviVik.PrireZa.BOL.Managers.KitManager.AssemblyStatus.TransferPending;
                     }
                 }
