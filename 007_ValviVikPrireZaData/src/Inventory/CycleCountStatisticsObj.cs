@@ -7,7 +7,7 @@ namespace ValviVik.PrireZa.Data
     /// crib's present counting cycle began.
     /// </summary>
     [Serializable]
-    public class CycleCountStatisticsObj
+    public partial class CycleCountStatisticsObj
     {
         public CycleCountStatisticsObj(STATION bin)
         {
@@ -20,7 +20,7 @@ namespace ValviVik.PrireZa.Data
 
         public string CribBin { get; private set; }
 
-        public Int16 Crib { get; private set; }
+        public int Crib { get; set; }
 
         public int CribNumber
         {
