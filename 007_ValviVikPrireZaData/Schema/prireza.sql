@@ -595,6 +595,9 @@ CREATE TABLE ITEMSERIAL (
     USAGESINCELASTCERTIFY integer,
     PRIMARY KEY (SERIALID)
 );
+-- The quantity-on-hand version a serial was written at (kit assembly stamps it), taken from the QUANTITYONHANDVERSION sequence.
+ALTER TABLE ITEMSERIAL ADD COLUMN VERSION bigint;
+CREATE SEQUENCE QUANTITYONHANDVERSION;
 
 CREATE TABLE TRANSFERS (
     COUNTER serial NOT NULL,

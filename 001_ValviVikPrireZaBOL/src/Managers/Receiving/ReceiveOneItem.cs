@@ -2838,7 +2838,7 @@ namespace ValviVik.PrireZa.BOL.Managers.Receiving
         {
             bool rv = true;
             // The checklist is enforced only for the CMServer and Admin roles.
-            if ((int)ContextHelper.ApplicationRole == (int)PrireZa.Data.Util
+            if ((int)ContextHelper.ApplicationRole == (int)PrireZa.BOL
                 .ContextHelper.ApplicationRoleType.CMServer || ContextHelper.ApplicationRole ==
                 ContextHelper.ApplicationRoleType.Admin)
             {

@@ -267,7 +267,7 @@ namespace ValviVik.PrireZa.BOL.Managers.SerialItemManager
 		public override void Update(TransactionContext transaction)
 		{
 			// If this is new ItemInventory then create the record otherwise we are going to have problems later
-			if ((transaction.GetScalar<int>("SELECT COUNT(*) FROM ITEMINVENTORY WHERE CRIBBIN = {0}", _station.CribBin) ?? 0) == 0)
+			if ((transaction.GetScalar<int?>("SELECT COUNT(*) FROM ITEMINVENTORY WHERE CRIBBIN = {0}", _station.CribBin) ?? 0) == 0)
 				ItemInventory.Create(_station).Update(transaction);
 
 			// Clear existing DateLastCount for stuff in the uncounted lists

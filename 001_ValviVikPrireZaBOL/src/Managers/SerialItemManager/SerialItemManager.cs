@@ -569,7 +569,7 @@ namespace ValviVik.PrireZa.BOL.Managers.SerialItemManager
                 // moved forward and stored, so later runs start from the certification.
                 if (g.LastCertifyDate != null && refTime < g.LastCertifyDate)
                 {
-                    refTime = ValviVik.PrireZa.Data.Util.Utilities.StripMilliseconds(
+                    refTime = ValviVik.PrireZa.Data.Utilities.StripMilliseconds(
                         (DateTime)g.LastCertifyDate);
                     g.CertifyIntervalBaseDate = refTime;
                 }
