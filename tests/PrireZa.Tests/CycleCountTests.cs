@@ -1,0 +1,65 @@
+using System;
+using Csla.WORMapper;
+using ValviVik.PrireZa.Data;
+using Xunit;
+
+namespace PrireZa.Tests
+{
+    /// <summary>
+    /// Cycle count scheduling of the data layer (CycleCountSettings, CycleCountStatisticsObj) and
+    /// the serial's quantity-on-hand version, on the prireza database that .ci/db makes.
+    /// </summary>
+    public class CycleCountTests
+    {
+        [Fact]
+        public void Scheduling_all_bins_of_a_class_writes_one_count_row_per_bin()
+        {
+            short crib = (short)new Random().Next(20000, 30000);
+            CycleCountSettings settings = CycleCountSettings.Create();
+            settings.Crib = crib;
+            settings.CycleBeginDate = DateTime.Today;
+            settings = settings.Save();
+            string prefix = "CC" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            for (int i = 0; i < 3; i++)
+            {
+                STATION s = STATION.Create();
+                s.CribBin = prefix + i;
+                s.Crib = crib;
+                s.Item = prefix;
+                s.Save();
+            }
+
+            CycleCountSettings.LoadCache(crib);
+            Assert.Single(CycleCountSettings.SettingsCache);
+            CycleCountStatisticsObj obj = new CycleCountStatisticsObj(settings);
+            obj.Crib = crib;
+            obj.CalcDates();
+            obj.CalcCurrentlyScheduled();
+            obj.CalcBinsToSched();
+            Assert.Equal(3, obj.TotalBins);
+            Assert.Equal(0, obj.SchedBins);
+            Assert.Equal(3, obj.RemainBins);
+            Assert.Equal(1, obj.BinsToSched);
+
+            TransactionContext.ExecuteInTransaction("Base", ctx => obj.ScheduleBins(ctx, -1, OrderType.Schedule, false));
+            Assert.Equal(3, ItemInventory.Count("CYCLECOUNTSETTINGSNO={0} AND DATECOUNTED IS NULL AND CRIB={1}", settings.CycleCountSettingsNo, crib));
+            obj.CalcCurrentlyScheduled();
+            Assert.Equal(3, obj.SchedBins);
+            CycleCountStatisticsObj.CacheCribBin.ClearCache();
+        }
+
+        [Fact]
+        public void Serial_versions_increase_and_are_stored()
+        {
+            long v1 = QuantityOnHand.NextVersion;
+            long v2 = QuantityOnHand.NextVersion;
+            Assert.True(v2 > v1);
+
+            ItemSerial s = ItemSerial.Create();
+            s.SerialID = "V" + Guid.NewGuid().ToString("N").Substring(0, 10);
+            s.Version = v2;
+            s.Save();
+            Assert.Equal(v2, ItemSerial.Get(s.SerialID).Version);
+        }
+    }
+}
