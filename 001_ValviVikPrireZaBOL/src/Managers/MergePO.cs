@@ -98,6 +98,16 @@ namespace ValviVik.PrireZa.BOL.Managers
             }
         }
 
+        /// <summary>
+        /// Forgets this object's loaded child list of that property (only PODetailChangeList is
+        /// one), so the next use starts with an empty list.
+        /// </summary>
+        private void ClearChildProperty(string propertyName)
+        {
+            if (propertyName == PODetailChangeListProperty.Name && FieldManager.FieldExists(PODetailChangeListProperty))
+                LoadProperty(PODetailChangeListProperty, null);
+        }
+
         private static readonly PropertyInfo<bool> CreateNewPOProperty = RegisterProperty<bool>(new PropertyInfo<bool>("CreateNewPO"));
         public bool CreateNewPO
         {
