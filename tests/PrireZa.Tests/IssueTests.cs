@@ -9,17 +9,15 @@ namespace PrireZa.Tests
     /// <summary>The business layer's issue manager on the prireza database.</summary>
     public class IssueTests
     {
-        [Fact]
-        public void Issuing_from_a_bin_lowers_its_quantity_and_writes_a_transaction()
+        private static STATION NewBin(string tag, short itemType, out EMPLOYEE e)
         {
-            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
             short cribNo = (short)new Random().Next(30000, 32000);
             Crib crib = Crib.Create();
             crib.CribMember = cribNo;
             crib.Save();
             INVENTRY item = INVENTRY.Create();
             item.ItemNumber = "I" + tag;
-            item.ItemType = 0;
+            item.ItemType = itemType;
             item.Save();
             STATION bin = STATION.Create();
             bin.CribBin = cribNo + "-" + tag;
@@ -28,24 +26,57 @@ namespace PrireZa.Tests
             bin.BinQuantity = 10;
             bin.Quantity = 10;
             bin.Save();
-            EMPLOYEE e = EMPLOYEE.Create();
+            e = EMPLOYEE.Create();
             e.LastName = "I" + tag;
             e.FirstName = "Ann";
             e = e.Save();
+            return bin;
+        }
 
+        private static void Issue(EMPLOYEE e, STATION bin, int quantity)
+        {
             ContextHelper.ApplicationRole = ContextHelper.ApplicationRoleType.PrireZa;
             IssueManager mgr = IssueManager.Create();
             mgr.EmployeeID = e.Id;
             IssueBin line = mgr.BinList.AddNew();
             line.Initialize(STATION.Get(bin.CribBin), 1, IssueBinFlags.Default, Actions.Undetermined);
-            line.Quantity = 3;
+            line.Quantity = quantity;
             Assert.True(mgr.IsValid, mgr.BrokenRulesCollection.ToString());
             mgr.Save();
+        }
+
+        [Fact]
+        public void Issuing_from_a_bin_lowers_its_quantity_and_writes_a_transaction()
+        {
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            EMPLOYEE e;
+            STATION bin = NewBin(tag, (short)ItemTypes.Stock, out e);
+            Issue(e, bin, 3);
 
             Assert.Equal(7, STATION.Get(bin.CribBin).BinQuantity);
-            TRANS t = TRANS.GetFirst("CRIBBIN={0} AND ITEM={1}", "TRANSNUMBER", bin.CribBin, item.ItemNumber);
+            TRANS t = TRANS.GetFirst("CRIBBIN={0} AND ITEM={1}", "TRANSNUMBER", bin.CribBin, bin.Item);
             Assert.NotNull(t);
             Assert.Equal(3, t.Quantity);
+        }
+
+        [Fact]
+        public void Returning_a_checked_out_tool_raises_the_bin_again()
+        {
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            EMPLOYEE e;
+            STATION bin = NewBin(tag, (short)ItemTypes.Tool, out e);
+            Issue(e, bin, 2);
+            Assert.Equal(8, STATION.Get(bin.CribBin).BinQuantity);
+            CHECKOUT co = CHECKOUT.GetFirst("CRIBBIN={0}", "", bin.CribBin);
+            Assert.NotNull(co);
+
+            ReturnManager rm = ReturnManager.Create();
+            rm.EmployeeID = e.Id;
+            rm.ReturnList.Add(co, ReturnCodes.ReturnIt);
+            rm.Save();
+
+            Assert.Equal(10, STATION.Get(bin.CribBin).BinQuantity);
+            Assert.Equal(0, CHECKOUT.Count("CRIBBIN={0}", bin.CribBin));
         }
     }
 }

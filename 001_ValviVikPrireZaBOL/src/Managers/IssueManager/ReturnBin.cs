@@ -13,8 +13,19 @@ namespace ValviVik.PrireZa.BOL.Managers.IssueManager
 	/// into a bin, with the return code that says in which state it comes back.
 	/// </summary>
 	[Serializable]
-	public class ReturnBin : BusinessBase<ReturnBin>
+	public class ReturnBin : BusinessBase<ReturnBin>, ICslaValidation
 	{
+		// The return manager re-checks each line's rules through this interface.
+		ValidationRules ICslaValidation.ValidationRules
+		{
+			get { return ValidationRules; }
+		}
+
+		BrokenRulesCollection ICslaValidation.BrokenRulesCollection
+		{
+			get { return BrokenRulesCollection; }
+		}
+
 		#region Construction
 		/// <summary>
 		/// Returns qty of the checkout co with the given action, into the checkout's bin.
