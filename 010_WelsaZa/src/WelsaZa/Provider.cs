@@ -8,7 +8,7 @@ namespace WelsaZa
     public enum Provider
     {
         MsSql,
-        MSSQL,
+        MSSQL = MsSql,   // the same SQL Server provider, under the name other callers use
         SQLServer,
         SqlClient,
         BulkInsert,
