@@ -1,0 +1,54 @@
+using System;
+using ValviVik.PrireZa.BOL;
+using ValviVik.PrireZa.BOL.Managers;
+using ValviVik.PrireZa.Data;
+using Xunit;
+
+namespace PrireZa.Tests
+{
+    /// <summary>The business layer's transfer manager on the prireza database.</summary>
+    public class TransferTests
+    {
+        private static STATION NewBin(short crib, string item, string tag, int quantity)
+        {
+            Crib c = Crib.Create();
+            c.CribMember = crib;
+            c.SiteID = "DEFAULT";
+            c.Save();
+            STATION s = STATION.Create();
+            s.CribBin = crib + "-" + tag;
+            s.Crib = crib;
+            s.Item = item;
+            s.BinQuantity = quantity;
+            s.Quantity = quantity;
+            return s.Save();
+        }
+
+        [Fact]
+        public void A_transfer_between_two_cribs_moves_the_quantity()
+        {
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            short from = (short)new Random().Next(20000, 25000);
+            INVENTRY item = INVENTRY.Create();
+            item.ItemNumber = "T" + tag;
+            item.ItemType = (short)ItemTypes.Stock;
+            item.Save();
+            STATION a = NewBin(from, item.ItemNumber, tag, 10);
+            STATION b = NewBin((short)(from + 5000), item.ItemNumber, tag, 0);
+
+            ContextHelper.ApplicationRole = ContextHelper.ApplicationRoleType.PrireZa;
+            TransferRequest tr = TransferRequest.Create();
+            tr.ItemNumber = item.ItemNumber;
+            tr.CribBinFrom = a.CribBin;
+            tr.CribBinTo = b.CribBin;
+            tr.TsfQuantity = 3;
+            Assert.True(tr.IsValid, tr.BrokenRulesCollection.ToString());
+            TransferManager m = TransferManager.Create();
+            m.TransferList.Add(tr);
+            m = m.Save();
+
+            Assert.Equal(7, STATION.Get(a.CribBin).BinQuantity);
+            Assert.Equal(3, STATION.Get(b.CribBin).BinQuantity);
+        }
+    }
+}
