@@ -6,7 +6,7 @@ using Xunit;
 
 namespace PrireZa.Tests
 {
-    /// <summary>The business layer's transfer manager on the prireza database.</summary>
+    /// <summary>The business layer's transfer manager and bin quantity changer on the prireza database.</summary>
     public class TransferTests
     {
         private static STATION NewBin(short crib, string item, string tag, int quantity)
@@ -49,6 +49,25 @@ namespace PrireZa.Tests
 
             Assert.Equal(7, STATION.Get(a.CribBin).BinQuantity);
             Assert.Equal(3, STATION.Get(b.CribBin).BinQuantity);
+        }
+
+        [Fact]
+        public void An_adjustment_sets_the_bin_quantity_as_asked()
+        {
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            INVENTRY item = INVENTRY.Create();
+            item.ItemNumber = "A" + tag;
+            item.ItemType = (short)ItemTypes.Stock;
+            item.Save();
+            STATION s = NewBin((short)new Random().Next(10000, 20000), item.ItemNumber, tag, 10);
+
+            ContextHelper.ApplicationRole = ContextHelper.ApplicationRoleType.PrireZa;
+            BinQuantityChanger changer = BinQuantityChanger.Create(STATION.Get(s.CribBin), 4);
+            changer.CountDateTime = DateTime.Now;
+            Assert.True(changer.IsValid, changer.BrokenRulesCollection.ToString());
+            changer.Save();
+
+            Assert.Equal(4, STATION.Get(s.CribBin).BinQuantity);
         }
     }
 }
