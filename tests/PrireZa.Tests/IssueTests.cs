@@ -2,6 +2,7 @@ using System;
 using ValviVik.PrireZa.BOL;
 using ValviVik.PrireZa.BOL.Managers.IssueManager;
 using ValviVik.PrireZa.Data;
+using ValviVik.PrireZa.Data.Util;
 using Xunit;
 
 namespace PrireZa.Tests
@@ -33,7 +34,7 @@ namespace PrireZa.Tests
             return bin;
         }
 
-        private static void Issue(EMPLOYEE e, STATION bin, int quantity)
+        private static IssueManager NewIssue(EMPLOYEE e, STATION bin, int quantity)
         {
             ContextHelper.ApplicationRole = ContextHelper.ApplicationRoleType.PrireZa;
             IssueManager mgr = IssueManager.Create();
@@ -41,6 +42,12 @@ namespace PrireZa.Tests
             IssueBin line = mgr.BinList.AddNew();
             line.Initialize(STATION.Get(bin.CribBin), 1, IssueBinFlags.Default, Actions.Undetermined);
             line.Quantity = quantity;
+            return mgr;
+        }
+
+        private static void Issue(EMPLOYEE e, STATION bin, int quantity)
+        {
+            IssueManager mgr = NewIssue(e, bin, quantity);
             Assert.True(mgr.IsValid, mgr.BrokenRulesCollection.ToString());
             mgr.Save();
         }
@@ -77,6 +84,40 @@ namespace PrireZa.Tests
 
             Assert.Equal(10, STATION.Get(bin.CribBin).BinQuantity);
             Assert.Equal(0, CHECKOUT.Count("CRIBBIN={0}", bin.CribBin));
+        }
+
+        [Fact]
+        public void An_issue_over_the_employee_item_limit_is_refused_with_the_limit_message()
+        {
+            if (GlobalSetting.Count("SECTIONNAME={0} AND KEYNAME={1}", "Options", "EnableItemLimits") == 0)
+            {
+                GlobalSetting on = GlobalSetting.Create();
+                on.SectionName = "Options";
+                on.KeyName = "EnableItemLimits";
+                on.KeyValue = "1";
+                on.Save();
+                GlobalSettingsCache.Reset();
+            }
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            EMPLOYEE e;
+            STATION bin = NewBin(tag, (short)ItemTypes.Stock, out e);
+            CraftCode craft = CraftCode.Create();
+            craft.CraftCodeMember = "C" + tag;
+            craft = craft.Save();
+            e.AddCraftCode(craft);
+            e = e.Save();
+            ITEMLIMIT limit = ITEMLIMIT.Create();
+            limit.ItemNumber = bin.Item;
+            limit.CraftCode = craft.CraftCodeMember;
+            limit.ItemLimit = 5;
+            limit.ItemLimitInterval = 1;
+            limit.Save();
+
+            Issue(e, bin, 4);
+            IssueManager over = NewIssue(e, bin, 2);
+            Assert.False(over.IsValid);
+            Assert.Contains(over.BinList[0].BrokenRulesCollection, r => r.RuleName.Contains("CheckItemLimits") && !string.IsNullOrEmpty(r.Description));
+            Assert.Equal(6, STATION.Get(bin.CribBin).BinQuantity);
         }
     }
 }
