@@ -1,5 +1,7 @@
 using System.Net.Http.Formatting;
 using System.Web.Http;
+using CMRestAPI.Providers;
+using CMRestBase.Models;
 
 namespace CMRestAPI
 {
@@ -12,6 +14,9 @@ namespace CMRestAPI
         public static void Register(HttpConfiguration config)
         {
             config.MapHttpAttributeRoutes();
+
+            // A list or count action's Criteria comes from the query string (never null).
+            config.ParameterBindingRules.Insert(0, typeof(Criteria), d => new CriteriaParameterBinding(d));
 
             config.Routes.MapHttpRoute(
                 name: "DefaultApi",

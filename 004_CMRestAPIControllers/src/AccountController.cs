@@ -4,8 +4,6 @@ using CMRestAPI.Providers;
 using CMRestBase;
 using CMRestBase.Resources;
 using Csla.WORMapper.Util;
-using Microsoft.Owin.Security;
-using Microsoft.Owin.Security.OAuth;
 using Newtonsoft.Json;
 using Swashbuckle.Examples;
 using Swashbuckle.Swagger.Annotations;
@@ -20,7 +18,6 @@ using System.Web.Http;
 using System.Web.Http.Description;
 using ValviVik.PrireZa.BOL.Managers;
 using ValviVik.PrireZa.BOL.Properties;
-using ValviVik.PrireZa.Setup.Utility;
 using ValviVik.PrireZa.Util;
 
 namespace CMRestAPI.Controllers

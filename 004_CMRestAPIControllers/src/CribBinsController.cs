@@ -8,7 +8,6 @@ using System;
 using System.Linq;
 using System.Web.Http;
 using System.Collections.Generic;
-using ValviVik.PrireZa.BOL.ContextHelper;
 using ValviVik.PrireZa.BOL.Managers;
 using ValviVik.PrireZa.BOL.ParameterManager;
 using ValviVik.PrireZa.Data;
@@ -18,7 +17,6 @@ using Swashbuckle.Swagger.Annotations;
 using CMRestAPI.Providers;
 using System.Net;
 using Csla.WORMapper;
-using CMUtil.Extensions;
 
 namespace CMRestAPI.Controllers
 {
@@ -33,7 +31,7 @@ namespace CMRestAPI.Controllers
         public IHttpActionResult GetList(Criteria criteria = null, string siteid = null, int? crib = null, bool? basicfetch = null)
         {
             criteria = criteria ?? new Criteria();
-            var filterBuilder = SiteFilterManager.GetSQLFilterBuilder(typeof(STATION), siteId: siteid);
+            var filterBuilder = SiteFilterManager.GetSQLFilterBuilder(typeof(STATION), SiteId: siteid);
 
             filterBuilder.AppendWhereSQL("AND", criteria.GetSQLFilterBuilder());
 
@@ -89,7 +87,7 @@ namespace CMRestAPI.Controllers
             if (basicfetch == true)
             {
                 criteria = criteria ?? new Criteria();
-                var filterBuilder = SiteFilterManager.GetSQLFilterBuilder(typeof(STATION), siteId: siteid);
+                var filterBuilder = SiteFilterManager.GetSQLFilterBuilder(typeof(STATION), SiteId: siteid);
 
                 filterBuilder.AppendWhereSQL("AND", criteria.GetSQLFilterBuilder());
 
@@ -257,7 +255,7 @@ namespace CMRestAPI.Controllers
         public IHttpActionResult GetBinsForTransfer(Criteria criteria = null, string siteid = null, int? crib = null)
         {
             criteria = criteria ?? new Criteria();
-            var filterBuilder = SiteFilterManager.GetSQLFilterBuilder(typeof(STATION), siteId: siteid);
+            var filterBuilder = SiteFilterManager.GetSQLFilterBuilder(typeof(STATION), SiteId: siteid);
 
             filterBuilder.AppendWhereSQL("AND", criteria.GetSQLFilterBuilder());
             filterBuilder.AppendWhereSQL("AND", "(EXISTS(SELECT * FROM STATION STATION_1 WHERE STATION.Item = STATION_1.Item  AND STATION.CribBin <> STATION_1.CribBin) AND STATION.BinQuantity > 0 AND(STATION.BinType Is NULL OR STATION.BinType <> 1))");
@@ -292,7 +290,7 @@ namespace CMRestAPI.Controllers
         public IHttpActionResult GetBinsCountForTransfers(Criteria criteria = null, string siteid = null, int? crib = null)
         {
             criteria = criteria ?? new Criteria();
-            var filterBuilder = SiteFilterManager.GetSQLFilterBuilder(typeof(STATION), siteId: siteid);
+            var filterBuilder = SiteFilterManager.GetSQLFilterBuilder(typeof(STATION), SiteId: siteid);
 
             filterBuilder.AppendWhereSQL("AND", criteria.GetSQLFilterBuilder());
             filterBuilder.AppendWhereSQL("AND", "(EXISTS(SELECT * FROM STATION STATION_1 WHERE STATION.Item = STATION_1.Item  AND STATION.CribBin <> STATION_1.CribBin) AND STATION.BinQuantity > 0 AND(STATION.BinType Is NULL OR STATION.BinType <> 1))");

@@ -11,7 +11,6 @@ using System.Data;
 using System.Linq;
 using System.Text;
 using System.Web.Http;
-using ValviVik.PrireZa.BOL.ContextHelper;
 using ValviVik.PrireZa.BOL.Managers;
 using ValviVik.PrireZa.BOL.Util;
 using ValviVik.PrireZa.Data;
@@ -47,7 +46,7 @@ namespace CMRestAPI.Controllers
             CMApiSession session = Request.Properties["CmSession"] as CMApiSession;
 
             criteria = criteria ?? new Criteria();
-            var filterBuilder = SiteFilterManager.GetSQLFilterBuilder(typeof(ValviVik.PrireZa.Data.Crib), siteId: siteid);
+            var filterBuilder = SiteFilterManager.GetSQLFilterBuilder(typeof(ValviVik.PrireZa.Data.Crib), SiteId: siteid);
             filterBuilder.AppendWhereSQL("AND", criteria.GetSQLFilterBuilder());
             EnumerableRowCollection<DataRow> dataResult = null;
 

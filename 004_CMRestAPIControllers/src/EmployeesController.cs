@@ -111,7 +111,7 @@ namespace CMRestAPI.Controllers
                 // The requested crib comes first, followed by every crib whose PRIMARYCRIB is that
                 // crib. The crib clause below then matches any of them, e.g. crib 5 with children
                 // 7 and 9 gives CRIB IN ({0},{1},{2}) bound to 5, 7 and 9.
-                cribList.AddRange(Crib.GetReadOnlyList("PRIMARYCRIB={0}", "CRIB", crib).Select(c => c.CribMember));
+                cribList.AddRange(Crib.GetReadOnlyList("PRIMARYCRIB={0}", "CRIB", crib).Select(c => (int)c.CribMember));
 
                 var cribParams = cribList.ToArray();
                 // Transaction security is only considered when crib security is on, and it

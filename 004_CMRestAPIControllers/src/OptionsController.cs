@@ -15,7 +15,6 @@ using CMRestBase;
 
 
 using CMRestAPI.Filters;
-using CMRestAPI.Models;
 
 namespace CMRestAPI.Controllers
 {

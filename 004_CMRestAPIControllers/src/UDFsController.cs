@@ -10,7 +10,6 @@ using Csla.Core;
 using System.Collections.Generic;
 using CMRestBase.Resources;
 using Swashbuckle.Swagger.Annotations;
-using CMRestAPI.Models;
 using CMRestAPI.Filters;
 using ValviVik.PrireZa.Data.Util;
 using Csla.WORMapper;

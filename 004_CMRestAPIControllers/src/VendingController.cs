@@ -8,7 +8,6 @@ using ValviVik.PrireZa.BOL.Util;
 using CMRestBase.Models;
 using CMRestAPI.Filters;
 using System.Web.Http.Controllers;
-using CMRestBase.Helpers;
 using Swashbuckle.Swagger.Annotations;
 using CMRestAPI.Models;
 

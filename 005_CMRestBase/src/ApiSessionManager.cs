@@ -16,7 +16,7 @@ using ValviVik.PrireZa.Util;
 
 namespace CMRestBase
 {
-    public class ApiSessionManager
+    public partial class ApiSessionManager
     {
         public const string RequiredPermissions = "Transaction:Issue Items,Transaction:Stock Adjustments,Purchasing:Receive Inventory,Transaction:Return Items,Purchasing:Create Purchase Orders,Purchasing:Edit Purchase Orders,Cycle Counting:Adjust Bins,Cycle Counting:Count Bins";
 

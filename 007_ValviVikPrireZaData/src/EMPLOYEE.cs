@@ -62,7 +62,8 @@ namespace ValviVik.PrireZa.Data
             Restricted = 0,
             Limited = 1,
             General = 2,
-            Global = 3
+            Global = 3,
+            Admin = Global
         }
 
         /// <summary>

@@ -20,6 +20,11 @@ namespace ValviVik.PrireZa.BOL.ATR
 		Stock, 
 		Receive, 
 		Adjust, 
-		Count
+		Count,
+		// The names the CMLock scan parser gives the same transactions.
+		atrIssueToEmployee = Issue,
+		atrBulkIssue = BulkIssue,
+		atrStockCount = Count,
+		atrReturnReceipt = Return
 	}
 }

@@ -127,7 +127,7 @@ namespace CMRestAPI.Controllers.CMLock
                     else
                     {
                         var employeeID = string.Empty;
-                        BarCodeResolver.GetBarCodeID(unlockModel.barcode, ref employeeID);
+                        BarCodeResolver.GetBarCodeID(unlockModel.barcode, out employeeID);
                         // If the barcode does not resolve, the raw barcode is tried as the
                         // employee identifier itself.
                         if (string.IsNullOrEmpty(employeeID) && !string.IsNullOrEmpty(unlockModel.barcode))
@@ -223,7 +223,7 @@ namespace CMRestAPI.Controllers.CMLock
             var employee = boxlockEvent.eventobject.metadata.employee;
 
             var eid = string.Empty;
-            BarCodeResolver.GetBarCodeID(employee, ref eid);
+            BarCodeResolver.GetBarCodeID(employee, out eid);
 
             // A badge resolved from the event metadata wins; otherwise the raw metadata value is
             // kept. A logon scan can set the employee only when both are empty.
@@ -256,7 +256,7 @@ namespace CMRestAPI.Controllers.CMLock
                     if (scan.activityType == 2 && string.IsNullOrEmpty(EmployeeID))
                     {
                         string employeeBadgeNumber = string.Empty;
-                        ValviVik.PrireZa.BOL.Util.BarCodeResolver.GetBarCodeID(scan.title, ref employeeBadgeNumber);
+                        ValviVik.PrireZa.BOL.Util.BarCodeResolver.GetBarCodeID(scan.title, out employeeBadgeNumber);
                         EmployeeID = employeeBadgeNumber;
                         continue;
                     }

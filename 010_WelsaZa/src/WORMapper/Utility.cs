@@ -255,5 +255,13 @@ namespace Csla.WORMapper
     {
         /// <summary>Whether text searches compare upper-cased text (the Options\Performance ForceUpperCase setting).</summary>
         public static bool ForceUpperCaseSearch { get; set; }
+
+        /// <summary>Adds a condition to a filter text: "(filter) conjunction condition", or the condition alone.</summary>
+        public static void AppendWhereSQL(ref string filter, string conjunction, string condition)
+        {
+            if (string.IsNullOrEmpty(condition))
+                return;
+            filter = string.IsNullOrEmpty(filter) ? condition : "(" + filter + ") " + conjunction + " " + condition;
+        }
     }
 }

@@ -496,6 +496,14 @@ namespace Csla.WORMapper
             return WORMapperReadOnlyListBase<T>.FromItems(Fetch(null, filter, sort, args, 0, 0));
         }
 
+        /// <summary>One read-only page: pageSize rows of page pageIndex (from 0); pageSize 0 gives all rows.</summary>
+        public static WORMapperReadOnlyListBase<T> GetReadOnlyList(string filter, string sort, int pageSize, int pageIndex, params object[] args)
+        {
+            long skipRows = pageSize > 0 && pageIndex > 0 ? (long)pageSize * pageIndex : 0;
+            int skip = skipRows > int.MaxValue ? int.MaxValue : (int)skipRows;
+            return WORMapperReadOnlyListBase<T>.FromItems(Fetch(null, filter, sort, args, pageSize > 0 ? pageSize : 0, skip));
+        }
+
         /// <summary>List whose items are saved one by one (SaveItem).</summary>
         public static WORMapperEditableRootList<T> GetEditableRootList(string filter)
         {
@@ -703,6 +711,24 @@ namespace Csla.WORMapper
             string keyCol = MappedColumn(map, keyColumn);
             object o = context.ExecuteScalar("SELECT " + ObjectSpace.SqlName(ret) + " FROM " + ObjectSpace.SqlName(map.Table) + " WHERE "
                 + ObjectSpace.SqlName(keyCol) + " = {0} LIMIT 1", key);
+            return o == null ? default(R) : (R)ObjectSpace.ConvertValue(o, typeof(R));
+        }
+
+        /// <summary>returnColumn of the first T row whose keyColumns are the keys (default when none).</summary>
+        public static R GetField<R>(string returnColumn, string[] keyColumns, object[] keys)
+        {
+            if (keyColumns == null || keys == null || keyColumns.Length == 0 || keyColumns.Length != keys.Length)
+                throw new ArgumentException("One key value for each key column is needed.");
+            EntityMap map = Map;
+            TransactionContext context = TransactionContext.GetTransactionContext(DatabaseKey);
+            System.Text.StringBuilder where = new System.Text.StringBuilder();
+            for (int i = 0; i < keyColumns.Length; i++)
+            {
+                if (i > 0) where.Append(" AND ");
+                where.Append(ObjectSpace.SqlName(MappedColumn(map, keyColumns[i]))).Append(" = {").Append(i).Append('}');
+            }
+            object o = context.ExecuteScalar("SELECT " + ObjectSpace.SqlName(MappedColumn(map, returnColumn)) + " FROM " + ObjectSpace.SqlName(map.Table)
+                + " WHERE " + where + " LIMIT 1", keys);
             return o == null ? default(R) : (R)ObjectSpace.ConvertValue(o, typeof(R));
         }
 

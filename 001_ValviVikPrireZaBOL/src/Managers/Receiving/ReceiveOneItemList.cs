@@ -35,6 +35,12 @@ namespace ValviVik.PrireZa.BOL.Managers.Receiving
 		}
 		#endregion
 
+		/// <summary>A receive row for each open order line of the filter.</summary>
+		public static ReceiveOneItemList GetList(string filter)
+		{
+			return GetAll(filter, null);
+		}
+
 		public ReceiveSelector Manager
 		{
 			get
