@@ -1,12 +1,7 @@
-using CMDATA;
 using CMRestAPI.Filters.Solvelin;
-using CMRestAPI.Models;
 using CMRestAPI.Models.Solvelin;
 using CMRestAPI.Models.Solvelin.ResponseModels;
 using CMRestBase;
-using CMRestBase.DataInterface;
-using CMRestBase.Security;
-using CMUtil;
 using Csla;
 using Csla.Security;
 using Newtonsoft.Json;
@@ -20,7 +15,6 @@ using System.Web.Http.Results;
 using System.Web.Security;
 using ValviVik.PrireZa.Data;
 using ValviVik.PrireZa.Util;
-using ValviVik.Security;
 using WOR = Csla.WORMapper;
 
 namespace CMRestAPI.Controllers.Solvelin

@@ -195,6 +195,7 @@ namespace ValviVik.PrireZa.Data
         protected override void OnSaved(TransactionContext transaction)
         {
             base.OnSaved(transaction);
+            SaveCustomFields(transaction);
             if (_binQuantityChanger != null)
             {
                 ISimpleTransaction changer = _binQuantityChanger;
