@@ -100,8 +100,8 @@ namespace CMRestAPI.Controllers.Solvelin
 				{
 					// inventry has a bin record still, delete that first
 
-					SQLCommandParams.Execute("Delete from PODetail where PODetail.Item = {0}", iitem.ItemNumber);
-					SQLCommandParams.Execute("Delete From PendingOrder where PendingOrder.ItemNumber = {0}", iitem.ItemNumber);
+					SQLCommandParams.Execute("Delete from PODetail where PODetail.Item = {0}", "Base", iitem.ItemNumber);
+					SQLCommandParams.Execute("Delete From PendingOrder where PendingOrder.ItemNumber = {0}", "Base", iitem.ItemNumber);
 
                     foreach (STATION sitem in iitem.BinCollection)
                     {

@@ -905,8 +905,10 @@ namespace Csla.WORMapper
         }
 
         /// <summary>
-        /// After the key changed in memory: the loaded child lists' rows take the new key in their
-        /// foreign-key member (and so are saved with it).
+        /// After the key changed in memory, and before the child lists are saved: the loaded child
+        /// lists' rows (also rows added to them) take the key in their foreign-key member, and the
+        /// values of the relation's "column=value" conditions (such as TableType=0), and so are
+        /// saved with them.
         /// </summary>
         protected void UpdateChildForeignKeys()
         {
@@ -918,20 +920,30 @@ namespace Csla.WORMapper
                 if (!FieldManager.FieldExists(p)) continue;
                 IWORMapperChildList list = ReadProperty(p) as IWORMapperChildList;
                 if (list == null) continue;
-                string column = ChildColumn(list.ChildType, p.Name);
+                IList<string> conditions;
+                string column = ChildColumn(list.ChildType, p.Name, out conditions);
                 if (column != null) list.SetForeignKey(column, key);
+                foreach (string c in conditions)
+                {
+                    System.Text.RegularExpressions.Match m = System.Text.RegularExpressions.Regex.Match(c, @"^\s*(\w+)\s*=\s*('?)([^']*)\2\s*$");
+                    if (m.Success) list.SetForeignKey(m.Groups[1].Value, m.Groups[3].Value);
+                }
             }
         }
 
-        private string ChildColumn(Type childType, string propertyName)
+        private string ChildColumn(Type childType, string propertyName, out IList<string> conditions)
         {
+            conditions = new string[0];
             RelationMap r = Map.FindRelation(propertyName, childType.FullName);
             if (r != null) return r.ChildColumn;
             EntityMap childMap = Cfg.GetEntityMap(childType, null);
             foreach (ReferentialIntegrityRule rule in GetReferentialIntegrityRules())
                 if (string.Equals(rule.ForeignTable, childMap.Table, StringComparison.OrdinalIgnoreCase)
                     || string.Equals(rule.ForeignTable, childType.Name, StringComparison.OrdinalIgnoreCase))
+                {
+                    conditions = rule.Conditions;
                     return rule.ForeignColumn;
+                }
             return null;
         }
 
@@ -1201,6 +1213,7 @@ namespace Csla.WORMapper
 
         private void UpdateChildLists(TransactionContext context)
         {
+            UpdateChildForeignKeys();
             Csla.Core.IPropertyInfo[] props;
             lock (_staticLock) props = _childListProperties.ToArray();
             foreach (Csla.Core.IPropertyInfo p in props)
