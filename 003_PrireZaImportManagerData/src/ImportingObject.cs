@@ -5,6 +5,8 @@ using Csla;
 
 using ValviVik.PrireZa.Data;
 using PrireZa.ImportManager.Data.Util;
+// Both the data layer and the import manager have a Utilities class; the copy methods used here are the import manager's.
+using Utilities = PrireZa.ImportManager.Data.Util.Utilities;
 
 
 namespace PrireZa.ImportManager.Data

@@ -2,14 +2,12 @@ using System;
 using Csla.Server;
 using PrireZa.ImportManager.Data.Util;
 using WelsaZa;
-using PrireZa.ImportManager.Business.CmEntity;
-using PrireZa.ImportManager.Security;
-using PrireZa.ImportManager.Data.Controls;
-using PrireZa.ImportManager.Data.Security;
 using System.Xml.Serialization;
 using System.Linq.Expressions;
 using PrireZa.ImportManager.Data.Interfaces;
 using Csla.WORMapper;
+// The custom-field marker is the data layer's.
+using ISupportCustomFields = ValviVik.PrireZa.Data.Util.ISupportCustomFields;
 
 namespace PrireZa.ImportManager.Data
 {

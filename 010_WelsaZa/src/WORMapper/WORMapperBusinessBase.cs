@@ -1287,6 +1287,12 @@ namespace Csla.WORMapper
         }
 
         #endregion
+
+        /// <summary>Checks the object's broken rules again (after what they depend on changed).</summary>
+        public virtual void RecheckRules()
+        {
+            Csla.WORMapper.Validation.BrokenRulesAnalyzer.RecheckRules(ValidationRules, BrokenRulesCollection);
+        }
     }
 
     /// <summary>
