@@ -90,7 +90,8 @@ namespace ValviVik.PrireZa.Data
             }
         }
 
-        /// <summary>The value of the named custom field (the REST service sets UDF columns this way).</summary>
+        /// <summary>The named custom field (as GetCustomField / SetCustomField); named CustomField
+        /// because STATION has a property Item.</summary>
         [Browsable(false)]
         [System.Runtime.CompilerServices.IndexerName("CustomField")]
         public string this[string memberName]
@@ -114,7 +115,7 @@ namespace ValviVik.PrireZa.Data
             }
         }
 
-        /// <summary>Writes changed custom field values (called by OnSaved, after the bin row).</summary>
+        /// <summary>Writes the changed custom fields after the row (called by OnSaved).</summary>
         private void SaveCustomFields(TransactionContext transaction)
         {
             if (_customFieldsDirty && _customFields != null)
