@@ -1,6 +1,5 @@
 using CMRestAPI.Filters;
 using CMRestAPI.Models;
-using CMRestAPI.Providers;
 using CMRestBase;
 using CMRestBase.Resources;
 using Csla.WORMapper.Util;

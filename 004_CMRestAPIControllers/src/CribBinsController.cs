@@ -14,7 +14,6 @@ using ValviVik.PrireZa.Data;
 using ValviVik.PrireZa.Data.Util;
 using ValviVik.PrireZa.Util;
 using Swashbuckle.Swagger.Annotations;
-using CMRestAPI.Providers;
 using System.Net;
 using Csla.WORMapper;
 

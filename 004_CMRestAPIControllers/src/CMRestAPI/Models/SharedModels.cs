@@ -393,7 +393,10 @@ namespace CMRestAPI.Controllers
     public class UDFRecord
     {
         [DataMember] public string id { get; set; }
-        [DataMember] public string description { get; set; }
+        [DataMember] public string name { get; set; }
+        [DataMember] public string userlocalid { get; set; }
+        [DataMember] public string siteid { get; set; }
+        [DataMember] public string comments { get; set; }
         [DataMember] public decimal? weeklyredflag { get; set; }
         [DataMember] public decimal? weektodate { get; set; }
         [DataMember] public decimal? monthlyredflag { get; set; }
@@ -404,8 +407,11 @@ namespace CMRestAPI.Controllers
         public UDFRecord ConvertFrom(IUserTableData obj)
         {
             id = obj.Id;
-            System.Reflection.PropertyInfo desc = obj.GetType().GetProperty("Description");
-            description = desc != null ? Convert.ToString(desc.GetValue(obj, null)) : null;
+            // User1..User6 share these columns but no interface names them.
+            name = Text(obj, "Name");
+            userlocalid = Text(obj, "UserLocalID");
+            siteid = Text(obj, "UserSiteID");
+            comments = Text(obj, "Comments");
             weeklyredflag = obj.WeeklyRedFlag;
             weektodate = obj.WeekToDate;
             monthlyredflag = obj.MonthlyRedFlag;
@@ -413,6 +419,12 @@ namespace CMRestAPI.Controllers
             yearlyredflag = obj.YearlyRedFlag;
             yeartodate = obj.YearToDate;
             return this;
+        }
+
+        private static string Text(object obj, string property)
+        {
+            System.Reflection.PropertyInfo p = obj.GetType().GetProperty(property);
+            return p != null ? Convert.ToString(p.GetValue(obj, null)) : null;
         }
     }
 
