@@ -20,6 +20,7 @@ using ValviVik.PrireZa.Util;
 using IssueBin = CMRestAPI.Models.IssueBin;
 using IssueManager = CMRestAPI.Models.IssueManager;
 using WORMapper = Csla.WORMapper;
+using Resources = CMRestBase.Resources;
 
 namespace CMRestAPI.Controllers
 {

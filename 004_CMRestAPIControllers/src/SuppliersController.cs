@@ -3,7 +3,6 @@ using CMRestAPI.Models;
 using CMRestBase;
 using CMRestBase.Models;
 using CMRestBase.Resources;
-using CMRestBase.Util;
 using Csla.WORMapper;
 using Newtonsoft.Json;
 using Swashbuckle.Swagger.Annotations;
@@ -14,7 +13,6 @@ using System.Web.Http;
 using ValviVik.PrireZa.BOL;
 using ValviVik.PrireZa.BOL.Managers;
 using ValviVik.PrireZa.BOL.Util;
-using ValviVik.PrireZa.BOL.Validation;
 using ValviVik.PrireZa.Data;
 
 namespace CMRestAPI.Controllers

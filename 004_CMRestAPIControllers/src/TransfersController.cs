@@ -1,7 +1,6 @@
 using CMRestAPI.Filters;
 using CMRestAPI.Models;
 using CMRestBase;
-using CMRestBase.Exceptions;
 using CMRestBase.Models;
 using CMRestBase.Results;
 using Csla.Validation;

@@ -20,6 +20,10 @@ namespace ValviVik.PrireZa.BOL.ATR
 		Stock, 
 		Receive, 
 		Adjust, 
-		Count
+		Count,
+		/// <summary>
+		/// A bin quantity adjustment posted through the web API (mobile/adjust/submit).
+		/// </summary>
+		API_ADJUST_QTY
 	}
 }

@@ -98,7 +98,7 @@ namespace ValviVik.PrireZa.Data
         }
 
         [Browsable(false)]
-        public CustomFieldList FieldList
+        public new CustomFieldList FieldList
         {
             get
             {

@@ -23,7 +23,7 @@ namespace ValviVik.PrireZa.Data
     [Serializable()]
     [global::System.Runtime.Serialization.DataContractAttribute()]
     [System.ComponentModel.DataObject(true)]
-    public partial class ItemSerial : PersistBase<ItemSerial>,
+    public partial class ItemSerial : RetrieveBase<ItemSerial>,
         Csla.WORMapper.ISimpleTransaction,
         WelsaZa.IObjectHelper
     {

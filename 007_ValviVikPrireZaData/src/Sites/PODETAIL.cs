@@ -24,7 +24,7 @@ namespace ValviVik.PrireZa.Data
     [Serializable()]
     [global::System.Runtime.Serialization.DataContractAttribute()]
     [System.ComponentModel.DataObject(true)]
-    public partial class PODETAIL : PersistBase<PODETAIL>,
+    public partial class PODETAIL : RetrieveBase<PODETAIL>,
         WelsaZa.IObjectHelper
     {
         /// <summary>

@@ -21,11 +21,23 @@ namespace ValviVik.PrireZa.Data.Util
 namespace ValviVik.PrireZa.Data
 {
     /// <summary>
-    /// Schema facts of an entity type T.
+    /// Schema facts of an entity type T, and the custom fields of an entity that has them
+    /// (PODETAIL, ItemSerial derive from it).
     /// </summary>
-    public abstract class RetrieveBase<T> : WORMapperBusinessBase<T>
-        where T : WORMapperBusinessBase<T>
+    [Serializable]
+    public abstract class RetrieveBase<T> : PersistBase<T>
+        where T : PersistBase<T>
     {
+        /// <summary>The custom fields of the entity (IWxCustomFields), or null when it has none.</summary>
+        public CustomFieldList FieldList
+        {
+            get
+            {
+                IWxCustomFields fields = this as IWxCustomFields;
+                return fields == null ? null : fields.FieldList;
+            }
+        }
+
         /// <summary>The schema of T's table: its database key as a SchemaCategory (Base when unknown).</summary>
         public static Util.SchemaCategory GetSchemaCategory()
         {

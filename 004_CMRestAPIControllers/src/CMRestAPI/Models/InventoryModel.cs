@@ -7,7 +7,6 @@ namespace CMRestAPI.Models
 	using ValviVik.PrireZa.Data;
 	using CMRestBase.Models;
 	using CMRestAPI.Controllers;
-	using CMRestAPI.Extensions;
 	using ValviVik.PrireZa.BOL;
 
 	//------------------------------------------------------------------
