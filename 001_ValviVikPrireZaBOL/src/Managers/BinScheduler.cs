@@ -199,7 +199,12 @@ namespace ValviVik.PrireZa.BOL.Managers
             /// Set by hand on a bin quantity change whose consignment was chosen by the user; it is
             /// cleared before the consigned/nonconsigned flags are read.
             /// </summary>
-            fAdjustPPConsigned = 0x200
+            fAdjustPPConsigned = 0x200,
+            /// <summary>
+            /// A count entered on a device (the REST service's count validate and submit): recorded
+            /// as a count, as the API adjust set expects of a count (fRecordCounted).
+            /// </summary>
+            ElectronicCount = fRecordCounted
         }
 
         internal class BinFlag

@@ -1,0 +1,107 @@
+using System;
+using ValviVik.PrireZa.BOL;
+using ValviVik.PrireZa.BOL.API;
+using ValviVik.PrireZa.BOL.Managers;
+using ValviVik.PrireZa.BOL.Util;
+using ValviVik.PrireZa.Data;
+using Xunit;
+
+namespace PrireZa.Tests
+{
+    /// <summary>The count and purchase jobs through the business layer, as the REST service calls it.</summary>
+    public class CountPurchaseTests
+    {
+        private static STATION NewBin(string tag, out INVENTRY item)
+        {
+            short cribNo = (short)new Random().Next(30000, 32000);
+            if (Crib.Get(cribNo) == null)
+            {
+                Crib crib = Crib.Create();
+                crib.CribMember = cribNo;
+                crib.Save();
+            }
+            item = INVENTRY.Create();
+            item.ItemNumber = "P" + tag;
+            item.ItemType = (short)ItemTypes.Stock;
+            item = item.Save();
+            STATION bin = STATION.Create();
+            bin.CribBin = cribNo + "-" + tag;
+            bin.Crib = cribNo;
+            bin.Item = item.ItemNumber;
+            bin.BinQuantity = 10;
+            bin.Quantity = 10;
+            return bin.Save();
+        }
+
+        [Fact]
+        public void A_cycle_count_sets_the_bin_records_a_count_and_clears_the_scheduled_count()
+        {
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            INVENTRY item;
+            STATION bin = NewBin(tag, out item);
+            ItemInventory.Create(bin).Save();
+            Assert.NotNull(ItemInventory.Get(bin.CribBin));
+
+            // as CountController.Submit: one changer per count, all saved in one API adjust set
+            ContextHelper.ApplicationRole = ContextHelper.ApplicationRoleType.PrireZa;
+            ApiAdjustSet set = ApiAdjustSet.Create();
+            BinQuantityChanger changer = BinQuantityChanger.Create(STATION.Get(bin.CribBin));
+            changer.NewBinQuantity = 7;
+            changer.CountOptions = InventoryManager.CountFlags.ElectronicCount;
+            changer.CountDateTime = DateTime.Now;
+            Assert.True(changer.IsValid, changer.BrokenRulesCollection.ToString());
+            set.ApiAdjustList.Add(changer);
+            set.Save();
+
+            Assert.Equal(7, STATION.Get(bin.CribBin).BinQuantity);
+            TRANS t = TRANS.GetFirst("CRIBBIN={0} AND TYPEDESCRIPTION={1}", "TRANSNUMBER", bin.CribBin, "COUNT");
+            Assert.NotNull(t);
+            Assert.Equal(3, t.Quantity); // three fewer than the bin held, signed as an issue
+            Assert.Null(ItemInventory.Get(bin.CribBin));
+        }
+
+        [Fact]
+        public void A_purchase_writes_the_order_and_the_purchaser_turns_it_into_a_PO_line()
+        {
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            INVENTRY item;
+            STATION bin = NewBin(tag, out item);
+            VENDOR v = VENDOR.Create();
+            v.VendorNumber = "V" + tag;
+            v.VendorName = "Supplier " + tag;
+            v.Save();
+            AltVendor av = AltVendor.Create();
+            av.ItemNumber = item.ItemNumber;
+            av.VendorNumber = v.VendorNumber;
+            av.Cost = 2.5m;
+            av = av.Save();
+
+            // as PurchaseController.Order: each order saved, then the purchaser over them
+            Purchaser purchaser = Purchaser.Create(PurchaseActionType.ReviewPurchase);
+            purchaser.IncludeAutoPurchase = true;
+            purchaser.AllBuyers = true;
+            EachOrderData order = EachOrderData.Create();
+            order.ItemNumber = item.ItemNumber;
+            order.OrderQuantity = 6;
+            order.VendorNumber = v.VendorNumber;
+            order.CribBin = bin.CribBin;
+            Assert.True(order.IsValid, order.BrokenRulesCollection.ToString());
+            order = order.Save();
+            Assert.Equal(1, PendingOrder.Count("CRIBBIN={0} AND VENDORNUMBER={1}", bin.CribBin, v.VendorNumber));
+
+            purchaser.CheckAvendorExists(order);
+            purchaser.EachOrderList.Clear();
+            purchaser.EachOrderList.Add(order);
+            Assert.True(purchaser.IsValid, purchaser.BrokenRulesCollection.ToString());
+            purchaser = purchaser.Save();
+
+            Assert.NotEqual(0, purchaser.FirstPoNumber);
+            PO po = PO.Get(purchaser.FirstPoNumber);
+            Assert.Equal(v.VendorNumber, po.Vendor);
+            PODETAIL line = PODETAIL.GetFirst("PONUMBER={0} AND ITEM={1}", "ID", po.PONumber, item.ItemNumber);
+            Assert.NotNull(line);
+            Assert.Equal(6, line.Quantity);
+            Assert.Equal(bin.CribBin, line.CribBin);
+        }
+    }
+}
