@@ -201,8 +201,8 @@ namespace ValviVik.PrireZa.BOL.Managers
             /// </summary>
             fAdjustPPConsigned = 0x200,
             /// <summary>
-            /// A count entered on a device (mobile or vending count submit): recorded as a count,
-            /// as fRecordCounted (COUNT transaction, date last counted, cycle count row done).
+            /// A count entered on a device (the REST service's count validate and submit): recorded
+            /// as a count, as the API adjust set expects of a count (fRecordCounted).
             /// </summary>
             ElectronicCount = fRecordCounted
         }
