@@ -83,7 +83,7 @@ namespace CMRestBase
 
             if (!AllBuyers && !AutomaticMode)
             {
-                filter.AppendWhereSQL("AND", "ITEMNUMBER IN (SELECT ITEMNUMBER FROM INVENTRY WHERE BUYERGROUPID IN (SELECT BUYERGROUPID FROM EMPLOYEEBUYERGROUP WHERE EMPLOYEEID = {0}))",
+                filter.AppendWhereSQL("AND", "ITEMNUMBER IN (SELECT ITEMNUMBER FROM INVENTRY WHERE CAST(BUYERGROUPID AS varchar(16)) IN (SELECT BUYERGROUPID FROM EMPLOYEEBUYERGROUP WHERE EMPLOYEEID = {0}))",
                     EMPLOYEE.GetCurrentUserId());
             }
 
