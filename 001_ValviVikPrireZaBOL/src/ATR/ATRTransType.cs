@@ -21,7 +21,12 @@ namespace ValviVik.PrireZa.BOL.ATR
 		Receive, 
 		Adjust, 
 		Count,
-		// The names the CMLock scan parser gives the same transactions.
+		/// <summary>
+		/// A bin quantity adjustment posted through the web API (mobile/adjust/submit).
+		/// </summary>
+		API_ADJUST_QTY,
+		// The names the CMLock scan parser gives the same transactions (explicit values, so they
+		// leave the numbering above as it is).
 		atrIssueToEmployee = Issue,
 		atrBulkIssue = BulkIssue,
 		atrStockCount = Count,
