@@ -142,7 +142,23 @@ namespace ValviVik.PrireZa.BOL.Util
             {
                 types[i] = args[i] == null ? typeof(string) : args[i].GetType();
             }
-            MethodInfo m = EntityBase(objectType).GetMethod(method, BindingFlags.Public | BindingFlags.Static, null, types, null);
+            // The first non-generic overload whose parameters take these arguments (Mono's binder
+            // finds GetReadOnlyList ambiguous beside the generic and the paged overloads); else the
+            // binder's choice.
+            MethodInfo m = null;
+            foreach (MethodInfo c in EntityBase(objectType).GetMethods(BindingFlags.Public | BindingFlags.Static))
+            {
+                ParameterInfo[] ps = c.Name == method && !c.IsGenericMethodDefinition ? c.GetParameters() : null;
+                if (ps == null || ps.Length != types.Length)
+                    continue;
+                bool fits = true;
+                for (int i = 0; i < ps.Length && fits; i++)
+                    fits = ps[i].ParameterType.IsAssignableFrom(types[i]);
+                if (fits && m == null)
+                    m = c;
+            }
+            if (m == null)
+                m = EntityBase(objectType).GetMethod(method, BindingFlags.Public | BindingFlags.Static, null, types, null);
             if (m == null)
                 throw new MissingMethodException(EntityBase(objectType).Name, method);
             return Invoke(m, args);
