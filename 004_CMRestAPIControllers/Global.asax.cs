@@ -1,6 +1,7 @@
 using System;
 using System.Web;
 using System.Web.Http;
+using System.Web.SessionState;
 using CMRestBase;
 using ValviVik.PrireZa.BOL;
 using ValviVik.PrireZa.Util;
@@ -34,6 +35,16 @@ namespace CMRestAPI
             {
                 StaticLogger<APILogger>.LogErrorException("Session manager start failed", e);
             }
+        }
+
+        /// <summary>
+        /// Web API runs without session state; the business layer keeps the caller's role, site and
+        /// access level in the ASP.NET session when there is one (ContextHelper), and sets them there
+        /// without a null check, so every request gets one.
+        /// </summary>
+        protected void Application_PostAuthorizeRequest(object sender, EventArgs e)
+        {
+            HttpContext.Current.SetSessionStateBehavior(SessionStateBehavior.Required);
         }
 
         protected void Application_BeginRequest(object sender, EventArgs e)

@@ -126,23 +126,16 @@ namespace CMRestBase
         }
 
         /// <summary>
-        /// Sign-in of an Azure AD user: the employee whose AzureUniqueId (EMPLOYEE.AZUREID) is the
-        /// user's, with a token given. No password is checked here.
+        /// Sign-in of an Azure AD user. It needs the user's access token checked against Azure AD,
+        /// which this server does not reach (only 127.0.0.1 is contacted), so every Azure sign-in
+        /// is refused with a LoginException.
         /// </summary>
         public static Task<LoginInfo> AzureLoginAsync(string userId, string tenantId, string uniqueId, string accessToken, string deviceId, string siteId, string appId, int? crib, int applicationRole)
         {
-            return Task.Run(() =>
-            {
-                // Without a validator of Azure AD tokens on this server, no Azure sign-in passes.
-                if (string.IsNullOrEmpty(accessToken) || string.IsNullOrEmpty(uniqueId))
-                {
-                    throw new LoginException(string.Format("No Azure token given for {0}", userId));
-                }
-                throw new LoginException(string.Format("Azure sign-in is not configured on this server ({0})", tenantId));
-#pragma warning disable CS0162
-                return (LoginInfo)null;
-#pragma warning restore CS0162
-            });
+            string reason = string.IsNullOrEmpty(accessToken) || string.IsNullOrEmpty(uniqueId)
+                ? string.Format("No Azure token given for {0}", userId)
+                : string.Format("Azure sign-in is not available on this server (tenant {0})", tenantId);
+            return Task.FromException<LoginInfo>(new LoginException(reason));
         }
 
         /// <summary>
