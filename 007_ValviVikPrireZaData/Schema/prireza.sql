@@ -1784,3 +1784,6 @@ CREATE TABLE WORMAPPERKEYS (
   KEYNAME varchar(128) PRIMARY KEY,
   NEXTKEY varchar(128)
 );
+
+-- The installation's base site (SiteProfile.DefaultSiteProfile): the company name and address the reports print.
+INSERT INTO SITEPROFILE (SITEID, SITENAME, SITECOMPANYNAME) VALUES ('DEFAULT', 'Default', 'Default');

@@ -1,0 +1,51 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using ValviVik.PrireZa.BOL.Managers;
+using ValviVik.PrireZa.BOL.Ranger;
+using ValviVik.PrireZa.Crystal;
+using ValviVik.PrireZa.Data;
+using Xunit;
+
+namespace PrireZa.Tests
+{
+    /// <summary>The ranger's report selection, sent as the web site's report pages send it (002's CmCrystal, the report engine's stand-in).</summary>
+    public class RangerTests
+    {
+        [Fact]
+        public void A_bin_report_range_becomes_the_selection_and_only_its_bins_are_written()
+        {
+            string tag = "R" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            short cribNo = (short)new Random().Next(30000, 32000);
+            for (int i = 1; i <= 3; i++)
+            {
+                STATION s = STATION.Create();
+                s.CribBin = tag + "-" + i;
+                s.Crib = cribNo;
+                s.Item = tag;
+                s.Save();
+            }
+
+            // as BinReportController: the criteria page's range on the bin, then the report request
+            RangerBO rbo = RangerBO.Create();
+            rbo.ReportListChanged();
+            rbo.SectionId = 39;
+            rbo.Sequence1 = "Station.CribBin";
+            rbo.From = tag + "-1";
+            rbo.To = tag + "-2";
+            CmReportRequest request = new CmReportRequest("Bins.rpt");
+            request.RptFriendlyName = "Bins.rpt";
+            request.RangerBO1 = rbo;
+            List<TransportManager.AddedFileInfo> files = CmCrystal.ExportReportsChosen(request);
+
+            Assert.Single(files);
+            string text = File.ReadAllText(files[0].FileName);
+            Assert.Contains("Selection formula: ", text);
+            Assert.Contains("{Station.CribBin} >= '" + tag + "-1'", text);
+            Assert.Contains("Rows of Station (2)", text);
+            Assert.Contains(tag + "-1\t", text);
+            Assert.Contains(tag + "-2\t", text);
+            Assert.DoesNotContain(tag + "-3\t", text);
+        }
+    }
+}
