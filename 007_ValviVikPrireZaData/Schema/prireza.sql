@@ -1787,3 +1787,6 @@ CREATE TABLE WORMAPPERKEYS (
 
 -- The installation's base site (SiteProfile.DefaultSiteProfile): the company name and address the reports print.
 INSERT INTO SITEPROFILE (SITEID, SITENAME, SITECOMPANYNAME) VALUES ('DEFAULT', 'Default', 'Default');
+
+-- The stored password holds a plain password of up to 50 characters or its hash (44 characters).
+ALTER TABLE EMPLOYEE ALTER COLUMN EMPLOYEEPASSWORD TYPE varchar(50);

@@ -13,7 +13,7 @@ namespace PrireZa.Tests
     {
         private static STATION NewBin(string tag, out INVENTRY item)
         {
-            short cribNo = (short)new Random().Next(30000, 32000);
+            short cribNo = (short)new Random().Next(32000, 32767);
             if (Crib.Get(cribNo) == null)
             {
                 Crib crib = Crib.Create();

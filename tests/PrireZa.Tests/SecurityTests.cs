@@ -2,7 +2,9 @@ using System;
 using ValviVik.CPPNativeProxy;
 using ValviVik.PrireZa.BOL;
 using ValviVik.PrireZa.BOL.WxUser;
+using Csla.WORMapper;
 using ValviVik.PrireZa.Data;
+using ValviVik.PrireZa.Data.Util;
 using Xunit;
 
 namespace PrireZa.Tests
@@ -21,6 +23,50 @@ namespace PrireZa.Tests
 
             Assert.False(WxCredential.Create(e.Id, "wrong").IsValid);
             Assert.True(WxCredential.Create(e.Id, "secret").IsValid);
+        }
+
+        private class RollBack : Exception
+        {
+        }
+
+        /// <summary>
+        /// The password encrypter turns every stored password into its salted hash; the
+        /// credential then checks against the hash. Run in one transaction that is rolled back,
+        /// since the option and the passwords are the whole database's.
+        /// </summary>
+        [Fact]
+        public void Passwords_encrypted_by_the_password_encrypter_still_refuse_a_wrong_one_and_accept_the_right_one()
+        {
+            EMPLOYEE e = EMPLOYEE.Create();
+            e.LastName = "E" + Guid.NewGuid().ToString("N").Substring(0, 10);
+            e.FirstName = "Ann";
+            new PasswordManager().SetPassword(e, "secret", PasswordManagerBase.PasswordFlags.None);
+            e = e.Save();
+            try
+            {
+                TransactionContext.ExecuteInTransaction("Base", ctx =>
+                {
+                    PasswordEncrypter pe = PasswordEncrypter.Create();
+                    pe.EncryptOption = PasswordManagerBase.EncryptionOption.eEncryptSaltedHash;
+                    Assert.True(pe.IsValid, pe.BrokenRulesCollection.ToString());
+                    pe.Update(ctx);
+
+                    string stored = EMPLOYEE.Get(e.Id).EmployeePassword;
+                    Assert.NotEqual("secret", stored);
+                    Assert.Equal(stored, new PasswordManager().EncryptPassword(e.Id, "secret"));
+                    Assert.False(WxCredential.Create(e.Id, "wrong").IsValid);
+                    Assert.True(WxCredential.Create(e.Id, "secret").IsValid);
+                    throw new RollBack();
+                });
+            }
+            catch (RollBack)
+            {
+            }
+            finally
+            {
+                GlobalSettingsCache.Reset();
+            }
+            Assert.Equal("secret", EMPLOYEE.Get(e.Id).EmployeePassword);
         }
     }
 }
