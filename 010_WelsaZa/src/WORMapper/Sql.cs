@@ -399,20 +399,12 @@ namespace Csla.WORMapper
 
     /// <summary>
     /// Next keys for entities whose keys are text made by the program (e.g. "1000", "A0012"). The
-    /// next key of each name is kept in the table "wormapperkeys" (created when missing):
+    /// next key of each name is kept in the table WORMAPPERKEYS of the schema (prireza.sql):
     /// keyname varchar(128) primary key, nextkey varchar(128).
     /// </summary>
     public static class KeyGenerator
     {
         private static readonly Regex _trailingDigits = new Regex(@"(\d+)(\D*)$");
-        private static bool _tableChecked;
-
-        private static void EnsureTable(TransactionContext context)
-        {
-            if (_tableChecked) return;
-            context.ExecuteCommand("CREATE TABLE IF NOT EXISTS wormapperkeys (keyname varchar(128) PRIMARY KEY, nextkey varchar(128))");
-            _tableChecked = true;
-        }
 
         /// <summary>The key after key: its last run of digits counted up (width kept), or "1" added.</summary>
         public static string GenerateNextKeyValue(string key)
@@ -442,7 +434,6 @@ namespace Csla.WORMapper
             string result = null;
             TransactionContext.ExecuteInTransaction(databaseKey, ctx =>
             {
-                EnsureTable(ctx);
                 // The row is made first (once), so that two callers at once both wait on its lock.
                 ctx.ExecuteCommand("INSERT INTO wormapperkeys (keyname, nextkey) VALUES ({0}, {1}) ON CONFLICT (keyname) DO NOTHING", keyName, "1");
                 object cur = ctx.ExecuteScalar("SELECT nextkey FROM wormapperkeys WHERE keyname = {0} FOR UPDATE", keyName);
@@ -456,7 +447,6 @@ namespace Csla.WORMapper
         public static string PeekNextKey(string keyName, string databaseKey)
         {
             TransactionContext ctx = TransactionContext.GetTransactionContext(databaseKey);
-            EnsureTable(ctx);
             object cur = ctx.ExecuteScalar("SELECT nextkey FROM wormapperkeys WHERE keyname = {0}", keyName);
             return cur == null ? "1" : cur.ToString();
         }
@@ -473,7 +463,6 @@ namespace Csla.WORMapper
             string next = GenerateNextKeyValue(usedKey);
             TransactionContext.ExecuteInTransaction(databaseKey, ctx =>
             {
-                EnsureTable(ctx);
                 ctx.ExecuteCommand("INSERT INTO wormapperkeys (keyname, nextkey) VALUES ({0}, {1}) ON CONFLICT (keyname) DO NOTHING", keyName, next);
                 object cur = ctx.ExecuteScalar("SELECT nextkey FROM wormapperkeys WHERE keyname = {0} FOR UPDATE", keyName);
                 if (cur != null && CompareKeys(next, cur.ToString()) > 0)
