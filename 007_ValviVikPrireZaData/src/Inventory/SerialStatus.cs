@@ -20,6 +20,9 @@ namespace ValviVik.PrireZa.Data
             Available = GaugeStatuses.Available
         }
 
+        /// <summary>A serial ID held in its crib bin (ITEMSERIAL.STATUS of a serial there to be had).</summary>
+        public const int InPossession = (int)GaugeStatuses.Available;
+
         private readonly int _status;
         private readonly StatusReasonCodeList _reasonCodes = new StatusReasonCodeList();
 
