@@ -1,0 +1,68 @@
+using System.Web.Mvc;
+using System.Web.Routing;
+using AdvantageWeb.Models;
+using ValviVik.PrireZa.BOL;
+using ValviVik.PrireZa.BOL.WxUser;
+using ValviVik.PrireZa.Data;
+
+namespace AdvantageWeb.Controllers
+{
+    /// <summary>
+    /// Sign in and out: the sign-in page that [Authorize] sends to (Web.config loginUrl
+    /// ~/Account/LogOn). The password is checked by the membership service (the business
+    /// layer's credential); a signed-in employee starts in the site of his record.
+    /// </summary>
+    public class AccountController : Controller
+    {
+        public IFormsAuthenticationService FormsService { get; set; }
+        public IMembershipService MembershipService { get; set; }
+
+        protected override void Initialize(RequestContext requestContext)
+        {
+            if (FormsService == null) { FormsService = new FormsAuthenticationService(); }
+            if (MembershipService == null) { MembershipService = new AccountMembershipService(); }
+
+            base.Initialize(requestContext);
+        }
+
+        public ActionResult LogOn()
+        {
+            return View();
+        }
+
+        [HttpPost]
+        public ActionResult LogOn(LogOnModel model, string returnUrl)
+        {
+            if (ModelState.IsValid)
+            {
+                string error = MembershipService.GetLoginErrorMessage(model);
+                if (error == null)
+                {
+                    FormsService.SignIn(model.UserName, model.RememberMe);
+
+                    EMPLOYEE emp = EMPLOYEE.Get(model.UserName);
+                    WxPrincipal.Login(WxIdentity.GetUserIdentity(emp));
+                    Session["SiteId"] = emp.EmployeeSiteID;
+                    Session["APPID"] = ContextHelper.ApplicationRoleType.AttendantLogin;
+
+                    if (Url.IsLocalUrl(returnUrl))
+                        return Redirect(returnUrl);
+                    return RedirectToAction("Index", "Home");
+                }
+                ModelState.AddModelError("", error);
+            }
+
+            // If we got this far, something failed, redisplay form
+            return View(model);
+        }
+
+        public ActionResult LogOff()
+        {
+            FormsService.SignOut();
+            WxPrincipal.Logout();
+            Session.Abandon();
+
+            return RedirectToAction("LogOn");
+        }
+    }
+}
