@@ -1784,3 +1784,17 @@ CREATE TABLE WORMAPPERKEYS (
   KEYNAME varchar(128) PRIMARY KEY,
   NEXTKEY varchar(128)
 );
+
+-- Item access codes (CMDATA.ACCESSCODE): the codes items carry and employees may be given.
+CREATE TABLE ACCESSCODE (
+  ACCESSCODE varchar(16) PRIMARY KEY,
+  DESCRIPTION varchar(64)
+);
+
+-- Label runs for the label reports (BinLabel): one row a label, UNIQUELABELRUN the run.
+CREATE TABLE BINLABEL (
+  BINLABELNO serial PRIMARY KEY,
+  UNIQUELABELRUN integer,
+  LABELSEQUENCE integer,
+  EMPLOYEEID varchar(16)
+);

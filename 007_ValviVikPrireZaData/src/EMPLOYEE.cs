@@ -212,6 +212,7 @@ namespace ValviVik.PrireZa.Data
         /// </summary>
         protected override void OnSaved(TransactionContext transaction)
         {
+            SaveCustomFields(transaction);
             if (_passwordChanger != null)
             {
                 _passwordChanger = null;

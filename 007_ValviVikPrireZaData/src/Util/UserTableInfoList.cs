@@ -126,6 +126,12 @@ namespace ValviVik.PrireZa.Data.Util
             return (requiredIn & (int)ctx) != 0;
         }
 
+        /// <summary>The entity class of the table's rows: EMPLOYEE for an employee table, else User1..User6.</summary>
+        public Type TableObjectType
+        {
+            get { return IsEmployeeTable ? typeof(EMPLOYEE) : typeof(UserTableInfo).Assembly.GetType("ValviVik.PrireZa.Data." + Table); }
+        }
+
         /// <summary>
         /// The row of the user table with that key (through the table's entity class and its static
         /// Get); null when there is no such row or class.

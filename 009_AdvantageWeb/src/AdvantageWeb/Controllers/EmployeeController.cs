@@ -27,7 +27,6 @@ using ValviVik.PrireZa.BOL;
 using ValviVik.PrireZa.BOL.WxUser;
 using ValviVik.PrireZa.BOL.Util;
 using ValviVik.PrireZa.Data;
-using ValviVik.PrireZa.Param;
 using ValviVik.PrireZa.Util;
 
 

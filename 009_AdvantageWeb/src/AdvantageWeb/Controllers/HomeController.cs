@@ -6,8 +6,6 @@ using System.Web.Mvc;
 using MvcSiteMapProvider;
 using MvcSiteMapProvider.Filters;
 using System.Web.Security;
-using AdvantageWeb.Util;
-using AdvantageWeb.Localization;
 using PrireZa.Web.Base.UI.Controllers;
 using ValviVik.PrireZa.Data;
 using Csla.WORMapper;

@@ -15,7 +15,6 @@ using ValviVik.PrireZa.Data;
 using ValviVik.PrireZa.Data.Util;
 using ValviVik.PrireZa.Util;
 using ValviVik.PrireZa.Util.DataHelper;
-using ValviVik.PrireZa.Util.Helper;
 using DevExpress.Web.Mvc;
 using DevExpress.Web.Data;
 using ValviVik.PrireZa.Util.Interface;

@@ -8,7 +8,6 @@ using ValviVik.PrireZa.BOL.Ranger;
 using ValviVik.PrireZa.BOL.Util;
 using ValviVik.PrireZa.Crystal;
 using ValviVik.PrireZa.Data;
-using ValviVik.PrireZa.Util.Helper;
 using System.IO;
 using DevExpress.Web.Mvc;
 

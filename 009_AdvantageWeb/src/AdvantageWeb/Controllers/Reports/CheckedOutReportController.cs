@@ -11,7 +11,7 @@ using Csla.WORMapper;
 using ValviVik.PrireZa.BOL.Util;
 using PrireZa.Web.Base.UI.Controllers;
 using ValviVik.PrireZa.Data.NameValueLists;
-using ValviVik.PrireZa.BOL.Managers.TransportManager;
+using static ValviVik.PrireZa.BOL.Managers.TransportManager;
 using System.IO;
 
 namespace AdvantageWeb.Controllers.Reports

@@ -7,7 +7,7 @@ using System.Web.Mvc;
 using PrireZa.Web.Base.UI.Controllers;
 using Csla.WORMapper;
 using DevExpress.Web.Mvc;
-using ValviVik.PrireZa.BOL.Managers.TransportManager;
+using static ValviVik.PrireZa.BOL.Managers.TransportManager;
 using ValviVik.PrireZa.BOL.Ranger;
 using ValviVik.PrireZa.BOL.Util;
 using ValviVik.PrireZa.Crystal;

@@ -7,7 +7,7 @@ using ValviVik.PrireZa.Crystal;
 using ValviVik.PrireZa.Data.Ranger;
 using Csla.WORMapper;
 using PrireZa.Web.Base.UI.Controllers;
-using ValviVik.PrireZa.BOL.Managers.TransportManager;
+using static ValviVik.PrireZa.BOL.Managers.TransportManager;
 using System.IO;
 using ValviVik.PrireZa.Data;
 using DevExpress.Web.Mvc;

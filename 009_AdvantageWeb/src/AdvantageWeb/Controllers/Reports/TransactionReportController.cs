@@ -13,7 +13,7 @@ using ValviVik.PrireZa.Data.NameValueLists;
 using ValviVik.PrireZa.Data.Ranger;
 using Csla.WORMapper;
 using PrireZa.Web.Base.UI.Controllers;
-using ValviVik.PrireZa.BOL.Managers.TransportManager;
+using static ValviVik.PrireZa.BOL.Managers.TransportManager;
 using ValviVik.PrireZa.BOL.Util;
 
 namespace AdvantageWeb.Controllers.Reports
