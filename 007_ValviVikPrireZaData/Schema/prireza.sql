@@ -1784,3 +1784,6 @@ CREATE TABLE WORMAPPERKEYS (
   KEYNAME varchar(128) PRIMARY KEY,
   NEXTKEY varchar(128)
 );
+
+-- Whether a report keeps its own order (its criteria page offers no sort sequence).
+ALTER TABLE REPORTS ADD COLUMN REPORTDISABLESORT boolean;

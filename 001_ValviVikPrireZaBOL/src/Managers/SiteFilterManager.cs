@@ -115,6 +115,12 @@ namespace ValviVik.PrireZa.BOL.Managers
 
             public String FilterString { get; set; }
 
+            /// <summary>The filter's format string ({0}: a site id), so that a SiteFilter reads as its text.</summary>
+            public static implicit operator string(SiteFilter filter)
+            {
+                return filter == null ? null : filter.FilterString;
+            }
+
             public String InFilterString { get; set; }
 
             public String CribFilterString { get; set; }
@@ -132,6 +138,12 @@ namespace ValviVik.PrireZa.BOL.Managers
         /// <summary>
         /// Object returned is always associated with current web request, if in web context, otherwise uses static instance
         /// </summary>
+        /// <summary>The manager of the current web request (Global), as the web base names it.</summary>
+        public static SiteFilterManager GlobalManager
+        {
+            get { return Global; }
+        }
+
         public static SiteFilterManager Global
         {
             get

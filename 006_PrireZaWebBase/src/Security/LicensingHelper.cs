@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using ValviVik.PrireZa.Common;
 using System.Web;
 using DevExpress.Web.Mvc;
 using ValviVik.PrireZa.BOL.Managers;

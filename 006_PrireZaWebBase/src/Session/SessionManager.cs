@@ -5,13 +5,8 @@ using System.Web.UI;
 using System.Web;
 using ValviVik.PrireZa.BOL;
 using ValviVik.PrireZa.BOL.Managers;
-using PrireZa.Web.Base.UI.Controls.Location;
-using PrireZa.Web.Base.UI.Controls.Badge;
 using DevExpress.Web.Mvc;
 using System.Collections;
-using ValviVik.PrireZa.BOL.Listitem;
-using ValviVik.PrireZa.DAL;
-using ValviVik.PrireZa.Common;
 
 namespace PrireZa.Web.Base.Session
 {

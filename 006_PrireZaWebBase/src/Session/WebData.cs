@@ -1,6 +1,5 @@
 using System;
 using System.Xml;
-using PrireZa.Web.Base.Config.Secure;
 
 namespace PrireZa.Web.Base.Session
 {

@@ -17,20 +17,15 @@ using DevExpress.Web.ASPxEditors;
 using DevExpress.Web.ASPxGridView;
 using DevExpress.Web.Mvc;
 
-using Csla.WORMapper.SQL.Parsing;
 using Csla.WORMapper.Util;
 using System.Collections.ObjectModel;
 using ValviVik.PrireZa.BOL;
-using ValviVik.PrireZa.BOL.ContextHelper;
 using ValviVik.PrireZa.BOL.Managers;
-using ValviVik.PrireZa.BOL.Query;
 using ValviVik.PrireZa.BOL.Util;
 using ValviVik.PrireZa.BOL.WxUser;
 using ValviVik.PrireZa.Data;
 using ValviVik.PrireZa.Data.NameValueLists;
-using ValviVik.PrireZa.Data.Query;
 using ValviVik.PrireZa.Data.Util;
-using ValviVik.PrireZa.Localization;
 using ValviVik.PrireZa.Util;
 
 namespace PrireZa.Web.Base.UI

@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Web;
-using PrireZa.Web.Base.Data.DataSets;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Spreadsheet;
@@ -13,10 +12,7 @@ using A = DocumentFormat.OpenXml.Drawing;
 using xdr = DocumentFormat.OpenXml.Drawing.Spreadsheet;
 using ValviVik.PrireZa.Data;
 using ValviVik.PrireZa.Data.Util;
-using ValviVik.PrireZa.Data.Prostock;
-using PrireZa.ImportManager.Util;
 using PrireZa.ImportManager.Data;
-using PrireZa.ImportManager.Util.Prostock;
 
 
 namespace PrireZa.Web.Base.Util

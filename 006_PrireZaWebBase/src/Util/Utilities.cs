@@ -16,8 +16,6 @@ using PrireZa.Web.Base.Util.Helper;
 using System.Xml.XPath;
 using PrireZa.ImportManager.Data;
 using PrireZa.ImportManager.Data.Util;
-using PrireZa.ImportManager.Data.Service;
-using ValviVik.Util;
 
 namespace PrireZa.Web.Base.Util
 {

@@ -5,7 +5,6 @@ using Csla.WORMapper;
 using Csla.WORMapper.Util;
 using ValviVik.PrireZa.BOL.WxSecurityMgr.WxEntities;
 using ValviVik.PrireZa.Data;
-using ValviVik.PrireZa.Data.Schema;
 using ValviVik.PrireZa.Data.Security;
 using ValviVik.PrireZa.Data.Util;
 

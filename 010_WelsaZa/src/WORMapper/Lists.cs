@@ -16,6 +16,21 @@ namespace Csla.WORMapper
         {
         }
 
+        /// <summary>The item whose key is <paramref name="key"/> (compared as text); null when none.</summary>
+        public T FindKey(object key)
+        {
+            if (key == null)
+                return null;
+            string text = key.ToString();
+            foreach (T item in this)
+            {
+                object itemKey = item.GetPrimaryKeyValue();
+                if (itemKey != null && itemKey.ToString() == text)
+                    return item;
+            }
+            return null;
+        }
+
         /// <summary>An empty root list.</summary>
         public static WORMapperBusinessListBase<T> Create()
         {

@@ -4,7 +4,6 @@ using System.Text;
 using System.Web;
 using ValviVik.PrireZa.Data;
 using ValviVik.PrireZa.Util;
-using ValviVik.PrireZa.Data.WorHelper;
 using DevExpress.Web.ASPxEditors;
 using ValviVik.PrireZa.Data.Security;
 using Csla.WORMapper.Util;
@@ -13,14 +12,10 @@ using System.Diagnostics;
 using System.Web.Routing;
 using System.Web.Mvc;
 using ValviVik.PrireZa.BOL;
-using PrireZa.Web.Base.Resource;
-using Csla.WORMapper.Ado;
 using Csla.Validation.Rules;
 using Csla;
 
-using PrireZa.Web.Base.Models.Common;
 using PrireZa.Web.Base.Security;
-using PrireZa.Web.Base.CSLAHelper;
 
 namespace PrireZa.Web.Base.UI.Controllers
 {

@@ -23,18 +23,18 @@ using ValviVik.PrireZa.Util;
 using ValviVik.PrireZa.BOL.Util;
 using Csla.Core;
 using Csla.Serialization.Mobile;
-using ValviVik.PrireZa.BOL.Security;
-using PrireZa.Web.Base.Models;
-using PrireZa.Web.Base.UI.Helper;
 using PrireZa.Web.Base.Util.Helper;
 using ValviVik.PrireZa.BOL.Managers;
-using PrireZa.BOL;
 using PrireZa.ImportManager.Data;
-using PrireZa.Util.ErrorMessage;
+// Both ValviVik.PrireZa.Data and PrireZa.ImportManager.Data.Util have a Utilities, and both
+// ValviVik.PrireZa.Data.Util and PrireZa.ImportManager.Data.Util an IUserTableData: the pending
+// record methods used here are the import manager's, the user tables the data layer's.
+using Utilities = PrireZa.ImportManager.Data.Util.Utilities;
+using IUserTableData = ValviVik.PrireZa.Data.Util.IUserTableData;
 
 namespace PrireZa.Web.Base.UI.Controllers
 {
-    public class PropertyBasePageController<P, T> : BaseController, ICMModel where P : PropertyBasePageController<P, T> where T : WORMapperBusinessBase<T>
+    public partial class PropertyBasePageController<P, T> : BaseController, ICMModel where P : PropertyBasePageController<P, T> where T : WORMapperBusinessBase<T>
     {
         protected string OBJECT_SESSION_KEY = typeof(T).Name + "_lastObject";
         protected string GRID_SESSION_KEY = typeof(T).Name + " _Grid_lastObject";

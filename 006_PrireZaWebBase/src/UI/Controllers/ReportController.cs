@@ -9,8 +9,6 @@ using ValviVik.PrireZa.BOL.Ranger;
 using ValviVik.PrireZa.BOL.Util;
 using System.Linq;
 using DevExpress.Web.Mvc;
-using PrireZa.Web.Base.Utilities;
-using PrireZa.Web.Base.UI.Services;
 using ValviVik.PrireZa.Util;
 using System.Globalization;
 using System.IO;
@@ -18,11 +16,12 @@ using System.Web.UI;
 using Csla.WORMapper;
 using ValviVik.PrireZa.Data;
 using ValviVik.PrireZa.Data.Util;
-using PrireZa.Web.Base.UI.Reports;
-using Resources = ValviVik.PrireZa.BOL.Properties.Resources;
 
 namespace PrireZa.Web.Base.UI.Controllers
 {
+    // Inside the namespace, so that it is found before the namespace PrireZa.Web.Base.Resources.
+    using Resources = ValviVik.PrireZa.BOL.Properties.Resources;
+
     /// <summary>
     /// Controller for the report setup screens. The chosen RangerBO lives in Session under
     /// SESSION_KEY, so every action reloads it through GetSelectedReport when ActiveObject is still

@@ -12,7 +12,6 @@ using ValviVik.PrireZa.Data.Util;
 using PrireZa.Web.Base.Resources;
 using System.Web;
 using ValviVik.PrireZa.Util.DataHelper;
-using ValviVik.PrireZa.Localization;
 
 namespace PrireZa.Web.Base.Util.Helper
 {

@@ -4,6 +4,7 @@ using System.IO;
 using System.Web;
 using System.Web.UI;
 using DevExpress.Web.ASPxUploadControl;
+using ValidationSettings = DevExpress.Web.ASPxUploadControl.ValidationSettings;
 using System.Data;
 using System.Configuration;
 
