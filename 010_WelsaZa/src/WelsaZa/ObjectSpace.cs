@@ -220,9 +220,22 @@ namespace WelsaZa
             p.ParameterName = name;
             value = ToDbValue(value);
             p.Value = value;
-            if (value is string) p.NpgsqlDbType = NpgsqlDbType.Varchar;
+            // A whole number given as text (a key or job id read from a form) goes untyped, so
+            // that PostgreSQL takes it as the type of the column it is compared with, as SQL
+            // Server converts it; other text goes as varchar.
+            if (value is string) p.NpgsqlDbType = IsWholeNumberText((string)value) ? NpgsqlDbType.Unknown : NpgsqlDbType.Varchar;
             else if (value is DateTime) p.NpgsqlDbType = NpgsqlDbType.Timestamp;
             return p;
+        }
+
+        private static bool IsWholeNumberText(string text)
+        {
+            if (text.Length == 0 || text.Length > 18) return false;
+            for (int i = 0; i < text.Length; i++)
+            {
+                if (!(char.IsDigit(text[i]) && text[i] < 128) && !(i == 0 && text[i] == '-' && text.Length > 1)) return false;
+            }
+            return true;
         }
 
         /// <summary>Value as it goes into a parameter: null to DBNull, enums to numbers, ...</summary>
