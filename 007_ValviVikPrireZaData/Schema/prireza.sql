@@ -1798,3 +1798,6 @@ CREATE TABLE BINLABEL (
   LABELSEQUENCE integer,
   EMPLOYEEID varchar(16)
 );
+
+-- Whether a report keeps its own order (its criteria page offers no sort sequence).
+ALTER TABLE REPORTS ADD COLUMN REPORTDISABLESORT boolean;
