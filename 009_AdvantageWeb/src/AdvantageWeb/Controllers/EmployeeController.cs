@@ -17,6 +17,7 @@ using System.Web.UI.WebControls;
 using PrireZa.Web.Base.UI.Controllers;
 using PrireZa.Web.Base;
 using PrireZa.Web.Base.Util.Helper;
+using PrireZa.Web.Base.UI;
 using CMDATA;
 using Csla;
 using Csla.Validation;
@@ -27,6 +28,7 @@ using ValviVik.PrireZa.BOL;
 using ValviVik.PrireZa.BOL.WxUser;
 using ValviVik.PrireZa.BOL.Util;
 using ValviVik.PrireZa.Data;
+using ValviVik.PrireZa.Data.Util;
 using ValviVik.PrireZa.Util;
 
 

@@ -2,6 +2,7 @@ using System.Collections;
 using System.Web.Mvc;
 using PrireZa.Web.Base.UI.Controllers;
 using PrireZa.Web.Base.Util.Helper;
+using PrireZa.Web.Base.UI;
 using Csla.WORMapper;
 using ValviVik.PrireZa.BOL.Util;
 using ValviVik.PrireZa.Data;
