@@ -1790,3 +1790,19 @@ INSERT INTO SITEPROFILE (SITEID, SITENAME, SITECOMPANYNAME) VALUES ('DEFAULT', '
 
 -- The stored password holds a plain password of up to 50 characters or its hash (44 characters).
 ALTER TABLE EMPLOYEE ALTER COLUMN EMPLOYEEPASSWORD TYPE varchar(50);
+-- Item access codes (CMDATA.ACCESSCODE): the codes items carry and employees may be given.
+CREATE TABLE ACCESSCODE (
+  ACCESSCODE varchar(16) PRIMARY KEY,
+  DESCRIPTION varchar(64)
+);
+
+-- Label runs for the label reports (BinLabel): one row a label, UNIQUELABELRUN the run.
+CREATE TABLE BINLABEL (
+  BINLABELNO serial PRIMARY KEY,
+  UNIQUELABELRUN integer,
+  LABELSEQUENCE integer,
+  EMPLOYEEID varchar(16)
+);
+
+-- Whether a report keeps its own order (its criteria page offers no sort sequence).
+ALTER TABLE REPORTS ADD COLUMN REPORTDISABLESORT boolean;
