@@ -21,6 +21,10 @@ namespace ValviVik.PrireZa.BOL.ATR
 		Receive, 
 		Adjust, 
 		Count,
+		/// <summary>
+		/// A bin quantity adjustment posted through the web API (mobile/adjust/submit).
+		/// </summary>
+		API_ADJUST_QTY,
 		// The names the CMLock scan parser gives the same transactions.
 		atrIssueToEmployee = Issue,
 		atrBulkIssue = BulkIssue,
