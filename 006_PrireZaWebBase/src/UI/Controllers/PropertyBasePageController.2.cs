@@ -59,8 +59,9 @@ namespace PrireZa.Web.Base.UI.Controllers
 
         /// <summary>
         /// The business object that CMModelBinder binds the posted values onto. An "AddNew..." action
-        /// gets a new object; any other action gets the stored object whose key the request posts
-        /// (the model type's key property), or a new one when none is posted or found.
+        /// gets a new object (a new child for a child list's row type); any other action gets the
+        /// stored object whose key the request posts (the model type's key property), or a new one
+        /// when none is posted or found.
         /// </summary>
         public virtual object Create(Type modelType)
         {
@@ -93,7 +94,9 @@ namespace PrireZa.Web.Base.UI.Controllers
                         return existing;
                 }
             }
-            return baseType.GetMethod("Create", BindingFlags.Public | BindingFlags.Static, null, Type.EmptyTypes, null).Invoke(null, null);
+            // Another type than the page's is a row of one of its child lists (e.g. LinkedFiles).
+            string create = modelType == typeof(T) ? "Create" : "CreateChild";
+            return baseType.GetMethod(create, BindingFlags.Public | BindingFlags.Static, null, Type.EmptyTypes, null).Invoke(null, null);
         }
 
         /// <summary>
