@@ -21,6 +21,7 @@ using IssueBin = CMRestAPI.Models.IssueBin;
 using IssueManager = CMRestAPI.Models.IssueManager;
 using WORMapper = Csla.WORMapper;
 using Resources = CMRestBase.Resources;
+using Crib = ValviVik.PrireZa.Data.Crib;
 
 namespace CMRestAPI.Controllers
 {

@@ -18,6 +18,7 @@ using ValviVik.PrireZa.Util;
 using CMRestAPI.Models;
 using CMRestBase.Models;
 using Csla.WORMapper;
+using Crib = ValviVik.PrireZa.Data.Crib;
 
 namespace CMRestAPI.Controllers
 {

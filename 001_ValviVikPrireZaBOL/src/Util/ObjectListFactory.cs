@@ -142,7 +142,12 @@ namespace ValviVik.PrireZa.BOL.Util
             {
                 types[i] = args[i] == null ? typeof(string) : args[i].GetType();
             }
-            MethodInfo m = EntityBase(objectType).GetMethod(method, BindingFlags.Public | BindingFlags.Static, null, types, null);
+            // Only the non-generic finders: the generic ones (GetReadOnlyList<U>, ...) take the same
+            // parameters and would make the lookup ambiguous.
+            MethodBase[] candidates = Array.FindAll(EntityBase(objectType).GetMethods(BindingFlags.Public | BindingFlags.Static),
+                x => x.Name == method && !x.IsGenericMethodDefinition);
+            MethodInfo m = candidates.Length == 0 ? null
+                : (MethodInfo)Type.DefaultBinder.SelectMethod(BindingFlags.Public | BindingFlags.Static, candidates, types, null);
             if (m == null)
                 throw new MissingMethodException(EntityBase(objectType).Name, method);
             return Invoke(m, args);
