@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net.Http;
 using System.Web.Http;
 using System.Web.Http.Results;
 using CMRestAPI.Controllers;
@@ -10,7 +9,6 @@ using CMRestBase;
 using CMRestBase.Results;
 using CMRestBase.Models;
 using ValviVik.PrireZa.BOL;
-using ValviVik.PrireZa.BOL.WxUser;
 using ValviVik.PrireZa.Data;
 using ValviVik.PrireZa.Data.Security;
 using Xunit;
@@ -69,31 +67,17 @@ namespace CMRestAPI.Tests
         }
 
         /// <summary>
-        /// The functions an API user must hold to sign in (ApiSessionManager.RequiredPermissions).
-        /// </summary>
-        private const string RequiredPermissions = ApiSessionManager.RequiredPermissions;
-
-        /// <summary>
-        /// A user that may sign in to the API: an employee granted the required functions of
-        /// FUNCTIONNAMES (added when the database does not list them yet).
+        /// A user that may sign in to the API: an employee granted the functions the sign-in
+        /// requires (ApiSessionManager.RequiredPermissions, seeded in FUNCTIONNAMES).
         /// </summary>
         private static EMPLOYEE NewUser(string tag)
         {
             EMPLOYEE e = NewEmployee(tag);
-            foreach (string name in RequiredPermissions.Split(','))
+            foreach (string name in ApiSessionManager.RequiredPermissions.Split(','))
             {
                 string[] parts = name.Split(':');
-                FunctionNames f = FunctionNames.GetFirst("FUNCTIONGRPNAME={0} AND FUNCTIONNAME={1}", "FUNCTIONID", parts[0], parts[1]);
-                if (f == null)
-                {
-                    f = FunctionNames.Create();
-                    f.FunctionId = new Random().Next(100000, 2000000) * 10 + 7;
-                    f.FunctionGrpName = parts[0];
-                    f.FunctionName = parts[1];
-                    f = f.Save();
-                    FunctionNames.OnDatabaseReset("Base");
-                }
-                e.AddExtPermission(f.FunctionId, ExtSecurityType.Grant, SecurityScope.Primary);
+                e.AddExtPermission(FunctionNames.GetFirst("FUNCTIONGRPNAME={0} AND FUNCTIONNAME={1}", "FUNCTIONID", parts[0], parts[1]).FunctionId,
+                    ExtSecurityType.Grant, SecurityScope.Primary);
             }
             return e.Save();
         }
@@ -275,6 +259,24 @@ namespace CMRestAPI.Tests
 
             Assert.Equal(7, STATION.Get(a.CribBin).BinQuantity);
             Assert.Equal(3, STATION.Get(b.CribBin).BinQuantity);
+        }
+
+        [Fact]
+        public void Transfers_submit_of_more_than_the_source_bin_holds_completes_none_and_moves_nothing()
+        {
+            string tag = Tag();
+            short from = NewCrib();
+            short to = NewCrib();
+            string item = NewItem(tag).ItemNumber;
+            STATION a = NewBin(from, item, tag, 2);
+            STATION b = NewBin(to, item, tag, 0);
+            TransfersController c = Behind(new TransfersController(), NewUser(tag), from);
+
+            var transfers = new List<TransferItem> { new TransferItem { id = -1, itemnumber = item, cribbinfrom = a.CribBin, cribbinto = b.CribBin, tsfquantity = 5 } };
+            Assert.Equal(0, Content<int>(c.bookTransfer(transfers)));
+
+            Assert.Equal(2, STATION.Get(a.CribBin).BinQuantity);
+            Assert.Equal(0, STATION.Get(b.CribBin).BinQuantity);
         }
     }
 }
