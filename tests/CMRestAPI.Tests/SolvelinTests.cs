@@ -130,12 +130,16 @@ namespace CMRestAPI.Tests
             string item = "I" + Tag();
             ItemController c = new ItemController();
 
-            Assert.IsType<OkResult>(c.UpdateItem(new ItemModel { ItemNumber = item, Description1 = "Drill", ItemType = 1, ItemCode = "DB", LinkedFilePath = "c:\\docs\\drill.pdf", LinkedFileDescription = "Sheet" }));
+            VENDOR vendor = VENDOR.Create();
+            vendor.VendorNumber = "V" + item;
+            vendor.Save();
+            Assert.IsType<OkResult>(c.UpdateItem(new ItemModel { ItemNumber = item, Description1 = "Drill", ItemType = 1, ItemCode = "DB", VendorNumber = "V" + item, LinkedFilePath = "c:\\docs\\drill.pdf", LinkedFileDescription = "Sheet" }));
             Assert.IsType<OkResult>(c.UpdateItem(new ItemModel { ItemNumber = item, Description1 = "Drill 6mm", ItemType = 1, ItemCode = "DB6", LinkedFilePath = "c:\\docs\\drill.pdf", LinkedFileDescription = "Sheet" }));
             INVENTRY row = INVENTRY.Get(item);
             Assert.Equal("Drill 6mm", row.Description1);
             Assert.Equal("DB6", row["UDFItemCode"]);
             Assert.Equal(1, row.LinkedFilesList.Count);
+            Assert.Equal("V" + item, row.PrimaryVendor.VendorNumber);
 
             new CraftCodeController().CreateCraftCode(new CraftCodeModel { CraftCode = "C" + item, CraftCodeSiteID = "DEFAULT" });
             Assert.IsType<OkResult>(c.AddItemLimit(new ItemLimitModel { ItemNumber = item, CraftCode = "C" + item, ItemLimit = 3, ItemLimitInterval = 7 }));
