@@ -3,6 +3,11 @@ using System.Diagnostics;
 using System.IO;
 using System.Net.Http;
 
+// Every test project links this file. Their tests share one database and some read or rewrite
+// whole tables (the password encrypter re-encrypts every employee), so each assembly runs its
+// tests one after another.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace PrireZa.Tests
 {
     /// <summary>
