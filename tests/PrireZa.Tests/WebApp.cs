@@ -4,7 +4,8 @@ using System.IO;
 using System.Net.Http;
 
 // Every test project links this file. Their tests share one database and some read or rewrite
-// whole tables (the password encrypter re-encrypts every employee), so each assembly runs its
+// whole tables (the password encrypter re-encrypts every employee), and the web controllers keep page state in
+// statics (tab index, report name), so each assembly runs its
 // tests one after another.
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
