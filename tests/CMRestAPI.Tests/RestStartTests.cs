@@ -28,6 +28,7 @@ namespace CMRestAPI.Tests
 
                 HttpResponseMessage cribs = app.Client.GetAsync("api/v1/vending/cribs").Result;
                 Assert.Equal(HttpStatusCode.Unauthorized, cribs.StatusCode);
+                Assert.Equal(HttpStatusCode.Unauthorized, app.Client.GetAsync("api/v1/solvelin/item/X").Result.StatusCode);
             }
         }
     }
