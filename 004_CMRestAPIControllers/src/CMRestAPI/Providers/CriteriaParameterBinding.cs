@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
 using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
+using System.Web.Http;
 using System.Web.Http.Controllers;
 using System.Web.Http.Metadata;
 using CMRestBase.Models;
@@ -68,9 +70,20 @@ namespace CMRestAPI.Providers
             return criteria;
         }
 
+        /// <summary>Binds the criteria; a malformed one (bad JSON, a field or sort that is no column name) answers 400.</summary>
         public override Task ExecuteBindingAsync(ModelMetadataProvider metadataProvider, HttpActionContext actionContext, CancellationToken cancellationToken)
         {
-            SetValue(actionContext, Read(actionContext.Request));
+            Criteria criteria;
+            try
+            {
+                criteria = Read(actionContext.Request);
+                criteria.GetSQLFilterBuilder();
+            }
+            catch (Exception e) when (e is ArgumentException || e is JsonException)
+            {
+                throw new HttpResponseException(actionContext.Request.CreateErrorResponse(HttpStatusCode.BadRequest, e.Message));
+            }
+            SetValue(actionContext, criteria);
             TaskCompletionSource<object> done = new TaskCompletionSource<object>();
             done.SetResult(null);
             return done.Task;
