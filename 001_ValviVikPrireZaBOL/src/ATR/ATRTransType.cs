@@ -25,7 +25,8 @@ namespace ValviVik.PrireZa.BOL.ATR
 		/// A bin quantity adjustment posted through the web API (mobile/adjust/submit).
 		/// </summary>
 		API_ADJUST_QTY,
-		// The names the CMLock scan parser gives the same transactions.
+		// The names the CMLock scan parser gives the same transactions (explicit values, so they
+		// leave the numbering above as it is).
 		atrIssueToEmployee = Issue,
 		atrBulkIssue = BulkIssue,
 		atrStockCount = Count,
