@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 
@@ -11,7 +10,7 @@ namespace ValviVik.PrireZa.Data
 {
     /// <summary>
     /// The custom fields of the record (the UDF columns of EMPLOYEE that DATADICTIONARY describes),
-    /// read with the row on first use and written after the row is saved.
+    /// read with the row on first use and written after the row is saved; RecordCustomFields does the work.
     /// </summary>
     public partial class EMPLOYEE : IWxCustomFields
     {
@@ -19,12 +18,7 @@ namespace ValviVik.PrireZa.Data
         private const string CustomFieldsKeyColumn = "ID";
 
         [NotUndoable]
-        private string[] _customFields;
-        [NotUndoable]
-        private bool _customFieldsDirty;
-        [NonSerialized]
-        [NotUndoable]
-        private CustomFieldList _fieldList;
+        private readonly RecordCustomFields _customFields = new RecordCustomFields(CustomFieldsTable, CustomFieldsKeyColumn);
 
         public static string[] GetCustomFieldNames()
         {
@@ -52,42 +46,23 @@ namespace ValviVik.PrireZa.Data
         [Browsable(false)]
         public string[] CustomFields
         {
-            get
-            {
-                if (_customFields == null)
-                {
-                    _customFields = IsNew
-                        ? new string[CustomFieldNameCount]
-                        : CustomFieldStore.Load(CustomFieldsTable, CustomFieldsKeyColumn, GetPrimaryKeyValue());
-                }
-                return _customFields;
-            }
+            get { return _customFields.GetValues(this); }
         }
 
         /// <summary>The value of the named custom field (any case); null for a name the table lacks.</summary>
         public string GetCustomField(string name)
         {
-            int i;
-            return name != null && GetCustomFieldMap().TryGetValue(name, out i) && i < CustomFields.Length ? CustomFields[i] : null;
+            return _customFields.GetValue(this, name);
         }
 
         public void SetCustomField(string name, string fieldValue)
         {
-            int i;
-            if (name == null || !GetCustomFieldMap().TryGetValue(name, out i))
-                throw new ArgumentException(string.Format("{0} has no custom field '{1}'.", CustomFieldsTable, name));
-            SetCustomField(i, fieldValue);
+            SetCustomField(_customFields.IndexOf(name), fieldValue);
         }
 
         public void SetCustomField(int nIndex, string fieldValue)
         {
-            string[] values = CustomFields;
-            if (values[nIndex] != fieldValue)
-            {
-                values[nIndex] = fieldValue;
-                _customFieldsDirty = true;
-                PropertyHasChanged(GetCustomFieldNames()[nIndex]);
-            }
+            _customFields.SetValue(this, nIndex, fieldValue, PropertyHasChanged);
         }
 
         [Browsable(false)]
@@ -100,26 +75,13 @@ namespace ValviVik.PrireZa.Data
         [Browsable(false)]
         public CustomFieldList FieldList
         {
-            get
-            {
-                if (_fieldList == null)
-                {
-                    _fieldList = new CustomFieldList();
-                    foreach (string name in GetCustomFieldNames())
-                        _fieldList.Add(new CustomField(name, this));
-                }
-                return _fieldList;
-            }
+            get { return _customFields.GetFieldList(this); }
         }
 
         /// <summary>Writes the changed custom fields after the row (called by OnSaved).</summary>
         private void SaveCustomFields(TransactionContext transaction)
         {
-            if (_customFieldsDirty && _customFields != null)
-            {
-                CustomFieldStore.Save(transaction, CustomFieldsTable, CustomFieldsKeyColumn, GetPrimaryKeyValue(), _customFields);
-                _customFieldsDirty = false;
-            }
+            _customFields.Save(this, transaction);
         }
     }
 }

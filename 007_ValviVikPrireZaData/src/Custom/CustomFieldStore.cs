@@ -98,6 +98,13 @@ namespace ValviVik.PrireZa.Data.Util
             return GetFields(table).Names.Length;
         }
 
+        /// <summary>The index of the named custom field (any case) in GetCustomFieldNames; -1 for null or a name the table lacks.</summary>
+        public static int GetCustomFieldIndex(string table, string name)
+        {
+            int i;
+            return name != null && GetFields(table).Map.TryGetValue(name, out i) ? i : -1;
+        }
+
         /// <summary>The custom field values of the row whose keyColumn is key (nulls for no row or no key).</summary>
         public static string[] Load(string table, string keyColumn, object key)
         {
