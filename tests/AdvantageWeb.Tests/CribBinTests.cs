@@ -1,0 +1,42 @@
+using System.Collections;
+using System.Linq;
+using System.Web.Mvc;
+using AdvantageWeb.Controllers;
+using ValviVik.PrireZa.Data;
+using Xunit;
+
+namespace AdvantageWeb.Tests
+{
+    /// <summary>Job 20: the crib bin grid and its property page.</summary>
+    public class CribBinTests
+    {
+        [Fact]
+        public void The_grid_lists_the_sites_bins_and_the_property_page_saves_a_changed_field()
+        {
+            string tag = Behind.Tag();
+            SiteProfile site = Behind.NewSite(tag);
+            Crib crib = Behind.NewCrib(site.SiteID);
+            INVENTRY item = INVENTRY.Create();
+            item.ItemNumber = "I" + tag;
+            item.Save();
+            STATION bin = STATION.Create();
+            bin.CribBin = crib.CribMember + "-" + tag;
+            bin.Crib = crib.CribMember;
+            bin.Bin = tag;
+            bin.Item = item.ItemNumber;
+            bin.Save();
+            Behind.SignIn(Behind.NewEmployee(tag, site.SiteID), site.SiteID);
+
+            var grid = (IList)Behind.Controller<CribBinController>("Bins").Bins().Model;
+            Assert.Equal(new[] { bin.CribBin }, grid.Cast<STATION>().Select(s => s.CribBin).ToArray());
+
+            Behind.Request(Behind.Values("Bin", tag, "Item", item.ItemNumber, "Comments", "moved " + tag, "BinCapacity", "40"));
+            var page = (ViewResult)Behind.Controller<CribBinController>("Properties", bin.CribBin)
+                .Properties("Save", new FormCollection(Behind.Values("ActiveTab", "0")));
+            Assert.Equal("moved " + tag, ((STATION)page.Model).Comments);
+            STATION saved = STATION.Get(bin.CribBin);
+            Assert.Equal("moved " + tag, saved.Comments);
+            Assert.Equal(40, saved.BinCapacity);
+        }
+    }
+}
