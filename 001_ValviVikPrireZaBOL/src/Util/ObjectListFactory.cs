@@ -142,7 +142,12 @@ namespace ValviVik.PrireZa.BOL.Util
             {
                 types[i] = args[i] == null ? typeof(string) : args[i].GetType();
             }
-            MethodInfo m = EntityBase(objectType).GetMethod(method, BindingFlags.Public | BindingFlags.Static, null, types, null);
+            // The entity base also has generic GetList<U>(...) forms of the same shape: only the
+            // plain methods are candidates, else the match is ambiguous.
+            MethodBase[] candidates = Array.FindAll(EntityBase(objectType).GetMethods(BindingFlags.Public | BindingFlags.Static),
+                c => c.Name == method && !c.IsGenericMethodDefinition);
+            MethodInfo m = candidates.Length == 0 ? null
+                : (MethodInfo)Type.DefaultBinder.SelectMethod(BindingFlags.Public | BindingFlags.Static, candidates, types, null);
             if (m == null)
                 throw new MissingMethodException(EntityBase(objectType).Name, method);
             return Invoke(m, args);

@@ -181,9 +181,58 @@ namespace Csla.WORMapper
             return _text.ToString();
         }
 
+        /// <summary>
+        /// The filter as one text that still carries its values as parameters: each {n} becomes a
+        /// token of its value ({#id}, FilterValues), which the command running the text binds as
+        /// a parameter. So callers that pass a builder on as a string keep its values.
+        /// </summary>
         public override string ToString()
         {
-            return _text.ToString();
+            if (_parameters.Count == 0)
+                return _text.ToString();
+            return _placeholder.Replace(_text.ToString(), m =>
+            {
+                int n = int.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture);
+                return n < _parameters.Count ? FilterValues.Token(_parameters[n]) : m.Value;
+            });
+        }
+    }
+
+    /// <summary>
+    /// Values of filters passed on as text (SQLFilterBuilder.ToString): the text holds a token
+    /// {#id} for each value, and ObjectSpace.BindPlaceholders binds the value as a parameter. The
+    /// newest tokens are kept (the oldest are dropped beyond KeepCount).
+    /// </summary>
+    internal static class FilterValues
+    {
+        private const int KeepCount = 100000;
+        private static readonly Regex _token = new Regex(@"\{#(\d+)\}", RegexOptions.Compiled);
+        private static readonly Dictionary<long, object> _values = new Dictionary<long, object>();
+        private static long _last;
+
+        public static Regex TokenPattern
+        {
+            get { return _token; }
+        }
+
+        public static string Token(object value)
+        {
+            long id;
+            lock (_values)
+            {
+                id = ++_last;
+                _values[id] = value;
+                _values.Remove(id - KeepCount);
+            }
+            return "{#" + id.ToString(CultureInfo.InvariantCulture) + "}";
+        }
+
+        public static bool TryGet(long id, out object value)
+        {
+            lock (_values)
+            {
+                return _values.TryGetValue(id, out value);
+            }
         }
     }
 

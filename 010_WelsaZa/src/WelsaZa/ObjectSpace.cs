@@ -200,6 +200,20 @@ namespace WelsaZa
         /// </summary>
         public static string BindPlaceholders(NpgsqlCommand cmd, string sql, object[] args, int first)
         {
+            if (sql != null && sql.IndexOf("{#", StringComparison.Ordinal) >= 0)
+            {
+                // Values of a filter passed on as text (SQLFilterBuilder.ToString) are parameters too.
+                sql = Csla.WORMapper.FilterValues.TokenPattern.Replace(sql, m =>
+                {
+                    object value;
+                    if (!Csla.WORMapper.FilterValues.TryGet(long.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture), out value))
+                        throw new InvalidOperationException("The filter value " + m.Value + " is no longer known.");
+                    string pname = "t" + m.Groups[1].Value;
+                    if (!cmd.Parameters.Contains(pname))
+                        cmd.Parameters.Add(MakeParameter(pname, value));
+                    return "@" + pname;
+                });
+            }
             if (args == null || args.Length == 0 || sql == null) return sql;
             HashSet<int> added = new HashSet<int>();
             string text = _placeholder.Replace(sql, m =>
