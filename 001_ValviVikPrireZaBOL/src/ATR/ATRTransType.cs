@@ -20,6 +20,15 @@ namespace ValviVik.PrireZa.BOL.ATR
 		Stock, 
 		Receive, 
 		Adjust, 
-		Count
+		Count,
+		/// <summary>
+		/// A bin quantity adjustment posted through the web API (mobile/adjust/submit).
+		/// </summary>
+		API_ADJUST_QTY,
+		// The names the CMLock scan parser gives the same transactions.
+		atrIssueToEmployee = Issue,
+		atrBulkIssue = BulkIssue,
+		atrStockCount = Count,
+		atrReturnReceipt = Return
 	}
 }

@@ -496,6 +496,14 @@ namespace Csla.WORMapper
             return WORMapperReadOnlyListBase<T>.FromItems(Fetch(null, filter, sort, args, 0, 0));
         }
 
+        /// <summary>One read-only page: pageSize rows of page pageIndex (from 0); pageSize 0 gives all rows.</summary>
+        public static WORMapperReadOnlyListBase<T> GetReadOnlyList(string filter, string sort, int pageSize, int pageIndex, params object[] args)
+        {
+            long skipRows = pageSize > 0 && pageIndex > 0 ? (long)pageSize * pageIndex : 0;
+            int skip = skipRows > int.MaxValue ? int.MaxValue : (int)skipRows;
+            return WORMapperReadOnlyListBase<T>.FromItems(Fetch(null, filter, sort, args, pageSize > 0 ? pageSize : 0, skip));
+        }
+
         /// <summary>List whose items are saved one by one (SaveItem).</summary>
         public static WORMapperEditableRootList<T> GetEditableRootList(string filter)
         {
@@ -706,6 +714,24 @@ namespace Csla.WORMapper
             return o == null ? default(R) : (R)ObjectSpace.ConvertValue(o, typeof(R));
         }
 
+        /// <summary>returnColumn of the first T row whose keyColumns are the keys (default when none).</summary>
+        public static R GetField<R>(string returnColumn, string[] keyColumns, object[] keys)
+        {
+            if (keyColumns == null || keys == null || keyColumns.Length == 0 || keyColumns.Length != keys.Length)
+                throw new ArgumentException("One key value for each key column is needed.");
+            EntityMap map = Map;
+            TransactionContext context = TransactionContext.GetTransactionContext(DatabaseKey);
+            System.Text.StringBuilder where = new System.Text.StringBuilder();
+            for (int i = 0; i < keyColumns.Length; i++)
+            {
+                if (i > 0) where.Append(" AND ");
+                where.Append(ObjectSpace.SqlName(MappedColumn(map, keyColumns[i]))).Append(" = {").Append(i).Append('}');
+            }
+            object o = context.ExecuteScalar("SELECT " + ObjectSpace.SqlName(MappedColumn(map, returnColumn)) + " FROM " + ObjectSpace.SqlName(map.Table)
+                + " WHERE " + where + " LIMIT 1", keys);
+            return o == null ? default(R) : (R)ObjectSpace.ConvertValue(o, typeof(R));
+        }
+
         private static string MappedColumn(EntityMap map, string name)
         {
             FieldMap f = map.FindColumn(name) ?? map.FindMember(name) ?? map.FindMember("_" + char.ToLowerInvariant(name[0]) + name.Substring(1));
@@ -905,8 +931,10 @@ namespace Csla.WORMapper
         }
 
         /// <summary>
-        /// After the key changed in memory: the loaded child lists' rows take the new key in their
-        /// foreign-key member (and so are saved with it).
+        /// After the key changed in memory, and before the child lists are saved: the loaded child
+        /// lists' rows (also rows added to them) take the key in their foreign-key member, and the
+        /// values of the relation's "column=value" conditions (such as TableType=0), and so are
+        /// saved with them.
         /// </summary>
         protected void UpdateChildForeignKeys()
         {
@@ -918,20 +946,30 @@ namespace Csla.WORMapper
                 if (!FieldManager.FieldExists(p)) continue;
                 IWORMapperChildList list = ReadProperty(p) as IWORMapperChildList;
                 if (list == null) continue;
-                string column = ChildColumn(list.ChildType, p.Name);
+                IList<string> conditions;
+                string column = ChildColumn(list.ChildType, p.Name, out conditions);
                 if (column != null) list.SetForeignKey(column, key);
+                foreach (string c in conditions)
+                {
+                    System.Text.RegularExpressions.Match m = System.Text.RegularExpressions.Regex.Match(c, @"^\s*(\w+)\s*=\s*('?)([^']*)\2\s*$");
+                    if (m.Success) list.SetForeignKey(m.Groups[1].Value, m.Groups[3].Value);
+                }
             }
         }
 
-        private string ChildColumn(Type childType, string propertyName)
+        private string ChildColumn(Type childType, string propertyName, out IList<string> conditions)
         {
+            conditions = new string[0];
             RelationMap r = Map.FindRelation(propertyName, childType.FullName);
             if (r != null) return r.ChildColumn;
             EntityMap childMap = Cfg.GetEntityMap(childType, null);
             foreach (ReferentialIntegrityRule rule in GetReferentialIntegrityRules())
                 if (string.Equals(rule.ForeignTable, childMap.Table, StringComparison.OrdinalIgnoreCase)
                     || string.Equals(rule.ForeignTable, childType.Name, StringComparison.OrdinalIgnoreCase))
+                {
+                    conditions = rule.Conditions;
                     return rule.ForeignColumn;
+                }
             return null;
         }
 
@@ -1201,6 +1239,7 @@ namespace Csla.WORMapper
 
         private void UpdateChildLists(TransactionContext context)
         {
+            UpdateChildForeignKeys();
             Csla.Core.IPropertyInfo[] props;
             lock (_staticLock) props = _childListProperties.ToArray();
             foreach (Csla.Core.IPropertyInfo p in props)
