@@ -1,7 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Web;
+using System.Web.Mvc;
+using AdvantageWeb.Controllers;
 using Csla.WORMapper;
+using PrireZa.Web.Base;
 using PrireZa.ImportManager.Data;
 using PrireZa.Web.Base.Util.Helper;
 using ValviVik.PrireZa.Data;
@@ -19,21 +24,80 @@ namespace AdvantageWeb.Tests
             return Guid.NewGuid().ToString("N").Substring(0, 8);
         }
 
+        /// <summary>The bin that the request's values describe, bound as the action's parameter is.</summary>
+        private static STATION Bind(Controller controller)
+        {
+            ModelBindingContext binding = new ModelBindingContext
+            {
+                ModelMetadata = ModelMetadataProviders.Current.GetMetadataForType(null, typeof(STATION)),
+                ModelName = "obj",
+                ModelState = controller.ViewData.ModelState,
+                ValueProvider = ValueProviderFactories.Factories.GetValueProvider(controller.ControllerContext),
+                FallbackToEmptyPrefix = true
+            };
+            return (STATION)new CMModelBinder().BindModel(controller.ControllerContext, binding);
+        }
+
+        private static CribBinController Post(string action, params string[] values)
+        {
+            Behind.Request(Behind.Values(values));
+            return Behind.Controller<CribBinController>(action);
+        }
+
+        [Fact]
+        public void Grid_editing_on_the_bins_page_adds_updates_and_deletes_a_row()
+        {
+            string tag = Behind.Tag();
+            SiteProfile site = Behind.NewSite(tag);
+            Crib crib = Behind.NewCrib(site.SiteID);
+            INVENTRY item = INVENTRY.Create();
+            item.ItemNumber = "I" + tag;
+            item.Save();
+            Behind.SignIn(Behind.NewEmployee(tag, site.SiteID), site.SiteID);
+            string key = crib.CribMember + "-" + tag;
+
+            CribBinController c = Post("AddNewEditGrid", "CribBin", key, "Crib", crib.CribMember.ToString(), "Bin", tag, "Item", item.ItemNumber, "Comments", "new");
+            PartialViewResult grid = (PartialViewResult)c.AddNewEditGrid(Bind(c));
+            Assert.Null(grid.ViewData["EditError"]);
+            Assert.Equal("new", STATION.Get(key).Comments);
+            Assert.Contains(key, ((System.Collections.IList)grid.Model).Cast<STATION>().Select(s => s.CribBin));
+
+            c = Post("UpdateEditGrid", "CribBin", key, "Comments", "changed " + tag);
+            c.UpdateEditGrid(Bind(c));
+            Assert.Null(c.ViewData["EditError"]);
+            STATION changed = STATION.Get(key);
+            Assert.Equal("changed " + tag, changed.Comments);
+            Assert.Equal(item.ItemNumber, changed.Item);
+
+            c = Post("DeleteEditGrid", "CribBin", key);
+            c.DeleteEditGrid(Bind(c));
+            Assert.Null(c.ViewData["EditError"]);
+            Assert.Null(STATION.Get(key));
+        }
+
         [Fact]
         public void An_uploaded_user_table_file_is_staged_then_imported_into_the_live_table()
         {
             string tag = Tag();
+            SiteProfile site = Behind.NewSite(tag);
+            Behind.SignIn(Behind.NewEmployee(tag, site.SiteID), site.SiteID);
+            // The import rows' database key "Pending" has no connection string of its own: the
+            // served site's configuration falls back to "Base", which the tests' request context
+            // does not show, so it is given here from the tests' configuration file.
+            var config = System.Configuration.ConfigurationManager.OpenMappedExeConfiguration(new System.Configuration.ExeConfigurationFileMap
+                { ExeConfigFilename = typeof(WebBaseTests).Assembly.Location + ".config" }, System.Configuration.ConfigurationUserLevel.None);
+            Csla.WORMapper.Cfg.SetConnectionString("Pending", config.ConnectionStrings.ConnectionStrings["Base"].ConnectionString);
             int job = new Random().Next(1000000, 2000000);
             string file = Path.Combine(Path.GetTempPath(), "pUser1-" + tag + ".csv");
             File.WriteAllText(file, "ID,Name,Comments,UserLocalID\r\nU" + tag + ",\"Press, " + tag + "\",from upload,L" + tag + "\r\n");
 
             XmlHelper.XmlFileSave("pUser1", file);
-            WebUtilities.ImportPendingData("pUser1", "DEFAULT", job);
+            WebUtilities.ImportPendingData("pUser1", site.SiteID, job);
 
             pUser1 staged = WORMapperBusinessBase<pUser1>.GetFirst("ID={0} AND JOBID={1}", "", "U" + tag, job);
             Assert.NotNull(staged);
             Assert.Equal("Press, " + tag, staged.Name);
-            Assert.Equal("DEFAULT", staged.UserSiteID);
+            Assert.Equal(site.SiteID, staged.UserSiteID);
 
             StringWriter xml = new StringWriter();
             ImportUtilities.CreateXmlImport<pUser1>("pUser1", typeof(User1), staged.RecordID.ToString(), xml);

@@ -142,7 +142,18 @@ namespace ValviVik.PrireZa.BOL.Util
             {
                 types[i] = args[i] == null ? typeof(string) : args[i].GetType();
             }
-            MethodInfo m = EntityBase(objectType).GetMethod(method, BindingFlags.Public | BindingFlags.Static, null, types, null);
+            // The generic overloads of the same name and parameters (GetReadOnlyList<U>, ...) are
+            // left aside, so that the lookup is not ambiguous.
+            MethodInfo m = null;
+            foreach (MethodInfo candidate in EntityBase(objectType).GetMethods(BindingFlags.Public | BindingFlags.Static))
+            {
+                if (candidate.Name == method && !candidate.IsGenericMethodDefinition
+                    && Type.DefaultBinder.SelectMethod(BindingFlags.Public | BindingFlags.Static, new MethodBase[] { candidate }, types, null) != null)
+                {
+                    m = candidate;
+                    break;
+                }
+            }
             if (m == null)
                 throw new MissingMethodException(EntityBase(objectType).Name, method);
             return Invoke(m, args);

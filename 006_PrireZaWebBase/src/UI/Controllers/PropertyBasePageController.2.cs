@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Web.Mvc;
 using Csla.WORMapper;
@@ -88,15 +89,28 @@ namespace PrireZa.Web.Base.UI.Controllers
                         if (inSession != null)
                             return inSession;
                     }
-                    object existing = baseType.GetMethod("Get", BindingFlags.Public | BindingFlags.Static, null, new Type[] { typeof(object) }, null)
-                        .Invoke(null, new object[] { key });
+                    object existing = StaticMethod(baseType, "Get", typeof(object)).Invoke(null, new object[] { key });
                     if (existing != null)
                         return existing;
                 }
             }
             // Another type than the page's is a row of one of its child lists (e.g. LinkedFiles).
             string create = modelType == typeof(T) ? "Create" : "CreateChild";
-            return baseType.GetMethod(create, BindingFlags.Public | BindingFlags.Static, null, Type.EmptyTypes, null).Invoke(null, null);
+            return StaticMethod(baseType, create).Invoke(null, null);
+        }
+
+        /// <summary>The type's public static, non-generic method of that name and those parameters.</summary>
+        private static MethodInfo StaticMethod(Type type, string name, params Type[] parameters)
+        {
+            foreach (MethodInfo method in type.GetMethods(BindingFlags.Public | BindingFlags.Static))
+            {
+                if (method.Name != name || method.IsGenericMethodDefinition)
+                    continue;
+                ParameterInfo[] declared = method.GetParameters();
+                if (declared.Length == parameters.Length && declared.Select(p => p.ParameterType).SequenceEqual(parameters))
+                    return method;
+            }
+            throw new MissingMethodException(type.Name, name);
         }
 
         /// <summary>
