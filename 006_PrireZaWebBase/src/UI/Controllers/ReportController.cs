@@ -144,6 +144,7 @@ namespace PrireZa.Web.Base.UI.Controllers
                 if (rangerBO == null)
                 {
                     rangerBO = RangerBO.Create();
+                    rangerBO.SectionId = Convert.ToInt32(ObjectId);
 
                     // Must run before ActiveObject is assigned on the next line. SetRangerBO
                     // itself sets ActiveObject first, because SetReportDialog writes through it.
