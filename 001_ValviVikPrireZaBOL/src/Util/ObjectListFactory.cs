@@ -142,12 +142,18 @@ namespace ValviVik.PrireZa.BOL.Util
             {
                 types[i] = args[i] == null ? typeof(string) : args[i].GetType();
             }
-            // The entity base also has generic GetList<U>(...) forms of the same shape: only the
-            // plain methods are candidates, else the match is ambiguous.
-            MethodBase[] candidates = Array.FindAll(EntityBase(objectType).GetMethods(BindingFlags.Public | BindingFlags.Static),
-                c => c.Name == method && !c.IsGenericMethodDefinition);
-            MethodInfo m = candidates.Length == 0 ? null
-                : (MethodInfo)Type.DefaultBinder.SelectMethod(BindingFlags.Public | BindingFlags.Static, candidates, types, null);
+            // The generic overloads of the same name and parameters (GetReadOnlyList<U>, ...) are
+            // left aside, so that the lookup is not ambiguous.
+            MethodInfo m = null;
+            foreach (MethodInfo candidate in EntityBase(objectType).GetMethods(BindingFlags.Public | BindingFlags.Static))
+            {
+                if (candidate.Name == method && !candidate.IsGenericMethodDefinition
+                    && Type.DefaultBinder.SelectMethod(BindingFlags.Public | BindingFlags.Static, new MethodBase[] { candidate }, types, null) != null)
+                {
+                    m = candidate;
+                    break;
+                }
+            }
             if (m == null)
                 throw new MissingMethodException(EntityBase(objectType).Name, method);
             return Invoke(m, args);
