@@ -11,7 +11,7 @@ namespace AdvantageWeb.Tests
     /// <summary>Job 25: a report's criteria page sends its selection to the report engine.</summary>
     public class ReportTests
     {
-        [Fact(Skip = "waits on ReportController.GetSelectedObject setting the report page's section (asked of webbase)")]
+        [Fact]
         public void The_bin_report_reaches_the_report_engine_with_the_range_and_site_chosen()
         {
             string tag = Behind.Tag();
