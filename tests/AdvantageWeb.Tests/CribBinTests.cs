@@ -38,5 +38,33 @@ namespace AdvantageWeb.Tests
             Assert.Equal("moved " + tag, saved.Comments);
             Assert.Equal(40, saved.BinCapacity);
         }
+
+        [Fact]
+        public void The_quantity_changer_sets_the_bins_quantity_when_the_page_is_saved()
+        {
+            string tag = Behind.Tag();
+            SiteProfile site = Behind.NewSite(tag);
+            Crib crib = Behind.NewCrib(site.SiteID);
+            INVENTRY item = INVENTRY.Create();
+            item.ItemNumber = "I" + tag;
+            item.Save();
+            STATION bin = STATION.Create();
+            bin.CribBin = crib.CribMember + "-" + tag;
+            bin.Crib = crib.CribMember;
+            bin.Bin = tag;
+            bin.Item = item.ItemNumber;
+            bin.BinQuantity = 10;
+            bin.Quantity = 10;
+            bin.Save();
+            Behind.SignIn(Behind.NewEmployee(tag, site.SiteID), site.SiteID);
+
+            Behind.Request(Behind.Values("q", "{\"CribBin\":\"" + bin.CribBin + "\",\"NewBinQuantity\":7,\"Comment\":\"counted\"}"));
+            var changed = Behind.Controller<CribBinController>("Yes", bin.CribBin).Yes();
+            Assert.Equal("Properties", changed.RouteValues["action"]);
+
+            Behind.Request(Behind.Values("Bin", tag, "Item", item.ItemNumber));
+            Behind.Controller<CribBinController>("Properties", bin.CribBin).Properties("Save", new FormCollection(Behind.Values("ActiveTab", "0")));
+            Assert.Equal(7, STATION.Get(bin.CribBin).BinQuantity);
+        }
     }
 }
