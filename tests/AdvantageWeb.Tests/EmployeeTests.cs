@@ -30,5 +30,23 @@ namespace AdvantageWeb.Tests
             Assert.Equal("Renamed" + tag, saved.LastName);
             Assert.Equal("Bo", saved.FirstName);
         }
+
+        [Fact]
+        public void A_password_set_on_the_page_signs_in_once_the_employee_is_saved()
+        {
+            string tag = Behind.Tag();
+            SiteProfile site = Behind.NewSite(tag);
+            EMPLOYEE user = Behind.NewEmployee(tag, site.SiteID, "Employee:View Employee", "Employee:Edit Employee");
+            EMPLOYEE other = Behind.NewEmployee(tag + "O", site.SiteID);
+            Behind.SignIn(user, site.SiteID);
+
+            Behind.Request(Behind.Values("VerifyPassword", "pw" + tag));
+            Behind.Controller<EmployeeController>("SavePassword", other.Id).SavePassword(other.Id);
+            Behind.Request(Behind.Values("Id", other.Id, "LastName", other.LastName, "FirstName", other.FirstName, "EmployeeInactive", "False"));
+            Behind.Controller<EmployeeController>("Properties", other.Id).Properties(new FormCollection(Behind.Values("ActiveTab", "0")));
+
+            Assert.True(ValviVik.PrireZa.BOL.WxUser.WxCredential.Create(other.Id, "pw" + tag).IsValid);
+            Assert.False(ValviVik.PrireZa.BOL.WxUser.WxCredential.Create(other.Id, "wrong").IsValid);
+        }
     }
 }
