@@ -14,7 +14,7 @@ namespace PrireZa.Tests
         [Fact]
         public void Scheduling_all_bins_of_a_class_writes_one_count_row_per_bin()
         {
-            short crib = (short)new Random().Next(20000, 30000);
+            short crib = FreeKeys.Crib();
             CycleCountSettings settings = CycleCountSettings.Create();
             settings.Crib = crib;
             settings.CycleBeginDate = DateTime.Today;

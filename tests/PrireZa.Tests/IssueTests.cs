@@ -12,7 +12,7 @@ namespace PrireZa.Tests
     {
         private static STATION NewBin(string tag, short itemType, out EMPLOYEE e)
         {
-            short cribNo = (short)new Random().Next(30000, 32000);
+            short cribNo = FreeKeys.Crib();
             Crib crib = Crib.Create();
             crib.CribMember = cribNo;
             crib.Save();

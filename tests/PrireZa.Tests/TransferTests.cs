@@ -28,13 +28,13 @@ namespace PrireZa.Tests
         public void A_transfer_between_two_cribs_moves_the_quantity()
         {
             string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
-            short from = (short)new Random().Next(20000, 25000);
+            short from = FreeKeys.Crib();
             INVENTRY item = INVENTRY.Create();
             item.ItemNumber = "T" + tag;
             item.ItemType = (short)ItemTypes.Stock;
             item.Save();
             STATION a = NewBin(from, item.ItemNumber, tag, 10);
-            STATION b = NewBin((short)(from + 5000), item.ItemNumber, tag, 0);
+            STATION b = NewBin(FreeKeys.Crib(), item.ItemNumber, tag, 0);
 
             ContextHelper.ApplicationRole = ContextHelper.ApplicationRoleType.PrireZa;
             TransferRequest tr = TransferRequest.Create();
@@ -59,7 +59,7 @@ namespace PrireZa.Tests
             item.ItemNumber = "A" + tag;
             item.ItemType = (short)ItemTypes.Stock;
             item.Save();
-            STATION s = NewBin((short)new Random().Next(10000, 20000), item.ItemNumber, tag, 10);
+            STATION s = NewBin(FreeKeys.Crib(), item.ItemNumber, tag, 10);
 
             ContextHelper.ApplicationRole = ContextHelper.ApplicationRoleType.PrireZa;
             BinQuantityChanger changer = BinQuantityChanger.Create(STATION.Get(s.CribBin), 4);
