@@ -31,7 +31,7 @@ namespace CMRestAPI.Tests
 
         private static short NewCrib()
         {
-            short cribNo = (short)new Random().Next(1000, 32000);
+            short cribNo = PrireZa.Tests.FreeKeys.Crib();
             Crib crib = Crib.Create();
             crib.CribMember = cribNo;
             crib.SiteID = "DEFAULT";

@@ -44,7 +44,7 @@ namespace CMRestAPI.Tests
         public static Crib NewCrib(string name)
         {
             Crib crib = Crib.Create();
-            crib.CribMember = (short)new Random().Next(20000, 30000);
+            crib.CribMember = PrireZa.Tests.FreeKeys.Crib();
             crib.Name = name;
             return crib.Save();
         }

@@ -63,7 +63,7 @@ namespace CMRestAPI.Tests
         public void Bins_are_created_counted_moved_and_deleted()
         {
             string tag = Tag();
-            short crib = (short)new Random().Next(30000, 32000);
+            short crib = PrireZa.Tests.FreeKeys.Crib();
             BinController c = new BinController();
 
             Assert.IsType<OkResult>(c.CreateBin(new BinModel { Crib = crib, Bin = tag, ItemNumber = "I" + tag, locationid = "L" + tag, UDFCPN = "CPN" + tag, Maximum = 9 }));
@@ -149,7 +149,7 @@ namespace CMRestAPI.Tests
             Assert.Equal("DB6", answer.ItemCode);
             Assert.Equal("Sheet", answer.LinkedFiles.Single().Description);
 
-            short crib = (short)new Random().Next(30000, 32000);
+            short crib = PrireZa.Tests.FreeKeys.Crib();
             new BinController().CreateBin(new BinModel { Crib = crib, Bin = item, ItemNumber = item });
             Assert.IsType<OkResult>(c.DeleteItem(item));
             Assert.Null(INVENTRY.Get(item));
