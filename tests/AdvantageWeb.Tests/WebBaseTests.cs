@@ -24,18 +24,18 @@ namespace AdvantageWeb.Tests
             return Guid.NewGuid().ToString("N").Substring(0, 8);
         }
 
-        /// <summary>The bin that the request's values describe, bound as the action's parameter is.</summary>
-        private static STATION Bind(Controller controller)
+        /// <summary>The object that the request's values describe, bound as the action's parameter is.</summary>
+        private static M Bind<M>(Controller controller)
         {
             ModelBindingContext binding = new ModelBindingContext
             {
-                ModelMetadata = ModelMetadataProviders.Current.GetMetadataForType(null, typeof(STATION)),
+                ModelMetadata = ModelMetadataProviders.Current.GetMetadataForType(null, typeof(M)),
                 ModelName = "obj",
                 ModelState = controller.ViewData.ModelState,
                 ValueProvider = ValueProviderFactories.Factories.GetValueProvider(controller.ControllerContext),
                 FallbackToEmptyPrefix = true
             };
-            return (STATION)new CMModelBinder().BindModel(controller.ControllerContext, binding);
+            return (M)new CMModelBinder().BindModel(controller.ControllerContext, binding);
         }
 
         private static CribBinController Post(string action, params string[] values)
@@ -57,22 +57,41 @@ namespace AdvantageWeb.Tests
             string key = crib.CribMember + "-" + tag;
 
             CribBinController c = Post("AddNewEditGrid", "CribBin", key, "Crib", crib.CribMember.ToString(), "Bin", tag, "Item", item.ItemNumber, "Comments", "new");
-            PartialViewResult grid = (PartialViewResult)c.AddNewEditGrid(Bind(c));
+            PartialViewResult grid = (PartialViewResult)c.AddNewEditGrid(Bind<STATION>(c));
             Assert.Null(grid.ViewData["EditError"]);
             Assert.Equal("new", STATION.Get(key).Comments);
             Assert.Contains(key, ((System.Collections.IList)grid.Model).Cast<STATION>().Select(s => s.CribBin));
 
             c = Post("UpdateEditGrid", "CribBin", key, "Comments", "changed " + tag);
-            c.UpdateEditGrid(Bind(c));
+            c.UpdateEditGrid(Bind<STATION>(c));
             Assert.Null(c.ViewData["EditError"]);
             STATION changed = STATION.Get(key);
             Assert.Equal("changed " + tag, changed.Comments);
             Assert.Equal(item.ItemNumber, changed.Item);
 
             c = Post("DeleteEditGrid", "CribBin", key);
-            c.DeleteEditGrid(Bind(c));
+            c.DeleteEditGrid(Bind<STATION>(c));
             Assert.Null(c.ViewData["EditError"]);
             Assert.Null(STATION.Get(key));
+        }
+
+        [Fact]
+        public void A_file_linked_on_the_employee_page_is_written_with_the_employee()
+        {
+            string tag = Behind.Tag();
+            SiteProfile site = Behind.NewSite(tag);
+            EMPLOYEE emp = Behind.NewEmployee(tag, site.SiteID, "Employee:View Employee");
+            Behind.SignIn(emp, site.SiteID);
+
+            Behind.Request(Behind.Values("FileName", "manual-" + tag + ".pdf", "Description", "Manual " + tag));
+            EmployeeController c = Behind.Controller<EmployeeController>("AddNewLinkedFilesGrid");
+            PartialViewResult grid = (PartialViewResult)c.AddNewLinkedFilesGrid(Bind<LinkedFiles>(c), emp.Id, null);
+            Assert.Contains("manual-" + tag + ".pdf", ((IEnumerable<LinkedFiles>)grid.Model).Select(f => f.FileName));
+
+            ((EMPLOYEE)HttpContext.Current.Session["EMPLOYEE_lastObject"]).Save();
+            LinkedFiles row = LinkedFiles.GetFirst("KEYNAME={0}", "", emp.Id);
+            Assert.Equal("manual-" + tag + ".pdf", row.FileName);
+            Assert.Equal(1, row.TableType);
         }
 
         [Fact]
@@ -81,12 +100,6 @@ namespace AdvantageWeb.Tests
             string tag = Tag();
             SiteProfile site = Behind.NewSite(tag);
             Behind.SignIn(Behind.NewEmployee(tag, site.SiteID), site.SiteID);
-            // The import rows' database key "Pending" has no connection string of its own: the
-            // served site's configuration falls back to "Base", which the tests' request context
-            // does not show, so it is given here from the tests' configuration file.
-            var config = System.Configuration.ConfigurationManager.OpenMappedExeConfiguration(new System.Configuration.ExeConfigurationFileMap
-                { ExeConfigFilename = typeof(WebBaseTests).Assembly.Location + ".config" }, System.Configuration.ConfigurationUserLevel.None);
-            Csla.WORMapper.Cfg.SetConnectionString("Pending", config.ConnectionStrings.ConnectionStrings["Base"].ConnectionString);
             int job = new Random().Next(1000000, 2000000);
             string file = Path.Combine(Path.GetTempPath(), "pUser1-" + tag + ".csv");
             File.WriteAllText(file, "ID,Name,Comments,UserLocalID\r\nU" + tag + ",\"Press, " + tag + "\",from upload,L" + tag + "\r\n");
