@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Reflection;
-using System.Web.Mvc;
 using Csla.WORMapper;
 using Csla.WORMapper.Util;
 
