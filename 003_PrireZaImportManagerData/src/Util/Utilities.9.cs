@@ -3,8 +3,6 @@ using System.Data.SqlClient;
 
 using Csla;
 
-using DevExpress.Data.Linq;
-using DevExpress.Data.Linq.Helpers;
 
 using DevExpress.Utils;
 

@@ -9,7 +9,6 @@ using Csla;
 using Csla.Validation;
 using Csla.WORMapper;
 using System.Xml.Linq;
-using DevExpress.Data;
 using System.Web.Mvc;
 using System.Data;
 using PrireZa.Web.Base.Util.Helper;

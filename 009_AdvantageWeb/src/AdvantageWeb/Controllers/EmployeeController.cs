@@ -32,7 +32,6 @@ using ValviVik.PrireZa.Data.Util;
 using ValviVik.PrireZa.Util;
 
 
-using DevExpress.Web;
 using DevExpress.Web.Mvc;
 using DevExpress.Web.ASPxEditors;
 using PrireZa.Web.Base.Util;

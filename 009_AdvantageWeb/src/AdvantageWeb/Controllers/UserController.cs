@@ -16,7 +16,6 @@ using ValviVik.PrireZa.Data.Util;
 using ValviVik.PrireZa.Util;
 using ValviVik.PrireZa.Util.DataHelper;
 using DevExpress.Web.Mvc;
-using DevExpress.Web.Data;
 using ValviVik.PrireZa.Util.Interface;
 
 
