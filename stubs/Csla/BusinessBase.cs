@@ -101,8 +101,8 @@ namespace Csla
 
         public event EventHandler<Core.SavedEventArgs> Saved
         {
-            add { _saved = Csla.BLLEvents.EventHandlers.Add(_saved, value); }
-            remove { _saved = Csla.BLLEvents.EventHandlers.Remove(_saved, value); }
+            add { _saved = Csla.Core.EventHandlers.Add(_saved, value); }
+            remove { _saved = Csla.Core.EventHandlers.Remove(_saved, value); }
         }
 
         /// <summary>Raises Saved with the object that Save returned.</summary>

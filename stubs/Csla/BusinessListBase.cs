@@ -393,8 +393,8 @@ namespace Csla
 
         public event EventHandler<SavedEventArgs> Saved
         {
-            add { _saved = Csla.BLLEvents.EventHandlers.Add(_saved, value); }
-            remove { _saved = Csla.BLLEvents.EventHandlers.Remove(_saved, value); }
+            add { _saved = Csla.Core.EventHandlers.Add(_saved, value); }
+            remove { _saved = Csla.Core.EventHandlers.Remove(_saved, value); }
         }
 
         protected virtual void OnSaved(T newObject)

@@ -6,7 +6,6 @@ using Csla;
 using ValviVik.PrireZa.BOL.Properties;
 using Csla.WORMapper.Validation;
 using Csla.Validation;
-using Csla.BLLEvents;
 
 namespace ValviVik.PrireZa.BOL.Managers
 {

@@ -16,8 +16,8 @@ namespace Csla.Core
 
         public event EventHandler<RemovingItemEventArgs> RemovingItem
         {
-            add { _removingItem = Csla.BLLEvents.EventHandlers.Add(_removingItem, value); }
-            remove { _removingItem = Csla.BLLEvents.EventHandlers.Remove(_removingItem, value); }
+            add { _removingItem = Csla.Core.EventHandlers.Add(_removingItem, value); }
+            remove { _removingItem = Csla.Core.EventHandlers.Remove(_removingItem, value); }
         }
 
         protected void OnRemovingItem(T removedItem)

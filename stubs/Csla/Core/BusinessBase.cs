@@ -669,8 +669,8 @@ namespace Csla.Core
 
         public event EventHandler<ChildChangedEventArgs> ChildChanged
         {
-            add { _childChanged = Csla.BLLEvents.EventHandlers.Add(_childChanged, value); }
-            remove { _childChanged = Csla.BLLEvents.EventHandlers.Remove(_childChanged, value); }
+            add { _childChanged = Csla.Core.EventHandlers.Add(_childChanged, value); }
+            remove { _childChanged = Csla.Core.EventHandlers.Remove(_childChanged, value); }
         }
 
         /// <summary>A child object or list changed: raises ChildChanged.</summary>

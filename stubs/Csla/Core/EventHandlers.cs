@@ -1,7 +1,7 @@
-// Stand-in for CSLA .NET 3.x: adds and removes handlers of the framework's events (Csla.BLLEvents).
+// Stand-in for CSLA .NET 3.x: adds and removes handlers of the framework's events (Csla.Core).
 using System;
 
-namespace Csla.BLLEvents
+namespace Csla.Core
 {
     internal static class EventHandlers
     {

@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Reflection;
-using Csla.Serialization.Mobile;
 
 namespace Csla.Core
 {
@@ -22,14 +21,14 @@ namespace Csla.Core
 
         public event PropertyChangedEventHandler PropertyChanged
         {
-            add { _propertyChanged = Csla.BLLEvents.EventHandlers.Add(_propertyChanged, value); }
-            remove { _propertyChanged = Csla.BLLEvents.EventHandlers.Remove(_propertyChanged, value); }
+            add { _propertyChanged = Csla.Core.EventHandlers.Add(_propertyChanged, value); }
+            remove { _propertyChanged = Csla.Core.EventHandlers.Remove(_propertyChanged, value); }
         }
 
         public event PropertyChangingEventHandler PropertyChanging
         {
-            add { _propertyChanging = Csla.BLLEvents.EventHandlers.Add(_propertyChanging, value); }
-            remove { _propertyChanging = Csla.BLLEvents.EventHandlers.Remove(_propertyChanging, value); }
+            add { _propertyChanging = Csla.Core.EventHandlers.Add(_propertyChanging, value); }
+            remove { _propertyChanging = Csla.Core.EventHandlers.Remove(_propertyChanging, value); }
         }
 
         /// <summary>Tells listeners that every property may have changed.</summary>

@@ -1,10 +1,10 @@
-// Stand-in for CSLA .NET 3.x: copies field values into undo snapshots (Csla.Serialization.Mobile).
+// Stand-in for CSLA .NET 3.x: copies field values into undo snapshots (Csla.Core).
 using System;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using Csla.Core;
 
-namespace Csla.Serialization.Mobile
+namespace Csla.Core
 {
     internal static class StateCopier
     {

@@ -1,9 +1,9 @@
-// Stand-in for CSLA .NET 3.x: host settings of the data portal (Csla.Server.Hosts.WcfChannel):
+// Stand-in for CSLA .NET 3.x: host settings of the data portal (Csla.Server):
 // the logger named in the CslaDataPortalLogger app setting.
 using System;
 using System.Configuration;
 
-namespace Csla.Server.Hosts.WcfChannel
+namespace Csla.Server
 {
     internal static class DataPortalHost
     {

@@ -46,7 +46,7 @@ namespace Csla.Server
         {
             ApplicationContext.EnterDataPortal();
             long requestNo = Interlocked.Increment(ref _requestNo);
-            ILogDataPortal logger = Hosts.WcfChannel.DataPortalHost.Logger;
+            ILogDataPortal logger = DataPortalHost.Logger;
             DataPortalEventArgs e = new DataPortalEventArgs(context, objectType, operation);
             try
             {

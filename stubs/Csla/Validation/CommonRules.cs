@@ -3,7 +3,6 @@
 using System;
 using System.Reflection;
 using Csla.Core;
-using Csla.Rules.CommonRules;
 
 namespace Csla.Validation
 {

@@ -1,9 +1,9 @@
-// Stand-in for CSLA .NET 3.x: one registered validation rule (Csla.Validation.Rules).
+// Stand-in for CSLA .NET 3.x: one registered validation rule (Csla.Validation).
 using System;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 
-namespace Csla.Validation.Rules
+namespace Csla.Validation
 {
     /// <summary>One registered rule: the method, its arguments and priority.</summary>
     internal class RuleMethod

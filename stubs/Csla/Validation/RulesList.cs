@@ -1,9 +1,8 @@
-// Stand-in for CSLA .NET 3.x: the stores of validation rules per type and per object (Csla.Rules).
+// Stand-in for CSLA .NET 3.x: the stores of validation rules per type and per object (Csla.Validation).
 using System;
 using System.Collections.Generic;
-using Csla.Validation.Rules;
 
-namespace Csla.Rules
+namespace Csla.Validation
 {
     /// <summary>The rules and dependent properties of one type, or of one instance.</summary>
     internal class RulesList

@@ -5,8 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using Csla.Core;
-using Csla.Rules;
-using Csla.Validation.Rules;
 
 namespace Csla.Validation
 {

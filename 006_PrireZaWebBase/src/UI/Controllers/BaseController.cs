@@ -12,7 +12,6 @@ using System.Diagnostics;
 using System.Web.Routing;
 using System.Web.Mvc;
 using ValviVik.PrireZa.BOL;
-using Csla.Validation.Rules;
 using Csla;
 
 using PrireZa.Web.Base.Security;

@@ -22,7 +22,6 @@ using PrireZa.ImportManager.Data.Util;
 using ValviVik.PrireZa.Util;
 using ValviVik.PrireZa.BOL.Util;
 using Csla.Core;
-using Csla.Serialization.Mobile;
 using PrireZa.Web.Base.Util.Helper;
 using ValviVik.PrireZa.BOL.Managers;
 using PrireZa.ImportManager.Data;

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Web;
 using System.Web.Mvc;
 using PrireZa.Web.Base.UI.Controllers;
-using Csla.Server.Hosts.WcfChannel;
 using Csla.WORMapper;
 using PrireZa.Web.Base.Util.Helper;
 using MvcSiteMapProvider;

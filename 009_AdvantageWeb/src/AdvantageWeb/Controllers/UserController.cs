@@ -4,7 +4,6 @@ using System.Web.Mvc;
 using AdvantageWeb.Models;
 using PrireZa.Web.Base.UI.Controllers;
 using PrireZa.Web.Base.Util.Helper;
-using Csla.Server.Hosts.WcfChannel;
 using Csla.WORMapper;
 using MvcSiteMapProvider;
 using MvcSiteMapProvider.Filters;

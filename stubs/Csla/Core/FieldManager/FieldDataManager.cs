@@ -164,7 +164,7 @@ namespace Csla.Core.FieldManager
                 }
                 else
                 {
-                    snap.Value = Csla.Serialization.Mobile.StateCopier.CopyValue(value);
+                    snap.Value = StateCopier.CopyValue(value);
                 }
                 snap.IsDirty = GetSelfDirty(pair.Value);
                 state.Add(pair.Key, snap);
