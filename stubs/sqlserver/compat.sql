@@ -138,6 +138,16 @@ CREATE OR REPLACE FUNCTION newid() RETURNS text
         to_hex(8 + (random() * 3)::int) || lpad(to_hex((random() * 4095)::int), 3, '0') || '-' ||
         lpad(to_hex((random() * 281474976710655)::bigint), 12, '0')) $$;
 
+-- bit = int: SQL Server compares a bit column with an integer ("LOGINDISABLED=0"); here the bit
+-- columns are boolean, so boolean = integer compares the integer as a truth value.
+CREATE OR REPLACE FUNCTION bool_eq_int(boolean, integer) RETURNS boolean
+    LANGUAGE sql IMMUTABLE AS 'SELECT $1 = ($2 <> 0)';
+DO $$ BEGIN
+    IF NOT EXISTS (SELECT 1 FROM pg_operator WHERE oprname = '=' AND oprleft = 'boolean'::regtype AND oprright = 'integer'::regtype) THEN
+        CREATE OPERATOR = (LEFTARG = boolean, RIGHTARG = integer, FUNCTION = bool_eq_int);
+    END IF;
+END $$;
+
 -- DB_NAME(): the current database's name.
 CREATE OR REPLACE FUNCTION db_name() RETURNS text
     LANGUAGE sql STABLE AS 'SELECT current_database()::text';
