@@ -154,3 +154,13 @@ CREATE OR REPLACE VIEW sys.databases AS
            'ONLINE'::text AS state_desc
     FROM pg_database d
     WHERE NOT d.datistemplate;
+
+-- bit <> int: SQL Server compares a bit column with an integer ("UserInactive<>1"); here the
+-- bit columns are boolean, so boolean <> integer compares the integer as a truth value.
+CREATE OR REPLACE FUNCTION bool_ne_int(boolean, integer) RETURNS boolean
+    LANGUAGE sql IMMUTABLE AS 'SELECT $1 <> ($2 <> 0)';
+DO $$ BEGIN
+    IF NOT EXISTS (SELECT 1 FROM pg_operator WHERE oprname = '<>' AND oprleft = 'boolean'::regtype AND oprright = 'integer'::regtype) THEN
+        CREATE OPERATOR <> (LEFTARG = boolean, RIGHTARG = integer, FUNCTION = bool_ne_int);
+    END IF;
+END $$;
