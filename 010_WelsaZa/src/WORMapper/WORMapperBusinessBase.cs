@@ -1192,7 +1192,10 @@ namespace Csla.WORMapper
             if (IsDeleted || _deferredDelete)
             {
                 if (!IsNew) DeleteRow(context);
+                // New but unchanged: a later Update of the deleted object (T.Delete(context) then
+                // "if (T.IsDirty) T.Update(context)") does not insert the row again.
                 MarkNew();
+                MarkClean();
                 return;
             }
             if (!IsDirty && !ForceUpdate && !_forceOnce) return;
