@@ -1143,7 +1143,7 @@ CREATE TABLE USER1 (
   WEEKTODATE numeric(19,4),
   MONTHTODATE numeric(19,4),
   YEARTODATE numeric(19,4),
-  USERINACTIVE boolean,
+  USERINACTIVE smallint,
   USERSITEID varchar(16),
   USERLOCALID varchar(20)
 );
@@ -1158,7 +1158,7 @@ CREATE TABLE USER2 (
   WEEKTODATE numeric(19,4),
   MONTHTODATE numeric(19,4),
   YEARTODATE numeric(19,4),
-  USERINACTIVE boolean,
+  USERINACTIVE smallint,
   USERSITEID varchar(16),
   USERLOCALID varchar(20)
 );
@@ -1173,7 +1173,7 @@ CREATE TABLE USER3 (
   WEEKTODATE numeric(19,4),
   MONTHTODATE numeric(19,4),
   YEARTODATE numeric(19,4),
-  USERINACTIVE boolean,
+  USERINACTIVE smallint,
   USERSITEID varchar(16),
   USERLOCALID varchar(20)
 );
@@ -1188,7 +1188,7 @@ CREATE TABLE USER4 (
   WEEKTODATE numeric(19,4),
   MONTHTODATE numeric(19,4),
   YEARTODATE numeric(19,4),
-  USERINACTIVE boolean,
+  USERINACTIVE smallint,
   USERSITEID varchar(16),
   USERLOCALID varchar(20)
 );
@@ -1203,7 +1203,7 @@ CREATE TABLE USER5 (
   WEEKTODATE numeric(19,4),
   MONTHTODATE numeric(19,4),
   YEARTODATE numeric(19,4),
-  USERINACTIVE boolean,
+  USERINACTIVE smallint,
   USERSITEID varchar(16),
   USERLOCALID varchar(20)
 );
@@ -1218,7 +1218,7 @@ CREATE TABLE USER6 (
   WEEKTODATE numeric(19,4),
   MONTHTODATE numeric(19,4),
   YEARTODATE numeric(19,4),
-  USERINACTIVE boolean,
+  USERINACTIVE smallint,
   USERSITEID varchar(16),
   USERLOCALID varchar(20)
 );
