@@ -24,6 +24,15 @@ namespace ValviVik.PrireZa.Data.Ranger
             MarkAsChild();
         }
 
+        /// <summary>
+        /// The criteria page marks a row deleted before it removes it from the list (the list is
+        /// kept with the report selection, never saved), so a row may be marked though it is a child.
+        /// </summary>
+        public override void Delete()
+        {
+            MarkDeleted();
+        }
+
         public string LabelName
         {
             get { return GetProperty(LabelNameProperty); }
