@@ -1466,7 +1466,7 @@ namespace ValviVik.PrireZa.Data
         {
             Purchase = 0,
             PURCHASE = 0,
-            Stock = 1,
+            Stock = 0,
             Consignment = 2,
             Return = 3,
             Returns = 3,
