@@ -46,6 +46,8 @@ namespace ValviVik.PrireZa.Data
                     OnPropertyChanging(StationSchema.FIELDCRIBBIN_PROP, _cribBin, "_cribBin");
                     _cribBin = value;
                     PropertyHasChanged(StationSchema.FIELDCRIBBIN_PROP);
+                    // a crib bin names its crib in front of the dash ("01-A12" is in crib 1)
+                    if (CribOf(value) != 0) Crib = (short)CribOf(value);
                 }
             }
         }
