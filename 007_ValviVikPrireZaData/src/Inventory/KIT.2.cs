@@ -33,12 +33,13 @@ namespace ValviVik.PrireZa.Data
         }
 
         /// <summary>
-        /// The kit item (KitNumber) this row belongs to.
+        /// The item (ItemNumber) of this kit line: the kit manager and the BOM read its type and
+        /// serialization as the component's.
         /// </summary>
         [Browsable(false)]
         public INVENTRY KitItemObject
         {
-            get { return string.IsNullOrEmpty(_kitNumber) ? null : INVENTRY.Get(_kitNumber); }
+            get { return ComponentItem; }
         }
 
         [Browsable(false)]
