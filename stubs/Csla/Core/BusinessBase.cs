@@ -437,8 +437,9 @@ namespace Csla.Core
         {
             string[] names = ValidationRules.CheckRules(propertyName);
             MarkDirty(true);
-            foreach (string name in names)
-                OnPropertyChanged(name);
+            // as Csla's Windows property-changed mode (the default): only the changed property is
+            // announced; its dependent properties' rules are rechecked above
+            OnPropertyChanged(propertyName);
         }
 
         protected void PropertyHasChanged(IPropertyInfo propertyInfo)
