@@ -1085,7 +1085,7 @@ namespace ValviVik.PrireZa.BOL.Managers.Receiving
 
             string EmployeeID;
             DateTime nowTime;
-            string sid = Manager.FirstSerialID;
+            string sid = Manager?.FirstSerialID;
 
             if (string.IsNullOrEmpty(sid))
             {
@@ -1156,8 +1156,8 @@ namespace ValviVik.PrireZa.BOL.Managers.Receiving
 
                     item.StatusDate = DateTimeHelper.CurrentTime;
                     item.DateInService = item.StatusDate;
-                    item.SerialNumber = Manager.SerialNumber;
-                    if (Manager.ExpirationDate != null)
+                    item.SerialNumber = Manager?.SerialNumber;
+                    if (Manager?.ExpirationDate != null)
                     {
                         item.ExpirationDate = Manager.ExpirationDate;
                     }
@@ -1200,7 +1200,7 @@ namespace ValviVik.PrireZa.BOL.Managers.Receiving
                     // This should be the last thing to do because it will
                     // compute a new seed value.
                     //
-                    Manager.FirstSerialID = sid = KeyGenerator.GenerateNextKeyValue(key);
+                    sid = KeyGenerator.GenerateNextKeyValue(key); if (Manager != null) Manager.FirstSerialID = sid;
                 }
                 STATION.DelayedUpdateBin(CribBin,
                     DelayedUpdateFlags.UpdateQuantity | DelayedUpdateFlags.UpdateTotalQuantity);
