@@ -154,8 +154,11 @@ namespace ValviVik.PrireZa.BOL.Util
                 bool fits = true;
                 for (int i = 0; i < ps.Length && fits; i++)
                     fits = ps[i].ParameterType.IsAssignableFrom(types[i]);
-                if (fits && m == null)
+                if (fits)
+                {
                     m = c;
+                    break;
+                }
             }
             if (m == null)
                 m = EntityBase(objectType).GetMethod(method, BindingFlags.Public | BindingFlags.Static, null, types, null);

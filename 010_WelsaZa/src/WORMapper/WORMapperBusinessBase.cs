@@ -705,13 +705,7 @@ namespace Csla.WORMapper
         /// <summary>returnColumn of the first T row whose keyColumn is key (default when none).</summary>
         public static R GetField<R>(string returnColumn, string keyColumn, object key)
         {
-            EntityMap map = Map;
-            TransactionContext context = TransactionContext.GetTransactionContext(DatabaseKey);
-            string ret = MappedColumn(map, returnColumn);
-            string keyCol = MappedColumn(map, keyColumn);
-            object o = context.ExecuteScalar("SELECT " + ObjectSpace.SqlName(ret) + " FROM " + ObjectSpace.SqlName(map.Table) + " WHERE "
-                + ObjectSpace.SqlName(keyCol) + " = {0} LIMIT 1", key);
-            return o == null ? default(R) : (R)ObjectSpace.ConvertValue(o, typeof(R));
+            return GetField<R>(returnColumn, new[] { keyColumn }, new[] { key });
         }
 
         /// <summary>returnColumn of the first T row whose keyColumns are the keys (default when none).</summary>
@@ -1209,8 +1203,6 @@ namespace Csla.WORMapper
                 object key = context.Run((c, t) => os.Insert(c, t, map, h));
                 if (map.AutoKey && key != null && map.KeyMember != null)
                     h[map.KeyMember] = ObjectSpace.ConvertValue(key, MemberType(map.KeyMember));
-                // Children added before the first save take the new key.
-                UpdateChildForeignKeys();
             }
             else if (IsSelfDirty || ForceUpdate || _forceOnce)
             {
@@ -1242,6 +1234,7 @@ namespace Csla.WORMapper
 
         private void UpdateChildLists(TransactionContext context)
         {
+            // Children (also those added before the first save) take the key first.
             UpdateChildForeignKeys();
             Csla.Core.IPropertyInfo[] props;
             lock (_staticLock) props = _childListProperties.ToArray();

@@ -435,10 +435,10 @@ namespace Csla.Core
         /// <summary>Runs the property's rules, marks the object dirty and raises PropertyChanged.</summary>
         protected virtual void PropertyHasChanged(string propertyName)
         {
-            string[] names = ValidationRules.CheckRules(propertyName);
+            ValidationRules.CheckRules(propertyName);
             MarkDirty(true);
-            // as Csla's Windows property-changed mode (the default): only the changed property is
-            // announced; its dependent properties' rules are rechecked above
+            // Only the changed property is announced (its dependent properties' rules are rechecked
+            // above): a listener that sets a message on a dependent property keeps it.
             OnPropertyChanged(propertyName);
         }
 
