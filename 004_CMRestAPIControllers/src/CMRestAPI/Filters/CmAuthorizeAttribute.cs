@@ -86,8 +86,25 @@ namespace CMRestAPI.Filters
     /// Document filter of the actions behind CmAuthorize: they take the session token in the
     /// "token" header.
     /// </summary>
-    public class TokenHeaderParameter : Swashbuckle.Swagger.IOperationFilter
+    public class TokenHeaderParameter : HeaderParameter
     {
+        public TokenHeaderParameter() : base(CmAuthorizeAttribute.TokenHeader, "Session token given by account/login")
+        {
+        }
+    }
+
+    /// <summary>Document filter that adds one required text header to each operation it marks.</summary>
+    public abstract class HeaderParameter : Swashbuckle.Swagger.IOperationFilter
+    {
+        private readonly string _name;
+        private readonly string _description;
+
+        protected HeaderParameter(string name, string description)
+        {
+            _name = name;
+            _description = description;
+        }
+
         public void Apply(Swashbuckle.Swagger.Operation operation, Swashbuckle.Swagger.SchemaRegistry schemaRegistry, System.Web.Http.Description.ApiDescription apiDescription)
         {
             if (operation.parameters == null)
@@ -96,9 +113,9 @@ namespace CMRestAPI.Filters
             }
             operation.parameters.Add(new Swashbuckle.Swagger.Parameter
             {
-                name = CmAuthorizeAttribute.TokenHeader,
+                name = _name,
                 @in = "header",
-                description = "Session token given by account/login",
+                description = _description,
                 required = true,
                 type = "string"
             });

@@ -50,22 +50,10 @@ namespace CMRestAPI.Filters.CMLock
     }
 
     /// <summary>Document filter of the CMLock actions: they take the API key in the "apikey" header.</summary>
-    public class CMLockApiKeyParameter : Swashbuckle.Swagger.IOperationFilter
+    public class CMLockApiKeyParameter : HeaderParameter
     {
-        public void Apply(Swashbuckle.Swagger.Operation operation, Swashbuckle.Swagger.SchemaRegistry schemaRegistry, System.Web.Http.Description.ApiDescription apiDescription)
+        public CMLockApiKeyParameter() : base(CMLockAuthorizationAttribute.ApiKeyHeader, "CMLock API key")
         {
-            if (operation.parameters == null)
-            {
-                operation.parameters = new List<Swashbuckle.Swagger.Parameter>();
-            }
-            operation.parameters.Add(new Swashbuckle.Swagger.Parameter
-            {
-                name = CMLockAuthorizationAttribute.ApiKeyHeader,
-                @in = "header",
-                description = "CMLock API key",
-                required = true,
-                type = "string"
-            });
         }
     }
 }
