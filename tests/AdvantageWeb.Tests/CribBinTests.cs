@@ -10,10 +10,9 @@ namespace AdvantageWeb.Tests
     /// <summary>Job 20: the crib bin grid and its property page.</summary>
     public class CribBinTests
     {
-        [Fact]
-        public void The_grid_lists_the_sites_bins_and_the_property_page_saves_a_changed_field()
+        /// <summary>A bin of a new item holding quantity, in a crib of a new site whose employee is signed in.</summary>
+        private static STATION SignedInWithBin(string tag, int quantity)
         {
-            string tag = Behind.Tag();
             SiteProfile site = Behind.NewSite(tag);
             Crib crib = Behind.NewCrib(site.SiteID);
             INVENTRY item = INVENTRY.Create();
@@ -24,13 +23,23 @@ namespace AdvantageWeb.Tests
             bin.Crib = crib.CribMember;
             bin.Bin = tag;
             bin.Item = item.ItemNumber;
+            bin.BinQuantity = quantity;
+            bin.Quantity = quantity;
             bin.Save();
             Behind.SignIn(Behind.NewEmployee(tag, site.SiteID), site.SiteID);
+            return bin;
+        }
+
+        [Fact]
+        public void The_grid_lists_the_sites_bins_and_the_property_page_saves_a_changed_field()
+        {
+            string tag = Behind.Tag();
+            STATION bin = SignedInWithBin(tag, 0);
 
             var grid = (IList)Behind.Controller<CribBinController>("Bins").Bins().Model;
             Assert.Equal(new[] { bin.CribBin }, grid.Cast<STATION>().Select(s => s.CribBin).ToArray());
 
-            Behind.Request(Behind.Values("Bin", tag, "Item", item.ItemNumber, "Comments", "moved " + tag, "BinCapacity", "40"));
+            Behind.Request(Behind.Values("Bin", tag, "Item", bin.Item, "Comments", "moved " + tag, "BinCapacity", "40"));
             var page = (ViewResult)Behind.Controller<CribBinController>("Properties", bin.CribBin)
                 .Properties("Save", new FormCollection(Behind.Values("ActiveTab", "0")));
             Assert.Equal("moved " + tag, ((STATION)page.Model).Comments);
@@ -43,26 +52,13 @@ namespace AdvantageWeb.Tests
         public void The_quantity_changer_sets_the_bins_quantity_when_the_page_is_saved()
         {
             string tag = Behind.Tag();
-            SiteProfile site = Behind.NewSite(tag);
-            Crib crib = Behind.NewCrib(site.SiteID);
-            INVENTRY item = INVENTRY.Create();
-            item.ItemNumber = "I" + tag;
-            item.Save();
-            STATION bin = STATION.Create();
-            bin.CribBin = crib.CribMember + "-" + tag;
-            bin.Crib = crib.CribMember;
-            bin.Bin = tag;
-            bin.Item = item.ItemNumber;
-            bin.BinQuantity = 10;
-            bin.Quantity = 10;
-            bin.Save();
-            Behind.SignIn(Behind.NewEmployee(tag, site.SiteID), site.SiteID);
+            STATION bin = SignedInWithBin(tag, 10);
 
             Behind.Request(Behind.Values("q", "{\"CribBin\":\"" + bin.CribBin + "\",\"NewBinQuantity\":7,\"Comment\":\"counted\"}"));
             var changed = Behind.Controller<CribBinController>("Yes", bin.CribBin).Yes();
             Assert.Equal("Properties", changed.RouteValues["action"]);
 
-            Behind.Request(Behind.Values("Bin", tag, "Item", item.ItemNumber));
+            Behind.Request(Behind.Values("Bin", tag, "Item", bin.Item));
             Behind.Controller<CribBinController>("Properties", bin.CribBin).Properties("Save", new FormCollection(Behind.Values("ActiveTab", "0")));
             Assert.Equal(7, STATION.Get(bin.CribBin).BinQuantity);
         }
