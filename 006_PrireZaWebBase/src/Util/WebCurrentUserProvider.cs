@@ -1,5 +1,6 @@
 using System;
 using ValviVik.PrireZa.Data;
+using ValviVik.PrireZa.Data.Security;
 using ValviVik.PrireZa.Data.Util;
 using Csla.WORMapper;
 
