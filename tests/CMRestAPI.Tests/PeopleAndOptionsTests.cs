@@ -85,7 +85,7 @@ namespace CMRestAPI.Tests
         }
 
         [Fact]
-        public void Job15_options_give_the_password_option_the_udf_infos_and_the_azure_config()
+        public void Job15_options_give_the_password_option_the_udf_infos_the_azure_config_and_the_barcode_mappings()
         {
             string tag = RestSession.Tag();
             Crib crib = RestSession.NewCrib("O" + tag);
@@ -98,6 +98,15 @@ namespace CMRestAPI.Tests
             Assert.Equal("User1", udfs.Content[0].table);
             var azure = Assert.IsType<OkNegotiatedContentResult<AzureConfig>>(controller.AzureConfig());
             Assert.Equal("https://login.microsoftonline.com/", azure.Content.authority);
+
+            BarCodeMapping map = BarCodeMapping.Create();
+            map.SiteID = "S" + tag;
+            map.BarCodePattern = "P" + tag;
+            map.Save();
+            var config = new HttpConfiguration();
+            WebApiConfig.Register(config);
+            var mappings = Assert.IsType<OkNegotiatedContentResult<ValviVik.PrireZa.BOL.Util.BarCodeMappingList>>(controller.GetList("S" + tag));
+            Assert.Contains("\"Pattern\":\"P" + tag + "\"", JsonConvert.SerializeObject(mappings.Content, config.Formatters.JsonFormatter.SerializerSettings));
         }
 
         [Fact]

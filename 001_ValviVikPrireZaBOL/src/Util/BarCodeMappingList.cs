@@ -8,7 +8,6 @@ using ValviVik.PrireZa.Data;
 namespace ValviVik.PrireZa.BOL.Util
 {
     /// <summary>One bar code mapping: a scanned code matching Pattern (whole code) is rewritten with Replacement.</summary>
-    [Serializable]
     public class BarCodeMappingInfo
     {
         public int BarCodeMappingNo { get; set; }
