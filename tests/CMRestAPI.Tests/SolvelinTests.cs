@@ -118,6 +118,7 @@ namespace CMRestAPI.Tests
 
             var security = Assert.IsType<OkNegotiatedContentResult<EmployeeSecurityGrpResponseModel>>(c.QueryEmployeeSecurity(id)).Content;
             Assert.Equal(grp.SecurityGrpId, security.SecurityGrpNo);
+            Assert.True(security.IsActive);
             Assert.Equal(1, EmployeeCraft.Count("EMPLOYEEID={0} AND CRAFTCODE={1}", id, "C" + tag));
 
             Assert.IsType<OkResult>(c.DeleteEmployee(id));
@@ -148,6 +149,7 @@ namespace CMRestAPI.Tests
             ItemResponseModel answer = Assert.IsType<OkNegotiatedContentResult<ItemResponseModel>>(c.QueryItem(item)).Content;
             Assert.Equal("DB6", answer.ItemCode);
             Assert.Equal("Sheet", answer.LinkedFiles.Single().Description);
+            Assert.True(answer.IsActive);
 
             short crib = PrireZa.Tests.FreeKeys.Crib();
             new BinController().CreateBin(new BinModel { Crib = crib, Bin = item, ItemNumber = item });

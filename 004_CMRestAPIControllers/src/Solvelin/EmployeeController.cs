@@ -168,7 +168,7 @@ namespace CMRestAPI.Controllers.Solvelin
                 resp.SecurityGrpNo = employee.PrimarySecurityGroupList.FirstOrDefault().SecurityGrpId;
             }
             resp.EmployeeSiteID = employee.EmployeeSiteID;
-            resp.IsActive = System.Convert.ToBoolean(employee.EmployeeInactive ?? 0);
+            resp.IsActive = !System.Convert.ToBoolean(employee.EmployeeInactive ?? 0);
 
             return Ok(resp);
         }

@@ -217,7 +217,7 @@ namespace CMRestAPI.Controllers.Solvelin
 			resp.ItemType = iitem.ItemType ?? 0;
 			resp.ItemCode = iitem["UDFItemCode"];
 			resp.Reworkable = iitem.ReworkedItemNumber;
-			resp.IsActive = iitem.InactiveItem ?? false;
+			resp.IsActive = !(iitem.InactiveItem ?? false);
 
 			if (stations != null)
 			{
