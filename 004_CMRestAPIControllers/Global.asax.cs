@@ -28,8 +28,10 @@ namespace CMRestAPI
             try
             {
                 // Creates the session manager (its expiry timer, the database settings and the
-                // custom fields of "Base").
+                // custom fields of "Base"), then deletes the stored sessions left without a device
+                // routing, expired, or repeated for a vending device.
                 ApiSessionManager manager = ApiSessionManager.Global;
+                ApiSessionManager.ClearGhostSessions().Wait();
             }
             catch (Exception e)
             {
