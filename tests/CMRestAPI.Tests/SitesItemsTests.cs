@@ -1,7 +1,9 @@
 using System.Collections.Generic;
+using System.Net.Http;
 using System.Web.Http.Results;
 using CMRestAPI.Controllers;
 using CMRestAPI.Models;
+using CMRestAPI.Providers;
 using CMRestBase.Models;
 using ValviVik.PrireZa.Data;
 using Xunit;
@@ -13,7 +15,7 @@ namespace CMRestAPI.Tests
     public class SitesItemsTests
     {
         [Fact]
-        public void Job2_a_site_is_listed_with_its_cribs_read_and_counted()
+        public void Job2_a_site_is_listed_with_its_cribs_read_and_counted_also_by_a_query_string_filter()
         {
             string tag = RestSession.Tag();
             // A new site through SiteProfile is refused by the site licence (it stays in force), so
@@ -33,6 +35,8 @@ namespace CMRestAPI.Tests
             Assert.Equal(1, card.cribscount);
             Assert.Equal(site.SiteID, Assert.IsType<OkNegotiatedContentResult<SiteCard>>(controller.Get(site.SiteID)).Content.siteid);
             Assert.Equal(1, Assert.IsType<OkNegotiatedContentResult<int>>(controller.GetCount(criteria)).Content);
+            var query = new HttpRequestMessage(HttpMethod.Get, "http://127.0.0.1/api/v1/mobile/sites/count?filter[SITEPROFILE.SITEID]=" + site.SiteID);
+            Assert.Equal(1, Assert.IsType<OkNegotiatedContentResult<int>>(controller.GetCount(CriteriaParameterBinding.Read(query))).Content);
         }
 
         [Fact]

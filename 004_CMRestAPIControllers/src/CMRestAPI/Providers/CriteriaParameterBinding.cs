@@ -37,9 +37,10 @@ namespace CMRestAPI.Providers
                 {
                     criteria = JsonConvert.DeserializeObject<Criteria>(q.Value);
                 }
-                else if (key.StartsWith("filter[", StringComparison.OrdinalIgnoreCase) && key.EndsWith("]"))
+                else if (key.StartsWith("filter.", StringComparison.OrdinalIgnoreCase))
                 {
-                    filters[key.Substring(7, key.Length - 8)] = q.Value;
+                    // Web API hands filter[field] over as filter.field.
+                    filters[key.Substring(7)] = q.Value;
                 }
             }
             criteria = criteria ?? new Criteria();
