@@ -1384,7 +1384,7 @@ CREATE TABLE BATCHLOG (
   BATCHTRANSDATE timestamp,
   BATCHEMPLOYEE varchar(16),
   BATCHISSUEDTO varchar(16),
-  BATCHMODE varchar(5),
+  BATCHMODE varchar(6),
   BATCHCRIB smallint,
   BATCHHOMECRIB smallint,
   BATCHITEMQUALIFIER varchar(50),

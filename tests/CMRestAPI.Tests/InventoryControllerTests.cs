@@ -278,5 +278,42 @@ namespace CMRestAPI.Tests
             Assert.Equal(2, STATION.Get(a.CribBin).BinQuantity);
             Assert.Equal(0, STATION.Get(b.CribBin).BinQuantity);
         }
+
+        /// <summary>The batch log row written for a crib bin.</summary>
+        private static BatchLog LoggedRow(string cribBin)
+        {
+            return BatchLog.GetFirst("BATCHITEMQUALIFIER={0}", "BATCHLOGNO", "/B" + cribBin);
+        }
+
+        [Fact]
+        public void Adjust_submit_with_an_unknown_bin_sets_the_good_bin_and_logs_the_unknown_one_as_failed()
+        {
+            string tag = Tag();
+            short crib = NewCrib();
+            STATION bin = NewBin(crib, NewItem(tag).ItemNumber, tag, 10);
+            AdjustController c = Behind(new AdjustController(), NewUser(tag), crib);
+
+            var adjustments = new List<BinAdjustment> { new BinAdjustment { CribBin = crib + "-X" + tag, NewQuantity = 1 }, new BinAdjustment { CribBin = bin.CribBin, NewQuantity = 4 } };
+            Assert.Equal("Success", Content<string>(c.SubmitTransactions(adjustments)));
+
+            Assert.Equal(4, STATION.Get(bin.CribBin).BinQuantity);
+            Assert.Equal((int)BatchStatusCode.Failed, LoggedRow(crib + "-X" + tag).BatchStatusCode);
+        }
+
+        [Fact]
+        public void Count_submit_with_an_unknown_bin_sets_the_good_bin_and_logs_the_unknown_one_as_failed()
+        {
+            string tag = Tag();
+            short crib = NewCrib();
+            STATION bin = NewBin(crib, NewItem(tag).ItemNumber, tag, 10);
+            CountController c = Behind(new CountController(), NewUser(tag), crib);
+
+            var counts = new List<BinCount> { new BinCount { CribBin = crib + "-X" + tag, Quantity = 1 }, new BinCount { CribBin = bin.CribBin, Quantity = 8 } };
+            Assert.Equal("Success", Content<string>(c.Submit(counts)));
+
+            Assert.Equal(8, STATION.Get(bin.CribBin).BinQuantity);
+            Assert.Equal("ADJUST", LoggedRow(crib + "-X" + tag).BatchMode);
+        }
+
     }
 }

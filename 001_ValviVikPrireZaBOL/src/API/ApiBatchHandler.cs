@@ -127,6 +127,7 @@ namespace ValviVik.PrireZa.BOL.API
                     case ATRTransType.Receive:
                         newBatchLog.BatchMode = "RECVE";
                         break;
+                    case ATRTransType.API_ADJUST_QTY:
                     case ATRTransType.Adjust:
                         newBatchLog.BatchMode = "ADJUST";
                         break;
