@@ -315,5 +315,25 @@ namespace CMRestAPI.Tests
             Assert.Equal("ADJUST", LoggedRow(crib + "-X" + tag).BatchMode);
         }
 
+        [Fact]
+        public void Issue_batch_submit_queues_rows_that_batch_processing_issues_or_fails()
+        {
+            string tag = Tag();
+            short crib = NewCrib();
+            STATION bin = NewBin(crib, NewItem(tag).ItemNumber, tag, 10);
+            EMPLOYEE e = NewUser(tag);
+            IssueController c = Behind(new IssueController(), e, crib);
+
+            var request = new Models.IssueManager { employeeid = e.Id, bins = { new Models.IssueBin { cribbin = bin.CribBin, quantity = 3 }, new Models.IssueBin { cribbin = crib + "-X" + tag, quantity = 1 } } };
+            Assert.IsAssignableFrom<OkNegotiatedContentResult<string>>(c.BatchSubmit(request).Result);
+            BatchLog queued = LoggedRow(bin.CribBin);
+            Assert.Equal(0, queued.BatchStatusCode);
+
+            int failures;
+            Assert.Equal(1, ValviVik.PrireZa.BOL.Managers.BatchManager.CheckBatchLog(queued.BatchLogBatchId.Value, out failures));
+            Assert.Equal(1, failures);
+            Assert.Equal(7, STATION.Get(bin.CribBin).BinQuantity);
+            Assert.Equal((int)BatchStatusCode.StatusComplete, BatchLog.Get(queued.BatchLogNo).BatchStatusCode);
+        }
     }
 }

@@ -852,8 +852,8 @@ namespace ValviVik.PrireZa.Data
         StatusComplete = 1,
         Failed = 2,
         StatusError = 2,
-        Failed2 = 3,
-        Started = 4,
-        BatchProcessDone = 5
+        Failed2 = 2,
+        Started = 0,
+        BatchProcessDone = 1
     }
 }
