@@ -278,5 +278,62 @@ namespace CMRestAPI.Tests
             Assert.Equal(2, STATION.Get(a.CribBin).BinQuantity);
             Assert.Equal(0, STATION.Get(b.CribBin).BinQuantity);
         }
+
+        /// <summary>The batch log row written for a crib bin.</summary>
+        private static BatchLog LoggedRow(string cribBin)
+        {
+            return BatchLog.GetFirst("BATCHITEMQUALIFIER={0}", "BATCHLOGNO", "/B" + cribBin);
+        }
+
+        [Fact]
+        public void Adjust_submit_with_an_unknown_bin_sets_the_good_bin_and_logs_the_unknown_one_as_failed()
+        {
+            string tag = Tag();
+            short crib = NewCrib();
+            STATION bin = NewBin(crib, NewItem(tag).ItemNumber, tag, 10);
+            AdjustController c = Behind(new AdjustController(), NewUser(tag), crib);
+
+            var adjustments = new List<BinAdjustment> { new BinAdjustment { CribBin = crib + "-X" + tag, NewQuantity = 1 }, new BinAdjustment { CribBin = bin.CribBin, NewQuantity = 4 } };
+            Assert.Equal("Success", Content<string>(c.SubmitTransactions(adjustments)));
+
+            Assert.Equal(4, STATION.Get(bin.CribBin).BinQuantity);
+            Assert.Equal((int)BatchStatusCode.Failed, LoggedRow(crib + "-X" + tag).BatchStatusCode);
+        }
+
+        [Fact]
+        public void Count_submit_with_an_unknown_bin_sets_the_good_bin_and_logs_the_unknown_one_as_failed()
+        {
+            string tag = Tag();
+            short crib = NewCrib();
+            STATION bin = NewBin(crib, NewItem(tag).ItemNumber, tag, 10);
+            CountController c = Behind(new CountController(), NewUser(tag), crib);
+
+            var counts = new List<BinCount> { new BinCount { CribBin = crib + "-X" + tag, Quantity = 1 }, new BinCount { CribBin = bin.CribBin, Quantity = 8 } };
+            Assert.Equal("Success", Content<string>(c.Submit(counts)));
+
+            Assert.Equal(8, STATION.Get(bin.CribBin).BinQuantity);
+            Assert.Equal("ADJUST", LoggedRow(crib + "-X" + tag).BatchMode);
+        }
+
+        [Fact]
+        public void Issue_batch_submit_queues_rows_that_batch_processing_issues_or_fails()
+        {
+            string tag = Tag();
+            short crib = NewCrib();
+            STATION bin = NewBin(crib, NewItem(tag).ItemNumber, tag, 10);
+            EMPLOYEE e = NewUser(tag);
+            IssueController c = Behind(new IssueController(), e, crib);
+
+            var request = new Models.IssueManager { employeeid = e.Id, bins = { new Models.IssueBin { cribbin = bin.CribBin, quantity = 3 }, new Models.IssueBin { cribbin = crib + "-X" + tag, quantity = 1 } } };
+            Assert.IsAssignableFrom<OkNegotiatedContentResult<string>>(c.BatchSubmit(request).Result);
+            BatchLog queued = LoggedRow(bin.CribBin);
+            Assert.Equal(0, queued.BatchStatusCode);
+
+            int failures;
+            Assert.Equal(1, ValviVik.PrireZa.BOL.Managers.BatchManager.CheckBatchLog(queued.BatchLogBatchId.Value, out failures));
+            Assert.Equal(1, failures);
+            Assert.Equal(7, STATION.Get(bin.CribBin).BinQuantity);
+            Assert.Equal((int)BatchStatusCode.StatusComplete, BatchLog.Get(queued.BatchLogNo).BatchStatusCode);
+        }
     }
 }
