@@ -735,7 +735,7 @@ namespace ValviVik.PrireZa.BOL.Managers.IssueManager
 		{
 			if (target.RequiresCheckList && !target.IsFlagSet(IssueBinFlags.CheckListComplete))
 			{
-				e.Description = Resources.IDS_MSG_CHECKLISTNOTVERIFIED;
+				e.Description = string.Format(Resources.IDS_MSG_CHECKLISTNOTVERIFIED, target.ItemNumber);
 				return false;
 			}
 			return true;
