@@ -2,6 +2,7 @@ using System.Collections;
 using System.Linq;
 using System.Web.Mvc;
 using AdvantageWeb.Controllers;
+using PrireZa.Web.Base;
 using ValviVik.PrireZa.Data;
 using Xunit;
 
@@ -61,6 +62,29 @@ namespace AdvantageWeb.Tests
             Behind.Request(Behind.Values("Bin", tag, "Item", bin.Item));
             Behind.Controller<CribBinController>("Properties", bin.CribBin).Properties("Save", new FormCollection(Behind.Values("ActiveTab", "0")));
             Assert.Equal(7, STATION.Get(bin.CribBin).BinQuantity);
+        }
+
+        [Fact]
+        public void The_bin_grids_add_refuses_a_bin_in_a_crib_that_does_not_exist()
+        {
+            string tag = Behind.Tag();
+            SiteProfile site = Behind.NewSite(tag);
+            Behind.SignIn(Behind.NewEmployee(tag, site.SiteID), site.SiteID);
+            short crib = PrireZa.Tests.FreeKeys.Crib();
+            string key = crib + "-" + tag;
+
+            Behind.Request(Behind.Values("CribBin", key, "Crib", crib.ToString(), "Bin", tag));
+            CribBinController c = Behind.Controller<CribBinController>("AddNewGridPage");
+            ModelBindingContext binding = new ModelBindingContext
+            {
+                ModelMetadata = ModelMetadataProviders.Current.GetMetadataForType(null, typeof(STATION)),
+                ModelName = "obj",
+                ModelState = c.ViewData.ModelState,
+                ValueProvider = ValueProviderFactories.Factories.GetValueProvider(c.ControllerContext),
+                FallbackToEmptyPrefix = true
+            };
+            c.AddNewGridPage((STATION)new CMModelBinder().BindModel(c.ControllerContext, binding));
+            Assert.Null(STATION.Get(key));
         }
     }
 }

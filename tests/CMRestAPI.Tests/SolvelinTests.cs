@@ -64,6 +64,9 @@ namespace CMRestAPI.Tests
         {
             string tag = Tag();
             short crib = PrireZa.Tests.FreeKeys.Crib();
+            Crib row = Crib.Create();
+            row.CribMember = crib;
+            row.Save();
             BinController c = new BinController();
 
             Assert.IsType<OkResult>(c.CreateBin(new BinModel { Crib = crib, Bin = tag, ItemNumber = "I" + tag, locationid = "L" + tag, UDFCPN = "CPN" + tag, Maximum = 9 }));
@@ -150,6 +153,9 @@ namespace CMRestAPI.Tests
             Assert.Equal("Sheet", answer.LinkedFiles.Single().Description);
 
             short crib = PrireZa.Tests.FreeKeys.Crib();
+            Crib binCrib = Crib.Create();
+            binCrib.CribMember = crib;
+            binCrib.Save();
             new BinController().CreateBin(new BinModel { Crib = crib, Bin = item, ItemNumber = item });
             Assert.IsType<OkResult>(c.DeleteItem(item));
             Assert.Null(INVENTRY.Get(item));

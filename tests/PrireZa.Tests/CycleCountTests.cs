@@ -15,6 +15,9 @@ namespace PrireZa.Tests
         public void Scheduling_all_bins_of_a_class_writes_one_count_row_per_bin()
         {
             short crib = FreeKeys.Crib();
+            Crib row = Crib.Create();
+            row.CribMember = crib;
+            row.Save();
             CycleCountSettings settings = CycleCountSettings.Create();
             settings.Crib = crib;
             settings.CycleBeginDate = DateTime.Today;

@@ -1,7 +1,9 @@
 using System;
 using Csla.WORMapper;
 using PrireZa.ImportManager.Data;
+using ValviVik.PrireZa.Data;
 using Xunit;
+using ImportUtilities = PrireZa.ImportManager.Data.Util.Utilities;
 
 namespace PrireZa.Tests
 {
@@ -32,6 +34,32 @@ namespace PrireZa.Tests
 
             WORMapperBusinessBase<pEmployee>.DeleteByKey(p.RecordID);
             Assert.False(WORMapperBusinessBase<pEmployee>.Exists(p.RecordID));
+        }
+
+        [Fact]
+        public void A_station_import_makes_the_missing_crib_and_leaves_out_a_bin_whose_primary_bin_is_missing()
+        {
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 8).ToUpperInvariant();
+            short crib = PrireZa.Tests.FreeKeys.Crib();
+            int job = new Random().Next(1, 1000000);
+            Machine m = WORMapperBusinessBase<Machine>.Create();
+            m.JobID = job;
+            m.MachineName = "M" + tag;
+            m.CribNumber = crib;
+            m.Save();
+            // the primary bin, a bin standing in for it, and one naming a primary bin that is nowhere
+            foreach (string[] row in new[] { new[] { "A", "A" }, new[] { "B", "A" }, new[] { "C", "X" } })
+                ImportUtilities.CreatePendingRecord<pStation>(new pStation { JobID = job, CribBin = crib + "-" + row[0] + tag,
+                    Crib = crib.ToString(), Bin = row[0] + tag, PrimaryCribBin = crib + "-" + row[1] + tag, PendingRecStatusNo = 0 });
+
+            ImportingObject import = ImportingObject.Create();
+            import.JobId = job;
+            import.Save();
+
+            Assert.Equal("M" + tag, Crib.Get(crib).Name);
+            Assert.Equal(crib, STATION.Get(crib + "-A" + tag).Crib);
+            Assert.Equal(crib + "-A" + tag, STATION.Get(crib + "-B" + tag).PrimaryCribBin);
+            Assert.Null(STATION.Get(crib + "-C" + tag));
         }
     }
 }

@@ -1,6 +1,8 @@
 using System;
+using System.Linq;
 using ValviVik.PrireZa.BOL;
 using ValviVik.PrireZa.BOL.Managers.IssueManager;
+using ValviVik.PrireZa.BOL.Managers.KitManager;
 using ValviVik.PrireZa.Data;
 using ValviVik.PrireZa.Data.Util;
 using Xunit;
@@ -118,6 +120,46 @@ namespace PrireZa.Tests
             Assert.False(over.IsValid);
             Assert.Contains(over.BinList[0].BrokenRulesCollection, r => r.RuleName.Contains("CheckItemLimits") && !string.IsNullOrEmpty(r.Description));
             Assert.Equal(6, STATION.Get(bin.CribBin).BinQuantity);
+        }
+
+        [Fact]
+        public void A_kit_bin_search_finds_the_component_bin_in_the_kit_bins_crib()
+        {
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            EMPLOYEE e;
+            STATION component = NewBin(tag, (short)ItemTypes.Stock, out e);
+            INVENTRY kitItem = INVENTRY.Create();
+            kitItem.ItemNumber = "K" + tag;
+            kitItem.ItemType = (short)ItemTypes.Kit;
+            kitItem.Save();
+            KIT line = KIT.Create();
+            line.KitNumber = kitItem.ItemNumber;
+            line.ItemNumber = component.Item;
+            line.Quantity = 1;
+            line.Save();
+            STATION kitBin = STATION.Create();
+            kitBin.CribBin = component.Crib + "-K" + tag;
+            kitBin.Crib = component.Crib;
+            kitBin.Item = kitItem.ItemNumber;
+            kitBin.Save();
+
+            KitBinFinder.KitBinFinderResult found = KitBinFinder.FindBins(kitItem.ItemNumber, kitBin.CribBin, null, 2);
+            Assert.Equal(2, found.BinList[component.CribBin]);
+            Assert.Empty(found.MissingComponents);
+        }
+
+        [Fact]
+        public void A_returns_checkout_list_holds_the_tool_checked_out_in_the_crib()
+        {
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            EMPLOYEE e;
+            STATION bin = NewBin(tag, (short)ItemTypes.Tool, out e);
+            Issue(e, bin, 2);
+
+            ReturnManager rm = ReturnManager.Create();
+            rm.EmployeeID = e.Id;
+            rm.CurrentCrib = bin.Crib;
+            Assert.Equal(new[] { bin.CribBin }, rm.GetFilteredCheckoutList().Select(c => c.CribBin).ToArray());
         }
     }
 }

@@ -16,7 +16,10 @@ namespace PrireZa.Tests
         public void A_bin_report_range_becomes_the_selection_and_only_its_bins_are_written()
         {
             string tag = "R" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            short cribNo = (short)new Random().Next(32000, 32767);
+            short cribNo = FreeKeys.Crib();
+            Crib crib = Crib.Create();
+            crib.CribMember = cribNo;
+            crib.Save();
             for (int i = 1; i <= 3; i++)
             {
                 STATION s = STATION.Create();

@@ -1074,10 +1074,9 @@ namespace PrireZa.Web.Base.Util
 
                         else
                         {                            
-                            // The return value is true only when some rule was reported, so the
-                            // recheck and save run only then. Keep that coupling in mind before
-                            // changing what ResolveBrokenCribbinRules returns.
-                            if (ResolveBrokenCribbinRules(brs, st, true, JobId))
+                            // The return value is true when some rule was reported; the bin is
+                            // then left unsaved, and the recheck and save run only otherwise.
+                            if (!ResolveBrokenCribbinRules(brs, st, true, JobId))
                             {
                                 // Rules are rechecked after the Crib rows may have been created,
                                 // so a bin whose only problem was its crib can pass on the second

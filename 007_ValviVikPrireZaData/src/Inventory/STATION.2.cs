@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Linq;
 
 using Csla;
+using Csla.Validation;
 using Csla.WORMapper;
 
 namespace ValviVik.PrireZa.Data
@@ -90,6 +91,42 @@ namespace ValviVik.PrireZa.Data
             STATION s = STATION.Create();
             s.Crib = (short)crib;
             return s;
+        }
+
+        #endregion
+
+        #region Validation rules
+
+        /// <summary>
+        /// Crib: the bin's crib has a CRIB row. PrimaryCribBin: the primary bin is empty, this bin
+        /// itself or a bin that exists. The import manager reads these two broken rules by
+        /// property: it creates the missing crib and checks the rules again.
+        /// </summary>
+        protected override void AddBusinessRules()
+        {
+            base.AddBusinessRules();
+            ValidationRules.AddRule<STATION>(CribExists, StationSchema.FIELDCRIB_PROP);
+            ValidationRules.AddRule<STATION>(PrimaryCribBinExists, StationSchema.FIELDPRIMARYCRIBBIN_PROP);
+        }
+
+        private static bool CribExists(STATION target, RuleArgs e)
+        {
+            if (ValviVik.PrireZa.Data.Crib.Exists(target.Crib))
+            {
+                return true;
+            }
+            e.Description = string.Format("Crib {0} does not exist", target.Crib);
+            return false;
+        }
+
+        private static bool PrimaryCribBinExists(STATION target, RuleArgs e)
+        {
+            if (string.IsNullOrEmpty(target.PrimaryCribBin) || string.Equals(target.PrimaryCribBin, target.CribBin) || Exists(target.PrimaryCribBin))
+            {
+                return true;
+            }
+            e.Description = string.Format("Primary bin {0} does not exist", target.PrimaryCribBin);
+            return false;
         }
 
         #endregion

@@ -382,8 +382,16 @@ namespace ValviVik.PrireZa.Data
             AppendAreaFilter(filter, "CRIB");
         }
 
+        /// <summary>
+        /// Adds " AND " and the area condition after the filter's text (just the condition when
+        /// the filter is empty), as the ref string form does.
+        /// </summary>
         public void AppendAreaFilter(SQLFilterBuilder filter, string fieldName)
         {
+            if (!filter.IsEmpty)
+            {
+                filter.Append(" AND ");
+            }
             filter.Append(GetAreaFilter(fieldName));
         }
 
