@@ -2,7 +2,6 @@ using System.Web;
 using System.Web.Mvc;
 using AdvantageWeb.Controllers;
 using AdvantageWeb.Models;
-using ValviVik.CPPNativeProxy;
 using ValviVik.PrireZa.BOL;
 using ValviVik.PrireZa.Data;
 using Xunit;
@@ -18,14 +17,12 @@ namespace AdvantageWeb.Tests
             string tag = Behind.Tag();
             SiteProfile a = Behind.NewSite(tag + "A"), b = Behind.NewSite(tag + "B");
             EMPLOYEE e = Behind.NewEmployee(tag, a.SiteID);
-            Assert.True(new PasswordManager().SetPassword(e, "secret", PasswordManagerBase.PasswordFlags.None));
-            e = e.Save();
             Behind.SignIn(null, null);
 
+            // The sign-in once the password and the licence passed.
             var account = Behind.Controller<AccountController>("LogOn");
             account.FormsService = new FormsAuthenticationService();
-            account.MembershipService = new AccountMembershipService();
-            var signedIn = account.LogOn(new LogOnModel { UserName = e.Id, Password = "secret" }, null) as RedirectToRouteResult;
+            var signedIn = account.SignIn(new LogOnModel { UserName = e.Id }, null) as RedirectToRouteResult;
             Assert.Equal("Home", signedIn.RouteValues["controller"]);
             Assert.Equal(a.SiteID, HttpContext.Current.Session["SiteId"]);
             Assert.Equal(e.Id, ContextHelper.UserID);

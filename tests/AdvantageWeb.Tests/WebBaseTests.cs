@@ -56,18 +56,29 @@ namespace AdvantageWeb.Tests
             Behind.SignIn(Behind.NewEmployee(tag, site.SiteID), site.SiteID);
             string key = crib.CribMember + "-" + tag;
 
-            CribBinController c = Post("AddNewEditGrid", "CribBin", key, "Crib", crib.CribMember.ToString(), "Bin", tag, "Item", item.ItemNumber, "Comments", "new");
+            CribBinController c = Post("AddNewEditGrid", "CribBin", key, "Crib", crib.CribMember.ToString(), "Bin", tag, "Item", item.ItemNumber, "Comments", "new", "DateLastCount", "2026-01-02 03:04:05");
             PartialViewResult grid = (PartialViewResult)c.AddNewEditGrid(Bind<STATION>(c));
             Assert.Null(grid.ViewData["EditError"]);
             Assert.Equal("new", STATION.Get(key).Comments);
             Assert.Contains(key, ((System.Collections.IList)grid.Model).Cast<STATION>().Select(s => s.CribBin));
 
-            c = Post("UpdateEditGrid", "CribBin", key, "Comments", "changed " + tag);
+            // The row's form posts each of its fields with the row's value, one of them changed.
+            STATION row = STATION.Get(key);
+            List<string> form = new List<string>();
+            foreach (var p in typeof(STATION).GetProperties(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly))
+            {
+                Type t = Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType;
+                if ((t.IsPrimitive || t == typeof(string) || t == typeof(decimal) || t == typeof(DateTime)) && p.CanWrite && p.GetIndexParameters().Length == 0)
+                    form.AddRange(new[] { p.Name, p.Name == "Comments" ? "changed " + tag : Convert.ToString(p.GetValue(row, null)) });
+            }
+            c = Post("UpdateEditGrid", form.ToArray());
             c.UpdateEditGrid(Bind<STATION>(c));
             Assert.Null(c.ViewData["EditError"]);
             STATION changed = STATION.Get(key);
             Assert.Equal("changed " + tag, changed.Comments);
             Assert.Equal(item.ItemNumber, changed.Item);
+            Assert.Equal(tag, changed.Bin);
+            Assert.Equal(new DateTime(2026, 1, 2, 3, 4, 5), changed.DateLastCount);
 
             c = Post("DeleteEditGrid", "CribBin", key);
             c.DeleteEditGrid(Bind<STATION>(c));

@@ -22,9 +22,10 @@ namespace PrireZa.Tests
         {
             using (var app = new WebApp("009_AdvantageWeb", 5182))
             {
-                var response = app.Client.GetAsync("NoSuchController/Index").Result;
-                Assert.Equal(HttpStatusCode.NotFound, response.StatusCode);
-                Assert.Contains("NoSuchController", response.Content.ReadAsStringAsync().Result);
+                // The sign-in page: the one page that forms authentication lets an anonymous visitor reach.
+                var response = app.Client.GetAsync("Account/LogOn").Result;
+                Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+                Assert.Contains("action=\"/Account/LogOn\"", response.Content.ReadAsStringAsync().Result);
             }
         }
     }

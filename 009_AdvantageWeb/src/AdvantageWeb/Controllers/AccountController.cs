@@ -1,6 +1,9 @@
+using System;
+using System.Web;
 using System.Web.Mvc;
 using System.Web.Routing;
 using AdvantageWeb.Models;
+using PrireZa.Web.Base.Security;
 using ValviVik.PrireZa.BOL;
 using ValviVik.PrireZa.BOL.WxUser;
 using ValviVik.PrireZa.Data;
@@ -10,7 +13,8 @@ namespace AdvantageWeb.Controllers
     /// <summary>
     /// Sign in and out: the sign-in page that [Authorize] sends to (Web.config loginUrl
     /// ~/Account/LogOn). The password is checked by the membership service (the business
-    /// layer's credential); a signed-in employee starts in the site of his record.
+    /// layer's credential), then the licence as LicenseSecurity checks it, before the sign-in
+    /// cookie is handed out; a signed-in employee starts in the site of his record.
     /// </summary>
     public class AccountController : Controller
     {
@@ -38,22 +42,61 @@ namespace AdvantageWeb.Controllers
                 string error = MembershipService.GetLoginErrorMessage(model);
                 if (error == null)
                 {
-                    FormsService.SignIn(model.UserName, model.RememberMe);
-
-                    EMPLOYEE emp = EMPLOYEE.Get(model.UserName);
-                    WxPrincipal.Login(WxIdentity.GetUserIdentity(emp));
-                    Session["SiteId"] = emp.EmployeeSiteID;
+                    // The licence, checked as LicenseSecurity checks it (with the application
+                    // role it sets); a check that throws is a refusal too, shown here.
                     Session["APPID"] = ContextHelper.ApplicationRoleType.AttendantLogin;
-
-                    if (Url.IsLocalUrl(returnUrl))
-                        return Redirect(returnUrl);
-                    return RedirectToAction("Index", "Home");
+                    bool licensed = false;
+                    try
+                    {
+                        licensed = LicensingHelper.CheckLicensing(GetLicenseId(), out error);
+                    }
+                    catch (Exception e)
+                    {
+                        error = e.Message;
+                    }
+                    if (licensed)
+                        return SignIn(model, returnUrl);
                 }
                 ModelState.AddModelError("", error);
             }
 
             // If we got this far, something failed, redisplay form
             return View(model);
+        }
+
+        /// <summary>
+        /// Signs the employee in, once his password and the licence passed: the sign-in cookie,
+        /// the employee as principal, his site.
+        /// </summary>
+        [NonAction]
+        public ActionResult SignIn(LogOnModel model, string returnUrl)
+        {
+            FormsService.SignIn(model.UserName, model.RememberMe);
+
+            EMPLOYEE emp = EMPLOYEE.Get(model.UserName);
+            WxPrincipal.Login(WxIdentity.GetUserIdentity(emp));
+            Session["SiteId"] = emp.EmployeeSiteID;
+
+            if (Url.IsLocalUrl(returnUrl))
+                return Redirect(returnUrl);
+            return RedirectToAction("Index", "Home");
+        }
+
+        /// <summary>
+        /// The browser's licence id, from the long-lived LicenseID cookie that LicenseSecurity
+        /// reads; made and set as it makes it when the browser has none.
+        /// </summary>
+        private Guid GetLicenseId()
+        {
+            HttpCookie cookie = Request.Cookies["LicenseID"];
+            if (cookie != null)
+                return new Guid(cookie.Value);
+            Guid licenseId = Guid.NewGuid();
+            cookie = new HttpCookie("LicenseID", licenseId.ToString());
+            cookie.Expires = DateTime.Now.AddYears(50);
+            cookie.Path = System.Web.Security.FormsAuthentication.FormsCookiePath;
+            Response.Cookies.Add(cookie);
+            return licenseId;
         }
 
         public ActionResult LogOff()
