@@ -52,7 +52,7 @@ namespace PrireZa.Web.Base.UI.Controllers
         /// Method for getting cookie with license information.
         /// </summary>
         /// <param name="filterContext">Current MVC context</param>
-        private Guid GetClientId(ActionExecutedContext filterContext)
+        public static Guid GetClientId(ControllerContext filterContext)
         {
             if (filterContext.HttpContext.Request.Cookies["LicenseID"] == null)
             {

@@ -1,5 +1,4 @@
 using System;
-using System.Web;
 using System.Web.Mvc;
 using System.Web.Routing;
 using AdvantageWeb.Models;
@@ -48,7 +47,7 @@ namespace AdvantageWeb.Controllers
                     bool licensed = false;
                     try
                     {
-                        licensed = LicensingHelper.CheckLicensing(GetLicenseId(), out error);
+                        licensed = LicensingHelper.CheckLicensing(PrireZa.Web.Base.UI.Controllers.LicenseSecurity.GetClientId(ControllerContext), out error);
                     }
                     catch (Exception e)
                     {
@@ -80,23 +79,6 @@ namespace AdvantageWeb.Controllers
             if (Url.IsLocalUrl(returnUrl))
                 return Redirect(returnUrl);
             return RedirectToAction("Index", "Home");
-        }
-
-        /// <summary>
-        /// The browser's licence id, from the long-lived LicenseID cookie that LicenseSecurity
-        /// reads; made and set as it makes it when the browser has none.
-        /// </summary>
-        private Guid GetLicenseId()
-        {
-            HttpCookie cookie = Request.Cookies["LicenseID"];
-            if (cookie != null)
-                return new Guid(cookie.Value);
-            Guid licenseId = Guid.NewGuid();
-            cookie = new HttpCookie("LicenseID", licenseId.ToString());
-            cookie.Expires = DateTime.Now.AddYears(50);
-            cookie.Path = System.Web.Security.FormsAuthentication.FormsCookiePath;
-            Response.Cookies.Add(cookie);
-            return licenseId;
         }
 
         public ActionResult LogOff()
