@@ -982,7 +982,7 @@ namespace ValviVik.PrireZa.BOL.ATR
             string toBin = bin.CribBin, transTypeCode;
             bool isReturnable = item.IsReturnable;
             // The bin is already known to be non-null here. If EffectiveDefaultQty is 0 the loop
-            // never runs and t stays null, so TransNumber cannot be read from it.
+            // never runs and t stays null, so TransNumber is left unset.
             int neededQuantity = bin == null ? 0 : bin.EffectiveDefaultQty, thisBinQuantity = 0;
             if (LotNo.GetValueOrDefault() != 0)
             {
@@ -1027,7 +1027,10 @@ namespace ValviVik.PrireZa.BOL.ATR
 
                 //Msg file: TransType: BINRE 268
                 // issued means stock goes negative
-                bin.Quantity -= thisBinQuantity;
+                if (isReturnable)
+                {
+                    bin.Quantity -= thisBinQuantity;
+                }
                 bin.BinQuantity -= thisBinQuantity;
 
                 t = Data.TRANS.Create(bin, transTypeCode, TransDate);
@@ -1109,7 +1112,10 @@ namespace ValviVik.PrireZa.BOL.ATR
                     bin = bin.Refresh();
                 }
             }
-            TransNumber = t.Transnumber;
+            if (t != null)
+            {
+                TransNumber = t.Transnumber;
+            }
         }
 
         /// <summary>
@@ -1310,7 +1316,7 @@ namespace ValviVik.PrireZa.BOL.ATR
             }
             else
             {
-                cost = bin.IssuePrice;
+                cost = bin.IssuePrice * Quantity;
             }
 
             t.Employee = EmployeeID;
