@@ -596,11 +596,16 @@ namespace ValviVik.PrireZa.BOL.ATR
                         gram.Instructions = string.Format("{0} {1} {2} on {3}", transNeeded.m_TypeDescription, transNeeded.m_ItemNumber, transNeeded.m_SerialId, Environment.MachineName);
                     }
 
-                    CMaxManager.Global.DoCMAX(gram);
-
-                    // The entry is removed whatever DoCMAX returned; failed sends are kept only
-                    // through StoreCMAXCommand.
-                    RemoveTransaction(transNeeded);
+                    try
+                    {
+                        CMaxManager.Global.DoCMAX(gram);
+                    }
+                    finally
+                    {
+                        // The entry is removed whatever DoCMAX returned; failed sends are kept only
+                        // through StoreCMAXCommand.
+                        RemoveTransaction(transNeeded);
+                    }
                 }
 
                 lock (_syncLock)
