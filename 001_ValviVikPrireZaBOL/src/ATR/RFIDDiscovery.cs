@@ -285,10 +285,11 @@ namespace ValviVik.PrireZa.BOL.ATR
                 bool tagOk = true;
                 if (!string.IsNullOrEmpty(serial.CribBin))
                 {
+                    e.CreateCribBin = false;
                     tagOk = this.CribBinCheck(ref e, serial.CribBin, "Serial ID", this.SerialId);
-                    // A new bin is requested only when the existing bin fails the check. Note that
+                    // A new bin is requested when the existing bin is missing or fails the check. Note that
                     // a bin that passes clears any CreateCribBin raised earlier.
-                    e.CreateCribBin = !tagOk;
+                    e.CreateCribBin = e.CreateCribBin || !tagOk;
                 }
                 else
                 {
