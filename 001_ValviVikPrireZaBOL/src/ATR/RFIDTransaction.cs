@@ -1671,6 +1671,8 @@ namespace ValviVik.PrireZa.BOL.ATR
             transaction_rec.TransRFIDNo = RFIDNo;
             transaction_rec.BatchId = mgr.TransactionBatchId;
 
+            transaction_rec.Status = (short)TRANS.TransactionStatusStatuses.STALE_COMPLETED;
+
             ForceForeignCribTransaction(transaction_rec);
             transaction_rec.Update(transaction);
 
@@ -1962,11 +1964,11 @@ namespace ValviVik.PrireZa.BOL.ATR
                     kitTransaction.Cost = 0;
                     kitTransaction.SerialID = essence.SerialId;
 
-                    kitTransaction.Update(context);
                     /* Stale transaction type is 'Completed'. This will allow for additional required aggregate processing
                      * at the shift rollover.
                      */
                     kitTransaction.Status = (short)TRANS.TransactionStatusStatuses.STALE_COMPLETED;
+                    kitTransaction.Update(context);
                 }
             }
         }
