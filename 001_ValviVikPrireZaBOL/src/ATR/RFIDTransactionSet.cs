@@ -217,6 +217,7 @@ namespace ValviVik.PrireZa.BOL.ATR
 									}
 									// Not a transient error, the last attempt, or the reset failed: give the error message back to the user
 									item.ErrorMessage = WxException.GetErrorMessageWithSource(ex); // Main error condition path, must catch 
+									break;
 								}
 							}
 							#endregion
