@@ -226,6 +226,10 @@ namespace ValviVik.PrireZa.BOL.Biometrics
         /// </summary>
         private void reader_On_Captured(CaptureResult result)
         {
+            if (result.Data == null)
+            {
+                return;
+            }
             if (FingerScanCaptured != null)
             {
                 FingerScanCaptured(result.Data.Bytes);
