@@ -162,12 +162,12 @@ namespace ValviVik.PrireZa.BOL.CMLockAPI
             catch (Exception ex)
             {
                 sr = null;
-                // The failure is only logged at debug level, and the method does not return early.
+                // The failure is logged at debug level and then rethrown to the caller.
                 Logger.LogDebug("Error on API Send: " + ex.Message);
+                throw;
             }
 
-            // When the open failed, sr is null at this point, so this call throws a
-            // NullReferenceException in place of the original error.
+            // This point is reached only when the open succeeded, so sr is set.
             return sr.ReadToEnd();
         }
 
@@ -261,7 +261,7 @@ namespace ValviVik.PrireZa.BOL.CMLockAPI
                 string url = boxLockEndpoint +
                     string.Format("/lock/v2/control/locks/{0}/activities/?activityType=in:{1}",
                     id, 
-                    string.Join(",", activityCodes));
+                    string.Join(",", Array.ConvertAll(activityCodes, a => (int)a)));
 
                 client.Headers.Add("X-API-Key", api_key);
 
