@@ -289,6 +289,10 @@ namespace ValviVik.PrireZa.BOL
                 {
                     _employeeAccessLevel = Convert.ToByte(HttpContext.Current.Session["EmployeeAccessLevel"]);
                 }
+                else if (HttpContext.Current != null && HttpContext.Current.Session != null)
+                {
+                    _employeeAccessLevel = null;
+                }
 
                 // The static field is shared by all threads and sessions, so outside a session the
                 // first user's level stays cached.
