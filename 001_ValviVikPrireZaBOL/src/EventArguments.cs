@@ -46,11 +46,14 @@ namespace ValviVik.PrireZa.BOL
 
 		public EditCommandEventArgs(EditCommandType type, object target)
 		{
-			// The command type is accepted but not stored; only Target is kept.
+			// Both the command type and Target are kept.
+			_commandType = type;
 			_target = target;
 			Handled = false;
 		}
 
+		public EditCommandType CommandType { get { return _commandType; } }
+		private EditCommandType _commandType;
 		public object Target { get { return _target; } }
 		private object _target;
 		public bool Handled { get; set; }
