@@ -641,7 +641,7 @@ namespace ValviVik.PrireZa.BOL.Managers
                     setter(pszMappedEmployee);
                 }
             }
-            else
+            else if (!string.IsNullOrEmpty(pszEmployee))
             {
                 setter(pszEmployee);
             }
@@ -2261,6 +2261,7 @@ namespace ValviVik.PrireZa.BOL.Managers
                     //Update Status for the TRANS which was just created, also note that the update method was called before
                     //This needs to be called after the first update statement 
 				    newTranRecord.Status = (short) TransactionStatusFlags.TRANSAC_STALE;
+				    newTranRecord.Update(context);
 				}
 			}
 		}
