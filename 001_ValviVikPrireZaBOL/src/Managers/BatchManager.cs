@@ -368,7 +368,7 @@ namespace ValviVik.PrireZa.BOL.Managers
                     case 'C':
                         if (strElem.Length > 4 && strElem[1] == '/' && strElem[2] == '$' && strElem[3] == 'C')
                         {
-                            rBatch.BatchCrib = (short) (short.Parse(strElem.Substring(1)));
+                            rBatch.BatchCrib = (short) (short.Parse(strElem.Substring(4)));
                         }
                         else
                             rBatch.BatchCrib = short.Parse(strElem.Substring(1));
@@ -376,7 +376,7 @@ namespace ValviVik.PrireZa.BOL.Managers
                     case 'H':
                         if (strElem.Length > 4 && strElem[1] == '/' && strElem[2] == '$' && strElem[3] == 'C')
                         {
-                            rBatch.BatchHomeCrib = (short)(short.Parse(strElem.Substring(1)));
+                            rBatch.BatchHomeCrib = (short)(short.Parse(strElem.Substring(4)));
                         }
                         else
                             rBatch.BatchHomeCrib = short.Parse(strElem.Substring(1));
