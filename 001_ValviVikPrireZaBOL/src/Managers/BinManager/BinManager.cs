@@ -21,7 +21,10 @@ namespace ValviVik.PrireZa.BOL.Managers.BinManager
         public static ValviVik.PrireZa.Data.STATION CreateTemporaryBin(Csla.WORMapper.TransactionContext transaction, int nCrib, string SourceItemNumber)
         {
             ValviVik.PrireZa.Data.STATION pStation = CreateTemporaryBin(nCrib, SourceItemNumber);
-            pStation.Update(transaction);
+            if (pStation != null)
+            {
+                pStation.Update(transaction);
+            }
             return pStation;
         }
         public static ValviVik.PrireZa.Data.STATION CreateTemporaryBin(int nCrib, string SourceItemNumber)
