@@ -307,7 +307,7 @@ namespace ValviVik.PrireZa.BOL.Managers.BinManager
                     {
                         if (!PurgeSerialIDs(transaction, station))
                         {
-                            return;
+                            throw new System.Exception(string.Format("Could not purge the serial IDs in bin '{0}'.", CribBin));
                         }
                     }
 
@@ -556,7 +556,8 @@ namespace ValviVik.PrireZa.BOL.Managers.BinManager
                     SQLFilterBuilder whatIfFail = "UPDATE STATION SET ";
                     whatIfFail.AppendFormat("PrimaryCribBin = {0}, Item = {1} , BinType = 3 ", StationObject.CribBin, StationObject.Item);
                     whatIfFail.Append("WHERE CribBin IN (" + purgedBins.ToString() + ")");
-                    SQLCommandParams.Execute(whatIfFail.GetFilterString(), "Base", whatIfFail.Parameters);
+                    if (purgedBins.Length > 0)
+                        SQLCommandParams.Execute(whatIfFail.GetFilterString(), "Base", whatIfFail.Parameters);
 
                     if (isSecondariesPurgeSuceess)
                         throw new System.Exception(string.Format("Could not process request due to failure for the primary bin: {0}, Reason: {1}. Please try again or manually purge the primary bin.", StationObject.CribBin, reason));
@@ -569,7 +570,8 @@ namespace ValviVik.PrireZa.BOL.Managers.BinManager
                 SQLFilterBuilder filter = "UPDATE STATION SET ";
                 filter.AppendFormat("PrimaryCribBin = {0}, Item = {1}, BinType = 3  ", StationObject.CribBin, NewItem);
                 filter.Append("WHERE CribBin IN (" + purgedBins.ToString() + ")");
-                SQLCommandParams.Execute(filter.GetFilterString(), "Base", filter.Parameters);
+                if (purgedBins.Length > 0)
+                    SQLCommandParams.Execute(filter.GetFilterString(), "Base", filter.Parameters);
             }
         }
 
