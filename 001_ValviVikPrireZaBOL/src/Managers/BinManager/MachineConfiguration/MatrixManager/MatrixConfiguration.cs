@@ -203,9 +203,9 @@ namespace ValviVik.PrireZa.BOL.Managers.BinManager.MachineConfiguration.MatrixMa
                     {
                         // The jumbo size comes from how many stations have IDs starting with this
                         // drawer number: 9 stations give code 10, 6 give 11 and 4 give 12. Any
-                        // other count leaves SizeType as it is. The prefix test also matches
-                        // drawers whose number starts with the same digits, for example 1 and 12.
-                        int jBinCount = binList.Where(x => x.Bin.StartsWith(bin.DrawerNumber.ToString())).Count();
+                        // other count leaves SizeType as it is. Only stations whose first dash
+                        // segment equals this drawer number are counted.
+                        int jBinCount = binList.Where(x => x.Bin.Split('-')[0] == bin.DrawerNumber.ToString()).Count();
 
                         if(jBinCount == 9)
                             bin.SizeType = GetMatrixSizeValue(6, 4);
@@ -507,7 +507,8 @@ namespace ValviVik.PrireZa.BOL.Managers.BinManager.MachineConfiguration.MatrixMa
             }
             else
             {
-                if (existingBins.Count() <= remainder)
+                int sizedCount = existingBins.Count();
+                if (sizedCount <= remainder)
                 {
                     foreach (MatrixBin existingBin in existingBins)
                     {
@@ -516,9 +517,9 @@ namespace ValviVik.PrireZa.BOL.Managers.BinManager.MachineConfiguration.MatrixMa
                     }
                 }
                 // Unsized bins are taken only to cover what the sized bins could not.
-                if (existingBins.Count() < remainder)
+                if (sizedCount < remainder)
                 {
-                    int jumbosToRemove = remainder - existingBins.Count();
+                    int jumbosToRemove = remainder - sizedCount;
                     foreach (MatrixBin existingBin in existingJumbos.Take(jumbosToRemove))
                     {
                         PurgeList.Add(existingBin.Clone());
