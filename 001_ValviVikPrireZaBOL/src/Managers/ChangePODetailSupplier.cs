@@ -364,7 +364,7 @@ namespace ValviVik.PrireZa.BOL.Managers
                             e.Severity = RuleSeverity.Warning;
                         }
                     }
-                    result = CustomRules.ValueRequiredForNullableField<int>(target, e);
+                    result = result && CustomRules.ValueRequiredForNullableField<int>(target, e);
                 }
             }
             return result;
