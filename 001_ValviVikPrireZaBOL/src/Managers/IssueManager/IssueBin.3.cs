@@ -19,7 +19,7 @@ namespace ValviVik.PrireZa.BOL.Managers.IssueManager
 
             protected override void DataPortal_Fetch(object criteria)
             {
-                // Any exception from the limit check is swallowed, leaving restrictedItems
+                // Any exception from the limit check is passed on to the caller, leaving restrictedItems
                 // unassigned by this fetch.
                 try
                 {
@@ -34,7 +34,7 @@ namespace ValviVik.PrireZa.BOL.Managers.IssueManager
                         this.restrictedItems = resStatus.Where(x => x.Status != LimitReachedType.None).Select(x => x.ItemNumber).ToList();
                     }
                 }
-                catch (Exception) { }
+                catch (Exception) { throw; }
             }
 
             #endregion
