@@ -90,11 +90,12 @@ namespace ValviVik.PrireZa.BOL.Managers.IssueManager
 
                             otherItemsFromGroups
                                 .Where(z => !string.IsNullOrWhiteSpace(z.ItemClass))
-                                .ToDictionary(z => z.ItemClass, z => z.ItemNumber)
+                                .GroupBy(z => z.ItemNumber)
+                                .ToDictionary(g => g.Key, g => g.First().ItemClass)
                                 .ForEach(x =>
                                 {
-                                    returnList.Where(y => y.ItemGroup == x.Key)
-                                        .ForEach(y => y.ItemNumber = x.Value);
+                                    returnList.Where(y => y.ItemNumber == x.Key)
+                                        .ForEach(y => y.ItemGroup = x.Value);
                                 });
                         }
 
@@ -218,7 +219,7 @@ namespace ValviVik.PrireZa.BOL.Managers.IssueManager
                         }
                     }
 
-                    var itemsWithLimits = new HashSet<string>(returnList.Where(x => x.Ok == false && x.LimitItems.Any() && x.GroupLimitItems.Any()).Select(y => y.ItemNumber));
+                    var itemsWithLimits = new HashSet<string>(returnList.Where(x => !x.LimitItems.Any() || (itemsLimitsAreRestrictions && x.Ok)).Select(y => y.ItemNumber));
 
                     filter.Clear();
                     if (itemsWithLimits.Any())
@@ -227,8 +228,8 @@ namespace ValviVik.PrireZa.BOL.Managers.IssueManager
 
                         if (GlobalSettingsCache.EnableSiteFiltering)
                         {
-                            SiteProfile.GetSiteIDForCrib(Crib.CurrentCribNo);
-                            filter.AppendFormat(" and siteid = {0}", "DEFAULT");
+                            var siteId = SiteProfile.GetSiteIDForCrib(Crib.CurrentCribNo);
+                            filter.AppendFormat(" and siteid = {0}", siteId);
                         }
 
                         filter.AppendFormat(" AND EXISTS (SELECT * FROM EMPLOYEECRAFT WHERE EMPLOYEEID={0} AND EMPLOYEECRAFT.CRAFTCODE = VGRPITEMLIMIT.CRAFTCODE)", employee);
@@ -345,7 +346,7 @@ namespace ValviVik.PrireZa.BOL.Managers.IssueManager
                                     .ForEach(x => x.Ok = true);
                             }
 
-                            if (returnList.Any(x => x.Ok == false) &&  GlobalSettingsCache.EnableSiteFiltering)
+                            if (returnList.Any(x => x.Ok == false && x.LimitFound == false) &&  GlobalSettingsCache.EnableSiteFiltering)
                             {
                                 var cribInfo = Crib.CurrentCrib;
 
