@@ -142,7 +142,10 @@ namespace ValviVik.PrireZa.BOL.Managers.IssueManager
                                 // and later limits are not checked. Otherwise another limit may
                                 // still allow the issue.
                                 if (GlobalSettingsCache.Get("Options", "ItemLimitsAreRestrictions", false))
+                                {
+                                    foundMatch = false;
                                     break;
+                                }
                             }
                             else
                             {
@@ -217,15 +220,19 @@ namespace ValviVik.PrireZa.BOL.Managers.IssueManager
                                     failMessage = string.Format(Properties.Resources.IDS_ISSUEOFITEMSSWOULDEXCEEDSLIMITOFDPERDDAYSFOREMPLOYEES, itemNumber, itemLimit.CraftCode
                                         , itemLimit.ItemLimit.GetValueOrDefault(), itemLimit.ItemLimitInterval.GetValueOrDefault(), employee, totalWithNewIssued, itemLimit.ItemLimitInterval.GetValueOrDefault());
                                     if (GlobalSettingsCache.Get("Options", "ItemLimitsAreRestrictions", false))
+                                    {
+                                        foundMatch = false;
                                         break;
+                                    }
                                 }
                                 else
                                 {
                                     status = ItemLimitStatus.Allowed;
                                     foundMatch = true;
-                                    // Unlike item limits, the first group limit that is not
-                                    // exceeded ends the loop regardless of restriction mode.
-                                    break;
+                                    // Outside restriction mode, the first group limit that is not
+                                    // exceeded ends the loop.
+                                    if (!GlobalSettingsCache.Get("Options", "ItemLimitsAreRestrictions", false))
+                                        break;
                                 }
                             }
                         }
