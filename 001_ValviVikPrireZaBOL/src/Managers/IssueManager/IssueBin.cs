@@ -702,7 +702,7 @@ namespace ValviVik.PrireZa.BOL.Managers.IssueManager
 					"DATELASTCOUNT = {1}, SERIALIDEMPLOYEE = {2} WHERE PARENTID = {3}";
 
 				context.ExecuteCommand(parentSql, (bIssue ? (Int32)GaugeStatuses.Issued : (Int32)GaugeStatuses.AvailableForUse),
-				    t.Transdate, (bIssue ? t.Employee : null), t.SerialID);
+				    t.Transdate, (bIssue ? t.IssuedTo : null), t.SerialID);
 			}
 		}
 		#endregion
