@@ -53,7 +53,10 @@ namespace ValviVik.PrireZa.BOL.Managers.IssueManager
                 // BeginInvoke queues the handler on a thread-pool thread and returns at once, so
                 // the caller never waits for subscribers. EndInvoke is never called, so the caller
                 // never sees a handler's exception.
-                TransactionResult.BeginInvoke(sender, e, null, null);
+                foreach (TransactionEventHandler handler in TransactionResult.GetInvocationList())
+                {
+                    handler.BeginInvoke(sender, e, null, null);
+                }
             }
         }
 
