@@ -226,7 +226,7 @@ namespace ValviVik.PrireZa.BOL.Managers.IssueManager
             {
                 // The filter stores type plus one so 0 means any type; e.g. filter 3 selects type
                 // 2.
-                wherebuilder.AppendFormat("RESERVATIONTYPE={0}", ReservationTypeFilter - 1);
+                wherebuilder.AppendWhereSQL("AND", "RESERVATIONTYPE={0}", ReservationTypeFilter - 1);
             }
             
             // the way ExcessAvailableQty comes from the view
