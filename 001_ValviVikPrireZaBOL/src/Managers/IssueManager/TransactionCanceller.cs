@@ -646,9 +646,10 @@ namespace ValviVik.PrireZa.BOL.Managers.IssueManager
                 object oUser = userObjects[i];
                 if (oUser != null && oUser is ISimpleTransaction)
                 {
-                    // Month is compared alone, so the same month of an earlier year also matches.
+                    // Month is compared together with the year, so only the current month matches.
                     // The year and week checks decide the other totals independently.
-                    if (tr.Transdate.Value.Month == this.TransToCancel.Transdate.Value.Month)
+                    if (tr.Transdate.Value.Month == this.TransToCancel.Transdate.Value.Month
+                        && tr.Transdate.Value.Year == this.TransToCancel.Transdate.Value.Year)
                     {
                         decimal existingValue = ((decimal?)ReflectHelper.GetPropertyValue(oUser, "MonthToDate")).GetValueOrDefault();
                         existingValue -= (decimal)cost;
