@@ -272,7 +272,7 @@ namespace ValviVik.PrireZa.BOL.Managers.KitManager
                     // looks at cribs in other areas.
                     if (cribToCheck.CribMember != crib.CribMember && cribToCheck.CribArea == crib.CribArea)
                     {
-                        var tempBins = GetComponentBinQuantities(currentMissingComponents, cribToCheck);
+                        var tempBins = GetBins(ComputeComponentItemQuantities(currentMissingComponents), currentMissingComponents, cribToCheck);
                         // Dictionary.Add throws if a bin key is already present from an earlier
                         // crib.
                         foreach (KeyValuePair<string, int> ret in tempBins) { combinedBins.Add(ret.Key, ret.Value); }
@@ -288,7 +288,7 @@ namespace ValviVik.PrireZa.BOL.Managers.KitManager
                     {
                         if (cribToCheck.CribMember != crib.CribMember && cribToCheck.CribArea != crib.CribArea)
                         {
-                            var tempBins = GetComponentBinQuantities(currentMissingComponents, cribToCheck);
+                            var tempBins = GetBins(ComputeComponentItemQuantities(currentMissingComponents), currentMissingComponents, cribToCheck);
                             foreach (KeyValuePair<string, int> ret in tempBins) { combinedBins.Add(ret.Key, ret.Value); }
                             currentMissingComponents = currentMissingComponents.FindAll(KitEssence.ShortageExists);
                             if (currentMissingComponents.Count == 0) { break; }
@@ -368,7 +368,7 @@ namespace ValviVik.PrireZa.BOL.Managers.KitManager
                     itemNumbers.Add(kit.ItemNumber, 0);
                 }
                 // The same item in several component lines is summed into one requested quantity.
-                itemNumbers[kit.ItemNumber] += kit.Quantity;
+                itemNumbers[kit.ItemNumber] += kit.ComputeShortage();
             }
             return itemNumbers;
         }
@@ -434,11 +434,10 @@ namespace ValviVik.PrireZa.BOL.Managers.KitManager
                                 }
                                 else
                                 {
-                                    // The recorded value is the amount still needed after this
-                                    // bin, not the amount taken; needing 10 from a bin of 4
-                                    // records 6.
+                                    // The recorded value is the amount taken from this bin;
+                                    // needing 10 from a bin of 4 records 4.
                                     itemNumbers[station.Item] -= station.BinQuantity.Value;
-                                    bins.Add(station.CribBin, itemNumbers[station.Item]);
+                                    bins.Add(station.CribBin, station.BinQuantity.Value);
                                     int amountAvailable = station.BinQuantity.Value;
                                     // Stock from a partial bin goes to component lines in list
                                     // order until it runs out; with 4 available and shortages of 3
