@@ -471,11 +471,10 @@ namespace ValviVik.PrireZa.BOL.Managers.KitManager
                     target.ItemNumber);
                 retVal = false;
             }
-            else
+            else if (target.IsSerialized)
             {
-                // This rule also forces Quantity to 1 whenever it passes, for serialized and
-                // non-serialized items alike. Setting Quantity clears the transfer list and raises
-                // KitBOMChanged.
+                // This rule also forces Quantity to 1 whenever it passes for a serialized item.
+                // Setting Quantity clears the transfer list and raises KitBOMChanged.
                 target.Quantity = 1;
             }
 
