@@ -666,15 +666,15 @@ namespace ValviVik.PrireZa.BOL.Managers.KitManager
 				}
 				else if (aKit.IsItemType(ItemTypes.Assembly) && ((ExplodeFlags & ExplodeFlags.fOneLevel) == 0))
 				{
-					// Non-serialized lines use the BOM's top-level Quantity, not this call's
-					// quantity parameter, so nested quantities do not scale here.
-					KitEssence aKE = KitEssence.Create(aKit, Quantity, parentId);
+					// Non-serialized lines use this call's quantity parameter, so nested
+					// quantities scale here.
+					KitEssence aKE = KitEssence.Create(aKit, quantity, parentId);
 					int nSubAssemblyParentId = Add(aKE, nParentNodeId);
-					ExplodeOneKit(nSubAssemblyParentId, aKit.ItemNumber, Quantity * aKit.Quantity.GetValueOrDefault(0), string.Empty, nLevel);
+					ExplodeOneKit(nSubAssemblyParentId, aKit.ItemNumber, quantity * aKit.Quantity.GetValueOrDefault(0), string.Empty, nLevel);
 				}
 				else
 				{
-					Add(KitEssence.Create(aKit, Quantity, parentId), nParentNodeId);
+					Add(KitEssence.Create(aKit, quantity, parentId), nParentNodeId);
 				}
 			}
 
@@ -1204,11 +1204,9 @@ namespace ValviVik.PrireZa.BOL.Managers.KitManager
 				{
 					continue;
 				}
-				// Keeps the latest serial expiration date, but a next-certify date only replaces
-				// the running value when it is earlier. A later component's expiration can
-				// therefore push the result past an earlier certify date; the loop order decides
-				// the result.
-				if (ke.SerialIdExpirationDate.HasValue && (expirationDate == null || expirationDate < ke.SerialIdExpirationDate))
+				// Keeps the earliest serial expiration or next-certify date among the
+				// components, so the loop order does not change the result.
+				if (ke.SerialIdExpirationDate.HasValue && (expirationDate == null || ke.SerialIdExpirationDate < expirationDate))
 				{
 					expirationDate = ke.SerialIdExpirationDate;
 				}
@@ -1428,10 +1426,9 @@ namespace ValviVik.PrireZa.BOL.Managers.KitManager
 			if (kitEssence == null)
 				return;
 
-			// Deficiencies are keyed by SerialId, so only the first of several unserialized rows
-			// with the same SerialId is listed. The check calls Equals on the stored SerialId,
-			// which throws if that value is null.
-			if (DeficientComponents.FirstOrDefault(dc => dc.SerialId.Equals(kitEssence.SerialId)) == null)
+			// Deficiencies are keyed by SerialId, so a serialized row is listed only once; rows
+			// without a SerialId are each listed.
+			if (DeficientComponents.FirstOrDefault(dc => dc == kitEssence || (!string.IsNullOrEmpty(dc.SerialId) && dc.SerialId == kitEssence.SerialId)) == null)
 			{
 				kitEssence.KitDeficiencyType = deficiencyFlag;
 				if (deficiencyFlag == KitEssence.DeficiencyType.NeedsCalibration && reason.HasValue)
