@@ -345,8 +345,9 @@ namespace ValviVik.PrireZa.BOL.Managers.KitManager
                 KIT kitToInsert = leftItem.CopyForCreate();
                 kitToInsert.KitNumber = Merger.DestItemNumber;
                 kitToInsert.Update(Transaction);
-                // MatchAdvanceFlag is returned here, as in MatchedItem.
-                return MatchAdvanceFlag;
+                MergeExtendUserData(leftItem, null);
+                // The base result advances only the source list, as in ExtendedUserDataLoad.
+                return base.UnmatchedLeftItem(leftItem);
             }
 
             protected override AdvanceFlag MatchedItem(KIT leftItem, KIT rightItem)
