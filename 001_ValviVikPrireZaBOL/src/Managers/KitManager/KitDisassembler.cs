@@ -338,9 +338,9 @@ namespace ValviVik.PrireZa.BOL.Managers.KitManager
 				e.StopProcessing = true;
 				bRuleSuccess = false;
 			}
-			else
+			else if (target.ItemObject != null && target.ItemObject.IsSerialized)
 			{
-				// Any case other than a missing serial on a serialized item resets Quantity to 1.
+				// A serialized item with its serial given resets Quantity to 1.
 				// The Quantity setter then invalidates the transfer list.
 				target.Quantity = 1;
 			}
@@ -406,7 +406,7 @@ namespace ValviVik.PrireZa.BOL.Managers.KitManager
 			if(!string.IsNullOrEmpty(target.ComponentWithoutBin))
 			{
 			    e.Description = String.Format(Resources.IDS_NOBINFOUNDINCRIBDFORITEMSDISASSEMBLYABORTED,
-			        target.KitSerialIDObject.GetCrib(), target.ComponentWithoutBin);
+			        target.KitSerialIDObject != null ? target.KitSerialIDObject.GetCrib() : target.Crib, target.ComponentWithoutBin);
 				e.StopProcessing = true;
 			    e.Severity = RuleSeverity.Error;
 				bRuleSuccess = false;
