@@ -431,9 +431,10 @@ namespace ValviVik.PrireZa.BOL.Managers
                     }
                 }
 
-                // This call overwrites the approval result above, so the returned value is only
-                // whether a destination number is given.
-                valid = CustomRules.ValueRequiredForNullableField<int>(target, e);
+                // The required-value check runs only when the approval check above passed, so
+                // its result cannot hide an approval failure.
+                if (valid)
+                    valid = CustomRules.ValueRequiredForNullableField<int>(target, e);
             }
 
             return valid;
