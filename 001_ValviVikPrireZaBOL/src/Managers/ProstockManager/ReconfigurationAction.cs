@@ -52,9 +52,8 @@ namespace ValviVik.PrireZa.BOL.Managers.ProstockManager
             if (changeQty == 0)
                 ActionType = ReconfigurationTypeAction.Purge;
 
-            // A later test overrides Purge: a zero target with a positive start ends up as
-            // Subtract, so Purge remains only when the start is also zero.
-            if (originalQty > changeQty)
+            // A zero target stays Purge; Subtract applies only to a nonzero target.
+            else if (originalQty > changeQty)
                 ActionType = ReconfigurationTypeAction.Subtract;
 
             if (originalQty < changeQty)
