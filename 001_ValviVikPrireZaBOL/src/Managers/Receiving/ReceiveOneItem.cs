@@ -1166,6 +1166,7 @@ namespace ValviVik.PrireZa.BOL.Managers.Receiving
 
                     if (gi != null)
                     {
+                        gi = WORMapperBusinessBase<Gauge>.Create();
                         gi.SerialId = key;
                         gi.NextCertifyDate = nowTime;
                     }
@@ -1178,6 +1179,10 @@ namespace ValviVik.PrireZa.BOL.Managers.Receiving
                     }
 
                     item.Update(transaction);
+                    if (gi != null)
+                    {
+                        gi.Update(transaction);
+                    }
 
                     SerialItemManager.SerialItemManager.RecordStatusHistory(
                         key,
@@ -1308,8 +1313,8 @@ namespace ValviVik.PrireZa.BOL.Managers.Receiving
             if (MarkedComplete)
             {
                 // With MarkedComplete the shortfall is kept so OnOrder drops by the full open
-                // quantity. For example, ordered 10 and received 7 gives OnOrder -= 7 - 3 = 4.
-                // This looks inverted, but it matches the arithmetic as written.
+                // quantity. For example, ordered 10 and received 7 gives OnOrder -= 7 + 3 = 10.
+                // The shortfall is added to the received amount below.
                 receivingDifference = oldPOQuantity - RecdQuantity;
             }
 
@@ -1562,7 +1567,7 @@ namespace ValviVik.PrireZa.BOL.Managers.Receiving
                     // Only up to the ordered amount comes off OnOrder. Over-receipts do not drive
                     // it further down, and the result is floored at zero.
                     station.OnOrder -= Math.Min(RecdQuantity, oldPOQuantity)
-                                        - receivingDifference;
+                                        + Math.Max(receivingDifference, 0);
                     if (station.OnOrder.Value < 0)
                     {
                         station.OnOrder = 0;
