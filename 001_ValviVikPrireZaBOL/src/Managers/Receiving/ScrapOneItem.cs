@@ -291,9 +291,8 @@ namespace ValviVik.PrireZa.BOL.Managers.Receiving
             if ((pd = GetPODetail()) != null)
             {
                 STATION bin = STATION.Get(pd.CribBin);
-                // An exact match scraps the whole line in place. Any other amount splits the line,
-                // so a scrap larger than the ordered quantity leaves a negative remainder on the
-                // original line.
+                // An exact match scraps the whole line in place. Any smaller amount splits the line;
+                // a scrap larger than the ordered quantity is rejected by validation.
                 if (ScrapQuantity == pd.Quantity)
                 {
                     pd.Received = TransactionTime;
@@ -395,6 +394,17 @@ namespace ValviVik.PrireZa.BOL.Managers.Receiving
             ValidationRules.AddRule<ScrapOneItem, Csla.Validation.CommonRules.IntegerMinValueRuleArgs>(
                 Csla.Validation.CommonRules.IntegerMinValue,
                 new Csla.Validation.CommonRules.IntegerMinValueRuleArgs("ScrapQuantity", 0));
+            ValidationRules.AddRule<ScrapOneItem>(ScrapQuantityWithinOrder, "ScrapQuantity");
+        }
+
+        private static bool ScrapQuantityWithinOrder(ScrapOneItem target, RuleArgs e)
+        {
+            if (target.PODetailID != 0 && target.ScrapQuantity > target.Quantity)
+            {
+                e.Description = "Scrap quantity cannot exceed the order line quantity.";
+                return false;
+            }
+            return true;
         }
        
 		/// <summary>
