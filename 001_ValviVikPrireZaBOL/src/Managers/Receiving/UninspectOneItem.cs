@@ -508,9 +508,9 @@ namespace ValviVik.PrireZa.BOL.Managers.Receiving
                         // reopening this record in place.
                         if (remainPODetail != null)
                         {
-                            // Lifted addition: if the open record's Quantity is null, it stays
-                            // null. The partial path treats null as 0 instead.
-                            remainPODetail.Quantity += UninspectQuantity;
+                            // A null Quantity on the open record is treated as 0, as on the
+                            // partial path.
+                            remainPODetail.Quantity = (remainPODetail.Quantity ?? 0) + UninspectQuantity;
                             if (poDetail.OriginalQuantity != null)
                                 remainPODetail.OriginalQuantity += poDetail.OriginalQuantity;
 
