@@ -411,6 +411,7 @@ namespace ValviVik.PrireZa.BOL.Managers
             // DependencyPropertyKeyValueExists rule instead.
             ValidationRules.AddRule<RecoveryBillGenerator>(ActiveVendorRequired, VendorNumberProperty, 1);
             ValidationRules.AddRule<RecoveryBillGenerator>(SiteMustHaveManagedBins, SiteIDProperty, 1);
+            ValidationRules.AddDependentProperty(VendorNumberProperty.Name, SiteIDProperty.Name);
         }
         protected static bool ActiveVendorRequired(RecoveryBillGenerator target, RuleArgs e)
         {
