@@ -180,7 +180,7 @@ namespace ValviVik.PrireZa.BOL.Managers
             if (pSub.UsageType == (int)PrireZaDBStringConstants.AlternateUsageType.Related)
             {
                 r.UsageItemNumber = pSub.ItemNumber;
-                if (pSub.ItemNumber == OriginalItemNumber) r.UsageCribBin = OriginalCribBin;
+                r.UsageCribBin = pSub.ItemNumber == OriginalItemNumber ? OriginalCribBin : null;
             }
             else
             {
