@@ -123,10 +123,10 @@ namespace ValviVik.PrireZa.BOL.Managers
             {
                 INVENTRY item = INVENTRY.Get(POD.Item);
                 // For items received new as rework, the bin is taken from the station record for
-                // the crib and item rather than the detail's own bin; setting StationObject also
+                // the crib and reworked item rather than the detail's own bin; setting StationObject also
                 // sets CribBin.
                 if (item != null && item.IsReceiveNewAsRework() && !string.IsNullOrEmpty(item.ReworkedItemNumber))
-                    StationObject = STATION.GetFirst("CRIB={0} AND ITEM = {1}", "CribBin", POD.Crib, POD.Item);
+                    StationObject = STATION.GetFirst("CRIB={0} AND ITEM = {1}", "CribBin", POD.Crib, item.ReworkedItemNumber);
                 else
                     CribBin = POD.CribBin;
             }
@@ -475,7 +475,7 @@ namespace ValviVik.PrireZa.BOL.Managers
                 // The stock transaction is only written when the detail had a bin; quantity and
                 // cost are negative, e.g. 3 at 2.50 gives -3 and -7.50.
                 TRANS aTransaction = TRANS.Create("RTOSP", aDetail.DateOrdered.Value);
-                aTransaction.CribBin = thePODetail.CribBin;
+                aTransaction.CribBin = isBIN ? station.CribBin : thePODetail.CribBin;
                 aTransaction.Item = thePODetail.Item;
                 aTransaction.Quantity = -ReturnQuantity;
                 if (isBIN)
