@@ -437,6 +437,10 @@ namespace ValviVik.PrireZa.BOL.Managers.Rework
             IList<PendingOrder> pendingOrders;
             try
             {
+                if (!this.IsValid)
+                {
+                    throw new Csla.Validation.ValidationException(this.BrokenRulesCollection.ToString());
+                }
                 if (stationObject != null &&
                     stationObject.InventoryItem != null)
                 {
