@@ -192,8 +192,10 @@ namespace ValviVik.PrireZa.BOL.Managers
                     {
                         consign = 1;
                         // Otherwise the pending price is forced to consigned and takes the bin
-                        // quantity less one. For example, BinQuantity 10 gives remainder 9.
-                        remainder = (station.BinQuantity ?? 0) - consign;
+                        // quantity less the reversed quantity. This path is only reached by a
+                        // reversal, so Quantity is negative: BinQuantity 10 and Quantity -4 give
+                        // remainder 6.
+                        remainder = (station.BinQuantity ?? 0) - remainder;
                     }
                 }
                 // Only the first pending price entry is ever read or adjusted.
@@ -238,9 +240,9 @@ namespace ValviVik.PrireZa.BOL.Managers
                     pp.Quantity = (pp.Quantity ?? 0) + remainder;
                 }
 
-                // This test reads the original flags._fActions, not CurrentFlags. A switch chosen
-                // by the exact-quantity case above is therefore not seen here.
-                if ((flags._fActions & InventoryManager.CountFlags.fSwitch) != 0)
+                // This test reads CurrentFlags, so a switch chosen by the exact-quantity case
+                // above is seen here.
+                if ((CurrentFlags & InventoryManager.CountFlags.fSwitch) != 0)
                 {   // we switch the consigned status since entire bin will be eviscerated
                     station.Consignment = station.IsConsignment ? 0 : 1;
                     station.OverrideIssuePrice = localPrice;
@@ -375,9 +377,9 @@ namespace ValviVik.PrireZa.BOL.Managers
         {
             protected override void Execute(TransactionContext context)
             {
-                // No price is passed on this path, so the sale uses the bin's IssuePrice rather
-                // than the detail's RecoveryPrice.
+                // The detail's RecoveryPrice is passed, as on the whole-bill path.
                 SellTransaction transaction = SellTransaction.Create(_arg.RecBillCribBin, _arg.RecoveryQuantity ?? 0);
+                transaction.Price = _arg.RecoveryPrice;
                 transaction.Update(context);
                 _arg.RecBillTransNo = transaction.TransNo;
                 _arg.Update(context);
