@@ -342,7 +342,7 @@ namespace ValviVik.PrireZa.BOL.Managers
                         // Otherwise it is silently dropped. SourcePath must be set by an earlier
                         // "<<" line for the first check to use it.
                         string specifiedFile = cleanString.Substring(12).Trim();
-                        if (File.Exists(Path.Combine(SourcePath, specifiedFile)))
+                        if (SourcePath != null && File.Exists(Path.Combine(SourcePath, specifiedFile)))
                         {
                             FilesToSend.Add(specifiedFile);
                         }
@@ -420,7 +420,7 @@ namespace ValviVik.PrireZa.BOL.Managers
             {
                 string fileNameForTransport;
 
-                string fullyQualifiedFileName = Path.Combine(SourcePath, fileToSend);
+                string fullyQualifiedFileName = SourcePath != null ? Path.Combine(SourcePath, fileToSend) : fileToSend;
                 // Relative names found under SourcePath are sent by their full path. Any other
                 // name is passed through unchanged.
                 if (File.Exists(fullyQualifiedFileName))
