@@ -339,6 +339,7 @@ namespace ValviVik.PrireZa.BOL.Managers.SerialItemManager
             // 0 and fails the minimum of 1 until new serials are added.
             _selectedSerialIDList = null;
             _sourceItemSerialList = null;
+            PropertyHasChanged("SelectedQuantity");
             // LoadProperty sets the value without the change notification and rule check that
             // SetProperty would trigger.
             LoadProperty(AvailableQuantityProperty, 0);
