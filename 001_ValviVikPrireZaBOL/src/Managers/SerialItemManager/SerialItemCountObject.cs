@@ -30,7 +30,7 @@ namespace ValviVik.PrireZa.BOL.Managers.SerialItemManager
 		{
 			get
 			{
-				if (!FieldManager.FieldExists(UncountedItemsProperty))
+				if (_uncountedList == null)
 				{
 					// Both filtered lists are views over ItemSerialList, and membership depends on
 					// CycleCountDetailList, so the filters must be reapplied whenever the detail
