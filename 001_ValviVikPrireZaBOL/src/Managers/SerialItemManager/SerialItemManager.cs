@@ -106,9 +106,8 @@ namespace ValviVik.PrireZa.BOL.Managers.SerialItemManager
             else
             {
                 // Works on clones of both the serial item and the gauge, so projecting a date
-                // never alters the caller's records. is2.Gauge is used after this, not g2, so
-                // whether the clone carries its own gauge decides which object the inactive days
-                // are added to.
+                // never alters the caller's records. The inactive days are added to g2, the
+                // gauge that the recalculation below works on.
                 ItemSerial is2 = is1.Clone();
                 Gauge g2 = g1.Clone();
                 // An inactive item is projected as if it were checked in today. The days already
@@ -117,7 +116,7 @@ namespace ValviVik.PrireZa.BOL.Managers.SerialItemManager
                 if (is2.IsStatus(GaugeStatuses.Inactive))
                 {
                     int inactiveDays = GetStatusDuration(is2).Days;
-                    is2.Gauge.InactiveDays = is2.Gauge.InactiveDays.GetValueOrDefault(0) +
+                    g2.InactiveDays = g2.InactiveDays.GetValueOrDefault(0) +
                         inactiveDays;
                     is2.Status = (int)GaugeStatuses.CheckedIn;
                 }
