@@ -392,6 +392,13 @@ namespace ValviVik.PrireZa.BOL.Managers.SerialItemManager
                 else if (itemSerial.IsStatus(GaugeStatuses.CheckedOut))
                 {
                     trOptions |= TransferFlags.NoBinQuantity;
+                    if (Status == GaugeStatuses.Serviceable)
+                    {
+                        // Returning a checked-out gauge to Serviceable ends the check-out. The
+                        // check-out rows and the holder are cleared together.
+                        CHECKOUT.Delete(transaction, "SerialID={0}", new object[] { SerialId });
+                        itemSerial.SerialIDEmployee = string.Empty;
+                    }
                 }
                 else if (itemSerial.IsStatus(GaugeStatuses.Inactive))
                 {
