@@ -555,7 +555,8 @@ namespace ValviVik.PrireZa.BOL.Managers
                     if (siteFilter != null)
                     {
                         
-                        if (!string.IsNullOrEmpty(siteFilter.CribFilterString) || !string.IsNullOrEmpty(siteFilter.FilterString))
+                        if (!string.IsNullOrEmpty(siteFilter.CribFilterString) || !string.IsNullOrEmpty(siteFilter.FilterString)
+                            || (!GlobalSettingsCache.CribSecurity && !string.IsNullOrEmpty(siteFilter.InFilterString)))
                         {
                             if (GlobalSettingsCache.CribSecurity)
                             {
