@@ -501,6 +501,7 @@ namespace ValviVik.PrireZa.BOL.Managers
                             Transfers pT = Transfers.Create();
 
                             UpdateLocalTransfer(Context, pST, pT, true);
+                            pST.Update(WHContext);
                             ++AddCount;
                         }
                         else
