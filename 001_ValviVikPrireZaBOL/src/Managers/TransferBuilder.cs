@@ -827,7 +827,7 @@ namespace ValviVik.PrireZa.BOL.Managers
 
                     filter.Append("EXISTS (SELECT * FROM CRIB WHERE STATION.CRIB=CRIB.CRIB");
 
-                    if (this.SourceType == OTHER_SITE)
+                    if (this.DestType == OTHER_SITE)
                         filter.Append(" AND STATION.SITENO=CRIB.SITENO");
 
                     filter.AppendFormat(" AND ENABLESITETRANSFERS = {0})", (byte)Crib.YesNo.Yes);
