@@ -39,12 +39,9 @@ namespace ValviVik.PrireZa.BOL.Managers
 		/// <summary>
 		/// for the destination id has been assigned
 		/// </summary>
-		SerialIdAssigned   = 1<<22,
+		SerialIdAssigned   = 1<<26,
 
 
-		/// <summary>
-		/// Bit 26 is unused by the members shown.
-		/// </summary>
 		HomeCribSet		   = 1<<27,
 		AltDestination     = 1<<28,
 		AutoComplete	   = 1<<29,
