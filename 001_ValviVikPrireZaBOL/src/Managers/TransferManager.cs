@@ -258,7 +258,7 @@ namespace ValviVik.PrireZa.BOL.Managers {
             // Otherwise a uniquely named AUTO bin is generated instead. Example: crib 2 and item
             // "ABC" give "02-ABC".
             if (pszCribBin.Length <= CBCHARS_LEN
-                && STATION.GetFirst("Crib = {0} AND ITEM = {1}", "CribBin", Crib, ItemNumber) == null) {
+                && STATION.Get(pszCribBin) == null) {
                 STATION STItem = STATION.Create();
                 STItem.CribBin = pszCribBin;
                 STItem.Crib = (short)Crib;
