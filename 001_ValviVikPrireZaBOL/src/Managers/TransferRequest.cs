@@ -1850,7 +1850,7 @@ namespace ValviVik.PrireZa.BOL.Managers
             // instead of removing stock from the source bin twice.
             if (GlobalSettingsCache.Get("Advanced", "CheckDuplicateTransferInitiation", true))
             {
-                if (IsFlagSet(TransferFlags.InitiateOnly) && (int?)T.TransferStatus == (int)TransferStatuses.TransferInProgress)
+                if (IsFlagSet(TransferFlags.InitiateOnly) && T != null && (int?)T.TransferStatus == (int)TransferStatuses.TransferInProgress)
                 {
                     ErrorMessage = string.Format(Resources.IDS_MSG_TRANSFERSTATUSNOTVALIDFORACTION, T.Counter,
                                                  TransferStatusList.GetList()[(int)T.TransferStatus.Value].Value);
@@ -2051,7 +2051,7 @@ namespace ValviVik.PrireZa.BOL.Managers
                                                    : transUsage.UsageCribBin;
                     if (!sOldTransferUsageCribBin.Equals(CribBinFrom))
                     {
-                        stOldTransferUsage = STATION.Get(UsageCribBin);
+                        stOldTransferUsage = STATION.Get(sOldTransferUsageCribBin);
                     }
                 }
             }
@@ -2360,11 +2360,12 @@ namespace ValviVik.PrireZa.BOL.Managers
                     // If the station is updated when it is 'lot-tagged' then zero it out of the lot.
                     if (GlobalSettingsCache.Get("Options", "EnforceOneLotperBin", false) || stTo.StationLotNo != null)
                     {
+                        int? lotNoIn = trx != null ? trx.LotNo : (LotNo != 0 ? LotNo : (int?)null);
                         if (stTo.IsTrackLotNumber &&
-                            stTo.StationLotNo.GetValueOrDefault(0) != trx.LotNo.GetValueOrDefault(0) &&
+                            stTo.StationLotNo.GetValueOrDefault(0) != lotNoIn.GetValueOrDefault(0) &&
                             stTo.BinQuantity.GetValueOrDefault(0) == 0)
                         {
-                            stTo.StationLotNo = trx.LotNo;
+                            stTo.StationLotNo = lotNoIn;
                         }
                     }
 
