@@ -54,7 +54,7 @@ namespace ValviVik.PrireZa.BOL.Mobile
             DataColumnInfoCollection dataColumnInfoCollection = DatabaseHelper.GetColumnInfoCollection(type);
             using (MemoryStream memoryStream = new MemoryStream())
             {
-                XmlTextWriter writer = new XmlTextWriter(memoryStream, Encoding.UTF8);
+                XmlTextWriter writer = new XmlTextWriter(memoryStream, new UTF8Encoding(false));
                 writer.Formatting = Formatting.Indented;
                 writer.WriteStartDocument();
                 writer.WriteStartElement("columns");
@@ -96,8 +96,8 @@ namespace ValviVik.PrireZa.BOL.Mobile
                 writer.WriteEndElement();
                 writer.Flush();
                 writer.Close();
-                // The bytes may begin with a UTF-8 byte order mark written by the writer, and
-                // decoding keeps it as a leading character.
+                // The writer emits no UTF-8 byte order mark, so the decoded text
+                // begins with the XML declaration.
                 return Encoding.UTF8.GetString(memoryStream.ToArray());
             }
         }
