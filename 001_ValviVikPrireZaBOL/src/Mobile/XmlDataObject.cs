@@ -226,7 +226,7 @@ namespace ValviVik.PrireZa.BOL.Mobile
             try
             {
                 DeviceRouting dr = Csla.WORMapper.WORMapperBusinessBase<DeviceRouting>.
-                    GetFirst(string.Format("DeviceId like '%{0}%'", (DeviceId ?? string.Empty).Replace("'", "''")));
+                    GetFirst(string.Format("DeviceId = '{0}'", (DeviceId ?? string.Empty).Replace("'", "''")));
 
 
                 if (dr == null)
