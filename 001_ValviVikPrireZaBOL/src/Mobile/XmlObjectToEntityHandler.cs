@@ -38,24 +38,24 @@ namespace ValviVik.PrireZa.BOL.Mobile
                                           {
                                               Id = x.Element("ID").Value,
                                               Name = x.Element("NAME").Value,
-                                              User1 = x.Element("USER1").Value ?? string.Empty,
-                                              User2 = x.Element("USER2").Value ?? string.Empty,
-                                              User3 = x.Element("USER3").Value ?? string.Empty,
-                                              User4 = x.Element("USER4").Value ?? string.Empty,
-                                              User5 = x.Element("USER5").Value ?? string.Empty,
-                                              User6 = x.Element("USER6").Value ?? string.Empty,
-                                              Password = x.Element("EMPLOYEEPASSWORD").Value ?? string.Empty,
-                                              BadgeNumber = x.Element("BADGENUMBER").Value ?? string.Empty,
-                                              EmployeeFodControl = x.Element("EMPLOYEEFODCONTROL").Value ?? string.Empty,
-                                              AllowableOptions = x.Element("ALLOWOPTIONS").Value ?? string.Empty,
-                                              AccessCode = x.Element("ACCESSCODE").Value ?? string.Empty,
-                                              AccessCodeEx = x.Element("ACCESSCODEEX").Value ?? string.Empty,
-                                              EmployeeLocalID = x.Element("EMPLOYEELOCALID").Value ?? string.Empty,
-                                              EmployeeSiteID = x.Element("EMPLOYEESITEID").Value ?? string.Empty,
-                                              EmployeeEmailAddress = x.Element("EMPLOYEEEMAILADDRESS").Value ?? string.Empty,
-                                              Supervisor = x.Element("SUPERVISOR").Value ?? string.Empty,
-                                              EmployeeInactive = x.Element("EMPLOYEEINACTIVE").Value ?? string.Empty,
-                                              PasswordExpiration = x.Element("PASSWORDEXPIRATION").Value ?? string.Empty,
+                                              User1 = (string) x.Element("USER1") ?? string.Empty,
+                                              User2 = (string) x.Element("USER2") ?? string.Empty,
+                                              User3 = (string) x.Element("USER3") ?? string.Empty,
+                                              User4 = (string) x.Element("USER4") ?? string.Empty,
+                                              User5 = (string) x.Element("USER5") ?? string.Empty,
+                                              User6 = (string) x.Element("USER6") ?? string.Empty,
+                                              Password = (string) x.Element("EMPLOYEEPASSWORD") ?? string.Empty,
+                                              BadgeNumber = (string) x.Element("BADGENUMBER") ?? string.Empty,
+                                              EmployeeFodControl = (string) x.Element("EMPLOYEEFODCONTROL") ?? string.Empty,
+                                              AllowableOptions = (string) x.Element("ALLOWOPTIONS") ?? string.Empty,
+                                              AccessCode = (string) x.Element("ACCESSCODE") ?? string.Empty,
+                                              AccessCodeEx = (string) x.Element("ACCESSCODEEX") ?? string.Empty,
+                                              EmployeeLocalID = (string) x.Element("EMPLOYEELOCALID") ?? string.Empty,
+                                              EmployeeSiteID = (string) x.Element("EMPLOYEESITEID") ?? string.Empty,
+                                              EmployeeEmailAddress = (string) x.Element("EMPLOYEEEMAILADDRESS") ?? string.Empty,
+                                              Supervisor = (string) x.Element("SUPERVISOR") ?? string.Empty,
+                                              EmployeeInactive = (string) x.Element("EMPLOYEEINACTIVE") ?? string.Empty,
+                                              PasswordExpiration = (string) x.Element("PASSWORDEXPIRATION") ?? string.Empty,
                                           };
                 var avm = newEmployeeElements.FirstOrDefault();
                 EMPLOYEE employeeExists = EMPLOYEE.GetFirst(
@@ -67,7 +67,7 @@ namespace ValviVik.PrireZa.BOL.Mobile
                     EMPLOYEE EMP = EMPLOYEE.Create();
                     EMP.Id = avm.EmployeeLocalID;
                     EMP.LastName = arrayNAME[0].ToString();
-                    EMP.FirstName = arrayNAME[1].ToString();
+                    EMP.FirstName = arrayNAME.Length > 1 ? arrayNAME[1].ToString() : string.Empty;
                     EMP.Name = avm.Name;
                     EMP.User1 = avm.User1;
                     EMP.User2 = avm.User2;
@@ -84,8 +84,8 @@ namespace ValviVik.PrireZa.BOL.Mobile
                     EMP.Supervisor = avm.Supervisor;
                     EMP.EmployeeLocalID = avm.EmployeeLocalID;
                     EMP.EmployeeSiteID = avm.EmployeeSiteID;
-                    EMP.EmployeeInactive = Convert.ToByte(avm.EmployeeInactive);
-                    EMP.EmployeeFODControl = Convert.ToByte(avm.EmployeeFodControl);
+                    EMP.EmployeeInactive = string.IsNullOrEmpty(avm.EmployeeInactive) ? EMP.EmployeeInactive : Convert.ToByte(avm.EmployeeInactive);
+                    EMP.EmployeeFODControl = string.IsNullOrEmpty(avm.EmployeeFodControl) ? EMP.EmployeeFODControl : Convert.ToByte(avm.EmployeeFodControl);
                     employeeExists = EMP.Save();
                 }
 
@@ -172,7 +172,7 @@ namespace ValviVik.PrireZa.BOL.Mobile
 
                 string[] arrayNAME = avm.Name.Split(',');
                 employee.LastName = arrayNAME[0].ToString();
-                employee.FirstName = arrayNAME[1].ToString();
+                employee.FirstName = arrayNAME.Length > 1 ? arrayNAME[1].ToString() : string.Empty;
                 employee.Name = avm.Name;
                 employee.User1 = avm.User1;
                 employee.User2 = avm.User2;
@@ -378,7 +378,6 @@ namespace ValviVik.PrireZa.BOL.Mobile
                 foreach (var avm in newTransElements.ToList())
                 {
                     ATRTransaction transactionRecord = ATRTransaction.Create();
-                    transactionRecord.Crib = STATION.CribOf(avm.CribBin);
                     transactionRecord.EmployeeID = avm.EmployeeID;
                     transactionRecord.IssuedTo = avm.IssuedTo;
                     transactionRecord.DeviceSequenceNo = Convert.ToInt32(avm.Id);
@@ -391,6 +390,7 @@ namespace ValviVik.PrireZa.BOL.Mobile
                     {
                         transactionRecord.CribBin = avm.CribBin;
                     }
+                    transactionRecord.Crib = STATION.CribOf(transactionRecord.CribBin);
                     transactionRecord.Quantity = Convert.ToInt32(avm.Quantity);
                     transactionRecord.TransDate = Convert.ToDateTime(avm.TransTime);
                     transactionRecord.TransType = (ATRTransType)(Convert.ToByte(avm.Mode));
