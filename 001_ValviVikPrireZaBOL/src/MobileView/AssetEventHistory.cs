@@ -144,15 +144,15 @@ namespace ValviVik.PrireZa.BOL.MobileView
                 // leaves the object clean, so this first read does not mark it dirty.
                 if (!FieldManager.FieldExists(TemperatureProperty))
                 {
-                    // A missing Celsius reading becomes 0 and is then converted, so an unknown
-                    // temperature shows as 32 in Fahrenheit or 273.15 in Kelvin instead of null.
-                    var tmpVal = TempCelsius.GetValueOrDefault();
+                    // A missing Celsius reading stays null through the conversion, so an unknown
+                    // temperature is reported as null in every unit.
+                    var tmpVal = TempCelsius;
 
                     // Convert temperature units as necessary.
                     if (TemperatureUnit == MobileViewManager.TemperatureUnits.Farenheit)
-                        tmpVal = (float)(tmpVal * 1.8 + 32);
+                        tmpVal = (float?)(tmpVal * 1.8 + 32);
                     else if (TemperatureUnit == MobileViewManager.TemperatureUnits.Kelvin)
-                        tmpVal = (float)(tmpVal + 273.15);
+                        tmpVal = (float?)(tmpVal + 273.15);
 
                     LoadProperty(TemperatureProperty, tmpVal);
                 }
