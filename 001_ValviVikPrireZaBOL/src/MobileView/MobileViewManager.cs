@@ -557,8 +557,8 @@ namespace ValviVik.PrireZa.BOL.MobileView
                     {
                         foundMap = _areaApiService.findPopulatedMapById(MapId, true);
                         MemoryStream ms = new MemoryStream(foundMap.image);
-                        _mapImage = new Bitmap(ms);
                         dummyImage = new Bitmap(ms);
+                        _mapImage = new Bitmap(dummyImage);
                         ms.Close();
                     }
                 }
@@ -597,16 +597,14 @@ namespace ValviVik.PrireZa.BOL.MobileView
 
             public void Dispose()
             {
-                _eventApiService.Dispose();
-                _areaApiService.Dispose();
-                _systemApiService.Dispose();
-                _categoryApiService.Dispose();
-                _tagApiService.Dispose();
-                _assetApiService.Dispose();
-                _locatorApiService.Dispose();
+                if (_eventApiService != null) _eventApiService.Dispose();
+                if (_areaApiService != null) _areaApiService.Dispose();
+                if (_systemApiService != null) _systemApiService.Dispose();
+                if (_categoryApiService != null) _categoryApiService.Dispose();
+                if (_tagApiService != null) _tagApiService.Dispose();
+                if (_assetApiService != null) _assetApiService.Dispose();
+                if (_locatorApiService != null) _locatorApiService.Dispose();
 
-                _areaApiService.Dispose();
-                _eventApiService.Dispose();
                 serviceLocator = null;
             }
         }
