@@ -257,7 +257,8 @@ namespace ValviVik.PrireZa.BOL.MobileView
       // report them.
       if (!WelsaZa.Internals.EntityKey.IsNull(value, false))
       {
-        var mvm = new MobileViewManager();
+        using (var mvm = new MobileViewManager())
+        {
         if (!mvm.Connect()) { 
           e.Severity = RuleSeverity.Error;
           e.Description = string.Format("Could not connect to MobileView Server {0}", mvm.Host);
@@ -272,6 +273,7 @@ namespace ValviVik.PrireZa.BOL.MobileView
           e.Description = string.Format("Tag already assigned to asset: {0}", asset.name);
           return false;
         }
+        }
       }
       return true;
     }
@@ -282,7 +284,8 @@ namespace ValviVik.PrireZa.BOL.MobileView
       object value = ValviVik.PrireZa.Util.ReflectHelper.GetPropertyValue(target, e.PropertyName);
       if (!WelsaZa.Internals.EntityKey.IsNull(value, false))
       {
-        var mvm = new MobileViewManager();
+        using (var mvm = new MobileViewManager())
+        {
         // A null result means the tag is free; any other value names the entity already holding it
         // and makes the object invalid.
         string assocTo = mvm.IsTagAssociated(value.ToString());
@@ -292,6 +295,7 @@ namespace ValviVik.PrireZa.BOL.MobileView
           // already associated with another entity
           e.Description = string.Format("Tag already associated with {0}", assocTo);
           return false;
+        }
         }
       }
       return true;
