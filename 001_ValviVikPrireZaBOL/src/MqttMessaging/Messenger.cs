@@ -77,6 +77,7 @@ namespace ValviVik.PrireZa.BOL.MqttMessaging
         /// Several entries may share a topic, and each matching one is invoked.
         /// </summary>
         private List<KeyValuePair<string, Action<string>>> _subHandlers = new List<KeyValuePair<string, Action<string>>>();
+        private List<string> _subTopics = new List<string>();
         private Messenger()
         {
         }
@@ -104,9 +105,9 @@ namespace ValviVik.PrireZa.BOL.MqttMessaging
             {
                 handlers.AddRange(_subHandlers.Where((kv) =>
                 {
-                    // The pattern has no anchors, so it matches anywhere in the topic. "atr/x"
-                    // also matches "atr/x/receive".
-                    return Regex.IsMatch(e.Topic, kv.Key);
+                    // The pattern is anchored, so it must match the whole topic. "atr/x"
+                    // does not match "atr/x/receive".
+                    return Regex.IsMatch(e.Topic, "^" + kv.Key + "$");
                 }).Select((kv) =>
                 {
                     return kv.Value;
@@ -351,6 +352,7 @@ namespace ValviVik.PrireZa.BOL.MqttMessaging
                 if (_client.IsConnected)
                 {
                     StopConnectTimer();
+                    Resubscribe();
                     OnMessengerStatusUpdated(MQTTConnectionStatus.Connected);
                 }
             }
@@ -358,6 +360,20 @@ namespace ValviVik.PrireZa.BOL.MqttMessaging
             {
                 StaticLogger<ValviVik.PrireZa.BOL.Diagnostics.Debug>.LogError("Error connecting to MQTT Broker: {0}", ex);
                 OnMessengerStatusUpdated(MQTTConnectionStatus.Error);
+            }
+        }
+
+        private void Resubscribe()
+        {
+            string[] topics;
+            lock (_subLock)
+            {
+                topics = _subTopics.Distinct().ToArray();
+            }
+
+            if (topics.Length > 0)
+            {
+                _client.Subscribe(topics, topics.Select((t) => (byte)0).ToArray());
             }
         }
 
@@ -374,10 +390,11 @@ namespace ValviVik.PrireZa.BOL.MqttMessaging
             _client.Unsubscribe(new string[] { topic });
             lock (_subLock)
             {
-                // Removes only the first entry whose key equals the topic, ignoring case. Keys are
-                // stored in regex form, so a wildcard topic such as "a/+" does not equal its key
-                // "a/[^/]+".
-                var pair = _subHandlers.Where((p) => { return string.Equals(p.Key, topic, StringComparison.InvariantCultureIgnoreCase); }).FirstOrDefault();
+                // Removes only the first entry whose key equals the regex form of the topic,
+                // ignoring case. Keys are stored in regex form, so "a/+" is compared as "a/[^/]+".
+                string rtopic = topic.Replace(PLUS_WILDCARD, PLUS_WILDCARD_REPLACE).Replace(SHARP_WILDCARD, SHARP_WILDCARD_REPLACE);
+                _subTopics.Remove(topic);
+                var pair = _subHandlers.Where((p) => { return string.Equals(p.Key, rtopic, StringComparison.InvariantCultureIgnoreCase); }).FirstOrDefault();
                 if (_subHandlers.Contains(pair))
                 {
                     _subHandlers.Remove(pair);
@@ -392,8 +409,12 @@ namespace ValviVik.PrireZa.BOL.MqttMessaging
             // Only '+' and '#' are translated. Other regex metacharacters in the topic are left as
             // they are and are read as regex syntax.
             string rtopic = topic.Replace(PLUS_WILDCARD, PLUS_WILDCARD_REPLACE).Replace(SHARP_WILDCARD, SHARP_WILDCARD_REPLACE);
-            // Unlike the other accesses to the list, this one is not under _subLock.
-            _subHandlers.Add(new KeyValuePair<string, Action<string>>(rtopic, handler));
+            // Like the other accesses to the list, this one is under _subLock.
+            lock (_subLock)
+            {
+                _subHandlers.Add(new KeyValuePair<string, Action<string>>(rtopic, handler));
+                _subTopics.Add(topic);
+            }
         }
 
         public void Publish(IMqttMessage msg)
