@@ -228,7 +228,7 @@ namespace ValviVik.PrireZa.BOL.Options
       OptionFlags dbFlags = GetDatabaseFlags();
 
       IList<OptionInfo> optionNodes;
-      // Enterprise installs keep the full list unfiltered, which also skips the database-flag
+      // Enterprise installs keep enterprise-only options but still apply the database-flag
       // test.
       if (!isEnter)
       {
@@ -238,7 +238,8 @@ namespace ValviVik.PrireZa.BOL.Options
       }
       else
       {
-        optionNodes = optionList;
+        optionNodes = GetApplicableNodes(optionList, x => (x.Flags & OptionFlags.OIF_DB_MASK) == 0 || 
+          (((x.Flags & OptionFlags.OIF_DB_MASK) & dbFlags) != 0));
       }
 
       // Create nodes and add to the list
