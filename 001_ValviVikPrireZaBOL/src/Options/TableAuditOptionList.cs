@@ -72,10 +72,10 @@ namespace ValviVik.PrireZa.BOL.Options
         // get the table schema so if we can retrieve a list of all -interesting- fields this table contains
         DataColumnInfo[] cols = DatabaseHelper.GetColumnInfoCollection(entityType).Columns.ToArray();
 
-        // We do the sorting after work. This is not the best example of culture independent sort
+        // We do the sorting after work. This sort is ordinal and case-insensitive, like the merge.
         // However in this instance we do not display the fields the user but we still sort
         // table and field names to make record merging easier.
-        Array.Sort(cols, (x, y) => x.ColumnName.CompareTo(y.ColumnName));
+        Array.Sort(cols, (x, y) => string.Compare(x.ColumnName, y.ColumnName, StringComparison.OrdinalIgnoreCase));
 
         foreach (DataColumnInfo col in cols)
         {
