@@ -626,9 +626,8 @@ namespace ValviVik.PrireZa.BOL.Ranger {
             foreach (LinkedFiles image in images)
             {
               // Each file is re-encoded as PNG bytes so that the image column holds a single
-              // uniform format. The Image object is not disposed here.
-              Image img = Image.FromFile(image.FileName, true);
-
+              // uniform format. The Image object is disposed once its bytes are saved.
+              using (Image img = Image.FromFile(image.FileName, true))
               using (var ms = new MemoryStream())
               {
                 img.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
@@ -880,7 +879,7 @@ namespace ValviVik.PrireZa.BOL.Ranger {
 
     /// <summary>
     /// Applies Sequence1 as the sort of the first data band and binds GroupHeader0..3 to
-    /// Sequence1..4. Each sequence must have the form "Table.Field" when the matching group header
+    /// Sequence1..4. Each non-empty sequence must have the form "Table.Field" when the matching group header
     /// exists, because parts[1] is read without a check. A group header also requires a
     /// GroupHeaderTextN component whenever the field exists in the first data source.
     /// </summary>
@@ -925,7 +924,7 @@ namespace ValviVik.PrireZa.BOL.Ranger {
             }
           }
           var gh1 = StimulsoftReport.GetComponentByName("GroupHeader1") as StiGroupHeaderBand;
-          if (gh1 != null)
+          if (gh1 != null && !string.IsNullOrEmpty(Sequence2))
           {
             var parts = Sequence2.Split('.');
             var fieldName = parts[1];
@@ -937,7 +936,7 @@ namespace ValviVik.PrireZa.BOL.Ranger {
             }
           }
           var gh2 = StimulsoftReport.GetComponentByName("GroupHeader2") as StiGroupHeaderBand;
-          if (gh2 != null)
+          if (gh2 != null && !string.IsNullOrEmpty(Sequence3))
           {
             var parts = Sequence3.Split('.');
             var fieldName = parts[1];
@@ -949,7 +948,7 @@ namespace ValviVik.PrireZa.BOL.Ranger {
             }
           }
           var gh3 = StimulsoftReport.GetComponentByName("GroupHeader3") as StiGroupHeaderBand;
-          if (gh3 != null)
+          if (gh3 != null && !string.IsNullOrEmpty(Sequence4))
           {
             var parts = Sequence4.Split('.');
             var fieldName = parts[1];
