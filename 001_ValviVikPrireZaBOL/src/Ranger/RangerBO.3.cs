@@ -309,7 +309,7 @@ namespace ValviVik.PrireZa.BOL.Ranger
 			if (dataName.ToUpperInvariant().StartsWith("USER"))
 			{
 				var parts = dataName.Split(new char[] { '.' });
-				if (parts.Length == 2)
+				if (parts.Length == 2 && string.Compare(parts[0], "USER", StringComparison.OrdinalIgnoreCase) == 0)
 				{
 					parts[0] = "USER1";
 					dataName = string.Format("{0}.{1}", parts[0], parts[1]);
@@ -385,11 +385,11 @@ namespace ValviVik.PrireZa.BOL.Ranger
 						}
 						else if (toSet)
 						{
-							selection = selection + string.Format("{{{0}}} >= {2}{1}{2} AND ", dataName, @from, wrapper);
+							selection = selection + string.Format("{{{0}}} >= {2}{1}{2} AND ", dataName, @from.Replace("'", "''"), wrapper);
 						}
 						else
 						{
-							selection = selection + string.Format("{{{0}}} = {2}{1}{2}", dataName, @from, wrapper);
+							selection = selection + string.Format("{{{0}}} = {2}{1}{2}", dataName, @from.Replace("'", "''"), wrapper);
 						}
 
 						if (!string.IsNullOrEmpty(label))
@@ -420,7 +420,7 @@ namespace ValviVik.PrireZa.BOL.Ranger
 							extra = extra + "z";
 						}
 
-						selection = selection + string.Format("{{{0}}} <= {2}{1}{3}{2}", dataName, to, wrapper, extra);
+						selection = selection + string.Format("{{{0}}} <= {2}{1}{3}{2}", dataName, to.Replace("'", "''"), wrapper, extra);
 
 						if (fromSet)
 						{
