@@ -247,7 +247,7 @@ namespace ValviVik.PrireZa.BOL.Ranger
                                 endDate = DateTo;
                                 DateTime tempDate = endDate.Value;
                                 endDate = tempDate.AddDays(1); // want < next day after ranger given date
-                                SelectionAppend(string.Format("{{{0}}} < Date({1},{2},{3}))", name,
+                                SelectionAppend(string.Format("{{{0}}} < Date({1},{2},{3})", name,
                                     endDate.Value.Year, endDate.Value.Month, endDate.Value.Day), ref selection);
 
                                 LabelAppend(String.Format("{0} <= {1}", rd.LabelName, DateTo.Value.ToShortDateString()), ref label);
@@ -272,7 +272,7 @@ namespace ValviVik.PrireZa.BOL.Ranger
                     else if (item.SelectionName == "SerialStatus") //Server with ASGCM-5 -  Search has multiple returned results
                     {
 						//table name should be database table name
-                        if (String.Compare(cRpt.GetRptName(), "serialhs.rpt", StringComparison.OrdinalIgnoreCase) == 0)//LU #7046: if serial history then use different table for search
+                        if (String.Compare(fileName, "serialhs.rpt", StringComparison.OrdinalIgnoreCase) == 0)//LU #7046: if serial history then use different table for search
                             item.SetDbColumnName("SerialStatusHistory.Status");
                         else
                             item.SetDbColumnName("SerialStatus.Status");
@@ -602,6 +602,10 @@ namespace ValviVik.PrireZa.BOL.Ranger
                                    DateSelectionLabel.Equals(Properties.Resources.ResourceManager.GetString(datum.LabelName), StringComparison.OrdinalIgnoreCase))))
                         {
                             rd = datum;
+                        }
+                        else
+                        {
+                            continue;
                         }
                         string name = rd.DataName;
                         if (DateFrom != null && DateTo != null)
