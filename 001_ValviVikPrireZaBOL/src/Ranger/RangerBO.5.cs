@@ -67,7 +67,7 @@ namespace ValviVik.PrireZa.BOL.Ranger
                 }
                 else
                 {
-                    strSelJoin = string.Format("{{PO.PONumber}} = {0}", PONumber);
+                    strSelJoin = string.Format("PO.PONumber = {0}", PONumber);
                 }
 
                 string strTaxRate = GlobalSettingsCache.Get("Options", "SalesTax", "0");
@@ -245,7 +245,7 @@ namespace ValviVik.PrireZa.BOL.Ranger
                 }
                 else if (Consignment == 2) // "Exclude Consignment"
                 {
-                    SelectionAppend("TRANS.Consignment IS NULL OR TRANS.Consignment <> 1", ref strSelJoin);
+                    SelectionAppend("(TRANS.Consignment IS NULL OR TRANS.Consignment <> 1)", ref strSelJoin);
                     LabelAppend(Resources.IDS_NONCONSIGNMENTITEMS, ref strLabel);
                 }
 
