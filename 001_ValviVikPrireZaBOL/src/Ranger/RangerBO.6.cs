@@ -215,8 +215,8 @@ namespace ValviVik.PrireZa.BOL.Ranger
                     (this.DateSelectionType.Equals(originalCultureResSet.GetString("IDS_THISMONTH"), StringComparison.OrdinalIgnoreCase)))
                 {
 
-                    this.DateFrom = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1, CultureInfo.CurrentCulture.Calendar);
-                    this.DateTo = new DateTime(DateTime.Today.Year, DateTime.Today.Month, DateTime.DaysInMonth(DateTime.Today.Year, DateTime.Today.Month), CultureInfo.CurrentCulture.Calendar);
+                    this.DateFrom = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1, CultureInfo.InvariantCulture.Calendar);
+                    this.DateTo = new DateTime(DateTime.Today.Year, DateTime.Today.Month, DateTime.DaysInMonth(DateTime.Today.Year, DateTime.Today.Month), CultureInfo.InvariantCulture.Calendar);
 
                 }
 
@@ -227,8 +227,8 @@ namespace ValviVik.PrireZa.BOL.Ranger
                     // The first of the month is built before stepping back one month, so a day
                     // that is missing from the earlier month can never be hit. For example, on
                     // March 31 this gives February 1, and DateTo becomes February 28 or 29.
-                    this.DateFrom = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1, CultureInfo.CurrentCulture.Calendar).AddMonths(-1);
-                    this.DateTo = new DateTime(this.DateFrom.Value.Year, this.DateFrom.Value.Month, DateTime.DaysInMonth(this.DateFrom.Value.Year, this.DateFrom.Value.Month), CultureInfo.CurrentCulture.Calendar);
+                    this.DateFrom = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1, CultureInfo.InvariantCulture.Calendar).AddMonths(-1);
+                    this.DateTo = new DateTime(this.DateFrom.Value.Year, this.DateFrom.Value.Month, DateTime.DaysInMonth(this.DateFrom.Value.Year, this.DateFrom.Value.Month), CultureInfo.InvariantCulture.Calendar);
                 }
 
                 else if ((this.DateSelectionType.Equals(enUSResSet.GetString("IDS_THISYEAR"), StringComparison.OrdinalIgnoreCase))
@@ -236,8 +236,8 @@ namespace ValviVik.PrireZa.BOL.Ranger
                     (this.DateSelectionType.Equals(originalCultureResSet.GetString("IDS_THISYEAR"), StringComparison.OrdinalIgnoreCase)))
                 {
 
-                    this.DateFrom = new DateTime(DateTime.Today.Year, 1, 1, CultureInfo.CurrentCulture.Calendar);
-                    this.DateTo = new DateTime(DateTime.Today.Year, 12, 31, CultureInfo.CurrentCulture.Calendar);
+                    this.DateFrom = new DateTime(DateTime.Today.Year, 1, 1, CultureInfo.InvariantCulture.Calendar);
+                    this.DateTo = new DateTime(DateTime.Today.Year, 12, 31, CultureInfo.InvariantCulture.Calendar);
                 }
 
                 else if ((this.DateSelectionType.Equals(enUSResSet.GetString("IDS_LASTYEAR"), StringComparison.OrdinalIgnoreCase))
@@ -246,8 +246,8 @@ namespace ValviVik.PrireZa.BOL.Ranger
                 {
                     // AddYears on Dec 31 always stays Dec 31, so this is the whole of the previous
                     // calendar year.
-                    this.DateFrom = new DateTime(DateTime.Today.Year, 1, 1, CultureInfo.CurrentCulture.Calendar).AddYears(-1);
-                    this.DateTo = new DateTime(DateTime.Today.Year, 12, 31, CultureInfo.CurrentCulture.Calendar).AddYears(-1);
+                    this.DateFrom = new DateTime(DateTime.Today.Year, 1, 1, CultureInfo.InvariantCulture.Calendar).AddYears(-1);
+                    this.DateTo = new DateTime(DateTime.Today.Year, 12, 31, CultureInfo.InvariantCulture.Calendar).AddYears(-1);
 
                 }
 
@@ -259,13 +259,13 @@ namespace ValviVik.PrireZa.BOL.Ranger
                     // Half months are days 1 to 15 and 16 to the last day of the month.
                     if (DateTime.Today.Day < 16)
                     {
-                        this.DateFrom = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1, CultureInfo.CurrentCulture.Calendar);
-                        this.DateTo = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 15, CultureInfo.CurrentCulture.Calendar);
+                        this.DateFrom = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1, CultureInfo.InvariantCulture.Calendar);
+                        this.DateTo = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 15, CultureInfo.InvariantCulture.Calendar);
                     }
                     else
                     {
-                        this.DateFrom = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 16, CultureInfo.CurrentCulture.Calendar);
-                        this.DateTo = new DateTime(DateTime.Today.Year, DateTime.Today.Month, DateTime.DaysInMonth(DateTime.Today.Year, DateTime.Today.Month), CultureInfo.CurrentCulture.Calendar);
+                        this.DateFrom = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 16, CultureInfo.InvariantCulture.Calendar);
+                        this.DateTo = new DateTime(DateTime.Today.Year, DateTime.Today.Month, DateTime.DaysInMonth(DateTime.Today.Year, DateTime.Today.Month), CultureInfo.InvariantCulture.Calendar);
                     }
                 }
 
@@ -278,14 +278,14 @@ namespace ValviVik.PrireZa.BOL.Ranger
                     {
                         // Building day 16 and then stepping back one month gives the second half
                         // of the previous month. DateTo is then the last day of that month.
-                        this.DateFrom = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 16, CultureInfo.CurrentCulture.Calendar).AddMonths(-1);
-                        this.DateTo = new DateTime(this.DateFrom.Value.Year, this.DateFrom.Value.Month, DateTime.DaysInMonth(this.DateFrom.Value.Year, this.DateFrom.Value.Month), CultureInfo.CurrentCulture.Calendar);
+                        this.DateFrom = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 16, CultureInfo.InvariantCulture.Calendar).AddMonths(-1);
+                        this.DateTo = new DateTime(this.DateFrom.Value.Year, this.DateFrom.Value.Month, DateTime.DaysInMonth(this.DateFrom.Value.Year, this.DateFrom.Value.Month), CultureInfo.InvariantCulture.Calendar);
 
                     }
                     else
                     {
-                        this.DateFrom = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1, CultureInfo.CurrentCulture.Calendar);
-                        this.DateTo = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 15, CultureInfo.CurrentCulture.Calendar);
+                        this.DateFrom = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1, CultureInfo.InvariantCulture.Calendar);
+                        this.DateTo = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 15, CultureInfo.InvariantCulture.Calendar);
                     }
                 }
 
