@@ -328,10 +328,10 @@ namespace ValviVik.PrireZa.BOL.Ranger
                             catch (Exception)
                             {
                                 // XML that cannot be read is retagged 11, but only in memory: this
-                                // method never saves the record. The RangerBO keeps whatever it
-                                // had read before the failure, and it is still checked for a match
-                                // below.
+                                // method never saves the record. The record is then skipped and
+                                // is not checked for a match below.
                                 bio.ImageSourceType = 11;
+                                continue;
                             }
                         }
                         else if (bio.ImageSourceType == 3)
