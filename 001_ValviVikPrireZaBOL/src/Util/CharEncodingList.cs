@@ -23,9 +23,9 @@ namespace ValviVik.PrireZa.BOL.Util
       CharEncodingList list = CharEncodingList.GetList();
       if (list.Count > 0)
       {
-        // Looks the default up by body name, so it needs code page 28591 to be in the list below;
+        // Looks the default up by display name, so it needs code page 28591 to be in the list below;
         // Key fails if it is not.
-        return list.Key(Encoding.GetEncoding(28591).BodyName);
+        return list.Key(Encoding.GetEncoding(28591).EncodingName);
       }
 
       throw new System.NullReferenceException("No CharEncodings available; default CharEncoding can not be returned");
