@@ -40,9 +40,13 @@ namespace ValviVik.PrireZa.BOL.Util {
             // One placeholder is built per group id, and the ids are passed as parameters rather
             // than written into the SQL text.
             builder.AppendFormat("GroupId in " + StringUtility.BuildInFilter(groups.Count), groups.Cast<object>().ToArray());
-            // The filter is an IN list, so any row whose GroupId is in the list matches, and a
-            // crib in more than one group can appear more than once.
-            return CribGroupCribJunction.GetList(builder.GetFilterString(), string.Empty, builder.Parameters).Select(x => (short)x.CribId).ToList<short>();
+            // The filter is an IN list, so any row whose GroupId is in the list matches; only cribs
+            // found in every listed group are kept, each once.
+            int groupCount = groups.Distinct().Count();
+            return CribGroupCribJunction.GetList(builder.GetFilterString(), string.Empty, builder.Parameters)
+                .GroupBy(x => (short)x.CribId)
+                .Where(g => g.Select(x => x.GroupId).Distinct().Count() == groupCount)
+                .Select(g => g.Key).ToList<short>();
         }
 
         /// <summary>
@@ -63,9 +67,13 @@ namespace ValviVik.PrireZa.BOL.Util {
 
             var builder = new SQLFilterBuilder();
             builder.AppendFormat("GroupId in " + StringUtility.BuildInFilter(groups.Count), groups.Cast<object>().ToArray());
-            // Like the crib lookup, this returns junction rows for any listed group and keeps
-            // duplicates.
-            return CribGroupEmployeeJunction.GetList(builder.GetFilterString(), string.Empty, builder.Parameters).Select(x => x.EmployeeId).ToList<string>();
+            // Like the crib lookup, this reads junction rows for any listed group and keeps only
+            // employees found in every listed group, each once.
+            int groupCount = groups.Distinct().Count();
+            return CribGroupEmployeeJunction.GetList(builder.GetFilterString(), string.Empty, builder.Parameters)
+                .GroupBy(x => x.EmployeeId)
+                .Where(g => g.Select(x => x.GroupId).Distinct().Count() == groupCount)
+                .Select(g => g.Key).ToList<string>();
         }
 
         /// <summary>
