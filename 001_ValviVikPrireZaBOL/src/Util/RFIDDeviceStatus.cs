@@ -203,9 +203,9 @@ namespace ValviVik.PrireZa.BOL.Util
 				result.FormattedDescription = "{0} items found where total quantity does not match tag assignments";
 				SQLFilterBuilder filter = new SQLFilterBuilder();
 				AppendRFIDCribFilter(filter, nCrib, "VCribItemSummary.CRIB");
-				// Unqualified LASTCRIB and CRIB resolve inside the subquery first, so which table
-				// CRIB binds to depends on the columns of VRFIDSTATUS.
-				filter.AppendWhereSQL("AND", "SUMBINQUANTITY <> (SELECT COUNT(*) FROM VRFIDSTATUS WHERE STATUS=1 AND LASTCRIB=CRIB)");
+				// The subquery is tied to this row's crib and item by qualified names, counting
+				// tags whose bin or Serial ID bin holds the item.
+				filter.AppendWhereSQL("AND", "SUMBINQUANTITY <> (SELECT COUNT(*) FROM VRFIDSTATUS WHERE STATUS=1 AND VRFIDSTATUS.LASTCRIB=VCribItemSummary.CRIB AND EXISTS (SELECT * FROM STATION WHERE STATION.ITEM=VCribItemSummary.ITEM AND (STATION.CRIBBIN=VRFIDSTATUS.CRIBBIN OR STATION.CRIBBIN=VRFIDSTATUS.SERIALIDCRIBBIN)))");
 				result.CountFilter = filter;
 				return result;
 			}
