@@ -82,6 +82,7 @@ namespace ValviVik.PrireZa.BOL.Util
             set
             {
                 LoadProperty(RFIDObjectProperty, value);
+                LoadProperty<string>(CachedRFIDProperty, value == null ? null : value.RFIDMember);
                 // Keeps the tag text in step with the assigned record.
                 this.RFID = value == null ? null : value.RFIDMember;
             }
