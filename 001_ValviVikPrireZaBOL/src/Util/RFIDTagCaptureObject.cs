@@ -266,10 +266,8 @@ namespace ValviVik.PrireZa.BOL.Util
             {
                 STATION station = ((STATION)obj);
                 bool serialized = true;
-                // ItemNumber was just cleared by Clear whenever a target was already set, so in
-                // that case this branch always takes the non-serialized path and allows multiple
-                // tags.
-                if (string.IsNullOrEmpty(this.ItemNumber))
+                // A bin with no item is treated as non-serialized and allows multiple tags.
+                if (string.IsNullOrEmpty(station.Item))
                     serialized = false;
                 else
                 {
