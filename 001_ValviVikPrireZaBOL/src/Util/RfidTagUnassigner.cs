@@ -31,14 +31,14 @@ namespace ValviVik.PrireZa.BOL.Util
 
         public override void Update(TransactionContext transaction)
         {
-            // Batch rows with status 0 or 2 are deleted before the tag record so that no rows are
+            // Batch rows with status 1 are deleted before the tag record so that no rows are
             // left pointing at a deleted tag.
             if (DeleteResolvedBatchRecords)
             {
                 try
                 {
-                    // Delete wherever status = 0 or 2
-                    BatchLog.DeleteAllDirect("BatchRFIDNo = {0} AND (BatchStatusCode = 0 OR BatchStatusCode = 2)", RFIDRecord.RFIDNo);
+                    // Delete wherever status = 1
+                    BatchLog.DeleteAllDirect("BatchRFIDNo = {0} AND BatchStatusCode = 1", RFIDRecord.RFIDNo);
                 }
                 catch
                 {
