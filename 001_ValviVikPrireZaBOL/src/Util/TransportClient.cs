@@ -627,6 +627,8 @@ namespace ValviVik.PrireZa.BOL.Util
 			//Mime=1 & HTML=1 = MIME_TEXT/HTML
 			if (GlobalSettingsCache.Get(OPTIONS, tableName + "Mime", 1) > 0 && GlobalSettingsCache.Get(OPTIONS, tableName + "HTML", 0) > 0)
 				_MIMEType = "text/html";
+			else if (GlobalSettingsCache.Get(OPTIONS, tableName + "Mime", 1) > 0)
+				_MIMEType = "text/csv";
 
 			// Username and password are decrypted last, from the raw stored strings read above.
 			ValviVik.CPPNativeProxy.PasswordManagerBase.CryptString(username, ref _username, false);
@@ -806,7 +808,7 @@ namespace ValviVik.PrireZa.BOL.Util
 			try
 			{
 				NetworkCredential networkCredential = null;
-				// Only modes 2 and 3 supply credentials; modes 0 and 1 send without them.
+				// Modes 1, 2 and 3 supply credentials; mode 0 sends without them.
 				switch (_authenticate)
 				{
 					case 2: // sasl
@@ -818,6 +820,7 @@ namespace ValviVik.PrireZa.BOL.Util
 					case 0: // none
 						break;
 					case 1: //basic
+						networkCredential = new NetworkCredential(_username, _password);
 						break;
 				}
 				if (networkCredential != null)
@@ -1142,7 +1145,7 @@ namespace ValviVik.PrireZa.BOL.Util
 				{
 					// An unsupported scheme would make the processor null, but the check above
 					// already excludes that case. Exceptions from the processor are swallowed,
-					// leaving bReturn true.
+					// and bReturn is set to false.
 					bReturn = GetSendProcessor(destinationUri, customHeaders).Send(destinationUri, filesToSend, destinationCreds);
 				}
 				else
@@ -1157,6 +1160,7 @@ namespace ValviVik.PrireZa.BOL.Util
 			}
 			catch (Exception exc)
 			{
+				bReturn = false;
 			}
 			return bReturn;
 		}
