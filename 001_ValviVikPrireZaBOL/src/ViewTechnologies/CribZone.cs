@@ -92,6 +92,8 @@ namespace ValviVik.PrireZa.BOL.ViewTechnologies
 					catch (WebException we) {
 						// An HTTP error status is only logged here and not rethrown, so Assign
 						// returns normally.
+						if (we.Response == null)
+							throw;
 						using (var webResponse = we.Response) {
 							var errResponse = (HttpWebResponse)webResponse;
 							var errResponseValue= ((HttpWebResponse)webResponse).StatusCode;
@@ -131,7 +133,9 @@ namespace ValviVik.PrireZa.BOL.ViewTechnologies
 			request.Method = "DELETE";
 			request.ContentType = "application/json; charset=utf-8";
 			try {
-				Console.WriteLine(request.GetResponse ().ToString());
+				using (var response = request.GetResponse ()) {
+					Console.WriteLine(response.ToString());
+				}
 			}
 			catch(Exception e) {
 				Console.WriteLine(e.Message);
