@@ -71,6 +71,7 @@ namespace ValviVik.PrireZa.BOL.ViewTechnologies
                     try
                     {
                         var response = req.GetResponse();
+                        response.Close();
                     }
                     catch (Exception e)
                     {
@@ -102,8 +103,10 @@ namespace ValviVik.PrireZa.BOL.ViewTechnologies
 
             try
             {
-                var response = req.GetResponse();
-                Console.WriteLine(response.ToString());
+                using (var response = req.GetResponse())
+                {
+                    Console.WriteLine(response.ToString());
+                }
             }
             catch (Exception e)
             {
