@@ -34,8 +34,10 @@ namespace ValviVik.PrireZa.BOL.ViewTechnologies
 
             try
             {
-                var response = req.GetResponse();
-                Console.WriteLine(response.ToString());
+                using (var response = req.GetResponse())
+                {
+                    Console.WriteLine(response.ToString());
+                }
             }
             catch (Exception e)
             {
