@@ -53,6 +53,7 @@ namespace ValviVik.PrireZa.BOL.WxUser
                     transaction.ExecuteCommand(string.Format("UPDATE EMPLOYEE SET EMPLOYEEPASSWORD = ID, PASSWORDEXPIRATION={0}", DatabaseHelper.GetDateTimeString(now)));
                     // broadcast the change.
                     GlobalSettingsCache.Write("Database", "OptionType", 0);
+                    _mgr = null;            // Discard it so it will refresh next time.
                 }
                 else
                 {
