@@ -136,6 +136,7 @@ namespace ValviVik.PrireZa.Crystal
             string preExportSQL = cRpt.GetFormula("PreExportSQL");
             // read formula "TrackExportDate"
             string ExportDateFormula = cRpt.GetFormula("TrackExportDate");
+            bool trackByInt = !string.IsNullOrEmpty(TrackingFormula2);
             if (!string.IsNullOrEmpty(TrackingFormula2))
             {
                 TrackingTable2 = string.Empty;
@@ -191,7 +192,8 @@ namespace ValviVik.PrireZa.Crystal
                 }
                 string LastRpt = Data.Util.GlobalSettingsCache.Get("RptDate",
                                                                      TrackingTable, "1/1/80");
-                DateTime previousRunTime = DateTime.Parse(LastRpt);
+                DateTime previousRunTime = DateTime.Parse(LastRpt,
+                    System.Globalization.DateTimeFormatInfo.InvariantInfo);
                 TrackingFormula = string.Format("{0} > DateTime({1}) and {0} <= DateTime({2})",
                                                  ExportDateFormula, previousRunTime.ToString("yyyy,M,d,H,m,s"),
                                                  runTime.ToString("yyyy,M,d,H,m,s"));
@@ -253,10 +255,10 @@ namespace ValviVik.PrireZa.Crystal
                 if (BOL.Importing.Rule.CanExecuteSql())
                     SQLCommand<int, SQLCommand>.Execute(postExportSQL.Substring(1, postExportSQL.Length - 2));
             }
-            else if (!string.IsNullOrEmpty(TrackingFormula2String))
+            else if (!trackByInt && !string.IsNullOrEmpty(TrackingFormula2String))
             {
                 string dummy = string.Empty;
-                TrackingFormula2String = RangerBO.ParseFormulaField(TrackingFormula2,
+                TrackingFormula2String = RangerBO.ParseFormulaField(TrackingFormula2String,
                                                                      ref TrackingTable2, ref TrackingFormula2, ref dummy);
                 if (!string.IsNullOrEmpty(TrackingFormula2String))
                 {
@@ -270,7 +272,8 @@ namespace ValviVik.PrireZa.Crystal
             else if (!string.IsNullOrEmpty(TrackingFormula2))
             {
                 string mdummy = string.Empty;
-                TrackingFormula2String = RangerBO.ParseFormulaField(TrackingFormula2,
+                // TrackingFormula2 holds only the field by now, so "Table.Field" is parsed again
+                TrackingFormula2String = RangerBO.ParseFormulaField(TrackingFormula2String,
                                                                      ref TrackingTable2, ref TrackingFormula2, ref mdummy);
 
                 if (!string.IsNullOrEmpty(TrackingFormula2String))
@@ -854,7 +857,7 @@ namespace ValviVik.PrireZa.Crystal
 
             // do NOT honor CMOL directives
             if (!isAgent && isExportRequest) // checked up hierarchy stack - but must be sure
-                return null;
+                return addedList;
             if (!string.IsNullOrEmpty(crr.CustomFormatFile))
                 crr.RptName = crr.CustomFormatFile;
             // hack to find EDI format if present
