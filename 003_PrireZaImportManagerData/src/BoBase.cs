@@ -648,6 +648,7 @@ namespace PrireZa.ImportManager.Data {
 				// left to whoever opened it.
 				if (tc.TransactionInProgress) {
 					_arg.Update(context);
+					SaveResult = true;
 				} else {
 					using(WORMapper.TransactionContext newTc = new WORMapper.TransactionContext(_databaseKey)) {
 						newTc.BeginTrans();
