@@ -225,7 +225,7 @@ namespace PrireZa.ImportManager.Data
                 {
                     Dictionary<string, Dictionary<string, string>> brs = new Dictionary<string, Dictionary<string, string>>();
                     // A true return means at least one rule could not be fixed; the station is
-                    // then left unsaved, yet its staged row is still marked 3 below.
+                    // then left unsaved, and its staged row stays pending.
                     if (!ResolveBrokenCribbinRules(brs, dItem, true, JobId.ToString()))
                     {
                         // Rules are checked again because a crib created during the fix-up can
@@ -235,8 +235,10 @@ namespace PrireZa.ImportManager.Data
                             dItem.Update(baseTransaction);
                     }
                 }
-                // This runs whether or not the station was saved, so a station that is still
-                // invalid is not retried on the next run.
+                // A station that is still invalid was not saved; its staged row keeps its
+                // pending status so it is retried on the next run.
+                if (!dItem.IsValid)
+                    continue;
                 spItem.PendingRecStatusNo = 3;
                 spItem.Update(transaction);
             }
@@ -290,9 +292,9 @@ namespace PrireZa.ImportManager.Data
                 }
                 if (fixCanceled)
                 {
-                    // Dictionary.Add throws if the same property name appears twice among the
-                    // broken rules for one CribBin.
-                    brs[s.CribBin].Add(br.Property, br.Description);
+                    // If the same property name appears twice among the broken rules for one
+                    // CribBin, the last description is kept.
+                    brs[s.CribBin][br.Property] = br.Description;
                     broken = true;
 
                 }
