@@ -139,9 +139,9 @@ namespace CMRestAPI.Controllers.CMLock
                         var user = EMPLOYEE.GetFirst("BADGENUMBER = {0}", "", employeeID) ?? EMPLOYEE.GetFirst("EMPLOYEELOCALID = {0}", "", employeeID) ?? EMPLOYEE.GetFirst("ID = {0}", "", employeeID);
                         if (user != null)
                         {
-                            // Access is checked against the location ID, not the ID used to look
-                            // up the crib above.
-                            if (user.HasVendingAccess(unlockModel.locationExternalId))
+                            // Access is checked against the same ID used to look up the crib
+                            // above.
+                            if (user.HasVendingAccess(externalID))
                             {
                                 EventLog.LogAnEventWithUserX("Unlocking lock [{0}]:Crib {1} for Employee {2} - {3}", EventLogTypes.Information, "CMLock", crib.CribMember.ToString(), user.Id, unlockModel.lockId, crib.CribMember, user.Id, user.Name);
                                 return this.Ok();
