@@ -42,6 +42,11 @@ namespace CMRestAPI.Controllers
         [SwaggerResponse(200, "Return list of Employees", typeof(List<SimpleEmployee>))]
         public IHttpActionResult GetList(Criteria criteria = null, string siteid = null, bool? cribfilter = null)
         {
+            if (criteria == null)
+            {
+                criteria = new Criteria();
+            }
+
             if (string.IsNullOrEmpty(criteria.sort))
             {
                 criteria.sort = "Id";
@@ -248,7 +253,7 @@ namespace CMRestAPI.Controllers
             }
             catch (Exception ex)
             {
-                merged = null;
+                throw;
             }
 
             var ret = BaseController<SimpleEmployee, EMPLOYEE>.ConvertList(merged as System.Collections.IList);
@@ -257,7 +262,7 @@ namespace CMRestAPI.Controllers
             var atrOptionsEmps = GetEmployeesWithPermission(crib,
                 merged,
                 globalEmployees,
-                clientSip.SiteCribAccessOption.GetValueOrDefault(0) == 1,
+                clientSip != null && clientSip.SiteCribAccessOption.GetValueOrDefault(0) == 1,
                 new SQLFilterBuilder(sqlFilter),
                 "Misc",
                 "ATR Options");
@@ -265,7 +270,7 @@ namespace CMRestAPI.Controllers
             var returnEmps = GetEmployeesWithPermission(crib,
                 merged,
                 globalEmployees,
-                clientSip.SiteCribAccessOption.GetValueOrDefault(0) == 1,
+                clientSip != null && clientSip.SiteCribAccessOption.GetValueOrDefault(0) == 1,
                 new SQLFilterBuilder(sqlFilter),
                 "Transaction",
                 "Return Items");
@@ -273,7 +278,7 @@ namespace CMRestAPI.Controllers
             var receiveEmps = GetEmployeesWithPermission(crib,
                 merged,
                 globalEmployees,
-                clientSip.SiteCribAccessOption.GetValueOrDefault(0) == 1,
+                clientSip != null && clientSip.SiteCribAccessOption.GetValueOrDefault(0) == 1,
                 new SQLFilterBuilder(sqlFilter),
                 "Purchasing",
                 "Receive Inventory");
@@ -281,7 +286,7 @@ namespace CMRestAPI.Controllers
             var adjustTransEmps = GetEmployeesWithPermission(crib,
                 merged,
                 globalEmployees,
-                clientSip.SiteCribAccessOption.GetValueOrDefault(0) == 1,
+                clientSip != null && clientSip.SiteCribAccessOption.GetValueOrDefault(0) == 1,
                 new SQLFilterBuilder(sqlFilter),
                 "Transaction",
                 "Stock Adjustments");
@@ -289,7 +294,7 @@ namespace CMRestAPI.Controllers
             var adjustCycleEmps = GetEmployeesWithPermission(crib,
                 merged,
                 globalEmployees,
-                clientSip.SiteCribAccessOption.GetValueOrDefault(0) == 1,
+                clientSip != null && clientSip.SiteCribAccessOption.GetValueOrDefault(0) == 1,
                 new SQLFilterBuilder(sqlFilter),
                 "Cycle Counting",
                 "Adjust Bins");
@@ -297,7 +302,7 @@ namespace CMRestAPI.Controllers
             var countEmps = GetEmployeesWithPermission(crib,
                 merged,
                 globalEmployees,
-                clientSip.SiteCribAccessOption.GetValueOrDefault(0) == 1,
+                clientSip != null && clientSip.SiteCribAccessOption.GetValueOrDefault(0) == 1,
                 new SQLFilterBuilder(sqlFilter),
                 "Cycle Counting",
                 "Count Bins");
