@@ -249,6 +249,10 @@ namespace CMRestAPI.Controllers
             if (!String.IsNullOrEmpty(issueManager.remotecribcode))
             {
                 var emp = WORMapper.WORMapperBusinessBase<EMPLOYEE>.Get(issueManager.employeeid);
+                if (emp == null)
+                {
+                    return BadRequest($"Employee {issueManager.employeeid} not found");
+                }
                 var cribList = new List<int>();
                 foreach (var item in issueManager.bins)
                 {
