@@ -37,7 +37,9 @@ namespace CMRestAPI.Controllers
         public IHttpActionResult GetList(string supplierid = null, int? itemtype = null, CMRestBase.Models.Criteria criteria = null, bool? includechildren = false)
         {
             // When the sort is empty, results are ordered by ITEMNUMBER so paging stays stable.
-            // The criteria object is dereferenced here before the null check further down.
+            // A missing criteria object is replaced by an empty one before it is read.
+            if (criteria == null)
+                criteria = new CMRestBase.Models.Criteria();
             if(string.IsNullOrEmpty(criteria.sort))
                 criteria.sort = "ITEMNUMBER";
 
@@ -80,6 +82,8 @@ namespace CMRestAPI.Controllers
         [HttpGet]
         public IHttpActionResult GetLinkedFiles(CMRestBase.Models.Criteria criteria = null)
         {
+            if (criteria == null)
+                criteria = new CMRestBase.Models.Criteria();
             SQLFilterBuilder filterBuilder = new SQLFilterBuilder();
             // TableType 0 rows with an image extension only, so other attachment types never reach
             // the client.
