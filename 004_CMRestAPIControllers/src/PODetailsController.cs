@@ -40,8 +40,12 @@ namespace CMRestAPI.Controllers
             StaticLogger<CMRestAPI.Providers.APILogger>.LogDebug("Fetching PO Detail list - vendorponumber: {0} ", vendorponumber);
             var sqlfilter = CreateSQLFilter(siteid, crib, vendorponumber, criteria);
 
-            // Criteria is dereferenced for sort and paging without a null check, as in the filter
-            // below, which tolerates null.
+            // Criteria is defaulted after the filter is built, so sort and paging read an empty
+            // criteria when none was bound.
+            if (criteria == null)
+            {
+                criteria = new Criteria();
+            }
             var result = WORMapperBusinessBase<PODETAIL>
                 .GetFullyHydratedReadOnlyList(sqlfilter.GetFilterString(), criteria.sort, new List<Type> { typeof(INVENTRY), typeof(VENDOR) },
                 criteria.pagesize, criteria.pageindex, sqlfilter.Parameters);
