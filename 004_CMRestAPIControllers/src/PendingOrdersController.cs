@@ -43,8 +43,8 @@ namespace CMRestAPI.Controllers
 
             var sqlfilter = CreateSQLFilter(crib, criteria);
 
-            // Criteria is used here without a null check, so a request with no criteria values
-            // must still bind a Criteria instance.
+            // A request with no criteria values may bind no Criteria instance, so an empty one is used.
+            criteria = criteria ?? new Criteria();
             var result = WORMapperBusinessBase<PendingOrder>.GetFullyHydratedReadOnlyList(
               sqlfilter.GetFilterString(), criteria.sort, new List<Type> { typeof(VENDOR), typeof(AltVendor) },
               criteria.pagesize, criteria.pageindex, sqlfilter.Parameters);
