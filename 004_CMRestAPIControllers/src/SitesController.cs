@@ -55,7 +55,10 @@ namespace CMRestAPI.Controllers
                 siteid = StringUtility.SafeSqlLiteral(siteid);
             }
             SQLFilterBuilder sb = SiteFilterManager.GetSQLFilterBuilder(typeof(SiteProfile), siteid, null);
-            sb.AppendWhereSQL("AND", criteria.GetSQLFilterBuilder());
+            if (criteria != null)
+            {
+                sb.AppendWhereSQL("AND", criteria.GetSQLFilterBuilder());
+            }
 
             StringBuilder sqlSelect = new StringBuilder();
             sqlSelect.AppendLine("select sp.siteid,sp.sitename, sp.SiteShipTo1,sp.SiteShipTo2,sp.SiteShipTo3,sp.SiteShipTo4,sp.Latitude,sp.Longitude,cc.CribCount,pc.POCount,oc.OverdueCount from siteprofile sp");
