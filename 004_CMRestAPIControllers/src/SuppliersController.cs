@@ -41,7 +41,7 @@ namespace CMRestAPI.Controllers
         public IHttpActionResult GetSuppliers(Criteria criteria = null)
         {
 
-            var sqlFilter = new SQLFilterBuilder();
+            var sqlFilter = criteria.GetSQLFilterBuilder();
 
             var suppliers = ObjectListFactory.GetReadOnlyList(typeof(VENDOR), sqlFilter.GetFilterString(), criteria.sort,
                                 criteria.pagesize,
