@@ -122,8 +122,10 @@ namespace CMRestAPI.Controllers
           break;
       }
 
-      // criteria defaults to null, so a request with no criteria throws here; the sort and paging
+      // criteria defaults to null, so a request with no criteria uses an empty one; the sort and paging
       // values below also come from it.
+      if (criteria == null)
+        criteria = new Criteria();
       builder.AppendWhereSQL("AND", criteria.GetSQLFilterBuilder());
       builder.AppendWhereSQL("AND", ValviVik.PrireZa.BOL.Managers.SiteFilterManager.GetSQLFilterBuilder(userType, siteid, null));
 
@@ -220,7 +222,8 @@ namespace CMRestAPI.Controllers
       // CostCentersList. Inactive rows are not excluded, so this count can exceed what GetList
       // returns.
       var builder = ValviVik.PrireZa.BOL.Managers.SiteFilterManager.GetSQLFilterBuilder(userType, siteid, null);
-      builder.AppendWhereSQL("AND", criteria.GetSQLFilterBuilder());
+      if (criteria != null)
+        builder.AppendWhereSQL("AND", criteria.GetSQLFilterBuilder());
 
       // crib is optional; leaving it out counts across all cribs.
       if (crib != null)
