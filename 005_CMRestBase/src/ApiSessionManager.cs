@@ -325,6 +325,8 @@ namespace CMRestBase
             Detokenize(token, out user, out deviceId, out _, false, out userToken, out tokenType);
             if (!String.IsNullOrEmpty(userToken))
             {
+                lock (_sessionLock)
+                {
                 if (_sessions != null && _sessions.Count > 0)
                 {
                     CMApiSession session;
@@ -346,6 +348,7 @@ namespace CMRestBase
                         _sessions.Remove(key);
                     }
                 }
+                }
 
                 var deviceRoutingKey = $"RDC:{deviceId}";
                 StaticLogger<APILogger>.LogInfo("Attempt to delete routing record for device - {0} by User - {1}", deviceRoutingKey, user);
@@ -364,6 +367,8 @@ namespace CMRestBase
         public void Unregister(int? crib, string deviceId, string userId)
         {
             StaticLogger<APILogger>.LogDebug("Unregister Crib - {0} ", crib);
+            lock (_sessionLock)
+            {
             if (_sessions != null && _sessions.Count > 0)
             {
                 CMApiSession sess = null;
@@ -396,6 +401,7 @@ namespace CMRestBase
                 }
             }
 
+            }
             ClearGhostSessions(BinaryImage.ImageSourceTypes.MobileSessionInfo, deviceId);
                 
             // Routing records are keyed as "RDC:" plus the device id. ClearGhostSessions reads
@@ -415,7 +421,10 @@ namespace CMRestBase
             
             // Removal happens whether or not the stored images can be deleted. A missing key is a
             // no-op.
-            _sessions.Remove(userToken);
+            lock (_sessionLock)
+            {
+                _sessions.Remove(userToken);
+            }
 
             if (!String.IsNullOrEmpty(user) && !String.IsNullOrEmpty(_))
             {
@@ -453,6 +462,10 @@ namespace CMRestBase
                 {
                     lock (_sessionLock)
                     {
+                        if (_sessions.ContainsKey(token))
+                        {
+                            return CheckSession(token, true, deviceType);
+                        }
                         sess = new CMApiSession(deviceId, appType, deviceType)
                         {
                             AppId = appId,
@@ -532,6 +545,8 @@ namespace CMRestBase
         /// </summary>
         private void ClearSessionsCallback(object state)
         {
+            try
+            {
             var hours = GetExpirationInterval();
             var now = DateTime.Now;
 
@@ -544,6 +559,11 @@ namespace CMRestBase
                     WORMapperBusinessBase<BinaryImage>.DeleteByKey(_sessions[key].BinaryImageNo);
                     _sessions.Remove(key);
                 }
+            }
+            }
+            catch (Exception ex)
+            {
+                StaticLogger<APILogger>.LogErrorException("Clear sessions error", ex);
             }
         }
 
