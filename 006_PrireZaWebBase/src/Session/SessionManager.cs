@@ -183,7 +183,7 @@ namespace PrireZa.Web.Base.Session
         /// </summary>
         public void Remove(string key)
         {
-            m_WebPage.Session.Remove(key);
+            WebPage.Session.Remove(key);
             if (m_AppVariables.Remove(key))
                 m_WebPage.Session[SESSION_APPVARS_NAME] = m_AppVariables;
             if (m_PageVariables.Remove(key))
@@ -196,7 +196,7 @@ namespace PrireZa.Web.Base.Session
         /// </summary>
         public void ClearAll()
         {
-            m_WebPage.Session.Clear();
+            WebPage.Session.Clear();
             m_AppVariables.Clear();
             m_PageVariables.Clear();
             m_WebPage.Session[SESSION_APPVARS_NAME] = m_AppVariables;
