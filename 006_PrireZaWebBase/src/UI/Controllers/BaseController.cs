@@ -373,16 +373,15 @@ namespace PrireZa.Web.Base.UI.Controllers
 
         public static ValidationSettings ModelValidationSettingsNew(string PropertyName, BrokenRulesCollection brokenRulesCollection)
         {
-            // This replaces the shared static field that ModelValidationSettings returns. After a
-            // call, that property hands out the settings built for this property.
-            modelValidationSettings = ValidationSettings.CreateValidationSettings();
+            // Each call builds its own settings. The shared static field that
+            // ModelValidationSettings returns is left untouched.
+            ValidationSettings modelValidationSettings = ValidationSettings.CreateValidationSettings();
             modelValidationSettings.Display = Display.Dynamic;
             modelValidationSettings.ErrorDisplayMode = ErrorDisplayMode.ImageWithTooltip;
             modelValidationSettings.ErrorTextPosition = DevExpress.Web.ASPxClasses.ErrorTextPosition.Right;
 
-            // The scan runs only when there is at least one warning. Errors or information alone
-            // leave ErrorText unset.
-            if (brokenRulesCollection.WarningCount > 0)
+            // The scan runs only when there is at least one broken rule.
+            if (brokenRulesCollection.Count > 0)
             {
                 foreach (BrokenRule br in brokenRulesCollection)
                 {
