@@ -47,11 +47,11 @@ namespace PrireZa.Web.Base.UI.Controllers
             om.LoadProperty<P>(obj, propertyInfo, newValue);
         }
 
-        class ObjectManager
+        class ObjectManager : Csla.Server.ObjectFactory
         {
             public void LoadProperty<P>(Object obj, PropertyInfo<P> propertyInfo, P newValue)
             {
-                this.LoadProperty<P>(obj, propertyInfo, newValue);
+                base.LoadProperty<P>(obj, propertyInfo, newValue);
             }
         }
 
