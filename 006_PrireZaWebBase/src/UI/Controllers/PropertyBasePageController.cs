@@ -279,6 +279,8 @@ namespace PrireZa.Web.Base.UI.Controllers
         {
             ActiveObject = null;
             ActiveGrid = null;
+            Session[OBJECT_SESSION_KEY] = null;
+            Session[GRID_SESSION_KEY] = null;
             UrlReferrer = null;
             Session["RowIndex"] = null;
             Session["RowKey"] = null;
@@ -314,6 +316,10 @@ namespace PrireZa.Web.Base.UI.Controllers
         {
             string tableName = Request.Params["TableName"].ToString();
             Type entityType = DataHelper.Global.GetEntityType(tableName);
+            if (!SecurityMgrProxy.HasObjectPermission(entityType, PermissionType.ReadOnly))
+            {
+                throw new InvalidOperationException("Access is denied");
+            }
             IList list = ObjectListFactory.GetLookupList(entityType, string.Empty);
             ViewData["itemtablename"] = tableName;
             return PartialView("GridViewPartial", list);
@@ -325,6 +331,10 @@ namespace PrireZa.Web.Base.UI.Controllers
                 tblname = Request.Params["TableName"].ToString();
 
             Type entityType = DataHelper.Global.GetEntityType(tblname);
+            if (!SecurityMgrProxy.HasObjectPermission(entityType, PermissionType.ReadOnly))
+            {
+                throw new InvalidOperationException("Access is denied");
+            }
             IList list = null;
 
             if (!string.IsNullOrEmpty(sessionfilter) && Session[sessionfilter] != null)
