@@ -79,7 +79,13 @@ namespace PrireZa.Web.Base.UI.Controls
         protected override void OnPreRender(EventArgs e)
         {
             base.OnPreRender(e);
-            this.Text = String.Format("<div id=\"sessionTimeOutMessage\">{0}</div>", this.Text);
+        }
+
+        protected override void Render(HtmlTextWriter writer)
+        {
+            writer.Write("<div id=\"sessionTimeOutMessage\">");
+            base.Render(writer);
+            writer.Write("</div>");
         }
 
         private String GetSessionTimeoutScriptLoader()
