@@ -61,7 +61,7 @@ namespace PrireZa.Web.Base.UI
 
         /// <summary>
         /// Static, so layouts built for one request are reused by every later request whose grid
-        /// name and permission digits match (see GetColumnCacheKey).
+        /// name, culture and permission digits match (see GetColumnCacheKey).
         /// </summary>
         private static Dictionary<string, MVCxGridViewColumnCollection> CachedGridColumns = new Dictionary<string, MVCxGridViewColumnCollection>();
 
@@ -72,11 +72,11 @@ namespace PrireZa.Web.Base.UI
 
         private static string GetColumnCacheKey(string gridName)
         {
-            // The key is the grid name followed by one digit per entry in ColumnPermissions, in
-            // that array's order: "1" when the current user has the permission, "0" when not. For
-            // example, "OrderGrid|101" means cost and security access but no distributor cost.
-            // Reordering or extending ColumnPermissions changes every key.
-            return gridName + "|" + string.Join(string.Empty, ColumnPermissions.Select(p => SecurityManager.Global.CurrentUserHasAccessTo(p) ? "1" : "0").ToArray());
+            // The key is the grid name, the current UI culture name, then one digit per entry in
+            // ColumnPermissions, in that array's order: "1" when the current user has the
+            // permission, "0" when not. For example, "OrderGrid|en-US|101" means cost and security
+            // access but no distributor cost. Reordering or extending ColumnPermissions changes every key.
+            return gridName + "|" + CultureInfo.CurrentUICulture.Name + "|" + string.Join(string.Empty, ColumnPermissions.Select(p => SecurityManager.Global.CurrentUserHasAccessTo(p) ? "1" : "0").ToArray());
         }
 
         private static Dictionary<Type, List<ReferentialIntegrityRule>> CachedIntegrityRules = new Dictionary<Type, List<ReferentialIntegrityRule>>();
@@ -122,7 +122,7 @@ namespace PrireZa.Web.Base.UI
 
                 // In above assignment – Key field name resets to "None" so set the KeyFieldName if not set explicitly
                 if(string.IsNullOrEmpty(settings.KeyFieldName))
-                    settings.KeyFieldName = settings.Columns.Cast<MVCxGridViewColumn>().Any(q => q.FieldName.Equals("Id", StringComparison.CurrentCultureIgnoreCase)) ? "Id" : ((GridViewColumn)settings.Columns[0]).Name;
+                    settings.KeyFieldName = settings.Columns.Cast<MVCxGridViewColumn>().Any(q => q.FieldName.Equals("Id", StringComparison.CurrentCultureIgnoreCase)) ? "Id" : ((MVCxGridViewColumn)settings.Columns[0]).FieldName;
                 
                 return;
             }
@@ -198,8 +198,11 @@ namespace PrireZa.Web.Base.UI
             }
             // Only the first build for a key is stored. The grid's own column collection is
             // stored, and later hits copy from it with Assign.
-            if (!CachedGridColumns.ContainsKey(cacheKey))
-                CachedGridColumns.Add(cacheKey, settings.Columns);
+            lock (CachedGridColumns)
+            {
+                if (!CachedGridColumns.ContainsKey(cacheKey))
+                    CachedGridColumns.Add(cacheKey, settings.Columns);
+            }
         }
 
         /// <summary>
@@ -462,12 +465,12 @@ namespace PrireZa.Web.Base.UI
 
             Add(typeof(EMPLOYEE), "EmployeeFODControl", typeof(EmployeeFODControlList));
             // The badge number is masked only when the HideBadgeNumber option is on. Otherwise
-            // this creator returns null.
+            // this creator returns a plain column.
             Add(typeof(EMPLOYEE), "BadgeNumber", (e) =>
             {
                 if (GlobalSettingsCache.Get("Options", "HideBadgeNumber", false))
                     return GetPermissionProtectedEditor(e, "Misc:Security");
-                return null;
+                return new MVCxGridViewColumn();
             });
             Add(typeof(EMPLOYEE), "EmployeeInactive", new CreateEditorHandler(GetNullableCheckEdit<byte>));
             Add(typeof(EMPLOYEE), "DefaultLocale", new CreateEditorHandler((e) => GetLanguageLookupEditor(e)));
@@ -911,9 +914,8 @@ namespace PrireZa.Web.Base.UI
                         (e) =>
                         {
                             var obj = GetPopupGridEdit(e);
-                            // The caption is taken from the user table entry with the same field
-                            // name.
-                            obj.Caption = UserTableInfoList.GlobalList.FirstOrDefault(q => q.FieldName == e.FieldName).Name;
+                            // The caption is taken from this user table entry.
+                            obj.Caption = info2.Name;
                             return obj;
                         });
                 }
@@ -1148,10 +1150,13 @@ namespace PrireZa.Web.Base.UI
             {
                 List<ReferentialIntegrityRule> keys = null;
                 // Foreign-key rules are read once per type and then served from this static cache.
-                if (!GridColumnHelper.CachedIntegrityRules.TryGetValue(dataType, out keys))
+                lock (GridColumnHelper.CachedIntegrityRules)
                 {
-                    keys = ReferentialIntegrityRules.GetForeignKeyRules(dataType);
-                    GridColumnHelper.CachedIntegrityRules.Add(dataType, keys);
+                    if (!GridColumnHelper.CachedIntegrityRules.TryGetValue(dataType, out keys))
+                    {
+                        keys = ReferentialIntegrityRules.GetForeignKeyRules(dataType);
+                        GridColumnHelper.CachedIntegrityRules.Add(dataType, keys);
+                    }
                 }
 
                 // A column becomes a child link when it is the foreign column of a rule, compared
@@ -1210,6 +1215,7 @@ namespace PrireZa.Web.Base.UI
                         else if (info.PropertyType.Equals(typeof(int)) || info.PropertyType.Equals(typeof(short)) || info.PropertyType.Equals(typeof(decimal)))
                         {
                             editorObject = new Editor(column.FieldName, dataType);
+                            editorObject.FieldType = info.PropertyType;
                             // "G29" shows up to 29 significant digits with no trailing zeros. For
                             // example, 12.50 shows as 12.5.
                             result = GetNumericEditor(editorObject, "G29");
