@@ -214,12 +214,16 @@ namespace PrireZa.Web.Base.Util
                     {
                         DataRow tempRow = datatable.NewRow();
 
-                        // Cells are placed by their position in the row, not by their reference. A
-                        // skipped empty cell shifts later values left, and a row longer than the
-                        // header throws on tempRow[i].
+                        // Cells are placed by the column of their reference, or by their position
+                        // when they have none. Cells beyond the header's columns are skipped.
                         for (int i = 0; i < row.Descendants<Cell>().Count(); i++)
                         {
-                            tempRow[i] = GetValueOfCell(spreadSheetDocument, row.Descendants<Cell>().ElementAt(i));
+                            Cell cell = row.Descendants<Cell>().ElementAt(i);
+                            int col = cell.CellReference != null ? GetColumnIndex(GetColumnName(cell.CellReference.Value)) : i;
+                            if (col < datatable.Columns.Count)
+                            {
+                                tempRow[col] = GetValueOfCell(spreadSheetDocument, cell);
+                            }
                         }
 
                         datatable.Rows.Add(tempRow);
@@ -265,13 +269,8 @@ namespace PrireZa.Web.Base.Util
                         // For shared strings, look up the value in the shared strings table.
                         int index = Int32.Parse(value);
 
-                        // The shared string is used only when it is longer than one character;
-                        // otherwise the raw index text is returned. For example, a cell showing
-                        // "Y" comes back as its index, such as "3".
-                        if (stringTablePart.SharedStringTable.ChildElements[index].InnerText.Length > 1)
-                        {
-                            value = stringTablePart.SharedStringTable.ChildElements[index].InnerText;
-                        }
+                        // The shared string's text is returned in place of its index.
+                        value = stringTablePart.SharedStringTable.ChildElements[index].InnerText;
                         break;
                 }
             }
@@ -302,13 +301,12 @@ namespace PrireZa.Web.Base.Util
             {
                 if (Char.IsLetter(columnName[pos]))
                 {
-                    // This gives a 0-based index, but the -1 is applied at every letter. "A" gives
-                    // 0, while "AA" gives 25 instead of 26. Only uppercase letters map correctly.
-                    columnIndex += factor * ((columnName[pos] - 'A') + 1) - 1;
+                    // The result is made 0-based once at the end. Only uppercase letters map correctly.
+                    columnIndex += factor * ((columnName[pos] - 'A') + 1);
                     factor *= 26;
                 }
             }
-            return columnIndex;
+            return columnIndex - 1;
         }
 
 
