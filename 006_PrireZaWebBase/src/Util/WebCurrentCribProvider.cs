@@ -63,10 +63,10 @@ namespace PrireZa.Web.Base.Util
 
 
 
-                    return (siteIdValue != null) ? SiteCribCache.ReadCache(siteIdValue.ToString()) :employee.EmployeeCribList.FirstOrDefault(q => q.CribAccessOption > 0).Crib;
+                    return (!string.IsNullOrEmpty(siteIdValue)) ? SiteCribCache.ReadCache(siteIdValue + "|" + authenticatedUser.Identity.Name) :employee.EmployeeCribList.FirstOrDefault(q => q.CribAccessOption > 0).Crib;
                     
                 }
-                return (siteIdValue != null) ? SiteCribCache.ReadCache(siteIdValue.ToString()) : WORMapperBusinessBase<Crib>.GetFirst("Crib is not null").CribMember;
+                return (!string.IsNullOrEmpty(siteIdValue)) ? SiteCribCache.ReadCache(siteIdValue + "|" + authenticatedUser.Identity.Name) : WORMapperBusinessBase<Crib>.GetFirst("Crib is not null").CribMember;
             }
             set
             {
@@ -75,8 +75,8 @@ namespace PrireZa.Web.Base.Util
             }
         }
         /// <summary>
-        /// Maps a site id to a crib number and holds up to 100 entries. An entry is computed with
-        /// the user who first requested that site and reused while it stays cached.
+        /// Maps a site id and user name to a crib number and holds up to 100 entries. An entry is
+        /// computed for the user named in its key and reused while it stays cached.
         /// </summary>
         private class SiteCache : ObjectCacheBase<int, string>
         {
@@ -86,6 +86,7 @@ namespace PrireZa.Web.Base.Util
             }
             protected override int GetObject(string key)
             {
+                string siteId = key.Substring(0, key.IndexOf('|'));
                 System.Security.Principal.IPrincipal authenticatedUser = Csla.ApplicationContext.User;
                 EMPLOYEE employee = null;
                 if (authenticatedUser != null && authenticatedUser.Identity.IsAuthenticated 
@@ -98,7 +99,7 @@ namespace PrireZa.Web.Base.Util
                 if (SchemaChangeMgr.IsVersion10Compatible && GlobalSettingsCache.CribSecurity)
                 {
                     var siteCrib = Csla.WORMapper.WORMapperBusinessBase<Crib>.GetReadOnlyList(
-                        "SITEID={0}", string.Empty, key);
+                        "SITEID={0}", string.Empty, siteId);
                     // A restricted employee gets the first crib of the site they can access, or 0
                     // when there is none.
                     if (employee != null && !employee.IsGlobalAccess())
@@ -122,7 +123,7 @@ namespace PrireZa.Web.Base.Util
                 else
                 {
                     Crib record = Csla.WORMapper.WORMapperBusinessBase<Crib>.GetFirst(
-                        "SITEID={0}", "CRIB", key);
+                        "SITEID={0}", "CRIB", siteId);
 
                     // Without crib security, the result is the first crib record found for the
                     // site, or 1 when there is none.
