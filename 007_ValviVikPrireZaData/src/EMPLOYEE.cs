@@ -932,7 +932,7 @@ namespace ValviVik.PrireZa.Data
             if (crib != null)
             {
                 SiteProfile sp = SiteProfile.Get(crib.SiteID);
-                if (sp.SiteCribAccessOption == (byte)CribAccessOption.PerCribAccess)
+                if (sp != null && sp.SiteCribAccessOption == (byte)CribAccessOption.PerCribAccess)
                 {
                     bIsAssociatedSite = IsAssignedCrib(Crib);
                 }
@@ -1903,7 +1903,7 @@ namespace ValviVik.PrireZa.Data
             BitArray r = this.Permissions;
             if (bCribSecurity && !IsGlobalAccess())
             {
-                r = r.Or(this.SecondaryPermissions);
+                r = new BitArray(r).Or(this.SecondaryPermissions);
             }
             // The primary rights of the target must be a subset. Under crib security a non-Global
             // target's secondary rights must also be covered.
@@ -1995,7 +1995,7 @@ namespace ValviVik.PrireZa.Data
                         for (int iCodes = 1; iCodes < accessCodes.Length - 1; iCodes++)
                         {
                             sbFilter.Append(" or AccessCodeEx = '");
-                            sbFilter.Append(accessCodes[iCodes]);
+                            sbFilter.Append(accessCodes[iCodes].Replace("'", "''"));
                             sbFilter.Append("'");
                         }
                     }
@@ -2011,7 +2011,7 @@ namespace ValviVik.PrireZa.Data
                         foreach (char code in _accessCode)
                         {
                             sbFilter.Append(" or AccessCode = '");
-                            sbFilter.Append(code);
+                            sbFilter.Append(code.ToString().Replace("'", "''"));
                             sbFilter.Append("'");
                         }
                     }
