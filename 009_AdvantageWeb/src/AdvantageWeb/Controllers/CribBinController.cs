@@ -25,7 +25,11 @@ namespace AdvantageWeb.Controllers
 {
 	public class CribBinController : PropertyBasePageController<CribBinController, STATION>
 	{
-		private static string TabIndex = "0";
+		private string TabIndex
+		{
+			get { return Session["CribBinTabIndex"] as string ?? "0"; }
+			set { Session["CribBinTabIndex"] = value; }
+		}
 
 		protected override Type ObjectType
 		{
@@ -100,8 +104,12 @@ namespace AdvantageWeb.Controllers
 
 		
 		[HttpPost]
+		[Authorize]
 		public JsonResult SaveData([ModelBinder(typeof(Infrastructure.MyDictionaryModelBinder))] Dictionary<string, object> changedValues)
 		{
+			if (ObjectType != null && !HasViewOrEditPermission(ObjectType))
+				throw new Exception(UserID + " does not have access to edit this page.");
+
 			StringBuilder sb = new StringBuilder();
 			sb.Clear();
 			if (changedValues.Keys.Count() > 0)
@@ -110,6 +118,11 @@ namespace AdvantageWeb.Controllers
 				{
 					// Get the ValviVik object via the CSLA WORMapperFramework:
 					STATION cb = Csla.WORMapper.WORMapperBusinessBase<STATION>.Get(id);
+					if (cb.GetSiteID() != SiteID)
+					{
+						sb.AppendLine("Crib-Bin " + cb.CribBin + " is not in site: " + SiteID + ".");
+						continue;
+					}
 
 					Dictionary<string, object> dic = changedValues[id] as Dictionary<string, object>;
 
@@ -189,8 +202,12 @@ namespace AdvantageWeb.Controllers
 		/// <returns></returns>
 		[ActionName("Properties")]
 		[AcceptVerbs(HttpVerbs.Post)]
+		[Authorize]
 		public ActionResult Properties(string submitButton, FormCollection form)
 		{
+			if (ObjectType != null && !HasViewOrEditPermission(ObjectType))
+				throw new Exception(UserID + " does not have access to edit this page.");
+
 			if (!string.IsNullOrEmpty(form["ActiveTab"]))
 				TabIndex = form["ActiveTab"];
 
@@ -243,8 +260,8 @@ namespace AdvantageWeb.Controllers
 					else if (pInfo.PropertyType.Equals(typeof(byte?)) && pInfo.CanWrite)
 						pInfo.SetValue(s, Convert.ToByte(postedValue), null);
 
-					else if (pInfo.PropertyType.Equals(typeof(decimal?)))
-						pInfo.SetValue(s, Convert.ToDecimal(postedValue), null);
+					else if (pInfo.PropertyType.Equals(typeof(decimal?)) && pInfo.CanWrite)
+						pInfo.SetValue(s, string.IsNullOrEmpty(postedValue) ? (decimal?)null : Convert.ToDecimal(postedValue), null);
 
 					else if (pInfo.PropertyType.Equals(typeof(bool)) && pInfo.CanWrite)
 						pInfo.SetValue(s, Convert.ToBoolean(postedValue), null);
@@ -290,8 +307,12 @@ namespace AdvantageWeb.Controllers
 		/// </summary>
 		/// <returns></returns>
 		[HttpPost]
+		[Authorize]
 		public RedirectToRouteResult Calc()
 		{
+			if (ObjectType != null && !HasViewOrEditPermission(ObjectType))
+				throw new Exception(UserID + " does not have access to edit this page.");
+
 			IDictionary query = AdvantageWeb.Helper.AdvantageWeb.GetQuery();
 			STATION s = GetSelectedCribBin();
 
