@@ -40,7 +40,11 @@ namespace AdvantageWeb.Controllers
 {
     public class EmployeeController  : PropertyBasePageController<EmployeeController, EMPLOYEE>
     {
-       private static string TabIndex = "0";
+       private string TabIndex
+       {
+           get { return (Session["EmployeeTabIndex"] as string) ?? "0"; }
+           set { Session["EmployeeTabIndex"] = value; }
+       }
        
        #region Properties
 
