@@ -19,7 +19,11 @@ namespace AdvantageWeb.Controllers.Reports
 {
     public class EmployeeCardController : ReportController
     {
-        static Object _emps;
+        Object _emps
+        {
+            get { return Session["EmployeeCardEmployees"]; }
+            set { Session["EmployeeCardEmployees"] = value; }
+        }
 
         [HttpGet, Authorize]
         [LicenseSecurity]
