@@ -21,9 +21,6 @@ namespace AdvantageWeb.Controllers.Reports
     public class TransactionReportController : ReportController
     {
         static String _tabIndex = "0";  
-        static Object _transTypes = null;
-        static Object _itemTypes = null;
-        static String _seq1;
         [HttpGet, Authorize]
         [LicenseSecurity]
         public ActionResult Transaction(string id)
@@ -32,8 +29,8 @@ namespace AdvantageWeb.Controllers.Reports
                 ActiveObject = GetSelectedReport();
 
             ViewData.Model = ActiveObject;
-            _transTypes = null;
-            _itemTypes = null;
+            Session["TransReportTransTypes"] = null;
+            Session["TransReportItemTypes"] = null;
 
             return View();
         }
@@ -45,8 +42,8 @@ namespace AdvantageWeb.Controllers.Reports
             if (ActiveObject == null)
                 ActiveObject = GetSelectedReport();
 
-            ViewData["RptFriendlyName"] = _reportname;
-            ViewData["Sequence1"] = _seq1;
+            ViewData["RptFriendlyName"] = Session["TransReportName"] as String;
+            ViewData["Sequence1"] = Session["TransReportSequence1"] as String;
 
             return PartialView("TransReportTabControl", ActiveObject);
         }
@@ -122,15 +119,17 @@ namespace AdvantageWeb.Controllers.Reports
 
             ViewData.Model = ActiveObject;
             _reportname = form["RptFriendlyName"].Replace(",", "");
-            _seq1 = EditorExtension.GetValue<String>("Sequence1");
+            Session["TransReportName"] = _reportname;
+            String seq1 = EditorExtension.GetValue<String>("Sequence1");
+            Session["TransReportSequence1"] = seq1;
             ViewData["RptFriendlyName"] = _reportname;
-            ViewData["Sequence1"] = _seq1;
+            ViewData["Sequence1"] = seq1;
             ViewData["Sequence2"] = EditorExtension.GetValue<String>("Sequence2");
             ViewData["Sequence3"] = EditorExtension.GetValue<String>("Sequence3");
             ViewData["Sequence4"] = EditorExtension.GetValue<String>("Sequence4");
 
-            _transTypes = form["hiddenFieldtranstypes"];
-            _itemTypes = form["hiddenFielditemtypes"];
+            Session["TransReportTransTypes"] = form["hiddenFieldtranstypes"];
+            Session["TransReportItemTypes"] = form["hiddenFielditemtypes"];
 
             Session["UsePdf"] = EditorExtension.GetValue<string>("cbUsePdf");
 
@@ -199,7 +198,7 @@ namespace AdvantageWeb.Controllers.Reports
 
         public ActionResult TransType()
         {
-            TempData["TransTypes"] = _transTypes;
+            TempData["TransTypes"] = Session["TransReportTransTypes"];
 
             var list = Csla.WORMapper.WORMapperNameValueListBase<string, string, ValviVik.PrireZa.Data.TransType, ValviVik.PrireZa.Data.NameValueLists.TransTypeList>.GetList();
 
@@ -208,7 +207,7 @@ namespace AdvantageWeb.Controllers.Reports
 
         public ActionResult ItemType()
         {
-            TempData["ItemTypes"] = _itemTypes;
+            TempData["ItemTypes"] = Session["TransReportItemTypes"];
 
             var list = ItemTypeList.GetList();
 
