@@ -66,7 +66,7 @@ namespace ValviVik.PrireZa.BOL.Mobile
                                     SELECT NULL AS [EMPTY]
                                     FROM [EmployeeSecurityExt] AS [t17]
                                     CROSS JOIN (
-                                        SELECT [t22].[FunctionId], [t22].[FunctionName], [t22].[FunctionGrpName]
+                                        SELECT [t22].[FunctionId], [t22].[FunctionName], [t22].[FunctionGrpName], [t22].[FunctionId2]
                                         FROM (
                                             SELECT [t19].[FunctionId], [t19].[FunctionName], [t19].[FunctionGrpName], [t18].[FunctionId] AS [FunctionId2]
                                             FROM [FunctionNames] AS [t18], [FunctionNames] AS [t19]
@@ -77,7 +77,7 @@ namespace ValviVik.PrireZa.BOL.Mobile
                                             WHERE ([t20].[FunctionName] IS NOT NULL) AND ([t20].[FunctionId] = [t21].[FunctionId])
                                             ) AS [t22]
                                         ) AS [t23]
-                                    WHERE ([t16].[EmployeeId] = [t17].[EmployeeId]) AND ([t16].[FunctionId] = [t23].[FunctionId]) AND ([t16].[FunctionGrpName] = [t23].[FunctionGrpName]) AND ((([t16].[FunctionName] IS NULL) AND ([t23].[FunctionName] IS NULL)) OR (([t16].[FunctionName] IS NOT NULL) AND ([t23].[FunctionName] IS NOT NULL) AND ((([t16].[FunctionName] IS NULL) AND ([t23].[FunctionName] IS NULL)) OR (([t16].[FunctionName] IS NOT NULL) AND ([t23].[FunctionName] IS NOT NULL) AND ([t16].[FunctionName] = [t23].[FunctionName]))))) AND ([t16].[ScopeType] = [t17].[ScopeType]) AND ([t17].[FunctionId] = [t23].[FunctionId]) AND ([t17].[ScopeType] = 0) AND ([t17].[SecurityType] = 1)
+                                    WHERE ([t16].[EmployeeId] = [t17].[EmployeeId]) AND ([t16].[FunctionId] = [t23].[FunctionId]) AND ([t16].[FunctionGrpName] = [t23].[FunctionGrpName]) AND ((([t16].[FunctionName] IS NULL) AND ([t23].[FunctionName] IS NULL)) OR (([t16].[FunctionName] IS NOT NULL) AND ([t23].[FunctionName] IS NOT NULL) AND ((([t16].[FunctionName] IS NULL) AND ([t23].[FunctionName] IS NULL)) OR (([t16].[FunctionName] IS NOT NULL) AND ([t23].[FunctionName] IS NOT NULL) AND ([t16].[FunctionName] = [t23].[FunctionName]))))) AND ([t16].[ScopeType] = [t17].[ScopeType]) AND ([t17].[FunctionId] = [t23].[FunctionId2]) AND ([t17].[ScopeType] = 0) AND ([t17].[SecurityType] = 1)
                                     ))
                                 ) AS [t24]
                             UNION
