@@ -255,9 +255,9 @@ namespace ValviVik.PrireZa.BOL.ATR
                     }
                   }
 
-                  // Reached when no retry follows, or when Reset throws; the loop then moves on to
-                  // the next attempt anyway while retries remain.
+                  // Reached when no retry follows, or when Reset throws; the loop then ends.
                   t.ErrorMessage = e.GetErrorMessageWithSource();
+                  break;
                 }
               }
             }
