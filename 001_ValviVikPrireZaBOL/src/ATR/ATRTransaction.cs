@@ -1481,7 +1481,7 @@ namespace ValviVik.PrireZa.BOL.ATR
 
 
         /// <summary>
-        /// StaleReturnTransaction: Posts a stale return. It resets the bin's plant quantity instead
+        /// StaleReturnTransaction: Posts a stale return with status OUTOFSTOCK. It resets the bin's plant quantity instead
         /// of adding Quantity, and it logs EffectiveDefaultQty as the returned amount. No checkout
         /// is looked up, and the serial status is not changed.
         /// </summary>
@@ -1548,6 +1548,7 @@ namespace ValviVik.PrireZa.BOL.ATR
                     mgr.TransactionBatchId = t.Transnumber;
                 }
                 t.BatchId = mgr.TransactionBatchId;
+                t.Status = (short)TransStati.OUTOFSTOCK;
 
                 ForceForeignCribTransaction(t);
                 t.Update(transaction);
@@ -1696,8 +1697,8 @@ namespace ValviVik.PrireZa.BOL.ATR
                     decimal zero = 0;
                     rel.Cost = zero;
                     rel.SerialID = kitEssence.SerialId;
-                    rel.Update(context);
                     rel.Status = (short)TransStati.OUTOFSTOCK;
+                    rel.Update(context);
                 }
             }
         }
