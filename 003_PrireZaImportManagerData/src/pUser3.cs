@@ -10,7 +10,7 @@ namespace PrireZa.ImportManager.Data
 	/// Persistable class for the pUser table.  This class is generated.
 	/// </summary>
 	[Serializable()]
-	[Csla.WORMapper.Util.PermissionAttribute(Csla.WORMapper.Util.PermissionType.None, "User3:Add")]
+	[Csla.WORMapper.Util.PermissionAttribute(Csla.WORMapper.Util.PermissionType.Add, "User3:Add")]
 	[Csla.WORMapper.Util.PermissionAttribute(Csla.WORMapper.Util.PermissionType.Delete, "User3:Delete")]
 	[Csla.WORMapper.Util.PermissionAttribute(Csla.WORMapper.Util.PermissionType.Edit, "User3:Edit")]
 	[Csla.WORMapper.Util.PermissionAttribute(Csla.WORMapper.Util.PermissionType.ReadOnly, "User3:View")]
