@@ -711,40 +711,40 @@ namespace PrireZa.Web.Base.UI.Controllers
                 }
                 else if (selectedReport == Resources.IDS_THISMONTH)
                 {
-                    ActiveObject.DateFrom = new DateTime(System.DateTime.Today.Year, System.DateTime.Today.Month, 1, CultureInfo.CurrentCulture.Calendar);
+                    ActiveObject.DateFrom = new DateTime(System.DateTime.Today.Year, System.DateTime.Today.Month, 1, CultureInfo.InvariantCulture.Calendar);
                     // DaysInMonth gives the true last day, for example 29 for February 2024.
-                    ActiveObject.DateTo = new DateTime(System.DateTime.Today.Year, System.DateTime.Today.Month, DateTime.DaysInMonth(System.DateTime.Today.Year, System.DateTime.Today.Month), CultureInfo.CurrentCulture.Calendar);
+                    ActiveObject.DateTo = new DateTime(System.DateTime.Today.Year, System.DateTime.Today.Month, DateTime.DaysInMonth(System.DateTime.Today.Year, System.DateTime.Today.Month), CultureInfo.InvariantCulture.Calendar);
                 }
                 else if (selectedReport == Resources.IDS_LASTMONTH)
                 {
                     // The first of this month moved back one month, so January wraps to December
                     // of the previous year. The end uses that result's year and month; on 15 March
                     // 2023 the range is 1 to 28 February 2023.
-                    ActiveObject.DateFrom = (new DateTime(System.DateTime.Today.Year, System.DateTime.Today.Month, 1, CultureInfo.CurrentCulture.Calendar)).AddMonths(-1);
-                    ActiveObject.DateTo = new DateTime((int)ActiveObject.DateFrom.Value.Year, ActiveObject.DateFrom.Value.Month, DateTime.DaysInMonth(ActiveObject.DateFrom.Value.Year, ActiveObject.DateFrom.Value.Month), CultureInfo.CurrentCulture.Calendar);
+                    ActiveObject.DateFrom = (new DateTime(System.DateTime.Today.Year, System.DateTime.Today.Month, 1, CultureInfo.InvariantCulture.Calendar)).AddMonths(-1);
+                    ActiveObject.DateTo = new DateTime((int)ActiveObject.DateFrom.Value.Year, ActiveObject.DateFrom.Value.Month, DateTime.DaysInMonth(ActiveObject.DateFrom.Value.Year, ActiveObject.DateFrom.Value.Month), CultureInfo.InvariantCulture.Calendar);
                 }
                 else if (selectedReport == Resources.IDS_THISYEAR)
                 {
-                    ActiveObject.DateFrom = new DateTime(System.DateTime.Today.Year, 1, 1, CultureInfo.CurrentCulture.Calendar);
-                    ActiveObject.DateTo = new DateTime(System.DateTime.Today.Year, 12, 31, CultureInfo.CurrentCulture.Calendar);
+                    ActiveObject.DateFrom = new DateTime(System.DateTime.Today.Year, 1, 1, CultureInfo.InvariantCulture.Calendar);
+                    ActiveObject.DateTo = new DateTime(System.DateTime.Today.Year, 12, 31, CultureInfo.InvariantCulture.Calendar);
                 }
                 else if (selectedReport == Resources.IDS_LASTYEAR)
                 {
-                    ActiveObject.DateFrom = (new DateTime(System.DateTime.Today.Year, 1, 1, CultureInfo.CurrentCulture.Calendar)).AddYears(-1);
-                    ActiveObject.DateTo = (new DateTime(System.DateTime.Today.Year, 12, 31, CultureInfo.CurrentCulture.Calendar)).AddYears(-1);
+                    ActiveObject.DateFrom = (new DateTime(System.DateTime.Today.Year, 1, 1, CultureInfo.InvariantCulture.Calendar)).AddYears(-1);
+                    ActiveObject.DateTo = (new DateTime(System.DateTime.Today.Year, 12, 31, CultureInfo.InvariantCulture.Calendar)).AddYears(-1);
                 }
                 else if (selectedReport == Resources.IDS_THISSEMIMONTH)
                 {
                     // Days 1 to 15 are the first half, and 16 to the month end is the second.
                     if (System.DateTime.Today.Day < 16)
                     {
-                        ActiveObject.DateFrom = new DateTime(System.DateTime.Today.Year, System.DateTime.Today.Month, 1, CultureInfo.CurrentCulture.Calendar);
-                        ActiveObject.DateTo = new DateTime(System.DateTime.Today.Year, System.DateTime.Today.Month, 15, CultureInfo.CurrentCulture.Calendar);
+                        ActiveObject.DateFrom = new DateTime(System.DateTime.Today.Year, System.DateTime.Today.Month, 1, CultureInfo.InvariantCulture.Calendar);
+                        ActiveObject.DateTo = new DateTime(System.DateTime.Today.Year, System.DateTime.Today.Month, 15, CultureInfo.InvariantCulture.Calendar);
                     }
                     else
                     {
-                        ActiveObject.DateFrom = new DateTime(System.DateTime.Today.Year, System.DateTime.Today.Month, 16, CultureInfo.CurrentCulture.Calendar);
-                        ActiveObject.DateTo = new DateTime(System.DateTime.Today.Year, System.DateTime.Today.Month, DateTime.DaysInMonth(System.DateTime.Today.Year, System.DateTime.Today.Month), CultureInfo.CurrentCulture.Calendar);
+                        ActiveObject.DateFrom = new DateTime(System.DateTime.Today.Year, System.DateTime.Today.Month, 16, CultureInfo.InvariantCulture.Calendar);
+                        ActiveObject.DateTo = new DateTime(System.DateTime.Today.Year, System.DateTime.Today.Month, DateTime.DaysInMonth(System.DateTime.Today.Year, System.DateTime.Today.Month), CultureInfo.InvariantCulture.Calendar);
                     }
                 }
                 else if (selectedReport == Resources.IDS_LASTSEMIMONTH)
@@ -754,13 +754,13 @@ namespace PrireZa.Web.Base.UI.Controllers
                         // In the first half of a month, the last semi-month is the 16th to the end
                         // of the previous month; on 10 March 2024 that is 16 to 29 February. In
                         // the second half it is the 1st to the 15th of the current month.
-                        ActiveObject.DateFrom = (new DateTime(System.DateTime.Today.Year, System.DateTime.Today.Month, 16, CultureInfo.CurrentCulture.Calendar)).AddMonths(-1);
-                        ActiveObject.DateTo = new DateTime((int)ActiveObject.DateFrom.Value.Year, ActiveObject.DateFrom.Value.Month, DateTime.DaysInMonth(ActiveObject.DateFrom.Value.Year, ActiveObject.DateFrom.Value.Month), CultureInfo.CurrentCulture.Calendar);
+                        ActiveObject.DateFrom = (new DateTime(System.DateTime.Today.Year, System.DateTime.Today.Month, 16, CultureInfo.InvariantCulture.Calendar)).AddMonths(-1);
+                        ActiveObject.DateTo = new DateTime((int)ActiveObject.DateFrom.Value.Year, ActiveObject.DateFrom.Value.Month, DateTime.DaysInMonth(ActiveObject.DateFrom.Value.Year, ActiveObject.DateFrom.Value.Month), CultureInfo.InvariantCulture.Calendar);
                     }
                     else
                     {
-                        ActiveObject.DateFrom = new DateTime(System.DateTime.Today.Year, System.DateTime.Today.Month, 1, CultureInfo.CurrentCulture.Calendar);
-                        ActiveObject.DateTo = new DateTime(System.DateTime.Today.Year, System.DateTime.Today.Month, 15, CultureInfo.CurrentCulture.Calendar);
+                        ActiveObject.DateFrom = new DateTime(System.DateTime.Today.Year, System.DateTime.Today.Month, 1, CultureInfo.InvariantCulture.Calendar);
+                        ActiveObject.DateTo = new DateTime(System.DateTime.Today.Year, System.DateTime.Today.Month, 15, CultureInfo.InvariantCulture.Calendar);
                     }
                 }
                 else if (selectedReport.Length > 5)
@@ -1004,48 +1004,48 @@ namespace PrireZa.Web.Base.UI.Controllers
                 }
                 else if (DateSelectionType == Resources.IDS_THISMONTH)
                 {
-                    ActiveObject.DateFrom = new DateTime(System.DateTime.Today.Year, System.DateTime.Today.Month, 1, CultureInfo.CurrentCulture.Calendar);
-                    ActiveObject.DateTo = new DateTime(System.DateTime.Today.Year, System.DateTime.Today.Month, DateTime.DaysInMonth(System.DateTime.Today.Year, System.DateTime.Today.Month), CultureInfo.CurrentCulture.Calendar);
+                    ActiveObject.DateFrom = new DateTime(System.DateTime.Today.Year, System.DateTime.Today.Month, 1, CultureInfo.InvariantCulture.Calendar);
+                    ActiveObject.DateTo = new DateTime(System.DateTime.Today.Year, System.DateTime.Today.Month, DateTime.DaysInMonth(System.DateTime.Today.Year, System.DateTime.Today.Month), CultureInfo.InvariantCulture.Calendar);
                 }
                 else if (DateSelectionType == Resources.IDS_LASTMONTH)
                 {
-                    ActiveObject.DateFrom = (new DateTime(System.DateTime.Today.Year, System.DateTime.Today.Month, 1, CultureInfo.CurrentCulture.Calendar)).AddMonths(-1);
-                    ActiveObject.DateTo = new DateTime((int)ActiveObject.DateFrom.Value.Year, ActiveObject.DateFrom.Value.Month, DateTime.DaysInMonth(ActiveObject.DateFrom.Value.Year, ActiveObject.DateFrom.Value.Month), CultureInfo.CurrentCulture.Calendar);
+                    ActiveObject.DateFrom = (new DateTime(System.DateTime.Today.Year, System.DateTime.Today.Month, 1, CultureInfo.InvariantCulture.Calendar)).AddMonths(-1);
+                    ActiveObject.DateTo = new DateTime((int)ActiveObject.DateFrom.Value.Year, ActiveObject.DateFrom.Value.Month, DateTime.DaysInMonth(ActiveObject.DateFrom.Value.Year, ActiveObject.DateFrom.Value.Month), CultureInfo.InvariantCulture.Calendar);
                 }
                 else if (DateSelectionType == Resources.IDS_THISYEAR)
                 {
-                    ActiveObject.DateFrom = new DateTime(System.DateTime.Today.Year, 1, 1, CultureInfo.CurrentCulture.Calendar);
-                    ActiveObject.DateTo = new DateTime(System.DateTime.Today.Year, 12, 31, CultureInfo.CurrentCulture.Calendar);
+                    ActiveObject.DateFrom = new DateTime(System.DateTime.Today.Year, 1, 1, CultureInfo.InvariantCulture.Calendar);
+                    ActiveObject.DateTo = new DateTime(System.DateTime.Today.Year, 12, 31, CultureInfo.InvariantCulture.Calendar);
                 }
                 else if (DateSelectionType == Resources.IDS_LASTYEAR)
                 {
-                    ActiveObject.DateFrom = (new DateTime(System.DateTime.Today.Year, 1, 1, CultureInfo.CurrentCulture.Calendar)).AddYears(-1);
-                    ActiveObject.DateTo = (new DateTime(System.DateTime.Today.Year, 12, 31, CultureInfo.CurrentCulture.Calendar)).AddYears(-1);
+                    ActiveObject.DateFrom = (new DateTime(System.DateTime.Today.Year, 1, 1, CultureInfo.InvariantCulture.Calendar)).AddYears(-1);
+                    ActiveObject.DateTo = (new DateTime(System.DateTime.Today.Year, 12, 31, CultureInfo.InvariantCulture.Calendar)).AddYears(-1);
                 }
                 else if (DateSelectionType == Resources.IDS_THISSEMIMONTH)
                 {
                     if (System.DateTime.Today.Day < 16)
                     {
-                        ActiveObject.DateFrom = new DateTime(System.DateTime.Today.Year, System.DateTime.Today.Month, 1, CultureInfo.CurrentCulture.Calendar);
-                        ActiveObject.DateTo = new DateTime(System.DateTime.Today.Year, System.DateTime.Today.Month, 15, CultureInfo.CurrentCulture.Calendar);
+                        ActiveObject.DateFrom = new DateTime(System.DateTime.Today.Year, System.DateTime.Today.Month, 1, CultureInfo.InvariantCulture.Calendar);
+                        ActiveObject.DateTo = new DateTime(System.DateTime.Today.Year, System.DateTime.Today.Month, 15, CultureInfo.InvariantCulture.Calendar);
                     }
                     else
                     {
-                        ActiveObject.DateFrom = new DateTime(System.DateTime.Today.Year, System.DateTime.Today.Month, 16, CultureInfo.CurrentCulture.Calendar);
-                        ActiveObject.DateTo = new DateTime(System.DateTime.Today.Year, System.DateTime.Today.Month, DateTime.DaysInMonth(System.DateTime.Today.Year, System.DateTime.Today.Month), CultureInfo.CurrentCulture.Calendar);
+                        ActiveObject.DateFrom = new DateTime(System.DateTime.Today.Year, System.DateTime.Today.Month, 16, CultureInfo.InvariantCulture.Calendar);
+                        ActiveObject.DateTo = new DateTime(System.DateTime.Today.Year, System.DateTime.Today.Month, DateTime.DaysInMonth(System.DateTime.Today.Year, System.DateTime.Today.Month), CultureInfo.InvariantCulture.Calendar);
                     }
                 }
                 else if (DateSelectionType == Resources.IDS_LASTSEMIMONTH)
                 {
                     if (System.DateTime.Today.Day < 16)
                     {
-                        ActiveObject.DateFrom = (new DateTime(System.DateTime.Today.Year, System.DateTime.Today.Month, 16, CultureInfo.CurrentCulture.Calendar)).AddMonths(-1);
-                        ActiveObject.DateTo = new DateTime((int)ActiveObject.DateFrom.Value.Year, ActiveObject.DateFrom.Value.Month, DateTime.DaysInMonth(ActiveObject.DateFrom.Value.Year, ActiveObject.DateFrom.Value.Month), CultureInfo.CurrentCulture.Calendar);
+                        ActiveObject.DateFrom = (new DateTime(System.DateTime.Today.Year, System.DateTime.Today.Month, 16, CultureInfo.InvariantCulture.Calendar)).AddMonths(-1);
+                        ActiveObject.DateTo = new DateTime((int)ActiveObject.DateFrom.Value.Year, ActiveObject.DateFrom.Value.Month, DateTime.DaysInMonth(ActiveObject.DateFrom.Value.Year, ActiveObject.DateFrom.Value.Month), CultureInfo.InvariantCulture.Calendar);
                     }
                     else
                     {
-                        ActiveObject.DateFrom = new DateTime(System.DateTime.Today.Year, System.DateTime.Today.Month, 1, CultureInfo.CurrentCulture.Calendar);
-                        ActiveObject.DateTo = new DateTime(System.DateTime.Today.Year, System.DateTime.Today.Month, 15, CultureInfo.CurrentCulture.Calendar);
+                        ActiveObject.DateFrom = new DateTime(System.DateTime.Today.Year, System.DateTime.Today.Month, 1, CultureInfo.InvariantCulture.Calendar);
+                        ActiveObject.DateTo = new DateTime(System.DateTime.Today.Year, System.DateTime.Today.Month, 15, CultureInfo.InvariantCulture.Calendar);
                     }
                 }
                 else if (DateSelectionType.Length > 5)
