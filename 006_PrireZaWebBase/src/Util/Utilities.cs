@@ -607,10 +607,9 @@ namespace PrireZa.Web.Base.Util
                                 if (!brs.ContainsKey(u1.Id))
                                     brs[u1.Id] = new Dictionary<string, string>();
 
-                                // Dictionary.Add throws ArgumentException if the same property has
-                                // two broken rules, which would end the loop for the rest of the
-                                // batch.
-                                brs[u1.Id].Add(br.Property, br.Description);
+                                // If the same property has two broken rules, the last description
+                                // is kept.
+                                brs[u1.Id][br.Property] = br.Description;
                             }
                         }
                         else
@@ -679,7 +678,7 @@ namespace PrireZa.Web.Base.Util
                                 if (!brs.ContainsKey(u2.Id))
                                     brs[u2.Id] = new Dictionary<string, string>();
 
-                                brs[u2.Id].Add(br.Property, br.Description);
+                                brs[u2.Id][br.Property] = br.Description;
                             }
                         }
                         else
@@ -744,7 +743,7 @@ namespace PrireZa.Web.Base.Util
                                 if (!brs.ContainsKey(u3.Id))
                                     brs[u3.Id] = new Dictionary<string, string>();
 
-                                brs[u3.Id].Add(br.Property, br.Description);
+                                brs[u3.Id][br.Property] = br.Description;
                             }
                         }
                         else
@@ -809,7 +808,7 @@ namespace PrireZa.Web.Base.Util
                                 if (!brs.ContainsKey(u4.Id))
                                     brs[u4.Id] = new Dictionary<string, string>();
 
-                                brs[u4.Id].Add(br.Property, br.Description);
+                                brs[u4.Id][br.Property] = br.Description;
                             }
                         }
                         else
@@ -873,7 +872,7 @@ namespace PrireZa.Web.Base.Util
                                 if (!brs.ContainsKey(u5.Id))
                                     brs[u5.Id] = new Dictionary<string, string>();
 
-                                brs[u5.Id].Add(br.Property, br.Description);
+                                brs[u5.Id][br.Property] = br.Description;
                             }
                         }
                         else
@@ -936,7 +935,7 @@ namespace PrireZa.Web.Base.Util
                                 if (!brs.ContainsKey(u6.Id))
                                     brs[u6.Id] = new Dictionary<string, string>();
 
-                                brs[u6.Id].Add(br.Property, br.Description);
+                                brs[u6.Id][br.Property] = br.Description;
                             }
                         }
                         else
@@ -1183,7 +1182,7 @@ namespace PrireZa.Web.Base.Util
 
                 if (_valid)
                 {
-                    brs[st.CribBin].Add(br.Property, br.Description);
+                    brs[st.CribBin][br.Property] = br.Description;
                     returnValue = true;
                 }
             }
@@ -1292,7 +1291,7 @@ namespace PrireZa.Web.Base.Util
                                 if (!brs.ContainsKey(Em.Id))
                                     brs[Em.Id] = new Dictionary<string, string>();
 
-                                brs[Em.Id].Add(br.Property, br.Description);
+                                brs[Em.Id][br.Property] = br.Description;
                             }
                         }
                         else
