@@ -191,8 +191,12 @@ namespace AdvantageWeb.Controllers
 
        [AcceptVerbs(HttpVerbs.Post)]
        [ActionName("Properties")]
+       [Authorize]
        public ActionResult Properties(FormCollection form)
        {
+           if (ObjectType != null && !this.HasViewOrEditPermission(ObjectType))
+               throw new Exception(UserID + " does not have access to edit this page.");
+
            if (!String.IsNullOrEmpty(form["ActiveTab"]))
                TabIndex = form["ActiveTab"];
 

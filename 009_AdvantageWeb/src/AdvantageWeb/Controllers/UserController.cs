@@ -24,7 +24,11 @@ namespace AdvantageWeb.Controllers
             where P : UserController<P, T>
             where T : Csla.WORMapper.WORMapperBusinessBase<T>, IUserTableData
     {
-        private static string TabIndex = "0";
+        private string TabIndex
+        {
+            get { return (Session[typeof(T).Name + "TabIndex"] as string) ?? "0"; }
+            set { Session[typeof(T).Name + "TabIndex"] = value; }
+        }
 
         public string TypeName
         {
@@ -129,8 +133,12 @@ namespace AdvantageWeb.Controllers
         }
 
         [ActionName("Properties")][AcceptVerbs(HttpVerbs.Post)]
+        [Authorize]
         public ActionResult Properties(string submitButton, FormCollection form)
         {
+            if (EntityType != null && !HasViewOrEditPermission(EntityType))
+                throw new System.Exception(UserID + " does not have access to edit this page.");
+
             if (!string.IsNullOrEmpty(form["ActiveTab"]))
                 TabIndex = form["ActiveTab"];
 
