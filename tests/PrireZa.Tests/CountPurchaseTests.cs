@@ -2,6 +2,7 @@ using System;
 using ValviVik.PrireZa.BOL;
 using ValviVik.PrireZa.BOL.API;
 using ValviVik.PrireZa.BOL.Managers;
+using ValviVik.PrireZa.BOL.Managers.Receiving;
 using ValviVik.PrireZa.BOL.Util;
 using ValviVik.PrireZa.Data;
 using Xunit;
@@ -102,6 +103,44 @@ namespace PrireZa.Tests
             Assert.NotNull(line);
             Assert.Equal(6, line.Quantity);
             Assert.Equal(bin.CribBin, line.CribBin);
+        }
+
+        [Fact]
+        public void Receiving_a_serialized_gauge_gives_each_new_serial_its_gauge_row()
+        {
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            INVENTRY item;
+            STATION bin = NewBin(tag, out item);
+            item.ItemType = (short)ItemTypes.Gauge;
+            item.Serialized = 1;
+            item.Save();
+            PO po = PO.Create();
+            po.Vendor = "V" + tag;
+            po = po.Save();
+            PODETAIL line = PODETAIL.Create();
+            line.PONumber = po.PONumber;
+            line.Item = item.ItemNumber;
+            line.Crib = bin.Crib;
+            line.CribBin = bin.CribBin;
+            line.Quantity = 2;
+            line.Cost = 2.5m;
+            line = line.Save();
+
+            // as a receiving screen: the whole line comes in
+            ContextHelper.ApplicationRole = ContextHelper.ApplicationRoleType.PrireZa;
+            ReceiveSelector receiver = ReceiveSelector.Create();
+            ReceiveOneItem receipt = ReceiveOneItem.Create(line.Id);
+            receiver.Add(receipt);
+            receipt.RecdQuantity = 2;
+            Assert.True(receiver.IsValid, receiver.BrokenRulesCollection.ToString());
+            receiver.Save();
+
+            var serials = ItemSerial.GetList("CRIBBIN={0}", "SERIALID", bin.CribBin);
+            Assert.Equal(2, serials.Count);
+            foreach (ItemSerial serial in serials)
+            {
+                Assert.NotNull(Gauge.Get(serial.SerialID));
+            }
         }
     }
 }

@@ -1,6 +1,8 @@
 using System;
 using System.Linq;
 using ValviVik.PrireZa.BOL;
+using ValviVik.PrireZa.BOL.ATR;
+using ValviVik.PrireZa.BOL.Managers;
 using ValviVik.PrireZa.BOL.Managers.IssueManager;
 using ValviVik.PrireZa.BOL.Managers.KitManager;
 using ValviVik.PrireZa.Data;
@@ -88,46 +90,122 @@ namespace PrireZa.Tests
             Assert.Equal(0, CHECKOUT.Count("CRIBBIN={0}", bin.CribBin));
         }
 
-        [Fact]
-        public void An_issue_over_the_employee_item_limit_is_refused_with_the_limit_message()
+        /// <summary>Gives the employee a new craft with a daily limit on the item.</summary>
+        private static EMPLOYEE AddCraftLimit(EMPLOYEE e, string item, string craftCode, int limit)
         {
-            if (GlobalSetting.Count("SECTIONNAME={0} AND KEYNAME={1}", "Options", "EnableItemLimits") == 0)
-            {
-                GlobalSetting on = GlobalSetting.Create();
-                on.SectionName = "Options";
-                on.KeyName = "EnableItemLimits";
-                on.KeyValue = "1";
-                on.Save();
-                GlobalSettingsCache.Reset();
-            }
-            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
-            EMPLOYEE e;
-            STATION bin = NewBin(tag, (short)ItemTypes.Stock, out e);
             CraftCode craft = CraftCode.Create();
-            craft.CraftCodeMember = "C" + tag;
+            craft.CraftCodeMember = craftCode;
             craft = craft.Save();
             e.AddCraftCode(craft);
             e = e.Save();
-            ITEMLIMIT limit = ITEMLIMIT.Create();
-            limit.ItemNumber = bin.Item;
-            limit.CraftCode = craft.CraftCodeMember;
-            limit.ItemLimit = 5;
-            limit.ItemLimitInterval = 1;
-            limit.Save();
+            ITEMLIMIT row = ITEMLIMIT.Create();
+            row.ItemNumber = item;
+            row.CraftCode = craftCode;
+            row.ItemLimit = limit;
+            row.ItemLimitInterval = 1;
+            row.Save();
+            return e;
+        }
 
-            Issue(e, bin, 4);
-            IssueManager over = NewIssue(e, bin, 2);
-            Assert.False(over.IsValid);
-            Assert.Contains(over.BinList[0].BrokenRulesCollection, r => r.RuleName.Contains("CheckItemLimits") && !string.IsNullOrEmpty(r.Description));
+        [Fact]
+        public void An_issue_over_the_employee_item_limit_is_refused_with_the_limit_message()
+        {
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            EMPLOYEE e;
+            STATION bin = NewBin(tag, (short)ItemTypes.Stock, out e);
+            e = AddCraftLimit(e, bin.Item, "C" + tag, 5);
+
+            SwitchedOptions.Run(() =>
+            {
+                Issue(e, bin, 4);
+                IssueManager over = NewIssue(e, bin, 2);
+                Assert.False(over.IsValid);
+                Assert.Contains(over.BinList[0].BrokenRulesCollection, r => r.RuleName.Contains("CheckItemLimits") && !string.IsNullOrEmpty(r.Description));
+            }, "EnableItemLimits");
             Assert.Equal(6, STATION.Get(bin.CribBin).BinQuantity);
         }
 
         [Fact]
-        public void A_kit_bin_search_finds_the_component_bin_in_the_kit_bins_crib()
+        public void With_limits_as_restrictions_an_issue_over_one_craft_limit_is_refused_though_another_allows_it()
         {
             string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
             EMPLOYEE e;
-            STATION component = NewBin(tag, (short)ItemTypes.Stock, out e);
+            STATION bin = NewBin(tag, (short)ItemTypes.Stock, out e);
+            // the limits are read unsorted: the one that allows the issue is saved first
+            e = AddCraftLimit(e, bin.Item, "A" + tag, 100);
+            e = AddCraftLimit(e, bin.Item, "B" + tag, 5);
+
+            SwitchedOptions.Run(() =>
+            {
+                IssueManager over = NewIssue(e, bin, 6);
+                Assert.False(over.IsValid);
+                Assert.Contains(over.BinList[0].BrokenRulesCollection, r => r.RuleName.Contains("CheckItemLimits"));
+            }, "EnableItemLimits", "ItemLimitsAreRestrictions");
+        }
+
+        /// <summary>Posts one vending transaction at the bin for the employee, as IssueController.Submit does.</summary>
+        private static void Vend(EMPLOYEE e, STATION bin, ATRTransType type, int quantity, bool stale)
+        {
+            ATRTransactionSet set = ATRTransactionSet.Create();
+            set.CheckForDuplicates = false;
+            set.DeviceID = "V" + bin.CribBin;
+            ATRTransaction t = set.TransactionList.AddNew();
+            t.Crib = bin.Crib;
+            t.TransDate = DateTime.Now;
+            t.TransType = type;
+            t.EmployeeID = e.Id;
+            t.IssuedTo = e.Id;
+            t.CribBin = bin.CribBin;
+            t.Quantity = quantity;
+            t.IsStale = stale;
+            set.Save();
+        }
+
+        [Fact]
+        public void A_vending_return_with_no_checkout_costs_the_issue_price_of_every_unit()
+        {
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            EMPLOYEE e;
+            STATION bin = NewBin(tag, (short)ItemTypes.Tool, out e);
+            bin.OverrideIssuePrice = 2.5m;
+            bin.Save();
+
+            Vend(e, bin, ATRTransType.Return, 3, false);
+            TRANS t = TRANS.GetFirst("CRIBBIN={0} AND TYPEDESCRIPTION={1}", "TRANSNUMBER", bin.CribBin, "RETN");
+            Assert.Equal(-7.5m, t.Cost);
+        }
+
+        [Fact]
+        public void A_stale_vending_issue_of_a_stock_item_takes_its_default_quantity_off_the_bin_once()
+        {
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            EMPLOYEE e;
+            STATION bin = NewBin(tag, (short)ItemTypes.Stock, out e);
+            INVENTRY item = INVENTRY.Get(bin.Item);
+            item.DefaultQty = 2;
+            item.Save();
+
+            Vend(e, bin, ATRTransType.Issue, 2, true);
+            STATION after = STATION.Get(bin.CribBin);
+            Assert.Equal(8, after.BinQuantity);
+            Assert.Equal(8, after.Quantity);
+        }
+
+        [Fact]
+        public void A_batch_line_in_the_PKT_format_keeps_its_crib_and_home_crib()
+        {
+            string device = "D" + Guid.NewGuid().ToString("N").Substring(0, 10);
+            int batchId = 0;
+            BatchLog line = BatchManager.ImportBatchTrans("test", ref batchId, device, "1\tauto\t1001\tISSUE\tC/$C12\tH/$C3\tQ/Q2", 1);
+
+            BatchLog stored = BatchLog.Get(line.BatchLogNo);
+            Assert.Equal((short?)12, stored.BatchCrib);
+            Assert.Equal((short?)3, stored.BatchHomeCrib);
+        }
+
+        /// <summary>A kit item of one unit of the component's item, and its bin in the component's crib.</summary>
+        private static STATION NewKitBin(string tag, STATION component)
+        {
             INVENTRY kitItem = INVENTRY.Create();
             kitItem.ItemNumber = "K" + tag;
             kitItem.ItemType = (short)ItemTypes.Kit;
@@ -141,11 +219,32 @@ namespace PrireZa.Tests
             kitBin.CribBin = component.Crib + "-K" + tag;
             kitBin.Crib = component.Crib;
             kitBin.Item = kitItem.ItemNumber;
-            kitBin.Save();
+            return kitBin.Save();
+        }
 
-            KitBinFinder.KitBinFinderResult found = KitBinFinder.FindBins(kitItem.ItemNumber, kitBin.CribBin, null, 2);
+        [Fact]
+        public void A_kit_bin_search_finds_the_component_bin_in_the_kit_bins_crib()
+        {
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            EMPLOYEE e;
+            STATION component = NewBin(tag, (short)ItemTypes.Stock, out e);
+            STATION kitBin = NewKitBin(tag, component);
+
+            KitBinFinder.KitBinFinderResult found = KitBinFinder.FindBins(kitBin.Item, kitBin.CribBin, null, 2);
             Assert.Equal(2, found.BinList[component.CribBin]);
             Assert.Empty(found.MissingComponents);
+        }
+
+        [Fact]
+        public void A_kit_bin_search_takes_all_of_a_component_bin_too_small_for_the_need()
+        {
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            EMPLOYEE e;
+            STATION component = NewBin(tag, (short)ItemTypes.Stock, out e);
+            STATION kitBin = NewKitBin(tag, component);
+
+            KitBinFinder.KitBinFinderResult found = KitBinFinder.FindBins(kitBin.Item, kitBin.CribBin, null, 15);
+            Assert.Equal(10, found.BinList[component.CribBin]);
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using ValviVik.PrireZa.BOL.Managers;
 using ValviVik.PrireZa.BOL.Ranger;
 using ValviVik.PrireZa.Crystal;
@@ -49,6 +50,42 @@ namespace PrireZa.Tests
             Assert.Contains(tag + "-1\t", text);
             Assert.Contains(tag + "-2\t", text);
             Assert.DoesNotContain(tag + "-3\t", text);
+        }
+
+        [Fact]
+        public void A_transaction_report_with_only_an_end_date_leaves_out_later_transactions()
+        {
+            string tag = "R" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            DateTime[] days = { new DateTime(2026, 1, 10), new DateTime(2026, 3, 10) };
+            for (int i = 1; i <= 2; i++)
+            {
+                TRANS t = TRANS.Create("ISSUE", days[i - 1]);
+                t.CribBin = tag + "-" + i;
+                t.Quantity = 1;
+                t.Save();
+            }
+
+            // as TransactionReportController: the bin range, and the transaction date (as the page lists
+            // the section's dates) with only an end given
+            DateDataClass dates = new DateDataClass();
+            dates.LoadForSection(12);
+            RangerBO rbo = RangerBO.Create();
+            rbo.ReportListChanged();
+            rbo.SectionId = 12;
+            rbo.Sequence1 = "Trans.CribBin";
+            rbo.From = tag + "-1";
+            rbo.To = tag + "-2";
+            rbo.DateSelectionLabel = dates.First(d => d.DataName == "TRANS.Transdate").LabelName;
+            rbo.DateSelectionType = "Specify";
+            rbo.DateTo = new DateTime(2026, 2, 1);
+            CmReportRequest request = new CmReportRequest("Trans.rpt");
+            request.RptFriendlyName = "Trans.rpt";
+            request.RangerBO1 = rbo;
+            List<TransportManager.AddedFileInfo> files = CmCrystal.ExportReportsChosen(request);
+
+            string text = File.ReadAllText(files[0].FileName);
+            Assert.Contains(tag + "-1\t", text);
+            Assert.DoesNotContain(tag + "-2\t", text);
         }
     }
 }

@@ -4,6 +4,7 @@ using ValviVik.PrireZa.BOL;
 using ValviVik.PrireZa.BOL.WxUser;
 using Csla.WORMapper;
 using ValviVik.PrireZa.Data;
+using ValviVik.PrireZa.Data.Security;
 using ValviVik.PrireZa.Data.Util;
 using Xunit;
 
@@ -67,6 +68,24 @@ namespace PrireZa.Tests
                 GlobalSettingsCache.Reset();
             }
             Assert.Equal("secret", EMPLOYEE.Get(e.Id).EmployeePassword);
+        }
+
+        [Fact]
+        public void Comparing_rights_under_crib_security_leaves_the_employees_own_primary_rights_as_they_were()
+        {
+            EMPLOYEE e = EMPLOYEE.Create();
+            e.LastName = "H" + Guid.NewGuid().ToString("N").Substring(0, 10);
+            e.FirstName = "Ann";
+            FunctionNames returns = FunctionNames.GetFirst("FUNCTIONGRPNAME={0} AND FUNCTIONNAME={1}", "FUNCTIONID", "Transaction", "Return Items");
+            e.AddExtPermission(returns.FunctionId, ExtSecurityType.Grant, SecurityScope.Secondary);
+            EMPLOYEE target = EMPLOYEE.Create();
+            target.LastName = "T" + e.LastName;
+            target.FirstName = "Bea";
+            Assert.False(e.HasPermission("Transaction:Return Items", SecurityScope.Primary));
+
+            SwitchedOptions.Run(() => e.HasAllPermissions(target), "CribSecurity");
+            Assert.False(e.HasPermission("Transaction:Return Items", SecurityScope.Primary));
+            Assert.True(e.HasPermission("Transaction:Return Items", SecurityScope.Secondary));
         }
     }
 }

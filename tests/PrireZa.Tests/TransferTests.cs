@@ -52,6 +52,33 @@ namespace PrireZa.Tests
         }
 
         [Fact]
+        public void Initiating_a_new_transfer_takes_the_quantity_out_of_the_source()
+        {
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            INVENTRY item = INVENTRY.Create();
+            item.ItemNumber = "T" + tag;
+            item.ItemType = (short)ItemTypes.Stock;
+            item.Save();
+            STATION a = NewBin(FreeKeys.Crib(), item.ItemNumber, tag, 10);
+            STATION b = NewBin(FreeKeys.Crib(), item.ItemNumber, tag, 0);
+
+            ContextHelper.ApplicationRole = ContextHelper.ApplicationRoleType.PrireZa;
+            TransferRequest tr = TransferRequest.Create();
+            tr.ItemNumber = item.ItemNumber;
+            tr.CribBinFrom = a.CribBin;
+            tr.CribBinTo = b.CribBin;
+            tr.TsfQuantity = 3;
+            tr.Flags = TransferFlags.InitiateOnly;
+            Assert.True(tr.IsValid, tr.BrokenRulesCollection.ToString());
+            TransferManager m = TransferManager.Create();
+            m.TransferList.Add(tr);
+            m = m.Save();
+
+            Assert.Equal(7, STATION.Get(a.CribBin).BinQuantity);
+            Assert.Equal(0, STATION.Get(b.CribBin).BinQuantity);
+        }
+
+        [Fact]
         public void An_adjustment_sets_the_bin_quantity_as_asked()
         {
             string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
