@@ -244,6 +244,67 @@ namespace CMRestAPI.Tests
         }
 
         [Fact]
+        public void Pending_orders_and_PO_details_are_listed_for_a_request_without_criteria()
+        {
+            string tag = Tag();
+            short crib = NewCrib();
+            INVENTRY item = NewItem(tag);
+            item.BuyerGroupID = new Random().Next(100000, 900000);
+            item = item.Save();
+            STATION bin = NewBin(crib, item.ItemNumber, tag, 1);
+            VENDOR v = NewSupplier(tag, item.ItemNumber);
+            EMPLOYEE e = NewUser(tag);
+            EmployeeBuyerGroup buyer = EmployeeBuyerGroup.Create();
+            buyer.EmployeeID = e.Id;
+            buyer.BuyerGroupID = item.BuyerGroupID.ToString();
+            buyer.Save();
+            var orders = new List<OrderData> { new OrderData { id = -1, itemnumber = item.ItemNumber, supplierid = v.VendorNumber, cribbin = bin.CribBin, orderquantity = 6 } };
+            PO po = PO.Get(Content<List<int>>(Behind(new PurchaseController(), e, crib).Order(orders)).Single());
+            ValviVik.PrireZa.Data.PendingOrder need = ValviVik.PrireZa.Data.PendingOrder.Create();
+            need.ItemNumber = item.ItemNumber;
+            need.Crib = crib;
+            need.CribBin = bin.CribBin;
+            need.Quantity = 4;
+            need.VendorNumber = v.VendorNumber;
+            need.Type = (int)PoType.Types.Request;
+            need.Save();
+
+            var pending = Content<List<Models.PendingOrder>>(Behind(new PendingOrdersController(), e, crib).GetAuthorizationPendingOrders(null, crib));
+            Assert.Equal(4, pending.Single().quantity);
+            var listed = Content<List<PODetailCard>>(Behind(new PODetailsController(), e, crib).GetPODetails(null, null, crib, po.VendorPO, null));
+            Assert.Equal(6, listed.Single().quantity);
+        }
+
+        [Fact]
+        public void Suppliers_are_listed_by_the_criteria_filter()
+        {
+            string tag = Tag();
+            short crib = NewCrib();
+            string item = NewItem(tag).ItemNumber;
+            VENDOR v = NewSupplier(tag, item);
+            NewSupplier("2" + tag, item);
+
+            var criteria = new Criteria();
+            criteria.filter["VENDORNUMBER"] = v.VendorNumber;
+            var suppliers = Content<List<Supplier>>(Behind(new SuppliersController(), NewUser(tag), crib).GetSuppliers(criteria));
+            Assert.Equal(v.VendorName, suppliers.Single().vendorname);
+        }
+
+        [Fact]
+        public void Remote_issue_to_an_unknown_employee_is_refused_naming_him()
+        {
+            string tag = Tag();
+            short crib = NewCrib();
+            STATION bin = NewBin(crib, NewItem(tag).ItemNumber, tag, 10);
+            IssueController c = Behind(new IssueController(), NewUser(tag), crib);
+
+            var request = new Models.IssueManager { employeeid = "X" + tag, remotecribcode = Guid.NewGuid().ToString(), bins = { new Models.IssueBin { cribbin = bin.CribBin, quantity = 1 } } };
+            var refused = Assert.IsType<BadRequestErrorMessageResult>(c.IssueTrans(request).Result);
+            Assert.Contains("X" + tag, refused.Message);
+            Assert.Equal(10, STATION.Get(bin.CribBin).BinQuantity);
+        }
+
+        [Fact]
         public void Transfers_submit_moves_the_quantity_between_cribs()
         {
             string tag = Tag();

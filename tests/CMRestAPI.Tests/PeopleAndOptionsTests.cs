@@ -12,6 +12,7 @@ using CMRestAPI.Models.CMLock;
 using CMRestBase.Models;
 using Newtonsoft.Json;
 using ValviVik.PrireZa.Data;
+using ValviVik.PrireZa.Data.Security;
 using Xunit;
 using Crib = ValviVik.PrireZa.Data.Crib;
 using Employee = CMRestAPI.Controllers.Employee;
@@ -34,6 +35,22 @@ namespace CMRestAPI.Tests
             var perms = Assert.IsType<OkNegotiatedContentResult<PermissionInfo>>(controller.GetCribPermission(crib.CribMember));
             Assert.True(perms.Content.Issue);
             Assert.False(perms.Content.Receive);
+        }
+
+        [Fact]
+        public void The_vending_employees_of_a_crib_without_a_site_come_with_their_rights()
+        {
+            string tag = RestSession.Tag();
+            EMPLOYEE e = RestSession.NewEmployee(tag, "pw");
+            e.AddExtPermission(FunctionNames.GetFirst("FUNCTIONGRPNAME={0} AND FUNCTIONNAME={1}", "FUNCTIONID", "Transaction", "Return Items").FunctionId, ExtSecurityType.Grant, SecurityScope.Primary);
+            e = e.Save();
+            Crib crib = RestSession.NewCrib("V" + tag);
+            var controller = RestSession.Behind(new EmployeesController(), e, crib.CribMember);
+
+            var list = Assert.IsType<OkNegotiatedContentResult<List<SimpleEmployee>>>(controller.GetVendingEmployees(crib.CribMember));
+            SimpleEmployee one = list.Content.Single(x => x.id == e.Id);
+            Assert.True(one.permissionlist.Return);
+            Assert.False(one.permissionlist.Receive);
         }
 
         [Fact]
@@ -140,6 +157,19 @@ namespace CMRestAPI.Tests
 
             var unlock = new CMLockController { Configuration = new HttpConfiguration(), Request = new HttpRequestMessage() };
             Assert.IsType<UnauthorizedResult>(unlock.Unlock(new CMLockUnlockModel { lockId = tag, lockExternalId = crib.CribMember, barcode = "nobody" + tag }).Result);
+        }
+
+        [Fact]
+        public void Unlock_by_the_lock_crib_lets_in_an_employee_with_vending_access_there()
+        {
+            string tag = RestSession.Tag();
+            EMPLOYEE e = RestSession.NewEmployee(tag, "pw");
+            Crib crib = RestSession.NewCrib("L" + tag);
+            crib.SiteID = "DEFAULT";
+            crib = crib.Save();
+
+            var unlock = new CMLockController { Configuration = new HttpConfiguration(), Request = new HttpRequestMessage() };
+            Assert.IsType<OkResult>(unlock.Unlock(new CMLockUnlockModel { lockId = tag, lockExternalId = crib.CribMember, barcode = e.Id }).Result);
         }
     }
 }
