@@ -50,6 +50,20 @@ namespace AdvantageWeb.Tests
         }
 
         [Fact]
+        public void A_post_without_a_tab_saves_the_first_tab_whatever_tab_another_user_posted()
+        {
+            string tagA = Behind.Tag(), tagB = Behind.Tag();
+            STATION a = SignedInWithBin(tagA, 0);
+            Behind.Request(Behind.Values("MinOrder", "5"));
+            Behind.Controller<CribBinController>("Properties", a.CribBin).Properties("Save", new FormCollection(Behind.Values("ActiveTab", "1")));
+
+            STATION b = SignedInWithBin(tagB, 0);
+            Behind.Request(Behind.Values("Bin", tagB, "Item", b.Item, "Comments", "moved " + tagB));
+            Behind.Controller<CribBinController>("Properties", b.CribBin).Properties("Save", new FormCollection());
+            Assert.Equal("moved " + tagB, STATION.Get(b.CribBin).Comments);
+        }
+
+        [Fact]
         public void The_quantity_changer_sets_the_bins_quantity_when_the_page_is_saved()
         {
             string tag = Behind.Tag();

@@ -50,5 +50,23 @@ namespace AdvantageWeb.Tests
             Assert.Contains(crib.CribMember + "-" + tag + "B", written);
             Assert.DoesNotContain(crib.CribMember + "-" + tag + "C", written);
         }
+
+        [Fact]
+        public void The_transaction_types_chosen_in_one_session_are_not_shown_in_another()
+        {
+            string tag = Behind.Tag();
+            SiteProfile site = Behind.NewSite(tag);
+            Behind.SignIn(Behind.NewEmployee(tag + "A", site.SiteID), site.SiteID);
+            Behind.Controller<TransactionReportController>("Transaction", "12").Transaction(new FormCollection(
+                Behind.Values("RptFriendlyName", "Transactions", "hiddenFieldtranstypes", "I", "hiddenFielditemtypes", "")));
+            var mine = Behind.Controller<TransactionReportController>("TransType", "12");
+            mine.TransType();
+            Assert.Equal("I", mine.TempData["TransTypes"]);
+
+            Behind.SignIn(Behind.NewEmployee(tag + "B", site.SiteID), site.SiteID);
+            var other = Behind.Controller<TransactionReportController>("TransType", "12");
+            other.TransType();
+            Assert.Null(other.TempData["TransTypes"]);
+        }
     }
 }

@@ -106,6 +106,62 @@ namespace AdvantageWeb.Tests
         }
 
         [Fact]
+        public void A_lookup_grid_of_a_table_is_given_only_to_a_user_who_may_view_its_rows()
+        {
+            string tag = Behind.Tag();
+            SiteProfile site = Behind.NewSite(tag);
+            EMPLOYEE viewer = Behind.NewEmployee(tag + "V", site.SiteID, "Employee:View Employee");
+            Behind.SignIn(Behind.NewEmployee(tag, site.SiteID), site.SiteID);
+
+            Assert.Throws<InvalidOperationException>(() => Post("GridViewPartial", "TableName", "EMPLOYEE").GridViewPartial());
+
+            Behind.SignIn(viewer, site.SiteID);
+            PartialViewResult grid = (PartialViewResult)Post("GridViewPartial", "TableName", "EMPLOYEE").GridViewPartial();
+            Assert.Contains(viewer.Id, ((System.Collections.IList)grid.Model).Cast<EMPLOYEE>().Select(e => e.Id));
+        }
+
+        [Fact]
+        public void Clearing_the_page_session_forgets_the_object_last_shown()
+        {
+            string tag = Behind.Tag();
+            SiteProfile site = Behind.NewSite(tag);
+            EMPLOYEE emp = Behind.NewEmployee(tag, site.SiteID, "Employee:View Employee");
+            Behind.SignIn(emp, site.SiteID);
+
+            Behind.Controller<EmployeeController>("Properties", emp.Id).Properties(emp.Id);
+            Assert.NotNull(HttpContext.Current.Session["EMPLOYEE_lastObject"]);
+            Behind.Request(Behind.Values());
+            Behind.Controller<EmployeeController>("ClearPageSession").ClearPageSession();
+            Assert.Null(HttpContext.Current.Session["EMPLOYEE_lastObject"]);
+        }
+
+        [Fact]
+        public void Under_crib_security_each_user_of_a_site_gets_the_crib_they_may_use()
+        {
+            string tag = Behind.Tag();
+            SiteProfile site = Behind.NewSite(tag);
+            Crib c1 = Behind.NewCrib(site.SiteID), c2 = Behind.NewCrib(site.SiteID);
+            EMPLOYEE first = Behind.NewEmployee(tag + "A", site.SiteID), second = Behind.NewEmployee(tag + "B", site.SiteID);
+            first.AddCrib(c1);
+            first = first.Save();
+            second.AddCrib(c2);
+            second = second.Save();
+            bool cribSecurity = ValviVik.PrireZa.Data.Util.GlobalSettingsCache.CribSecurity;
+            ValviVik.PrireZa.Data.Util.GlobalSettingsCache.Write("Options", "CribSecurity", true);
+            try
+            {
+                Behind.SignIn(first, site.SiteID);
+                Assert.Equal(c1.CribMember, Crib.Provider.CurrentCrib);
+                Behind.SignIn(second, site.SiteID);
+                Assert.Equal(c2.CribMember, Crib.Provider.CurrentCrib);
+            }
+            finally
+            {
+                ValviVik.PrireZa.Data.Util.GlobalSettingsCache.Write("Options", "CribSecurity", cribSecurity);
+            }
+        }
+
+        [Fact]
         public void An_uploaded_user_table_file_is_staged_then_imported_into_the_live_table()
         {
             string tag = Tag();
