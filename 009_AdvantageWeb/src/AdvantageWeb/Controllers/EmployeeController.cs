@@ -40,7 +40,11 @@ namespace AdvantageWeb.Controllers
 {
     public class EmployeeController  : PropertyBasePageController<EmployeeController, EMPLOYEE>
     {
-       private static string TabIndex = "0";
+       private string TabIndex
+       {
+           get { return (Session["EmployeeTabIndex"] as string) ?? "0"; }
+           set { Session["EmployeeTabIndex"] = value; }
+       }
        
        #region Properties
 
@@ -187,8 +191,12 @@ namespace AdvantageWeb.Controllers
 
        [AcceptVerbs(HttpVerbs.Post)]
        [ActionName("Properties")]
+       [Authorize]
        public ActionResult Properties(FormCollection form)
        {
+           if (ObjectType != null && !this.HasViewOrEditPermission(ObjectType))
+               throw new Exception(UserID + " does not have access to edit this page.");
+
            if (!String.IsNullOrEmpty(form["ActiveTab"]))
                TabIndex = form["ActiveTab"];
 
