@@ -4,6 +4,7 @@ namespace ValviVik.PrireZa.BOL.Util
 
   /// <summary>
   /// Cache of reference items by key; implementations may skip storing and always call back.
+  /// The class constraint on each method allows null as a value of T.
   /// </summary>
   public interface ICacheService
   {
