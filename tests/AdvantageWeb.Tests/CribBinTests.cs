@@ -8,7 +8,7 @@ using Xunit;
 
 namespace AdvantageWeb.Tests
 {
-    /// <summary>Job 20: the crib bin grid and its property page.</summary>
+    /// <summary>The crib bin grid and its property page.</summary>
     public class CribBinTests
     {
         /// <summary>A bin of a new item holding quantity, in a crib of a new site whose employee is signed in.</summary>

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace AdvantageWeb.Tests
 {
-    /// <summary>Job 21: the employee grid and property page.</summary>
+    /// <summary>The employee grid and property page.</summary>
     public class EmployeeTests
     {
         [Fact]

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace AdvantageWeb.Tests
 {
-    /// <summary>Job 19: sign in and out, the home page and its site switch.</summary>
+    /// <summary>Sign in and out, the home page and its site switch.</summary>
     public class HomeTests
     {
         [Fact]

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace AdvantageWeb.Tests
 {
-    /// <summary>Job 25: a report's criteria page sends its selection to the report engine.</summary>
+    /// <summary>A report's criteria page sends its selection to the report engine.</summary>
     public class ReportTests
     {
         [Fact]

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace AdvantageWeb.Tests
 {
-    /// <summary>Job 22: the site list and its grid.</summary>
+    /// <summary>The site list and its grid.</summary>
     public class SiteTests
     {
         [Fact]

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace AdvantageWeb.Tests
 {
-    /// <summary>Job 23: the transactions grid.</summary>
+    /// <summary>The transactions grid.</summary>
     public class TransTests
     {
         [Fact]

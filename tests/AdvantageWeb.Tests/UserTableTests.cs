@@ -7,7 +7,7 @@ using Xunit;
 
 namespace AdvantageWeb.Tests
 {
-    /// <summary>Job 24: a user table's grid and property page (User1, as User2..User6).</summary>
+    /// <summary>A user table's grid and property page (User1, as User2..User6).</summary>
     public class UserTableTests
     {
         [Fact]

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace CMRestAPI.Tests
 {
-    /// <summary>Job 1: sign-in, device registration and the session's crib (AccountController).</summary>
+    /// <summary>Sign-in, device registration and the session's crib (AccountController).</summary>
     public class AccountTests
     {
         [Fact]

@@ -18,7 +18,7 @@ using Station = CMRestAPI.Controllers.Station;
 namespace CMRestAPI.Tests
 {
     /// <summary>
-    /// The inventory routes (jobs 7-12: issue, adjust, count, purchase, PO details / pending
+    /// The inventory routes (issue, adjust, count, purchase, PO details / pending
     /// orders / suppliers, transfers), each action run in-process just behind the licence check
     /// with the context a passed check sets, on the prireza database.
     /// </summary>

@@ -12,7 +12,7 @@ using Crib = ValviVik.PrireZa.Data.Crib;
 
 namespace CMRestAPI.Tests
 {
-    /// <summary>Jobs 3, 4 and 17: cribs, crib bins and the vending bin list, from just behind CmAuthorize.</summary>
+    /// <summary>Cribs, crib bins and the vending bin list, from just behind CmAuthorize.</summary>
     public class InventoryLookupTests
     {
         private static STATION NewBin(Crib crib, string tag, int quantity)
@@ -32,7 +32,7 @@ namespace CMRestAPI.Tests
         }
 
         [Fact]
-        public void Job3_the_crib_list_counts_the_bins_and_set_crib_type_changes_the_crib()
+        public void The_crib_list_counts_the_bins_and_set_crib_type_changes_the_crib()
         {
             string tag = RestSession.Tag();
             Crib crib = RestSession.NewCrib("C" + tag);
@@ -51,7 +51,7 @@ namespace CMRestAPI.Tests
         }
 
         [Fact]
-        public void Job4_a_bin_is_created_its_approximate_quantity_updated_and_it_is_counted()
+        public void A_bin_is_created_its_approximate_quantity_updated_and_it_is_counted()
         {
             string tag = RestSession.Tag();
             Crib crib = RestSession.NewCrib("B" + tag);
@@ -75,7 +75,7 @@ namespace CMRestAPI.Tests
         }
 
         [Fact]
-        public void Job17_the_vending_bin_list_gives_the_crib_bins_with_their_vending_fields()
+        public void The_vending_bin_list_gives_the_crib_bins_with_their_vending_fields()
         {
             string tag = RestSession.Tag();
             Crib crib = RestSession.NewCrib("V" + tag);

@@ -19,11 +19,11 @@ using Employee = CMRestAPI.Controllers.Employee;
 
 namespace CMRestAPI.Tests
 {
-    /// <summary>Jobs 6, 13, 14, 15 and 16, from just behind their authorization filters.</summary>
+    /// <summary>Employees, checkouts, user tables, options and CMLock, from just behind their authorization filters.</summary>
     public class PeopleAndOptionsTests
     {
         [Fact]
-        public void Job6_an_employee_is_read_and_his_crib_permissions_come_from_his_rights()
+        public void An_employee_is_read_and_his_crib_permissions_come_from_his_rights()
         {
             string tag = RestSession.Tag();
             EMPLOYEE e = RestSession.NewEmployee(tag, "pw");
@@ -54,7 +54,7 @@ namespace CMRestAPI.Tests
         }
 
         [Fact]
-        public void Job13_checkouts_are_listed_by_employee_and_crib()
+        public void Checkouts_are_listed_by_employee_and_crib()
         {
             string tag = RestSession.Tag();
             EMPLOYEE e = RestSession.NewEmployee(tag, "pw");
@@ -82,7 +82,7 @@ namespace CMRestAPI.Tests
         }
 
         [Fact]
-        public void Job14_a_user_table_row_is_read_and_counted()
+        public void A_user_table_row_is_read_and_counted()
         {
             string tag = RestSession.Tag();
             User1 u = User1.Create();
@@ -102,7 +102,7 @@ namespace CMRestAPI.Tests
         }
 
         [Fact]
-        public void Job15_options_give_the_password_option_the_udf_infos_the_azure_config_and_the_barcode_mappings()
+        public void Options_give_the_password_option_the_udf_infos_the_azure_config_and_the_barcode_mappings()
         {
             string tag = RestSession.Tag();
             Crib crib = RestSession.NewCrib("O" + tag);
@@ -127,7 +127,7 @@ namespace CMRestAPI.Tests
         }
 
         [Fact]
-        public void Job16_a_lock_event_writes_one_batch_row_per_scanned_item_and_unlock_needs_a_known_employee()
+        public void A_lock_event_writes_one_batch_row_per_scanned_item_and_unlock_needs_a_known_employee()
         {
             string tag = RestSession.Tag();
             EMPLOYEE e = RestSession.NewEmployee(tag, "pw");

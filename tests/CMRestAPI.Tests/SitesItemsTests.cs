@@ -11,11 +11,11 @@ using Crib = ValviVik.PrireZa.Data.Crib;
 
 namespace CMRestAPI.Tests
 {
-    /// <summary>Jobs 2 and 5: sites and items, from just behind CmAuthorize.</summary>
+    /// <summary>Sites and items, from just behind CmAuthorize.</summary>
     public class SitesItemsTests
     {
         [Fact]
-        public void Job2_a_site_is_listed_with_its_cribs_read_and_counted_also_by_a_query_string_filter()
+        public void A_site_is_listed_with_its_cribs_read_and_counted_also_by_a_query_string_filter()
         {
             string tag = RestSession.Tag();
             // A new site through SiteProfile is refused by the site licence (it stays in force), so
@@ -40,7 +40,7 @@ namespace CMRestAPI.Tests
         }
 
         [Fact]
-        public void Job5_items_are_listed_by_supplier_read_and_counted()
+        public void Items_are_listed_by_supplier_read_and_counted()
         {
             string tag = RestSession.Tag();
             INVENTRY item = INVENTRY.Create();

@@ -17,7 +17,7 @@ using Xunit;
 namespace CMRestAPI.Tests
 {
     /// <summary>
-    /// Job 18: the Solvelin integration's actions, called in-process on the prireza database, and
+    /// The Solvelin integration's actions, called in-process on the prireza database, and
     /// the API-key check in front of them.
     /// </summary>
     public class SolvelinTests
