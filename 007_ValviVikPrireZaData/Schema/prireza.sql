@@ -2,8 +2,6 @@
 -- the mapped entities and the given SQL use. Names are unquoted, so PostgreSQL folds them to lower
 -- case and the given (unquoted) SQL matches them.
 
--- Tables added by the data-layer helper S2.
-
 -- Jobs queued for the server agent (mail, batch execution, inventory-level checks, ...): the
 -- processing code, and the job's parameters as <serverjob> XML.
 CREATE TABLE SERVERJOB (
@@ -384,7 +382,7 @@ CREATE VIEW VEMPLOYEEPERMISSIONS AS
     AND COALESCE(d.SCOPETYPE, 0) = g.SCOPETYPE AND d.SECURITYTYPE = 1);
 
 -- Inventory: bins, items, transactions, serials, transfers, limits.
--- Inventory tables of ValviVik.PrireZa.Data (fragment for prireza.sql). Names unquoted, so
+-- Inventory tables of ValviVik.PrireZa.Data. Names unquoted, so
 -- PostgreSQL folds them to lower case and the given SQL (unquoted) matches.
 
 CREATE TABLE STATION (
@@ -906,8 +904,8 @@ ALTER TABLE STATION ADD COLUMN SITENO integer, ADD COLUMN SITENAME varchar(255);
 ALTER TABLE INVENTRY ADD COLUMN SITENO integer;
 
 -- Sites, cribs, purchasing, work orders, reservations, user tables and the code lists.
--- Schema fragment of the site, crib, purchasing, user-table and support entities (src/Sites),
--- merged into prireza.sql. Names unquoted, so PostgreSQL folds them to lower case.
+-- Tables of the site, crib, purchasing, user-table and support entities (src/Sites). Names
+-- unquoted, so PostgreSQL folds them to lower case.
 
 CREATE TABLE CRIB (
   CRIB smallint PRIMARY KEY,
@@ -1505,7 +1503,7 @@ CREATE VIEW VCRIBITEMSUMMARY AS
   GROUP BY STATION.CRIB, STATION.ITEM, CRIB.SITEID, SITEPROFILE.SITENO, CRIB.ENABLESITETRANSFERS;
 
 -- Item relationships (substitutes etc.), read by the two substitution views; its entity
--- (ItemRelationship) is not written yet, so the table is made here when nobody made it before.
+-- (ItemRelationship) is not in the data layer, so the table is made here if it is not there yet.
 CREATE TABLE IF NOT EXISTS ITEMRELATIONSHIP (
   ITEMRELATIONSHIPNO serial PRIMARY KEY,
   ITEMNUMBER varchar(30),
