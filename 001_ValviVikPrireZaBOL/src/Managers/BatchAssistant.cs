@@ -569,12 +569,10 @@ namespace ValviVik.PrireZa.BOL.Managers
 					if (resolver.DBOption == BarCodeResolver.DatabaseOption.All ||
 						resolver.DBOption == BarCodeResolver.DatabaseOption.Unknown && !BarCodeResolver.HasIdentifier(result))
 					{
-						// Use the comparison with the source because the value may mapped and the firend bar code added to false,
-						// ticket #59447.
+						// Use the comparison with the source because the value may mapped and the firend bar code added to false.
 						if (resolver.TranslateBarCode(ref result) == false && bSlashAdded == 1)
 						{
-							// This should be stripped off when hitting the database and allow for the static index to be taken advantage of,
-							// ticket #50635
+							// This should be stripped off when hitting the database and allow for the static index to be taken advantage of.
 							result = result.Substring(1);
 						}
 					}
@@ -1535,7 +1533,7 @@ namespace ValviVik.PrireZa.BOL.Managers
 
 			t.Employee = this.EmployeeID;
 			
-			// ticket#57428 - if the employee isnt coming in from Scan on barcode or from device, then get it from batch log record
+			// If the employee isnt coming in from Scan on barcode or from device, then get it from batch log record
 			if (String.IsNullOrEmpty(t.IssuedTo))
 			{
 				t.IssuedTo = this.IssuedToID;
@@ -1545,7 +1543,7 @@ namespace ValviVik.PrireZa.BOL.Managers
 
 			if (pItemSerial != null)
 			{
-                // Ticket #152396: paging function once set for the manual interface remains on, wait until ReturnFromUseEvent. 
+                // Paging function once set for the manual interface remains on, wait until ReturnFromUseEvent. 
 				if (pGauge != null)
 				{
 					SerialItemManager.SerialItemManager.TypedRecalcGaugeDates(pGauge, pGauge.InventryGauge, pItemSerial, +1, SerialStatusTransitionFlags.fBatchReturn);
@@ -1891,7 +1889,6 @@ namespace ValviVik.PrireZa.BOL.Managers
 				}
 				else
 				{
-					// Ticket# 193902
 					pOldStation.ResetPlantQuantity();
 				}
 				pTrans = TRANS.Create(pOldStation, strTransactionCode, TransDate);
@@ -2045,7 +2042,7 @@ namespace ValviVik.PrireZa.BOL.Managers
 			}
 
 			string strTranCode = "RETNW";
-			// Ticket 174456: Change/Bypass requested effective price at a bin.
+			// Change/Bypass requested effective price at a bin.
             bool bSchedulePriceChange = GlobalSettingsCache.Get("Options", "SchedulePriceChange", false);
             if (bSchedulePriceChange == true)
             {
@@ -2192,7 +2189,7 @@ namespace ValviVik.PrireZa.BOL.Managers
 
 		internal void RecordStaleKitMemberTransactions(TransactionContext context, TRANS t, KitBOM KitBOM, bool bIssue)
 		{
-            //This method is used to record for the new rules for ticket ID 4051
+            //This method is used to record for the new rules
 
 			bool bInstall = false;
 
@@ -2285,7 +2282,6 @@ namespace ValviVik.PrireZa.BOL.Managers
 		{
 			// This routine is originally based off of CMTRANSACTIONBASE::ResolveSerialIDBinRecord,
 			// but has been integrated into the logic a bit better better allowing for more legacy-like
-			// ticket:2721
 			ResolveSerialIDBinRecord(transaction, is1, Crib, false, ref _station, out bGeneratedTemporaryBin);
 		}
 
@@ -2293,7 +2289,6 @@ namespace ValviVik.PrireZa.BOL.Managers
 		{
 			// This routine is originally based off of CMTRANSACTIONBASE::ResolveSerialIDBinRecord,
 			// but has been integrated into the logic a bit better better allowing for more legacy-like
-			// ticket:2721
 			bGeneratedTemporaryBin = false;
 
 			string strBin = String.Empty;
@@ -2316,7 +2311,7 @@ namespace ValviVik.PrireZa.BOL.Managers
 					}
 					else
 					{
-						stn = BinLocator.GetBinObjectInArea(Crib, is1.ItemNumber, false);	//Ticket#30661: no assumption inserted for the area process
+						stn = BinLocator.GetBinObjectInArea(Crib, is1.ItemNumber, false);	//No assumption inserted for the area process
 					}
 					if (stn != null)
 					{
@@ -2355,7 +2350,7 @@ namespace ValviVik.PrireZa.BOL.Managers
 					}
 					else
 					{
-						_station = BinLocator.GetBinObjectInArea(Crib, is1.ItemNumber, false);	//Ticket#30661: no assumption inserted for the area process
+						_station = BinLocator.GetBinObjectInArea(Crib, is1.ItemNumber, false);	//No assumption inserted for the area process
 					}
 					if (_station == null)
 					{
@@ -2377,7 +2372,7 @@ namespace ValviVik.PrireZa.BOL.Managers
 					}
 					else
 					{
-						stn = BinLocator.GetBinObjectInArea(Crib, is1.ItemNumber, false);	//Ticket#30661: no assumption inserted for the area process
+						stn = BinLocator.GetBinObjectInArea(Crib, is1.ItemNumber, false);	//No assumption inserted for the area process
 					}
 					if (stn != null)
 					{
@@ -3139,7 +3134,7 @@ namespace ValviVik.PrireZa.BOL.Managers
 						else
 						{
 							//
-							// Try by UPC code, ticket#42963
+							// Try by UPC code
 							inv = INVENTRY.GetFirst("UPCCODE={0}","ITEMNUMBER", strParsedQualifier);
 							if (inv != null)
 							{

@@ -542,7 +542,7 @@ namespace ValviVik.PrireZa.BOL.Managers
                     filter.AppendFormat(") OR CRIBBIN={0})", SingleCribBin);
                 }
 
-                // Per ticket#912154, apply CribAccess to source which is not position-based or site-based,
+                // Apply CribAccess to source which is not position-based or site-based,
                 // that is, is not determined by transactions which move inventory between somewhat arbitrary bins.
                 if (this.SourceType == LOCAL_SITE)
                 {

@@ -272,7 +272,7 @@ namespace ValviVik.PrireZa.BOL.Ranger
                     else if (item.SelectionName == "SerialStatus") //Server with ASGCM-5 -  Search has multiple returned results
                     {
 						//table name should be database table name
-                        if (String.Compare(fileName, "serialhs.rpt", StringComparison.OrdinalIgnoreCase) == 0)//LU #7046: if serial history then use different table for search
+                        if (String.Compare(fileName, "serialhs.rpt", StringComparison.OrdinalIgnoreCase) == 0)//if serial history then use different table for search
                             item.SetDbColumnName("SerialStatusHistory.Status");
                         else
                             item.SetDbColumnName("SerialStatus.Status");
