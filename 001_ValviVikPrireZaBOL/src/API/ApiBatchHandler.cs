@@ -84,12 +84,12 @@ namespace ValviVik.PrireZa.BOL.API
                 // gets status 2 and carries the caller's error text, trimmed to fit the column.
                 if (helper.UseCMAgentProcessing)
                 {
-                    newBatchLog.BatchStatusCode = 0;
+                    newBatchLog.BatchStatusCode = (int)BatchStatusCode.Started;
                     newBatchLog.BatchLogMsg =BatchLog.TrimToFitDatabaseField(String.Format("Device '{0}' transaction", helper.DeviceId), "BatchLogMsg");
                 }
                 else
                 {
-                    newBatchLog.BatchStatusCode = 2;	// Marks an entry that is not picked up by agent processing
+                    newBatchLog.BatchStatusCode = (int)BatchStatusCode.StatusError;	// Marks an entry that is not picked up by agent processing
                     newBatchLog.BatchLogMsg =BatchLog.TrimToFitDatabaseField(helper.ErrorMessage, "BatchLogMsg");
                 }
                 switch (helper.type)

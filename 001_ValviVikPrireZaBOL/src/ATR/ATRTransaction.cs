@@ -373,12 +373,12 @@ namespace ValviVik.PrireZa.BOL.ATR
                 // broken validation rule, if there is one.
                 if (this.TransNumber.GetValueOrDefault() != 0)
                 {
-                    log.BatchStatusCode = (int)1;
+                    log.BatchStatusCode = (int)BatchStatusCode.StatusComplete;
                     log.BatchLogMsg = Properties.Resources.IDS_OK;
                 }
                 else if (string.IsNullOrEmpty(ErrorMessage))
                 {
-                    log.BatchStatusCode = (int)0;
+                    log.BatchStatusCode = (int)BatchStatusCode.Started;
                     string reason;
                     if (!base.IsValid)
                     {
@@ -398,7 +398,7 @@ namespace ValviVik.PrireZa.BOL.ATR
                 }
                 else
                 {
-                    log.BatchStatusCode = (int)2;
+                    log.BatchStatusCode = (int)BatchStatusCode.StatusError;
                     log.BatchLogMsg = ValviVik.PrireZa.Data.BatchLog.TrimToFitDatabaseField(this.ErrorMessage, "BatchLogMsg");
                 }
                 // ReturnRework, ReturnRepair and ReturnCalibration have no case here, so their

@@ -228,7 +228,7 @@ namespace ValviVik.PrireZa.BOL.Ranger
             }
             // Tag 8 is the value RangerBOsContainingReportName filters on and reads back as XML. A
             // record saved with any other tag would not be found there.
-            BinaryImageObject.ImageSourceType = 8;
+            BinaryImageObject.ImageSourceType = (int)BinaryImage.ImageSourceTypes.Ranger;
             // The stored CRC is cleared because the image bytes are replaced just below.
             BinaryImageObject.ImageDataCRC = null;
             using (var tempS = new MemoryStream())
@@ -319,7 +319,7 @@ namespace ValviVik.PrireZa.BOL.Ranger
                 {
                     using (var ms = new MemoryStream(bio.ImageData))
                     {
-                        if (bio.ImageSourceType == 8)
+                        if (bio.ImageSourceType == (int)BinaryImage.ImageSourceTypes.Ranger)
                         {
                             try
                             {
@@ -330,11 +330,11 @@ namespace ValviVik.PrireZa.BOL.Ranger
                                 // XML that cannot be read is retagged 11, but only in memory: this
                                 // method never saves the record. The record is then skipped and
                                 // is not checked for a match below.
-                                bio.ImageSourceType = 11;
+                                bio.ImageSourceType = (int)BinaryImage.ImageSourceTypes.Unusable;
                                 continue;
                             }
                         }
-                        else if (bio.ImageSourceType == 3)
+                        else if (bio.ImageSourceType == (int)BinaryImage.ImageSourceTypes.ScheduledReportFile)
                         {
                             // A record tagged 3 holds a ProcessingNeeded block first. It is read
                             // only to move the stream past it; its contents are discarded.
