@@ -2494,7 +2494,7 @@ namespace ValviVik.PrireZa.Data
             bool flag = true;
             if (!String.Equals(target.Password, target.EmployeePassword))
             {
-                if (target.PasswordChanger == null || !(target.PasswordChanger is Csla.Core.BusinessBase) || !((Csla.Core.BusinessBase)(object)target.PasswordChanger).IsValid)
+                if (target.PasswordChanger == null || !(target.PasswordChanger is Csla.Core.BusinessBase) || !((Csla.Core.BusinessBase)target.PasswordChanger).IsValid)
                 {
                     e.Description = Properties.Resource.IDS_MSG_VALIDPASSWORDCHANGECONFIRMATIONREQUIRED;
                     flag = false;

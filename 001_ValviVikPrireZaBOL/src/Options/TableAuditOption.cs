@@ -38,7 +38,7 @@ namespace ValviVik.PrireZa.BOL.Options
       obj.LoadProperty(NodeIdProperty, nNode);
       obj.LoadProperty(TableNameProperty, data.TableName);
       // Assumes TableAuditType has a value; a null value throws here.
-      obj.LoadProperty(AuditTypeProperty, (DataAuditType)(int)data.TableAuditType.Value);
+      obj.LoadProperty(AuditTypeProperty, (DataAuditType)data.TableAuditType.Value);
 
       // Loaded from storage, so marked old to count as unchanged until edited.
       obj.MarkOld();
@@ -63,7 +63,7 @@ namespace ValviVik.PrireZa.BOL.Options
 
     internal void LoadChildNode(TableAuditField data)
     {
-      LoadProperty(AuditTypeProperty, (DataAuditType)(int)data.FieldAuditType.GetValueOrDefault());
+      LoadProperty(AuditTypeProperty, (DataAuditType)data.FieldAuditType.GetValueOrDefault());
       LoadProperty(TableAuditFieldNoProperty, data.TableAuditFieldNo);
     }
 
@@ -236,7 +236,7 @@ namespace ValviVik.PrireZa.BOL.Options
             obj.TableName = TableName;
             obj.FieldName = FieldName;
           }
-          obj.FieldAuditType = (byte)(int)AuditType;
+          obj.FieldAuditType = (byte)AuditType;
           obj.Update(transaction);
 
           if (TableAuditFieldNo == null)
@@ -258,7 +258,7 @@ namespace ValviVik.PrireZa.BOL.Options
           ta.TableName = TableName;
         }
 
-        ta.TableAuditType = (byte)(int)AuditType;
+        ta.TableAuditType = (byte)AuditType;
         ta.Update(transaction);
       }
 

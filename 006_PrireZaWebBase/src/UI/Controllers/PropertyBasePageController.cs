@@ -189,7 +189,7 @@ namespace PrireZa.Web.Base.UI.Controllers
             list = GetSelectedTypeGrid<T>();
 
             if (list != null && ActiveObject == null && list.Count > 0)
-                ActiveObject = GetObject(((T)list.Cast<T>().FirstOrDefault()).GetOriginalPrimaryKeyValue());
+                ActiveObject = GetObject(list.Cast<T>().FirstOrDefault().GetOriginalPrimaryKeyValue());
             ActiveGrid = list;
             return ActiveGrid;
         }
@@ -202,7 +202,7 @@ namespace PrireZa.Web.Base.UI.Controllers
             {
                 list = GetSelectedTypeGrid<T>();
                 if (list != null && ActiveObject == null && list.Count > 0)
-                    ActiveObject = GetObject(((T)list.Cast<T>().FirstOrDefault()).GetOriginalPrimaryKeyValue());
+                    ActiveObject = GetObject(list.Cast<T>().FirstOrDefault().GetOriginalPrimaryKeyValue());
                 ActiveGrid = list;
             }
 
@@ -722,8 +722,8 @@ namespace PrireZa.Web.Base.UI.Controllers
         public ActionResult _LinkedFilesGrid(string id, string parentid)
         {
             ActiveObject = GetObject(parentid);
-            ViewData["ParentId"] = ((WORMapperBusinessBase<T>)(object)ActiveObject).GetOriginalPrimaryKeyValue();
-            return PartialView("_LinkedFilesGrid", ((ILinkedFiles)(object)ActiveObject).LinkedFilesList);
+            ViewData["ParentId"] = ActiveObject.GetOriginalPrimaryKeyValue();
+            return PartialView("_LinkedFilesGrid", ((ILinkedFiles)ActiveObject).LinkedFilesList);
         }
 
         [HttpPost, ValidateInput(false)]
@@ -733,7 +733,7 @@ namespace PrireZa.Web.Base.UI.Controllers
             try
             {
                 if (obj.IsValid)
-                    ((ILinkedFiles)(object)ActiveObject).LinkedFilesList.Add(obj);
+                    ((ILinkedFiles)ActiveObject).LinkedFilesList.Add(obj);
             }
             catch (Exception)
             {
@@ -743,8 +743,8 @@ namespace PrireZa.Web.Base.UI.Controllers
                     ViewData["EditError"] += string.Format("\n\r{0}\n\r{1}", model.ErrorMessage, model.Exception);
                 }
             }
-            ViewData["ParentId"] = ((WORMapperBusinessBase<T>)(object)ActiveObject).GetOriginalPrimaryKeyValue();
-            return PartialView("_LinkedFilesGrid", ((ILinkedFiles)(object)ActiveObject).LinkedFilesList);
+            ViewData["ParentId"] = ActiveObject.GetOriginalPrimaryKeyValue();
+            return PartialView("_LinkedFilesGrid", ((ILinkedFiles)ActiveObject).LinkedFilesList);
         }
 
 
@@ -756,7 +756,7 @@ namespace PrireZa.Web.Base.UI.Controllers
             {
                 try
                 {
-                    LinkedFiles Lf = ((ILinkedFiles)(object)ActiveObject).LinkedFilesList.FindKey(obj.Id);
+                    LinkedFiles Lf = ((ILinkedFiles)ActiveObject).LinkedFilesList.FindKey(obj.Id);
                     Lf.BeginEdit();
                     Lf.Description = obj.Description;
                     Lf.FileName = obj.FileName;
@@ -778,8 +778,8 @@ namespace PrireZa.Web.Base.UI.Controllers
                     ViewData["EditError"] += string.Format("\n\r{0}\n\r{1}", model.ErrorMessage, model.Exception);
                 }
             }
-            ViewData["ParentId"] = ((WORMapperBusinessBase<T>)(object)ActiveObject).GetOriginalPrimaryKeyValue();
-            return PartialView("_LinkedFilesGrid", ((ILinkedFiles)(object)ActiveObject).LinkedFilesList);
+            ViewData["ParentId"] = ActiveObject.GetOriginalPrimaryKeyValue();
+            return PartialView("_LinkedFilesGrid", ((ILinkedFiles)ActiveObject).LinkedFilesList);
         }
 
 
@@ -790,16 +790,16 @@ namespace PrireZa.Web.Base.UI.Controllers
             ActiveObject = GetObject(parentid);
             try
             {
-                var childObj = ((ILinkedFiles)(object)ActiveObject).LinkedFilesList.FindKey(childid);
+                var childObj = ((ILinkedFiles)ActiveObject).LinkedFilesList.FindKey(childid);
                 if (childObj != null)
-                    ((ILinkedFiles)(object)ActiveObject).LinkedFilesList.Remove(childObj);
+                    ((ILinkedFiles)ActiveObject).LinkedFilesList.Remove(childObj);
             }
             catch (Exception e)
             {
                 ViewData["EditError"] = e.Message;
             }
-            ViewData["ParentId"] = ((WORMapperBusinessBase<T>)(object)ActiveObject).GetOriginalPrimaryKeyValue();
-            return PartialView("_LinkedFilesGrid", ((ILinkedFiles)(object)ActiveObject).LinkedFilesList);
+            ViewData["ParentId"] = ActiveObject.GetOriginalPrimaryKeyValue();
+            return PartialView("_LinkedFilesGrid", ((ILinkedFiles)ActiveObject).LinkedFilesList);
         }
 
         public ActionResult LinkedFileUpload()
@@ -822,8 +822,8 @@ namespace PrireZa.Web.Base.UI.Controllers
             IAuditRecordLevelDetail rowheader = (ActiveObject as IAuditRecordLevelDetail);
             AuditHistory auditHistory = new AuditHistory(rowheader);
 
-            ViewData["ParentId"] = ((WORMapperBusinessBase<T>)(object)ActiveObject).GetOriginalPrimaryKeyValue();
-            ViewData["AuditHistoryList"] = ((WORMapperBusinessBase<T>)(object)ActiveObject).GetPropertyValue("AuditHistory");
+            ViewData["ParentId"] = ActiveObject.GetOriginalPrimaryKeyValue();
+            ViewData["AuditHistoryList"] = ActiveObject.GetPropertyValue("AuditHistory");
 
             return PartialView(auditHistory);
         }
@@ -832,8 +832,8 @@ namespace PrireZa.Web.Base.UI.Controllers
         public ActionResult _AuditHistoryGrid(string id)
         {
             ActiveObject = GetSelectedObject();
-            ViewData["ParentId"] = ((WORMapperBusinessBase<T>)(object)ActiveObject).GetOriginalPrimaryKeyValue();
-            ViewData["AuditHistoryList"] = ((WORMapperBusinessBase<T>)(object)ActiveObject).GetPropertyValue("AuditHistory");
+            ViewData["ParentId"] = ActiveObject.GetOriginalPrimaryKeyValue();
+            ViewData["AuditHistoryList"] = ActiveObject.GetPropertyValue("AuditHistory");
             return PartialView();
         }
         #endregion
@@ -842,8 +842,8 @@ namespace PrireZa.Web.Base.UI.Controllers
         {
             ActiveObject = GetObject(Id);
 
-            object childobj = ((WORMapperBusinessBase<T>)(object)ActiveObject).GetPropertyValue(childname);
-            ViewData["ParentId"] = ((WORMapperBusinessBase<T>)(object)ActiveObject).GetOriginalPrimaryKeyValue();
+            object childobj = ActiveObject.GetPropertyValue(childname);
+            ViewData["ParentId"] = ActiveObject.GetOriginalPrimaryKeyValue();
 
             ViewData["childname"] = childname;
             ViewData["propertiescontroller"] = propertiescontroller;
@@ -859,7 +859,7 @@ namespace PrireZa.Web.Base.UI.Controllers
             ActiveObject = GetObject(Id);
 
             ViewData["TableName"] = typeof(T).Name;
-            CustomFieldList lstCustomFields = ((IWxCustomFields)(object)ActiveObject).FieldList;
+            CustomFieldList lstCustomFields = ((IWxCustomFields)ActiveObject).FieldList;
             return PartialView(lstCustomFields);
         }
 
@@ -876,7 +876,7 @@ namespace PrireZa.Web.Base.UI.Controllers
 
                     if (value != null)
                     {
-                        CustomField customField = ((IWxCustomFields)(object)obj).FieldList.FirstOrDefault(x => x.Name.Equals(item.ColumnName, StringComparison.OrdinalIgnoreCase));
+                        CustomField customField = ((IWxCustomFields)obj).FieldList.FirstOrDefault(x => x.Name.Equals(item.ColumnName, StringComparison.OrdinalIgnoreCase));
                         if (customField != null)
                             customField.Value = value.ToString();
                     }

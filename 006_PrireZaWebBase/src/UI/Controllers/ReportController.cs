@@ -721,7 +721,7 @@ namespace PrireZa.Web.Base.UI.Controllers
                     // of the previous year. The end uses that result's year and month; on 15 March
                     // 2023 the range is 1 to 28 February 2023.
                     ActiveObject.DateFrom = (new DateTime(System.DateTime.Today.Year, System.DateTime.Today.Month, 1, CultureInfo.InvariantCulture.Calendar)).AddMonths(-1);
-                    ActiveObject.DateTo = new DateTime((int)ActiveObject.DateFrom.Value.Year, ActiveObject.DateFrom.Value.Month, DateTime.DaysInMonth(ActiveObject.DateFrom.Value.Year, ActiveObject.DateFrom.Value.Month), CultureInfo.InvariantCulture.Calendar);
+                    ActiveObject.DateTo = new DateTime(ActiveObject.DateFrom.Value.Year, ActiveObject.DateFrom.Value.Month, DateTime.DaysInMonth(ActiveObject.DateFrom.Value.Year, ActiveObject.DateFrom.Value.Month), CultureInfo.InvariantCulture.Calendar);
                 }
                 else if (selectedReport == Resources.IDS_THISYEAR)
                 {
@@ -755,7 +755,7 @@ namespace PrireZa.Web.Base.UI.Controllers
                         // of the previous month; on 10 March 2024 that is 16 to 29 February. In
                         // the second half it is the 1st to the 15th of the current month.
                         ActiveObject.DateFrom = (new DateTime(System.DateTime.Today.Year, System.DateTime.Today.Month, 16, CultureInfo.InvariantCulture.Calendar)).AddMonths(-1);
-                        ActiveObject.DateTo = new DateTime((int)ActiveObject.DateFrom.Value.Year, ActiveObject.DateFrom.Value.Month, DateTime.DaysInMonth(ActiveObject.DateFrom.Value.Year, ActiveObject.DateFrom.Value.Month), CultureInfo.InvariantCulture.Calendar);
+                        ActiveObject.DateTo = new DateTime(ActiveObject.DateFrom.Value.Year, ActiveObject.DateFrom.Value.Month, DateTime.DaysInMonth(ActiveObject.DateFrom.Value.Year, ActiveObject.DateFrom.Value.Month), CultureInfo.InvariantCulture.Calendar);
                     }
                     else
                     {
@@ -1010,7 +1010,7 @@ namespace PrireZa.Web.Base.UI.Controllers
                 else if (DateSelectionType == Resources.IDS_LASTMONTH)
                 {
                     ActiveObject.DateFrom = (new DateTime(System.DateTime.Today.Year, System.DateTime.Today.Month, 1, CultureInfo.InvariantCulture.Calendar)).AddMonths(-1);
-                    ActiveObject.DateTo = new DateTime((int)ActiveObject.DateFrom.Value.Year, ActiveObject.DateFrom.Value.Month, DateTime.DaysInMonth(ActiveObject.DateFrom.Value.Year, ActiveObject.DateFrom.Value.Month), CultureInfo.InvariantCulture.Calendar);
+                    ActiveObject.DateTo = new DateTime(ActiveObject.DateFrom.Value.Year, ActiveObject.DateFrom.Value.Month, DateTime.DaysInMonth(ActiveObject.DateFrom.Value.Year, ActiveObject.DateFrom.Value.Month), CultureInfo.InvariantCulture.Calendar);
                 }
                 else if (DateSelectionType == Resources.IDS_THISYEAR)
                 {
@@ -1040,7 +1040,7 @@ namespace PrireZa.Web.Base.UI.Controllers
                     if (System.DateTime.Today.Day < 16)
                     {
                         ActiveObject.DateFrom = (new DateTime(System.DateTime.Today.Year, System.DateTime.Today.Month, 16, CultureInfo.InvariantCulture.Calendar)).AddMonths(-1);
-                        ActiveObject.DateTo = new DateTime((int)ActiveObject.DateFrom.Value.Year, ActiveObject.DateFrom.Value.Month, DateTime.DaysInMonth(ActiveObject.DateFrom.Value.Year, ActiveObject.DateFrom.Value.Month), CultureInfo.InvariantCulture.Calendar);
+                        ActiveObject.DateTo = new DateTime(ActiveObject.DateFrom.Value.Year, ActiveObject.DateFrom.Value.Month, DateTime.DaysInMonth(ActiveObject.DateFrom.Value.Year, ActiveObject.DateFrom.Value.Month), CultureInfo.InvariantCulture.Calendar);
                     }
                     else
                     {
