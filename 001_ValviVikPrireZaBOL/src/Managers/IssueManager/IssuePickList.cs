@@ -225,9 +225,7 @@ namespace ValviVik.PrireZa.BOL.Managers.IssueManager
         
 	    public int GetTotalIssueQty(Func<IssueBin, int> choose)
 	    {
-            IEnumerable<int> source = this.Select(choose);
-            int num = source.Sum();
-            return num;
+            return this.Select(choose).Sum();
 	    }
 
 	    public IssueBin FindItem(string ItemNumber)

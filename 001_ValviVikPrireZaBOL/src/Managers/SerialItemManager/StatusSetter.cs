@@ -1194,8 +1194,7 @@ namespace ValviVik.PrireZa.BOL.Managers.SerialItemManager
 
         protected static bool TransReasonCodeReference(StatusSetter target, RuleArgs e)
         {
-            bool isValid = true;
-            return isValid;
+            return true;
         }
 
         protected static bool ValidateReplenishmentBin(StatusSetter target, RuleArgs e)

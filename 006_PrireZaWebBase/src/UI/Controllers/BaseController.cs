@@ -415,8 +415,7 @@ namespace PrireZa.Web.Base.UI.Controllers
 
         protected int GetDefaultCrib()
         {
-            int iCribNumber = Crib.CurrentCribNo;
-            return iCribNumber;
+            return Crib.CurrentCribNo;
         }
 
 

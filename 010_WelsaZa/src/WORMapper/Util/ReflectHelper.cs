@@ -9,8 +9,7 @@ namespace Csla.WORMapper.Util
         public static PropertyInfo GetProperty(Type type, string name)
         {
             if (type == null || string.IsNullOrEmpty(name)) return null;
-            PropertyInfo p = type.GetProperty(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.IgnoreCase);
-            return p;
+            return type.GetProperty(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.IgnoreCase);
         }
 
         public static object GetPropertyValue(object target, string name)
