@@ -2,7 +2,7 @@ using System;
 using DevExpress.Web.ASPxNavBar;
 using DevExpress.Web.ASPxMenu;
 using System.Web;
-using mby = Csla.WORMapper.Util;
+using MapperUtil = Csla.WORMapper.Util;
 
 namespace Advantage.Util
 {
@@ -12,7 +12,7 @@ namespace Advantage.Util
   /// </summary>
   public class MenuControlInfo : WebControlInfo
   {
-    public MenuControlInfo(string ctl, Type dataType, mby.PermissionType perms)
+    public MenuControlInfo(string ctl, Type dataType, MapperUtil.PermissionType perms)
       : base(ctl, dataType, perms)
     {
     }

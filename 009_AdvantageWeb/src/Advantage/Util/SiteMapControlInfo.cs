@@ -1,12 +1,12 @@
 using System;
 using System.Web;
-using mby = Csla.WORMapper.Util;
+using MapperUtil = Csla.WORMapper.Util;
 
 namespace Advantage.Util
 {
   public class SiteMapControlInfo : WebControlInfo
   {
-    public SiteMapControlInfo(string ctl, Type dataType, mby.PermissionType perms)
+    public SiteMapControlInfo(string ctl, Type dataType, MapperUtil.PermissionType perms)
       : base(ctl, dataType, perms)
     {
     }

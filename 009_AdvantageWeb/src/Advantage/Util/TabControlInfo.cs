@@ -1,13 +1,13 @@
 using System;
 using DevExpress.Web.ASPxTabControl;
 using System.Web;
-using mby = Csla.WORMapper.Util;
+using MapperUtil = Csla.WORMapper.Util;
 
 namespace Advantage.Util
 {
   public class TabControlInfo : WebControlInfo
   {
-    public TabControlInfo(string ctl, Type dataType, mby.PermissionType perms)
+    public TabControlInfo(string ctl, Type dataType, MapperUtil.PermissionType perms)
       : base(ctl, dataType, perms)
     {
     }

@@ -1,5 +1,5 @@
 using System;
-using mby = Csla.WORMapper.Util;
+using MapperUtil = Csla.WORMapper.Util;
 
 namespace Advantage.Util
 {
@@ -11,8 +11,8 @@ namespace Advantage.Util
   /// </summary>
   public abstract class WebControlInfo
   {
-    protected WebControlInfo(string ctl, Type dataType, mby.PermissionType perms)
-      : this(ctl, mby.PermissionAttribute.GetFunction(dataType, perms))
+    protected WebControlInfo(string ctl, Type dataType, MapperUtil.PermissionType perms)
+      : this(ctl, MapperUtil.PermissionAttribute.GetFunction(dataType, perms))
     {
     }
 
