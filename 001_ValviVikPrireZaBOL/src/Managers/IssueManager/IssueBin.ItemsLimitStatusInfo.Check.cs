@@ -285,15 +285,15 @@ namespace ValviVik.PrireZa.BOL.Managers.IssueManager
                                 {
                                     foreach (var k in i.GroupLimitItems)
                                     {
-                                        var _fltrInnra01 = transLimitedGroup.Where(x => x.ItemLimitGrpNo == k.GroupNumber &&
-                                                                                        x.TransDate > k.Start);
+                                        var groupTrans = transLimitedGroup.Where(x => x.ItemLimitGrpNo == k.GroupNumber &&
+                                                                                      x.TransDate > k.Start);
 
                                         if (!returnsResetItemLimits)
                                         {
-                                            _fltrInnra01 = _fltrInnra01.Where(x => x.Quantity > 0);
+                                            groupTrans = groupTrans.Where(x => x.Quantity > 0);
                                         }
 
-                                        if (_fltrInnra01.Sum(x => x.Quantity) + 1 > k.ItemLimit)
+                                        if (groupTrans.Sum(x => x.Quantity) + 1 > k.ItemLimit)
                                         {
                                             i.Ok = false;
                                             i.Status = ItemLimitStatus.Exceeded;
