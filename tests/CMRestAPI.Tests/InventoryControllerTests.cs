@@ -207,6 +207,8 @@ namespace CMRestAPI.Tests
             var listed = Content<List<PODetailCard>>(Behind(new PODetailsController(), e, crib).GetPODetails(criteria, null, crib, po.VendorPO, null));
             Assert.Equal(line.Id, listed.Single().id);
             Assert.Equal(v.VendorNumber, listed.Single().vendornumber);
+            // a request with no query string leaves the criteria null
+            Assert.Equal(line.Id, Content<List<PODetailCard>>(Behind(new PODetailsController(), e, crib).GetPODetails(null, null, crib, po.VendorPO, null)).Single().id);
         }
 
         [Fact]
@@ -238,41 +240,11 @@ namespace CMRestAPI.Tests
 
             var pending = Content<List<Models.PendingOrder>>(Behind(new PendingOrdersController(), e, crib).GetAuthorizationPendingOrders(new Criteria { pagesize = 100 }, crib));
             Assert.Equal(4 + (int)PoType.Types.Request, pending.Single().quantity);
+            pending = Content<List<Models.PendingOrder>>(Behind(new PendingOrdersController(), e, crib).GetAuthorizationPendingOrders(null, crib));
+            Assert.Equal(4 + (int)PoType.Types.Request, pending.Single().quantity);
 
             var suppliers = Content<IEnumerable<Supplier>>(Behind(new SuppliersController(), e, crib).GetItemSuppliers(item.ItemNumber, new Criteria { pagesize = 100 }));
             Assert.Equal(v.VendorName, suppliers.Single().vendorname);
-        }
-
-        [Fact]
-        public void Pending_orders_and_PO_details_are_listed_for_a_request_without_criteria()
-        {
-            string tag = Tag();
-            short crib = NewCrib();
-            INVENTRY item = NewItem(tag);
-            item.BuyerGroupID = new Random().Next(100000, 900000);
-            item = item.Save();
-            STATION bin = NewBin(crib, item.ItemNumber, tag, 1);
-            VENDOR v = NewSupplier(tag, item.ItemNumber);
-            EMPLOYEE e = NewUser(tag);
-            EmployeeBuyerGroup buyer = EmployeeBuyerGroup.Create();
-            buyer.EmployeeID = e.Id;
-            buyer.BuyerGroupID = item.BuyerGroupID.ToString();
-            buyer.Save();
-            var orders = new List<OrderData> { new OrderData { id = -1, itemnumber = item.ItemNumber, supplierid = v.VendorNumber, cribbin = bin.CribBin, orderquantity = 6 } };
-            PO po = PO.Get(Content<List<int>>(Behind(new PurchaseController(), e, crib).Order(orders)).Single());
-            ValviVik.PrireZa.Data.PendingOrder need = ValviVik.PrireZa.Data.PendingOrder.Create();
-            need.ItemNumber = item.ItemNumber;
-            need.Crib = crib;
-            need.CribBin = bin.CribBin;
-            need.Quantity = 4;
-            need.VendorNumber = v.VendorNumber;
-            need.Type = (int)PoType.Types.Request;
-            need.Save();
-
-            var pending = Content<List<Models.PendingOrder>>(Behind(new PendingOrdersController(), e, crib).GetAuthorizationPendingOrders(null, crib));
-            Assert.Equal(4, pending.Single().quantity);
-            var listed = Content<List<PODetailCard>>(Behind(new PODetailsController(), e, crib).GetPODetails(null, null, crib, po.VendorPO, null));
-            Assert.Equal(6, listed.Single().quantity);
         }
 
         [Fact]

@@ -24,8 +24,8 @@ namespace PrireZa.Tests
             return s.Save();
         }
 
-        [Fact]
-        public void A_transfer_between_two_cribs_moves_the_quantity()
+        /// <summary>Saves a new transfer of 3 from a bin of 10 to an empty bin of the item in another crib.</summary>
+        private static void TransferThree(TransferFlags flags, out STATION a, out STATION b)
         {
             string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
             short from = FreeKeys.Crib();
@@ -33,8 +33,8 @@ namespace PrireZa.Tests
             item.ItemNumber = "T" + tag;
             item.ItemType = (short)ItemTypes.Stock;
             item.Save();
-            STATION a = NewBin(from, item.ItemNumber, tag, 10);
-            STATION b = NewBin(FreeKeys.Crib(), item.ItemNumber, tag, 0);
+            a = NewBin(from, item.ItemNumber, tag, 10);
+            b = NewBin(FreeKeys.Crib(), item.ItemNumber, tag, 0);
 
             ContextHelper.ApplicationRole = ContextHelper.ApplicationRoleType.PrireZa;
             TransferRequest tr = TransferRequest.Create();
@@ -42,10 +42,18 @@ namespace PrireZa.Tests
             tr.CribBinFrom = a.CribBin;
             tr.CribBinTo = b.CribBin;
             tr.TsfQuantity = 3;
+            tr.Flags |= flags;
             Assert.True(tr.IsValid, tr.BrokenRulesCollection.ToString());
             TransferManager m = TransferManager.Create();
             m.TransferList.Add(tr);
-            m = m.Save();
+            m.Save();
+        }
+
+        [Fact]
+        public void A_transfer_between_two_cribs_moves_the_quantity()
+        {
+            STATION a, b;
+            TransferThree(0, out a, out b);
 
             Assert.Equal(7, STATION.Get(a.CribBin).BinQuantity);
             Assert.Equal(3, STATION.Get(b.CribBin).BinQuantity);
@@ -54,25 +62,8 @@ namespace PrireZa.Tests
         [Fact]
         public void Initiating_a_new_transfer_takes_the_quantity_out_of_the_source()
         {
-            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
-            INVENTRY item = INVENTRY.Create();
-            item.ItemNumber = "T" + tag;
-            item.ItemType = (short)ItemTypes.Stock;
-            item.Save();
-            STATION a = NewBin(FreeKeys.Crib(), item.ItemNumber, tag, 10);
-            STATION b = NewBin(FreeKeys.Crib(), item.ItemNumber, tag, 0);
-
-            ContextHelper.ApplicationRole = ContextHelper.ApplicationRoleType.PrireZa;
-            TransferRequest tr = TransferRequest.Create();
-            tr.ItemNumber = item.ItemNumber;
-            tr.CribBinFrom = a.CribBin;
-            tr.CribBinTo = b.CribBin;
-            tr.TsfQuantity = 3;
-            tr.Flags = TransferFlags.InitiateOnly;
-            Assert.True(tr.IsValid, tr.BrokenRulesCollection.ToString());
-            TransferManager m = TransferManager.Create();
-            m.TransferList.Add(tr);
-            m = m.Save();
+            STATION a, b;
+            TransferThree(TransferFlags.InitiateOnly, out a, out b);
 
             Assert.Equal(7, STATION.Get(a.CribBin).BinQuantity);
             Assert.Equal(0, STATION.Get(b.CribBin).BinQuantity);
