@@ -44,6 +44,24 @@ namespace AdvantageWeb.Tests
             return Behind.Controller<CribBinController>(action);
         }
 
+        /// <summary>Runs the action as MVC does for a request (its parameters bound from the request's values) and gives its result.</summary>
+        private static PartialViewResult Invoke(Controller controller, string action)
+        {
+            ResultOf invoker = new ResultOf();
+            Assert.True(invoker.InvokeAction(controller.ControllerContext, action));
+            return (PartialViewResult)invoker.Result;
+        }
+
+        private class ResultOf : ControllerActionInvoker
+        {
+            public ActionResult Result;
+
+            protected override void InvokeActionResult(ControllerContext controllerContext, ActionResult actionResult)
+            {
+                Result = actionResult;
+            }
+        }
+
         [Fact]
         public void Grid_editing_on_the_bins_page_adds_updates_and_deletes_a_row()
         {
@@ -118,6 +136,30 @@ namespace AdvantageWeb.Tests
             Behind.SignIn(viewer, site.SiteID);
             PartialViewResult grid = (PartialViewResult)Post("GridViewPartial", "TableName", "EMPLOYEE").GridViewPartial();
             Assert.Contains(viewer.Id, ((System.Collections.IList)grid.Model).Cast<EMPLOYEE>().Select(e => e.Id));
+        }
+
+        [Fact]
+        public void The_generic_grid_takes_its_filter_from_the_server_and_not_from_the_request()
+        {
+            string tag = Behind.Tag();
+            SiteProfile site = Behind.NewSite(tag);
+            Crib crib = Behind.NewCrib(site.SiteID);
+            foreach (string bin in new[] { tag + "A", tag + "B" })
+            {
+                STATION s = STATION.Create();
+                s.CribBin = crib.CribMember + "-" + bin;
+                s.Crib = crib.CribMember;
+                s.Bin = bin;
+                s.Save();
+            }
+            Behind.SignIn(Behind.NewEmployee(tag, site.SiteID), site.SiteID);
+            HttpContext.Current.Session["BinOf" + tag] = "BIN={0}";
+
+            PartialViewResult held = Invoke(Post("_GenericGrid", "tblname", "STATION", "Param", tag + "A", "sessionfilter", "BinOf" + tag), "_GenericGrid");
+            Assert.Equal(new[] { tag + "A" }, ((System.Collections.IList)held.Model).Cast<STATION>().Select(s => s.Bin).ToArray());
+
+            PartialViewResult posted = Invoke(Post("_GenericGrid", "tblname", "STATION", "Filter", "BIN={0}", "Param", tag + "A"), "_GenericGrid");
+            Assert.Equal(new[] { tag + "A", tag + "B" }, ((System.Collections.IList)posted.Model).Cast<STATION>().Where(s => s.Bin != null && s.Bin.StartsWith(tag)).Select(s => s.Bin).OrderBy(b => b).ToArray());
         }
 
         [Fact]

@@ -325,7 +325,7 @@ namespace PrireZa.Web.Base.UI.Controllers
             return PartialView("GridViewPartial", list);
         }
 
-        public ActionResult _GenericGrid(string tblname, string Filter, string Param, string sessionfilter)
+        public ActionResult _GenericGrid(string tblname, string Param, string sessionfilter)
         {
             if (string.IsNullOrEmpty(tblname))
                 tblname = Request.Params["TableName"].ToString();
@@ -336,6 +336,7 @@ namespace PrireZa.Web.Base.UI.Controllers
                 throw new InvalidOperationException("Access is denied");
             }
             IList list = null;
+            string Filter = string.Empty;
 
             if (!string.IsNullOrEmpty(sessionfilter) && Session[sessionfilter] != null)
             {
