@@ -163,6 +163,35 @@ namespace AdvantageWeb.Tests
         }
 
         [Fact]
+        public void A_record_is_deleted_from_the_delete_page_or_the_edit_grid_only_for_a_user_with_delete_rights()
+        {
+            string tag = Behind.Tag();
+            SiteProfile site = Behind.NewSite(tag);
+            EMPLOYEE onPage = Behind.NewEmployee(tag + "P", site.SiteID), inGrid = Behind.NewEmployee(tag + "G", site.SiteID);
+            Behind.SignIn(Behind.NewEmployee(tag, site.SiteID, "Employee:View Employee"), site.SiteID);
+
+            Behind.Request(Behind.Values("KeyValue", onPage.Id));
+            Assert.Throws<InvalidOperationException>(() => Behind.Controller<EmployeeController>("Delete").Delete(new FormCollection()));
+            Behind.Request(Behind.Values("Id", inGrid.Id));
+            EmployeeController c = Behind.Controller<EmployeeController>("DeleteEditGrid");
+            c.DeleteEditGrid(Bind<EMPLOYEE>(c));
+            Assert.NotNull(c.ViewData["EditError"]);
+            Assert.NotNull(EMPLOYEE.Get(onPage.Id));
+            Assert.NotNull(EMPLOYEE.Get(inGrid.Id));
+
+            Behind.SignIn(Behind.NewEmployee(tag + "D", site.SiteID, "Employee:Delete Employee"), site.SiteID);
+            Behind.Request(Behind.Values("KeyValue", onPage.Id));
+            RedirectToRouteResult done = (RedirectToRouteResult)Behind.Controller<EmployeeController>("Delete").Delete(new FormCollection());
+            Assert.Equal("Employees", done.RouteValues["action"]);
+            Behind.Request(Behind.Values("Id", inGrid.Id));
+            c = Behind.Controller<EmployeeController>("DeleteEditGrid");
+            c.DeleteEditGrid(Bind<EMPLOYEE>(c));
+            Assert.Null(c.ViewData["EditError"]);
+            Assert.Null(EMPLOYEE.Get(onPage.Id));
+            Assert.Null(EMPLOYEE.Get(inGrid.Id));
+        }
+
+        [Fact]
         public void Clearing_the_page_session_forgets_the_object_last_shown()
         {
             string tag = Behind.Tag();

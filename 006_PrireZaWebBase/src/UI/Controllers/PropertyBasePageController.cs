@@ -379,10 +379,15 @@ namespace PrireZa.Web.Base.UI.Controllers
             return View("Delete", ActiveObject);
         }
 
+        [Authorize]
         [ActionName("Delete")]
         [AcceptVerbs(HttpVerbs.Post)]
         public virtual ActionResult Delete(FormCollection form)
         {
+            if (!SecurityMgrProxy.HasObjectPermission(typeof(T), PermissionType.Delete))
+            {
+                throw new InvalidOperationException("Access is denied");
+            }
             string key = EditorExtension.GetValue<string>("KeyValue");
             T obj = WORMapperBusinessBase<T>.Get(key);
             TableReferenceObject reference = new TableReferenceObject(obj);
@@ -641,6 +646,10 @@ namespace PrireZa.Web.Base.UI.Controllers
         {
             try
             {
+                if (!SecurityMgrProxy.HasObjectPermission(typeof(T), PermissionType.Delete))
+                {
+                    throw new InvalidOperationException("Access is denied");
+                }
                 obj.Delete();
                 obj.Save();
             }
