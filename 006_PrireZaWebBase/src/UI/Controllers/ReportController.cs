@@ -345,8 +345,9 @@ namespace PrireZa.Web.Base.UI.Controllers
         }
 
         /// <summary>
-        /// Same grid as GetFromGridSettings, except the callbacks go to AdditonalCriteriaFrom. That
-        /// spelling must match the action name for paging and filtering callbacks to reach it.
+        /// Same grid as GetFromGridSettings, except it is named gvFromAC (its row click reads that
+        /// grid's keys) and the callbacks go to AdditonalCriteriaFrom. That spelling must match the
+        /// action name for paging and filtering callbacks to reach it.
         /// </summary>
         private GridViewSettings GetFromACGridSettings(RangerSelectionData selection)
         {
@@ -368,7 +369,7 @@ namespace PrireZa.Web.Base.UI.Controllers
             settings.HtmlDataCellPrepared += (sender, e) => Templates.GridViewTemplate.SetStyle(e.Cell);
 
             settings.ClientSideEvents.BeginCallback = "function(s, e) { e.customArgs['selection'] = Sequence1.GetText(); }";
-            settings.ClientSideEvents.RowClick = "function RowClickHandler(s, e) { From.SetText(gvFrom.cpKeyValues[e.visibleIndex]); popupFrom.Hide();}";
+            settings.ClientSideEvents.RowClick = "function RowClickHandler(s, e) { From.SetText(gvFromAC.cpKeyValues[e.visibleIndex]); popupFrom.Hide();}";
 
             settings.CustomJSProperties = (sender, e) =>
             {
@@ -540,7 +541,7 @@ namespace PrireZa.Web.Base.UI.Controllers
             settings.HtmlDataCellPrepared += (sender, e) => Templates.GridViewTemplate.SetStyle(e.Cell);
 
             settings.ClientSideEvents.BeginCallback = "function(s, e) { e.customArgs['selection'] = Sequence1.GetText(); }";
-            settings.ClientSideEvents.RowClick = "function RowClickHandler(s, e) { To.SetText(gvTo.cpKeyValues[e.visibleIndex]); popupTo.Hide();}";
+            settings.ClientSideEvents.RowClick = "function RowClickHandler(s, e) { To.SetText(gvToAC.cpKeyValues[e.visibleIndex]); popupTo.Hide();}";
 
             settings.CustomJSProperties = (sender, e) =>
             {
