@@ -79,6 +79,27 @@ namespace AdvantageWeb.Tests
         }
 
         [Fact]
+        public void The_lot_numbers_page_lists_the_items_lots_while_a_quantity_change_is_open()
+        {
+            string tag = Behind.Tag();
+            STATION bin = SignedInWithBin(tag, 10);
+            foreach (string item in new[] { bin.Item, "O" + tag })
+            {
+                LotNumber lot = LotNumber.Create();
+                lot.LotNumberMember = "L" + item;
+                lot.LotItemNumber = item;
+                lot.Save();
+            }
+
+            Behind.Request(Behind.Values("q", "{\"CribBin\":\"" + bin.CribBin + "\",\"NewBinQuantity\":7}"));
+            Behind.Controller<CribBinController>("Yes", bin.CribBin).Yes();
+
+            Behind.Request(Behind.Values());
+            var lots = (IList)((PartialViewResult)Behind.Controller<CribBinController>("LotNo", bin.CribBin).LotNo()).Model;
+            Assert.Equal(new[] { "L" + bin.Item }, lots.Cast<LotNumber>().Select(l => l.LotNumberMember).ToArray());
+        }
+
+        [Fact]
         public void The_bin_grids_add_refuses_a_bin_in_a_crib_that_does_not_exist()
         {
             string tag = Behind.Tag();

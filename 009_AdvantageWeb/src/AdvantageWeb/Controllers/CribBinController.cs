@@ -491,9 +491,12 @@ namespace AdvantageWeb.Controllers
         {
             IList lotNoList = null;
 
+            if (ActiveObject == null)
+                ActiveObject = GetSelectedCribBin();
+
 			if(BinQtyChger != null)
 			{
-				lotNoList = Csla.WORMapper.WORMapperBusinessBase<LotNumber>.Get(BinQtyChger.LotNumber) as IList;
+				lotNoList = LotNumber.GetList("LOTITEMNUMBER={0}", string.Empty, BinQtyChger.ItemNumber) as IList;
 			}
             return PartialView(lotNoList);
         }
