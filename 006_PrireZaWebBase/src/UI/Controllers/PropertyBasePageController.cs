@@ -325,7 +325,7 @@ namespace PrireZa.Web.Base.UI.Controllers
             return PartialView("GridViewPartial", list);
         }
 
-        public ActionResult _GenericGrid(string tblname, string Filter, string Param, string sessionfilter)
+        public ActionResult _GenericGrid(string tblname, string Param, string sessionfilter)
         {
             if (string.IsNullOrEmpty(tblname))
                 tblname = Request.Params["TableName"].ToString();
@@ -336,6 +336,7 @@ namespace PrireZa.Web.Base.UI.Controllers
                 throw new InvalidOperationException("Access is denied");
             }
             IList list = null;
+            string Filter = string.Empty;
 
             if (!string.IsNullOrEmpty(sessionfilter) && Session[sessionfilter] != null)
             {
@@ -378,10 +379,15 @@ namespace PrireZa.Web.Base.UI.Controllers
             return View("Delete", ActiveObject);
         }
 
+        [Authorize]
         [ActionName("Delete")]
         [AcceptVerbs(HttpVerbs.Post)]
         public virtual ActionResult Delete(FormCollection form)
         {
+            if (!SecurityMgrProxy.HasObjectPermission(typeof(T), PermissionType.Delete))
+            {
+                throw new InvalidOperationException("Access is denied");
+            }
             string key = EditorExtension.GetValue<string>("KeyValue");
             T obj = WORMapperBusinessBase<T>.Get(key);
             TableReferenceObject reference = new TableReferenceObject(obj);
@@ -640,6 +646,10 @@ namespace PrireZa.Web.Base.UI.Controllers
         {
             try
             {
+                if (!SecurityMgrProxy.HasObjectPermission(typeof(T), PermissionType.Delete))
+                {
+                    throw new InvalidOperationException("Access is denied");
+                }
                 obj.Delete();
                 obj.Save();
             }
