@@ -106,6 +106,45 @@ namespace PrireZa.Tests
         }
 
         [Fact]
+        public void Copying_a_blanket_order_to_a_corrected_new_number_saves_the_order_under_that_number()
+        {
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            INVENTRY item;
+            NewBin(tag, out item);
+            VENDOR v = VENDOR.Create();
+            v.VendorNumber = "V" + tag;
+            v.VendorName = "Supplier " + tag;
+            v.Save();
+            BlanketPO from = BlanketPO.Create();
+            from.VendorNumber = v.VendorNumber;
+            from.BlanketNumber = "A" + tag;
+            from = from.Save();
+            AltVendor av = AltVendor.Create();
+            av.ItemNumber = item.ItemNumber;
+            av.VendorNumber = v.VendorNumber;
+            av.BlanketPONo = from.BlanketPONo;
+            av.Cost = 2.5m;
+            av.Save();
+
+            // as a copy screen: the new number is first typed as the From order's, then corrected
+            CopyBlanketPo copy = CopyBlanketPo.Create();
+            copy.FromSupplier = v.VendorNumber;
+            copy.FromBlanketPoNumber = from.BlanketNumber;
+            copy.SelectedBlanketPoItems.Add(copy.BlanketPoItems[0]);
+            copy.ToSupplier = v.VendorNumber;
+            copy.ToBlanketPoNumber = from.BlanketNumber;
+            Assert.False(copy.IsValid);
+            copy.ToBlanketPoNumber = "B" + tag;
+            Assert.True(copy.IsValid, copy.BrokenRulesCollection.ToString());
+            copy.Save();
+
+            Assert.Equal(1, BlanketPO.Count("VendorNumber = {0} and BlanketNumber = {1}", v.VendorNumber, from.BlanketNumber));
+            BlanketPO to = BlanketPO.GetFirst("VendorNumber = {0} and BlanketNumber = {1}", string.Empty, v.VendorNumber, "B" + tag);
+            Assert.NotNull(to);
+            Assert.Equal(1, AltVendor.Count("ItemNumber = {0} AND BlanketPONo = {1}", item.ItemNumber, to.BlanketPONo));
+        }
+
+        [Fact]
         public void Receiving_a_serialized_gauge_gives_each_new_serial_its_gauge_row()
         {
             string tag = Guid.NewGuid().ToString("N").Substring(0, 8);

@@ -433,8 +433,8 @@ namespace ValviVik.PrireZa.BOL.Managers
         /// Uses LoadProperty rather than the ToBlanketPoObject setter. The setter would write
         /// ToBlanketPoNumber and call back into this method. Merge mode looks up the stored order,
         /// leaving null if there is none. New mode reuses the current object only while it is new
-        /// and valid; that object's VendorNumber and BlanketNumber are not reassigned here.
-        /// Otherwise a fresh BlanketPO is built.
+        /// and valid, otherwise a fresh BlanketPO is built; either way it takes the current
+        /// ToSupplier and number.
         /// </summary>
         private void LoadTheToBlanketPoObject(string p_strNewBlanketNumber)
         {
@@ -451,11 +451,11 @@ namespace ValviVik.PrireZa.BOL.Managers
                 if (blanketPoObject == null || !blanketPoObject.IsValid || !blanketPoObject.IsNew)
                 {
                     blanketPoObject = BlanketPO.Create();
-                    blanketPoObject.VendorNumber = ToSupplier;
-                    blanketPoObject.BlanketNumber = p_strNewBlanketNumber;
 
                     LoadProperty<BlanketPO>(ToBlanketPoObjectProperty, blanketPoObject);
                 }
+                blanketPoObject.VendorNumber = ToSupplier;
+                blanketPoObject.BlanketNumber = p_strNewBlanketNumber;
             }
         }
 
