@@ -144,6 +144,45 @@ namespace PrireZa.Tests
             Assert.Equal(1, AltVendor.Count("ItemNumber = {0} AND BlanketPONo = {1}", item.ItemNumber, to.BlanketPONo));
         }
 
+        /// <summary>An open order line of the quantity for the bin's item, counted on order at the bin.</summary>
+        private static PODETAIL NewOrderLine(STATION bin, string tag, int quantity)
+        {
+            bin.OnOrder = quantity;
+            bin.Save();
+            PO po = PO.Create();
+            po.Vendor = "V" + tag;
+            po = po.Save();
+            PODETAIL line = PODETAIL.Create();
+            line.PONumber = po.PONumber;
+            line.Item = bin.Item;
+            line.Crib = bin.Crib;
+            line.CribBin = bin.CribBin;
+            line.Quantity = quantity;
+            line.Cost = 2.5m;
+            return line.Save();
+        }
+
+        [Fact]
+        public void Scrapping_part_of_an_order_line_at_receipt_leaves_the_bins_stock_alone()
+        {
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            INVENTRY item;
+            STATION bin = NewBin(tag, out item);
+            PODETAIL line = NewOrderLine(bin, tag, 5);
+
+            ContextHelper.ApplicationRole = ContextHelper.ApplicationRoleType.PrireZa;
+            ScrapOneItem scrap = ScrapOneItem.Create(line);
+            scrap.ScrapQuantity = 2;
+            Assert.True(scrap.IsValid, scrap.BrokenRulesCollection.ToString());
+            scrap.Save();
+
+            STATION after = STATION.Get(bin.CribBin);
+            Assert.Equal(10, after.Quantity);
+            Assert.Equal(10, after.BinQuantity);
+            Assert.Equal(3, after.OnOrder);
+            Assert.Equal(3, PODETAIL.Get(line.Id).Quantity);
+        }
+
         [Fact]
         public void Receiving_a_serialized_gauge_gives_each_new_serial_its_gauge_row()
         {

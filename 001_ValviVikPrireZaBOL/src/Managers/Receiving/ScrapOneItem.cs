@@ -322,18 +322,13 @@ namespace ValviVik.PrireZa.BOL.Managers.Receiving
                 IssueManager.UsageType usageType = IssueManager.UsageType.None;
                 if (bin != null)
                 {
-                    // Scrapped units leave both the on-order count and the bin quantity, and each
-                    // is clamped at zero. With 2 on order and a scrap of 5, on-order becomes 0,
-                    // not -3.
+                    // Scrapped units leave the on-order count, clamped at zero: with 2 on order
+                    // and a scrap of 5, on-order becomes 0, not -3. They were never put into the
+                    // bin, so its quantity stays as it is.
                     bin.OnOrder = bin.OnOrder.GetValueOrDefault(0) - ScrapQuantity;
                     if (bin.OnOrder < 0)
                     {
                         bin.OnOrder = 0;
-                    }
-                    bin.Quantity = bin.Quantity.GetValueOrDefault(0) - ScrapQuantity;
-                    if (bin.Quantity < 0)
-                    {
-                        bin.Quantity = 0;
                     }
                     // Scrapped units count toward this month's usage, and only when a bin exists
                     // is the usage type set to Normal. Without a bin the transaction records None.
