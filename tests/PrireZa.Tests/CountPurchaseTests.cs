@@ -184,6 +184,35 @@ namespace PrireZa.Tests
         }
 
         [Fact]
+        public void Receiving_a_tracked_line_named_by_its_transfer_counter_closes_the_track()
+        {
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            INVENTRY item;
+            STATION bin = NewBin(tag, out item);
+            PODETAIL line = NewOrderLine(bin, tag, 4);
+            Transfers track = Transfers.Create();
+            track.ItemNumber = item.ItemNumber;
+            track.PODetailID = line.Id;
+            track.CribBinFrom = bin.CribBin;
+            track.CribBinTo = bin.CribBin;
+            track.Quantity = 4;
+            track = track.Save();
+
+            // as a receiving screen that picked the track: the whole line comes in
+            ContextHelper.ApplicationRole = ContextHelper.ApplicationRoleType.PrireZa;
+            ReceiveSelector receiver = ReceiveSelector.Create();
+            ReceiveOneItem receipt = ReceiveOneItem.Create(line.Id);
+            receiver.Add(receipt);
+            receipt.TransferCounter = track.Counter;
+            receipt.RecdQuantity = 4;
+            Assert.True(receiver.IsValid, receiver.BrokenRulesCollection.ToString());
+            receiver.Save();
+
+            Assert.Null(Transfers.Get(track.Counter));
+            Assert.Equal(14, STATION.Get(bin.CribBin).BinQuantity);
+        }
+
+        [Fact]
         public void Receiving_a_serialized_gauge_gives_each_new_serial_its_gauge_row()
         {
             string tag = Guid.NewGuid().ToString("N").Substring(0, 8);

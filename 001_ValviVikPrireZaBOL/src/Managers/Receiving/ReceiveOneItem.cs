@@ -1373,14 +1373,13 @@ namespace ValviVik.PrireZa.BOL.Managers.Receiving
             TransferRequest track;
             TransferManager TMgr;
 
-            // When TransferCounter is zero the track is looked up by this PODetailID. Otherwise
-            // the counter value itself is used as the PODetailID key. In both cases a match sets
-            // TransferCounter to the track's counter and treats the receipt as coming off an
-            // existing track.
+            // When TransferCounter is zero the track is looked up by this PODetailID, otherwise by
+            // its counter. In both cases a match sets TransferCounter to the track's counter and
+            // treats the receipt as coming off an existing track.
             if (TransferCounter == 0 &&
                 (trackingTransfer = Transfers.GetFirst("PODetailID = {0}", string.Empty, PODetailID)) != null ||
                 TransferCounter != 0 &&
-                (trackingTransfer = Transfers.GetFirst("PODetailID = {0}", string.Empty, TransferCounter)) != null)
+                (trackingTransfer = Transfers.GetFirst("Counter = {0}", string.Empty, TransferCounter)) != null)
             {
                 TransferCounter = trackingTransfer.Counter;
                 bWasConsignment = true;
