@@ -139,10 +139,10 @@ namespace ValviVik.PrireZa.BOL.Managers.KitManager
 				ExplodeFlags = aCriteria.ExplodeFlags;
 				ExplodeComponents = aCriteria.Explode;
 				ComputeTransfers = aCriteria.ComputeTransfers;
-				// Overwrites the bin taken from the serial record above, so the criteria's CribBin
-				// always wins, even when it is empty. The serial lookup above still throws
-				// ArgumentException when KitSerialId names no record.
-				CribBin = aCriteria.CribBin;
+				// The criteria's CribBin applies only to a kit without a serial; a serialized kit
+				// keeps the bin of its serial record, read above.
+				if (string.IsNullOrEmpty(KitSerialId))
+					CribBin = aCriteria.CribBin;
 				ProjectGaugeDates = aCriteria.ProjectGaugeDates;
 				using (new AutoLocalContext<KitBOM>(this))
 				{
