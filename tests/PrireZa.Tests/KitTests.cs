@@ -64,5 +64,30 @@ namespace PrireZa.Tests
             Assert.Equal(serial.CribBin, bom.CribBin);
             Assert.Equal((int)component.Crib, bom.Crib);
         }
+
+        private static void AddTransfer(ItemSerial serial, string item, Transfers.TransferTypes type, int quantity)
+        {
+            Transfers t = Transfers.Create();
+            t.KitSerialId = serial.SerialID;
+            t.ItemNumber = item;
+            t.TransferType = (int)type;
+            t.Quantity = quantity;
+            t.Save();
+        }
+
+        [Fact]
+        public void A_kit_components_announce_and_out_transfers_both_count()
+        {
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            STATION component;
+            ItemSerial serial = NewSerializedKit(tag, out component);
+            AddTransfer(serial, component.Item, Transfers.TransferTypes.Announce, 2);
+            AddTransfer(serial, component.Item, Transfers.TransferTypes.Out, 1);
+
+            KitBOM bom = KitBOM.Get(new KitBOM.Criteria(serial.ItemNumber, serial.CribBin, 1, serial.SerialID) { ComputeTransfers = true });
+            KitEssence ke = bom.Components.Single(c => c.ItemNumber == component.Item);
+            Assert.Equal(2, ke.TransferQtyIn);
+            Assert.Equal(1, ke.TransferQtyOut);
+        }
     }
 }

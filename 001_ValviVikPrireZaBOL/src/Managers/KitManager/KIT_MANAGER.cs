@@ -188,9 +188,9 @@ namespace ValviVik.PrireZa.BOL.Managers.KitManager
                 {
                     leftItem.TransferQtyOut += trans.Quantity.GetValueOrDefault(0);
                 }
-                // Each component takes at most one transfer row, since both sides advance after a
-                // match.
-                return AdvanceFlag.AdvanceBoth;
+                // Only the transfer list advances, so a component takes every row that matches it;
+                // the next row that sorts after it moves the merge on to the next component.
+                return AdvanceFlag.AdvanceRight;
             }
 
             protected override IEnumerable<KitEssence> GetLeftList()
