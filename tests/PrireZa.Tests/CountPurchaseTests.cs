@@ -106,6 +106,113 @@ namespace PrireZa.Tests
         }
 
         [Fact]
+        public void Copying_a_blanket_order_to_a_corrected_new_number_saves_the_order_under_that_number()
+        {
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            INVENTRY item;
+            NewBin(tag, out item);
+            VENDOR v = VENDOR.Create();
+            v.VendorNumber = "V" + tag;
+            v.VendorName = "Supplier " + tag;
+            v.Save();
+            BlanketPO from = BlanketPO.Create();
+            from.VendorNumber = v.VendorNumber;
+            from.BlanketNumber = "A" + tag;
+            from = from.Save();
+            AltVendor av = AltVendor.Create();
+            av.ItemNumber = item.ItemNumber;
+            av.VendorNumber = v.VendorNumber;
+            av.BlanketPONo = from.BlanketPONo;
+            av.Cost = 2.5m;
+            av.Save();
+
+            // as a copy screen: the new number is first typed as the From order's, then corrected
+            CopyBlanketPo copy = CopyBlanketPo.Create();
+            copy.FromSupplier = v.VendorNumber;
+            copy.FromBlanketPoNumber = from.BlanketNumber;
+            copy.SelectedBlanketPoItems.Add(copy.BlanketPoItems[0]);
+            copy.ToSupplier = v.VendorNumber;
+            copy.ToBlanketPoNumber = from.BlanketNumber;
+            Assert.False(copy.IsValid);
+            copy.ToBlanketPoNumber = "B" + tag;
+            Assert.True(copy.IsValid, copy.BrokenRulesCollection.ToString());
+            copy.Save();
+
+            Assert.Equal(1, BlanketPO.Count("VendorNumber = {0} and BlanketNumber = {1}", v.VendorNumber, from.BlanketNumber));
+            BlanketPO to = BlanketPO.GetFirst("VendorNumber = {0} and BlanketNumber = {1}", string.Empty, v.VendorNumber, "B" + tag);
+            Assert.NotNull(to);
+            Assert.Equal(1, AltVendor.Count("ItemNumber = {0} AND BlanketPONo = {1}", item.ItemNumber, to.BlanketPONo));
+        }
+
+        /// <summary>An open order line of the quantity for the bin's item, counted on order at the bin.</summary>
+        private static PODETAIL NewOrderLine(STATION bin, string tag, int quantity)
+        {
+            bin.OnOrder = quantity;
+            bin.Save();
+            PO po = PO.Create();
+            po.Vendor = "V" + tag;
+            po = po.Save();
+            PODETAIL line = PODETAIL.Create();
+            line.PONumber = po.PONumber;
+            line.Item = bin.Item;
+            line.Crib = bin.Crib;
+            line.CribBin = bin.CribBin;
+            line.Quantity = quantity;
+            line.Cost = 2.5m;
+            return line.Save();
+        }
+
+        [Fact]
+        public void Scrapping_part_of_an_order_line_at_receipt_leaves_the_bins_stock_alone()
+        {
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            INVENTRY item;
+            STATION bin = NewBin(tag, out item);
+            PODETAIL line = NewOrderLine(bin, tag, 5);
+
+            ContextHelper.ApplicationRole = ContextHelper.ApplicationRoleType.PrireZa;
+            ScrapOneItem scrap = ScrapOneItem.Create(line);
+            scrap.ScrapQuantity = 2;
+            Assert.True(scrap.IsValid, scrap.BrokenRulesCollection.ToString());
+            scrap.Save();
+
+            STATION after = STATION.Get(bin.CribBin);
+            Assert.Equal(10, after.Quantity);
+            Assert.Equal(10, after.BinQuantity);
+            Assert.Equal(3, after.OnOrder);
+            Assert.Equal(3, PODETAIL.Get(line.Id).Quantity);
+        }
+
+        [Fact]
+        public void Receiving_a_tracked_line_named_by_its_transfer_counter_closes_the_track()
+        {
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            INVENTRY item;
+            STATION bin = NewBin(tag, out item);
+            PODETAIL line = NewOrderLine(bin, tag, 4);
+            Transfers track = Transfers.Create();
+            track.ItemNumber = item.ItemNumber;
+            track.PODetailID = line.Id;
+            track.CribBinFrom = bin.CribBin;
+            track.CribBinTo = bin.CribBin;
+            track.Quantity = 4;
+            track = track.Save();
+
+            // as a receiving screen that picked the track: the whole line comes in
+            ContextHelper.ApplicationRole = ContextHelper.ApplicationRoleType.PrireZa;
+            ReceiveSelector receiver = ReceiveSelector.Create();
+            ReceiveOneItem receipt = ReceiveOneItem.Create(line.Id);
+            receiver.Add(receipt);
+            receipt.TransferCounter = track.Counter;
+            receipt.RecdQuantity = 4;
+            Assert.True(receiver.IsValid, receiver.BrokenRulesCollection.ToString());
+            receiver.Save();
+
+            Assert.Null(Transfers.Get(track.Counter));
+            Assert.Equal(14, STATION.Get(bin.CribBin).BinQuantity);
+        }
+
+        [Fact]
         public void Receiving_a_serialized_gauge_gives_each_new_serial_its_gauge_row()
         {
             string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
