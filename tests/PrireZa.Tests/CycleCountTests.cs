@@ -1,5 +1,7 @@
 using System;
 using Csla.WORMapper;
+using ValviVik.PrireZa.BOL;
+using ValviVik.PrireZa.BOL.Managers;
 using ValviVik.PrireZa.Data;
 using Xunit;
 
@@ -49,6 +51,48 @@ namespace PrireZa.Tests
             obj.CalcCurrentlyScheduled();
             Assert.Equal(3, obj.SchedBins);
             CycleCountStatisticsObj.CacheCribBin.ClearCache();
+        }
+
+        [Fact]
+        public void A_second_count_in_the_cycle_refers_to_the_first_count_of_the_bin()
+        {
+            short crib = FreeKeys.Crib();
+            Crib row = Crib.Create();
+            row.CribMember = crib;
+            row.Save();
+            CycleCountSettings settings = CycleCountSettings.Create();
+            settings.Crib = crib;
+            settings.CycleBeginDate = DateTime.Today;
+            settings.Save();
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            INVENTRY item = INVENTRY.Create();
+            item.ItemNumber = "C" + tag;
+            item.ItemType = (short)ItemTypes.Stock;
+            item.Save();
+            STATION s = STATION.Create();
+            s.CribBin = crib + "-" + tag;
+            s.Crib = crib;
+            s.Item = item.ItemNumber;
+            s.BinQuantity = 10;
+            s.Quantity = 10;
+            s.Save();
+
+            // as CountController: two counts of the bin, each an electronic count
+            ContextHelper.ApplicationRole = ContextHelper.ApplicationRoleType.PrireZa;
+            foreach (int counted in new[] { 8, 7 })
+            {
+                BinQuantityChanger changer = BinQuantityChanger.Create(STATION.Get(s.CribBin));
+                changer.NewBinQuantity = counted;
+                changer.CountOptions = InventoryManager.CountFlags.ElectronicCount;
+                changer.CountDateTime = DateTime.Now;
+                Assert.True(changer.IsValid, changer.BrokenRulesCollection.ToString());
+                changer.Save();
+            }
+
+            TRANS first = TRANS.GetFirst("CRIBBIN={0} AND TYPEDESCRIPTION='COUNT'", "TRANSNUMBER", s.CribBin);
+            TRANS second = TRANS.GetFirst("CRIBBIN={0} AND TYPEDESCRIPTION='COUNT' AND TRANSNUMBER>{1}", "TRANSNUMBER", s.CribBin, first.Transnumber);
+            Assert.Equal(7, STATION.Get(s.CribBin).BinQuantity);
+            Assert.Equal(first.Transnumber.ToString(), second.RelatedKey);
         }
 
         [Fact]

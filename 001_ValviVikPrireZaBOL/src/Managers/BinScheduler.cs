@@ -542,8 +542,8 @@ namespace ValviVik.PrireZa.BOL.Managers
                 else
                 {
                     pTransNo = 0;
+                    bRtn = false;
                 }
-                bRtn = false;
             }
             else
             {
