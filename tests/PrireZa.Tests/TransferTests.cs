@@ -1,6 +1,8 @@
 using System;
+using Csla.WORMapper;
 using ValviVik.PrireZa.BOL;
 using ValviVik.PrireZa.BOL.Managers;
+using ValviVik.PrireZa.BOL.Managers.Rework;
 using ValviVik.PrireZa.Data;
 using Xunit;
 
@@ -86,6 +88,17 @@ namespace PrireZa.Tests
             changer.Save();
 
             Assert.Equal(4, STATION.Get(s.CribBin).BinQuantity);
+        }
+
+        [Fact]
+        public void Moving_pending_rework_of_a_crib_bin_that_has_no_bin_does_nothing()
+        {
+            ContextHelper.ApplicationRole = ContextHelper.ApplicationRoleType.PrireZa;
+            PendingToBin move = PendingToBin.Create();
+            move.CribBin = FreeKeys.Crib() + "-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            TransactionContext.ExecuteInTransaction("Base", ctx => move.Update(ctx));
+
+            Assert.Equal(0, TRANS.Count("CRIBBIN={0}", move.CribBin));
         }
     }
 }

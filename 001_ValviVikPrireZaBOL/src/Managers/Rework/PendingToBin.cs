@@ -124,13 +124,12 @@ namespace ValviVik.PrireZa.BOL.Managers.Rework
                 // gives 7.50.
                 trans.Cost = price * this.Quantity;
                 trans.Update(transaction);
-            }
 
-            // This call sits outside the null check, so it dereferences thisStation even when no
-            // station was found; it queues a bin-quantity change and a pending-rework transaction
-            // for the same quantity that was just moved.
-            MarkProcessingNeededFunctions.DelayedUpdateBin(thisStation.CribBin, this.Quantity,
-                    DelayedUpdateFlags.ChangeBinQuantity | DelayedUpdateFlags.AddPendingReworkTransaction);
+                // A bin-quantity change and a pending-rework transaction are queued for the same
+                // quantity that was just moved; with no station found nothing is moved or queued.
+                MarkProcessingNeededFunctions.DelayedUpdateBin(thisStation.CribBin, this.Quantity,
+                        DelayedUpdateFlags.ChangeBinQuantity | DelayedUpdateFlags.AddPendingReworkTransaction);
+            }
         }
 
         protected override void AddBusinessRules()
