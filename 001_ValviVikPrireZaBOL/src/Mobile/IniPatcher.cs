@@ -24,8 +24,7 @@ namespace ValviVik.PrireZa.BOL.Mobile
         UserTableInfoList _userTableInfoList;
 
         /// <summary>
-        /// The table list is loaded lazily from the current crib, not the crib number passed to the
-        /// constructor.
+        /// The table list is loaded lazily from the crib number passed to the constructor.
         /// </summary>
         public UserTableInfoList UserTableInfoList
         {
@@ -33,7 +32,7 @@ namespace ValviVik.PrireZa.BOL.Mobile
             {
                 if (_userTableInfoList is null)
                 {
-                    _userTableInfoList = Crib.CurrentCrib.GetUserTableInfo();
+                    _userTableInfoList = Crib.GetUserTableInfo(_crib);
                 }
                 return _userTableInfoList;
             }
