@@ -39,7 +39,7 @@ namespace ValviVik.PrireZa.BOL.Options
     {
       // Both lists are loaded before the base fetch so it runs with them filled.
       TableAuditList = TableAudit.GetAll("TABLENAME");
-      TableAuditFieldList = TableAuditField.GetAll("TABLENAME, COLUMNNAME");
+      TableAuditFieldList = TableAuditField.GetAll("TABLENAME, FIELDNAME");
       base.DataPortal_Fetch(criteria);
     }
 
