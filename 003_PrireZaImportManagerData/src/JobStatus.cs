@@ -31,9 +31,9 @@ namespace PrireZa.ImportManager.Data
 		#region Methods
 		private static void AddClassReferentialIntegrityRules()
 		{
-			// The related table named here is JobStatus itself on JobStatusNo, so the cascade
-			// points back at this record's own table.
-			WORMapperBusinessBase<JobStatus>.IMPLEMENT_RELATEDTABLEEX("JobStatus", "JobStatusNo", IntegrityRule.Cascade);
+			// Jobs refer to their status by their JobStatus column; deleting a status cascades to
+			// the jobs in that status.
+			WORMapperBusinessBase<JobStatus>.IMPLEMENT_RELATEDTABLEEX("Job", "JobStatus", IntegrityRule.Cascade);
 		}
 		
 		protected override void AddReferentialIntegrityRules() {

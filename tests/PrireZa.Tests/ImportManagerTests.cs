@@ -61,5 +61,19 @@ namespace PrireZa.Tests
             Assert.Equal(crib + "-A" + tag, STATION.Get(crib + "-B" + tag).PrimaryCribBin);
             Assert.Null(STATION.Get(crib + "-C" + tag));
         }
+
+        [Fact]
+        public void Deleting_a_job_status_deletes_the_jobs_in_that_status()
+        {
+            byte status = SQLCommandScalarParamsEx<byte>.ExecuteScalarOn("Pending",
+                "INSERT INTO JobStatus (JobStatusNo, JobStatusDescription) SELECT n, {0} FROM generate_series(1, 255) n" +
+                " WHERE NOT EXISTS (SELECT 1 FROM JobStatus WHERE JobStatusNo = n) ORDER BY random() LIMIT 1 RETURNING JobStatusNo", "Test status");
+            int job = SQLCommandScalarParamsEx<int>.ExecuteScalarOn("Pending",
+                "INSERT INTO Job (Name, JobStatus) VALUES ({0}, {1}) RETURNING JobID", "J" + Guid.NewGuid().ToString("N").Substring(0, 8), status);
+
+            Assert.True(WORMapperBusinessBase<JobStatus>.DeleteByKey(status));
+            Assert.False(WORMapperBusinessBase<JobStatus>.Exists(status));
+            Assert.False(WORMapperBusinessBase<Job>.Exists(job));
+        }
     }
 }
