@@ -436,13 +436,23 @@ namespace ValviVik.PrireZa.BOL.ATR
                     {
                         CMAXTransaction prevTrans = localQueue[localQueue.Count - 1];
 
-                        // A repeated Transnumber means the same record was raised again within the
-                        // transaction, so the newer field values replace the older entry instead
-                        // of producing a second command.
-                        if (prevTrans.m_transnumber == r.Transnumber)
+                        // A repeated Transnumber (of the entry or of a record consolidated into it)
+                        // means the same record was raised again within the transaction, so its
+                        // newer quantity replaces its share instead of producing a second command;
+                        // a repeat of the entry's own record replaces its other fields as well.
+                        int share;
+                        if (prevTrans.m_Shares.TryGetValue(r.Transnumber, out share))
                         {
                             //Same transaction again: replace it.
-                            localQueue[localQueue.Count - 1] = new CMAXTransaction(r, typeInfo);
+                            CMAXTransaction again = prevTrans;
+                            if (prevTrans.m_transnumber == r.Transnumber)
+                            {
+                                again = new CMAXTransaction(r, typeInfo);
+                                again.m_Shares = prevTrans.m_Shares;
+                                localQueue[localQueue.Count - 1] = again;
+                            }
+                            again.m_Quantity = prevTrans.m_Quantity - share + r.Quantity.GetValueOrDefault(0);
+                            again.m_Shares[r.Transnumber] = r.Quantity.GetValueOrDefault(0);
                             return;
                         }
                         //Two successive matching transactions on the same batch and bin: consolidate them.
@@ -453,6 +463,7 @@ namespace ValviVik.PrireZa.BOL.ATR
                             prevTrans.m_TypeDescription == r.TypeDescription)
                         {
                             prevTrans.m_Quantity += r.Quantity.GetValueOrDefault(0);
+                            prevTrans.m_Shares[r.Transnumber] = r.Quantity.GetValueOrDefault(0);
                             return;
                         }
                     }

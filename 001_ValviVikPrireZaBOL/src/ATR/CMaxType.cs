@@ -44,6 +44,8 @@ namespace ValviVik.PrireZa.BOL.ATR
     public int m_OriginalBinQuantity;
     public int m_Quantity;
     public int m_BatchId;
+    // the quantity of each record consolidated into this entry, by transnumber
+    public Dictionary<int, int> m_Shares = new Dictionary<int, int>();
     
     public CMAXTypeToAction m_pAction;
     public string m_Action; // redundant, but will make sending it easier
@@ -61,6 +63,7 @@ namespace ValviVik.PrireZa.BOL.ATR
       m_binqty = r.Binqty.GetValueOrDefault(0);
       m_Quantity = r.Quantity.GetValueOrDefault(0);
       m_BatchId = r.BatchId.GetValueOrDefault(0);
+      m_Shares[m_transnumber] = m_Quantity;
       m_pAction = action;
       m_Action = action.CMaxAction;
       // and the quantity before this trans was written
