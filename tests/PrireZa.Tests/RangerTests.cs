@@ -87,5 +87,35 @@ namespace PrireZa.Tests
             Assert.Contains(tag + "-1\t", text);
             Assert.DoesNotContain(tag + "-2\t", text);
         }
+
+        [Fact]
+        public void An_export_with_a_free_form_criteria_in_braces_writes_only_the_bins_it_names()
+        {
+            string tag = "R" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            short cribNo = FreeKeys.Crib();
+            Crib crib = Crib.Create();
+            crib.CribMember = cribNo;
+            crib.Save();
+            for (int i = 1; i <= 2; i++)
+            {
+                STATION s = STATION.Create();
+                s.CribBin = tag + "-" + i;
+                s.Crib = cribNo;
+                s.Item = tag;
+                s.Save();
+            }
+            string rex = Path.Combine(Path.GetTempPath(), tag + ".Rex");
+            File.WriteAllText(rex, "// bins of the selection\n>> " + tag + ".Txt\nSELECT CRIBBIN FROM STATION WHERE @Filter ORDER BY CRIBBIN\n");
+
+            // as the criteria page's free-form criteria, in report formula syntax
+            RangerBO rbo = RangerBO.Create();
+            rbo.FreeFormCrystal = "{STATION.CribBin} = '" + tag + "-2'";
+            CmReportRequest request = new CmReportRequest(rex);
+            request.RangerBO1 = rbo;
+            List<TransportManager.AddedFileInfo> files = CmCrystal.ExportReportsChosen(request);
+
+            Assert.Single(files);
+            Assert.Equal(new[] { tag + "-2" }, File.ReadAllLines(files[0].FileName));
+        }
     }
 }

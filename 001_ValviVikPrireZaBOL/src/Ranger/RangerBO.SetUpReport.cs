@@ -661,7 +661,9 @@ namespace ValviVik.PrireZa.BOL.Ranger
                 //free form crystal format 
                 if (!string.IsNullOrEmpty(FreeFormCrystal)) //$ {ITEM.CostOUM} = {STATION.CostUM}
                 {
-                    SelectionAppend(FreeFormCrystal, ref selection);
+                    string freeForm = FreeFormCrystal.Replace("{", "");
+                    freeForm = freeForm.Replace("}", "");
+                    SelectionAppend(freeForm, ref selection);
                 }
                 #endregion
 
