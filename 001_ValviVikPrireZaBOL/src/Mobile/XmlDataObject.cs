@@ -287,7 +287,7 @@ namespace ValviVik.PrireZa.BOL.Mobile
 
                     if (dr != null && !dr.DeviceInactive.GetValueOrDefault(false))
                     {
-                        SessionID = XmlDataObject.EncryptStringAES(DeviceId + @"/" + IpAddress, string.IsNullOrEmpty(modifier) ? DeviceId : DeviceId + @"/" + modifier);
+                        SessionID = XmlDataObject.EncryptStringAES(DeviceId + @"/" + IpAddress, string.IsNullOrEmpty(modifier) ? sharedSecret : sharedSecret + @"/" + modifier);
                         routing = dr;
                     }
                 }
