@@ -243,6 +243,15 @@ namespace ValviVik.PrireZa.BOL.Mobile
                     _obj = MethodCaller.CallMethodIfImplemented(entity, "Get", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public, firstVal.propertyValue);
                 }
 
+                if (_obj == null)
+                {
+                    if (!bAllowAdd)
+                    {
+                        return;
+                    }
+                    _obj = MethodCaller.CallMethodIfImplemented(entity, "Create", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public);
+                }
+
                 var updDate = newList.FirstOrDefault(x => x.propertyName.Contains("UPDATEDATE"));
 
                 if (updDate != null && !string.IsNullOrEmpty(updDate.propertyValue))
