@@ -37,7 +37,7 @@ namespace ValviVik.PrireZa.BOL.Util {
                 else {
                     uploadFileUri =
                         new UriBuilder(destinationUri + "/" +
-                                       ExportManager.ExpandDateTimeTokens(Path.GetFileName(fileToSend.FileName)));
+                                       ExportManager.ExpandDateTimeTokens(fileToSend.TargetFileName));
                 }
 
                 try {
@@ -48,7 +48,7 @@ namespace ValviVik.PrireZa.BOL.Util {
 
                     ftpReq.Method = WebRequestMethods.Ftp.UploadFile;
 
-                    var credsCopy = ftpReq.Credentials as NetworkCredential;
+                    var credsCopy = userCredentials as NetworkCredential;
                     var userInfo = Uri.UnescapeDataString(credsCopy.UserName).Split('\\');
                     if (userInfo.Length == 2) {
                         credsCopy.Domain = userInfo[0];
@@ -102,6 +102,7 @@ namespace ValviVik.PrireZa.BOL.Util {
                         }
                         catch (Exception e) {
                             TransportClient.LogFileUploadError(e, new TransportClient.SendEm(fileToSend.FileName, uploadFileUri.Uri.ToString()));
+                            continue;
                         }
                         finally {
                             if (responseStream != null) {
@@ -165,9 +166,9 @@ namespace ValviVik.PrireZa.BOL.Util {
                     fileReq.Method = WebRequestMethods.Ftp.DownloadFile;
 
                     if (!String.IsNullOrEmpty(fm.SourceUri.UserName)) {
-                        string[] userInfo = fm.SourceUri.UserName.Split('\\');
+                        string[] userInfo = Uri.UnescapeDataString(fm.SourceUri.UserName).Split('\\');
                         if (userInfo.Length == 2) {
-                            fileReq.Credentials = new NetworkCredential(userInfo[0], fm.SourceUri.Password, userInfo[1]);
+                            fileReq.Credentials = new NetworkCredential(userInfo[1], fm.SourceUri.Password, userInfo[0]);
                         }
                         else {
                             fileReq.Credentials = new NetworkCredential(fm.SourceUri.UserName, fm.SourceUri.Password);
