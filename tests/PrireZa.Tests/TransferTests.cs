@@ -91,9 +91,20 @@ namespace PrireZa.Tests
         }
 
         [Fact]
-        public void Moving_pending_rework_of_a_crib_bin_that_has_no_bin_does_nothing()
+        public void Moving_pending_rework_raises_the_bin_once_and_a_crib_bin_that_has_no_bin_is_left_alone()
         {
             ContextHelper.ApplicationRole = ContextHelper.ApplicationRoleType.PrireZa;
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            STATION bin = NewBin(FreeKeys.Crib(), "R" + tag, tag, 10);
+            bin.PendingRework = 5;
+            bin.Save();
+            PendingToBin back = PendingToBin.Create();
+            back.CribBin = bin.CribBin;
+            back.Quantity = 3;
+            TransactionContext.ExecuteInTransaction("Base", ctx => back.Update(ctx));
+            Assert.Equal(13, STATION.Get(bin.CribBin).BinQuantity);
+            Assert.Equal(2, STATION.Get(bin.CribBin).PendingRework);
+
             PendingToBin move = PendingToBin.Create();
             move.CribBin = FreeKeys.Crib() + "-" + Guid.NewGuid().ToString("N").Substring(0, 8);
             TransactionContext.ExecuteInTransaction("Base", ctx => move.Update(ctx));

@@ -23,9 +23,10 @@ namespace ValviVik.PrireZa.Data.Util
         }
 
         /// <summary>
-        /// Brings the bin up to date: with ChangeBinQuantity its bin quantity changes by quantity,
-        /// then the columns the flags name are worked out again (STATION.DelayedUpdateBin) and the
-        /// bin is written, in the transaction in progress when there is one. With
+        /// Brings the bin up to date: the columns the flags name are worked out again
+        /// (STATION.DelayedUpdateBin; ChangeBinQuantity names the bin quantity's columns, which the
+        /// caller has changed already) and the bin is written, in the transaction in progress when
+        /// there is one. With
         /// MarkProcessingNeeded or AddPendingReworkTransaction the rest is queued for the server
         /// agent (code DelayedUpdateBin: the flags, the quantity and the crib bin).
         /// </summary>
@@ -41,10 +42,6 @@ namespace ValviVik.PrireZa.Data.Util
             STATION s = context != null ? STATION.Get(context, cribBin) : STATION.Get(cribBin);
             if (s != null)
             {
-                if ((flags & DelayedUpdateFlags.ChangeBinQuantity) != 0 && quantity != 0)
-                {
-                    s.BinQuantity = s.BinQuantity.GetValueOrDefault() + quantity;
-                }
                 s.DelayedUpdateBin(flags);
                 if (context != null)
                 {
