@@ -1,5 +1,9 @@
+using System;
 using System.Linq;
+using Csla;
+using Csla.WORMapper;
 using ValviVik.PrireZa.BOL.Options;
+using ValviVik.PrireZa.Data;
 using ValviVik.PrireZa.Data.Util;
 using Xunit;
 
@@ -25,6 +29,28 @@ namespace PrireZa.Tests
             Assert.Equal(!before, GlobalSettingsCache.Get("Options", "Warnings", before));
             OptionTreeObjectList again = OptionTreeObjectList.GetOptionList(OptionManager.CategoryType.Configuration);
             Assert.Equal(!before, true.Equals(ShowWarnings(again).OptionValue));
+        }
+
+        [Fact]
+        public void Table_audit_options_list_the_audited_tables_and_fields_and_save_a_changed_mode()
+        {
+            string table = "T" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            TableAudit audit = TableAudit.Create();
+            audit.TableName = table;
+            audit.AuditEnabled = false;
+            audit.Save();
+            TableAuditField field = TableAuditField.Create();
+            field.TableName = table;
+            field.FieldName = "NAME";
+            field.FieldAuditType = 1;
+            field.Save();
+
+            TableAuditOptions options = DataPortal.Fetch<TableAuditOptions>(null);
+            Assert.Contains(options.TableAuditFieldList, x => x.TableName == table && x.FieldName == "NAME");
+            options.TableAuditList.First(x => x.TableName == table).AuditEnabled = true;
+            TransactionContext.ExecuteInTransaction("Base", ctx => options.Update(ctx));
+
+            Assert.True(TableAudit.Get(table).AuditEnabled);
         }
     }
 }

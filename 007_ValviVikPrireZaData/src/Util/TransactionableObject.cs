@@ -17,6 +17,14 @@ namespace ValviVik.PrireZa.Data.Util
         {
         }
 
+        /// <summary>
+        /// The fetch of an object that is not mapped: the subclass loads its own parts, then calls
+        /// this, which has nothing more to read.
+        /// </summary>
+        protected override void DataPortal_Fetch(object criteria)
+        {
+        }
+
         /// <summary>Whether the object's transactions need a valid client token (TokenProxy).</summary>
         protected virtual bool TokenRequired
         {
