@@ -96,6 +96,7 @@ namespace ValviVik.PrireZa.BOL.Util {
                         }
                         catch (Exception e) {
                             TransportClient.LogFileUploadError(e, new TransportClient.SendEm(fileToSend.FileName, uploadFileUri.Uri.ToString()));
+                            continue;
                         }
                         finally {
                             if (requestW != null) {
