@@ -13,17 +13,23 @@ namespace PrireZa.Tests
     /// </summary>
     public class CycleCountTests
     {
-        [Fact]
-        public void Scheduling_all_bins_of_a_class_writes_one_count_row_per_bin()
+        /// <summary>A new crib with a count cycle beginning today.</summary>
+        private static CycleCountSettings NewCycle(short crib)
         {
-            short crib = FreeKeys.Crib();
             Crib row = Crib.Create();
             row.CribMember = crib;
             row.Save();
             CycleCountSettings settings = CycleCountSettings.Create();
             settings.Crib = crib;
             settings.CycleBeginDate = DateTime.Today;
-            settings = settings.Save();
+            return settings.Save();
+        }
+
+        [Fact]
+        public void Scheduling_all_bins_of_a_class_writes_one_count_row_per_bin()
+        {
+            short crib = FreeKeys.Crib();
+            CycleCountSettings settings = NewCycle(crib);
             string prefix = "CC" + Guid.NewGuid().ToString("N").Substring(0, 8);
             for (int i = 0; i < 3; i++)
             {
@@ -57,13 +63,7 @@ namespace PrireZa.Tests
         public void A_second_count_in_the_cycle_refers_to_the_first_count_of_the_bin()
         {
             short crib = FreeKeys.Crib();
-            Crib row = Crib.Create();
-            row.CribMember = crib;
-            row.Save();
-            CycleCountSettings settings = CycleCountSettings.Create();
-            settings.Crib = crib;
-            settings.CycleBeginDate = DateTime.Today;
-            settings.Save();
+            NewCycle(crib);
             string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
             INVENTRY item = INVENTRY.Create();
             item.ItemNumber = "C" + tag;

@@ -13,15 +13,14 @@ namespace PrireZa.Tests
     /// <summary>The ranger's report selection, sent as the web site's report pages send it (002's CmCrystal, the report engine's stand-in).</summary>
     public class RangerTests
     {
-        [Fact]
-        public void A_bin_report_range_becomes_the_selection_and_only_its_bins_are_written()
+        /// <summary>A new crib with the bins tag-1 .. tag-count of item tag.</summary>
+        private static void NewBins(string tag, int count)
         {
-            string tag = "R" + Guid.NewGuid().ToString("N").Substring(0, 8);
             short cribNo = FreeKeys.Crib();
             Crib crib = Crib.Create();
             crib.CribMember = cribNo;
             crib.Save();
-            for (int i = 1; i <= 3; i++)
+            for (int i = 1; i <= count; i++)
             {
                 STATION s = STATION.Create();
                 s.CribBin = tag + "-" + i;
@@ -29,6 +28,13 @@ namespace PrireZa.Tests
                 s.Item = tag;
                 s.Save();
             }
+        }
+
+        [Fact]
+        public void A_bin_report_range_becomes_the_selection_and_only_its_bins_are_written()
+        {
+            string tag = "R" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            NewBins(tag, 3);
 
             // as BinReportController: the criteria page's range on the bin, then the report request
             RangerBO rbo = RangerBO.Create();
@@ -92,18 +98,7 @@ namespace PrireZa.Tests
         public void An_export_with_a_free_form_criteria_in_braces_writes_only_the_bins_it_names()
         {
             string tag = "R" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            short cribNo = FreeKeys.Crib();
-            Crib crib = Crib.Create();
-            crib.CribMember = cribNo;
-            crib.Save();
-            for (int i = 1; i <= 2; i++)
-            {
-                STATION s = STATION.Create();
-                s.CribBin = tag + "-" + i;
-                s.Crib = cribNo;
-                s.Item = tag;
-                s.Save();
-            }
+            NewBins(tag, 2);
             string rex = Path.Combine(Path.GetTempPath(), tag + ".Rex");
             File.WriteAllText(rex, "// bins of the selection\n>> " + tag + ".Txt\nSELECT CRIBBIN FROM STATION WHERE @Filter ORDER BY CRIBBIN\n");
 
