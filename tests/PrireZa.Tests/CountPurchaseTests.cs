@@ -106,7 +106,7 @@ namespace PrireZa.Tests
         }
 
         [Fact]
-        public void Copying_a_blanket_order_to_a_corrected_new_number_saves_the_order_under_that_number()
+        public void Copying_a_blanket_order_to_a_corrected_new_number_and_supplier_saves_the_order_under_them()
         {
             string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
             INVENTRY item;
@@ -135,11 +135,17 @@ namespace PrireZa.Tests
             copy.ToBlanketPoNumber = from.BlanketNumber;
             Assert.False(copy.IsValid);
             copy.ToBlanketPoNumber = "B" + tag;
+            // and the To supplier changed last
+            VENDOR w = VENDOR.Create();
+            w.VendorNumber = "W" + tag;
+            w.VendorName = "Other " + tag;
+            w.Save();
+            copy.ToSupplier = w.VendorNumber;
             Assert.True(copy.IsValid, copy.BrokenRulesCollection.ToString());
             copy.Save();
 
             Assert.Equal(1, BlanketPO.Count("VendorNumber = {0} and BlanketNumber = {1}", v.VendorNumber, from.BlanketNumber));
-            BlanketPO to = BlanketPO.GetFirst("VendorNumber = {0} and BlanketNumber = {1}", string.Empty, v.VendorNumber, "B" + tag);
+            BlanketPO to = BlanketPO.GetFirst("VendorNumber = {0} and BlanketNumber = {1}", string.Empty, w.VendorNumber, "B" + tag);
             Assert.NotNull(to);
             Assert.Equal(1, AltVendor.Count("ItemNumber = {0} AND BlanketPONo = {1}", item.ItemNumber, to.BlanketPONo));
         }

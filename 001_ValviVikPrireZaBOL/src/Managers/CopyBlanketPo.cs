@@ -195,8 +195,8 @@ namespace ValviVik.PrireZa.BOL.Managers
                 if (!String.Equals(value, this.ToBlanketPoNumber))
                 {
                     // The object is loaded before the number is stored, and the lookup uses
-                    // ToSupplier and IsNewBlanketPo. Set those before the number, or the wrong
-                    // order is loaded.
+                    // ToSupplier and IsNewBlanketPo; a later change of either rechecks the number,
+                    // which loads the order again.
                     LoadTheToBlanketPoObject(value);
 
                     this.SetProperty<string>(ToBlanketPoNumberProperty, value);
@@ -507,6 +507,10 @@ namespace ValviVik.PrireZa.BOL.Managers
             // Two-way dependency: a change to IsNewBlanketPo rechecks the ToBlanketPoNumber rules,
             // and a change to the number reruns SetToExpirationDate.
             ValidationRules.AddDependentProperty(IsNewBlanketPoProperty, ToBlanketPoNumberProperty, true);
+
+            // A change of the To supplier rechecks the number's rules, so the To order is loaded
+            // again for that supplier.
+            ValidationRules.AddDependentProperty(ToSupplierProperty, ToBlanketPoNumberProperty);
 
             // Rules are never short-circuited by an earlier failure, so the loading and
             // name-setting rules still run when a required check fails.
