@@ -227,17 +227,7 @@ namespace PrireZa.Tests
             item.ItemType = (short)ItemTypes.Gauge;
             item.Serialized = 1;
             item.Save();
-            PO po = PO.Create();
-            po.Vendor = "V" + tag;
-            po = po.Save();
-            PODETAIL line = PODETAIL.Create();
-            line.PONumber = po.PONumber;
-            line.Item = item.ItemNumber;
-            line.Crib = bin.Crib;
-            line.CribBin = bin.CribBin;
-            line.Quantity = 2;
-            line.Cost = 2.5m;
-            line = line.Save();
+            PODETAIL line = NewOrderLine(bin, tag, 2);
 
             // as a receiving screen: the whole line comes in
             ContextHelper.ApplicationRole = ContextHelper.ApplicationRoleType.PrireZa;
